@@ -1,0 +1,13 @@
+namespace PrivoNia
+{
+    public enum InterLayerStyle
+    {
+        LeftOnly,
+
+        RightOnly,
+
+        LeftAndRight,
+
+        Filled
+    }
+}

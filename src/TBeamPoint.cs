@@ -1,0 +1,11 @@
+namespace PrivoNia
+{
+    public struct TBeamPoint
+    {
+        public short fgeolayer;
+
+        public short tgeolayer;
+
+        public short number;
+    }
+}

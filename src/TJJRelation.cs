@@ -1,0 +1,9 @@
+namespace PrivoNia
+{
+    public struct TJJRelation
+    {
+        public short jian;
+
+        public short tower;
+    }
+}

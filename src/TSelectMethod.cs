@@ -1,0 +1,14 @@
+namespace PrivoNia
+{
+    /// <summary>
+    /// Single is 0 and is the default.
+    /// </summary>
+    public enum TSelectMethod
+    {
+        Single,
+
+        Rectangle,
+
+        Cross
+    }
+}
