@@ -1,0 +1,13 @@
+namespace PrivoNia
+{
+    public class FormParamBeam : FormParamBase
+    {
+        public FormParamBeam(FormParamTable formParamTable)
+            : base(formParamTable, "梁参数")
+        {
+            AddSelectMethod();
+            AddFloat("偏心(mm)", TEleAxisBeam.m_fOffset, f => TEleAxisBeam.m_fOffset = f);
+            AddFloat("梁顶标高差(mm)", TEleAxisBeam.m_fLeftDownHeigh, f => TEleAxisBeam.m_fLeftDownHeigh = f);
+        }
+    }
+}
