@@ -179,6 +179,21 @@ namespace PrivoNia
             return bt;
         }
 
+        /// <summary>
+        /// A button that runs the whole job of the running command (T) without picking.
+        /// </summary>
+        protected Button AddJobButton<T>(string sText, Action<T> job) where T : TElement
+        {
+            return AddButton(sText, delegate
+            {
+                T command = TGsGlobal.States.m_pCurrentElement as T;
+                if (command != null)
+                {
+                    job(command);
+                }
+            });
+        }
+
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);

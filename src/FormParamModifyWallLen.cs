@@ -6,6 +6,7 @@ namespace PrivoNia
             : base(formParamTable, "交叉梁修改墙长")
         {
             AddSelectMethod();
+            AddJobButton<TEleBeamModWallLen>("修改所有交叉梁墙长", c => c.DoAJobInDlg());
         }
     }
 }

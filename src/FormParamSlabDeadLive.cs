@@ -10,6 +10,7 @@ namespace PrivoNia
             AddSelectMethod();
             AddFloat("恒载(kN/m2)", C.m_fDead, f => C.m_fDead = f);
             AddFloat("活载(kN/m2)", C.m_fLive, f => C.m_fLive = f);
+            AddJobButton<TEleSlabDeadLive>("修改所有楼板恒活", c => c.DoAJobInDlg());
         }
     }
 }
