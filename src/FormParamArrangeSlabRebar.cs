@@ -19,8 +19,8 @@ namespace PrivoNia
             AddFloat("板上部离梁边长度(m)", C.m_fUpLen, f => C.m_fUpLen = f);
             AddFloat("钢筋偏移量(m)", C.m_fOffsetForWideSteel, f => C.m_fOffsetForWideSteel = f);
             AddFloat("吊筋间距(m)", C.m_fInterval, f => C.m_fInterval = f);
-            AddInt("上弦筋直径(mm)", C.m_chUpDiam, n => C.m_chUpDiam = (sbyte)n);
-            AddInt("下弦筋直径(mm)", C.m_chDownDiam, n => C.m_chDownDiam = (sbyte)n);
+            AddInt("上部正筋直径(mm)", C.m_chUpDiam, n => C.m_chUpDiam = (sbyte)n);
+            AddInt("下部正筋直径(mm)", C.m_chDownDiam, n => C.m_chDownDiam = (sbyte)n);
             AddInt("中间钢筋直径(mm)", C.m_chMidDiam, n => C.m_chMidDiam = (sbyte)n);
             AddFloat("吊筋下部水平段长度(m)", C.m_fUpDownH, f => C.m_fUpDownH = f);
             AddFloat("吊筋竖直长度(m)", C.m_fDownWide, f => C.m_fDownWide = f);
