@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace PrivoNia
+{
+    /// <summary>
+    /// 选择建筑层: a checked list of the storeys of TGsGlobal.States.m_pLayerInformHead.
+    /// </summary>
+    public class FormLayerCopy : Form
+    {
+        private CheckedListBox m_clbLayers;
+
+        public FormLayerCopy(string sPrompt, string sTitle)
+        {
+            Text = sTitle;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Controls.Add(new Label { Text = sPrompt, Location = new Point(12, 10), AutoSize = true });
+            m_clbLayers = new CheckedListBox { Location = new Point(12, 32), Size = new Size(220, 220), CheckOnClick = true };
+            if (TGsGlobal.States.m_pLayerInformHead != null)
+            {
+                foreach (TLayerInform layerInform in TGsGlobal.States.m_pLayerInformHead)
+                    m_clbLayers.Items.Add(layerInform.m_sJianName);
+            }
+            CheckBox cbxAll = new CheckBox { Text = "全选", Location = new Point(12, 262), AutoSize = true };
+            cbxAll.CheckedChanged += delegate
+            {
+                for (int i = 0; i < m_clbLayers.Items.Count; i++)
+                    m_clbLayers.SetItemChecked(i, cbxAll.Checked);
+            };
+            Button btnOk = new Button { Text = "确定", Location = new Point(76, 290), Size = new Size(75, 25), DialogResult = DialogResult.OK };
+            Button btnCancel = new Button { Text = "取消", Location = new Point(157, 290), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
+            Controls.AddRange(new Control[] { m_clbLayers, cbxAll, btnOk, btnCancel });
+            AcceptButton = btnOk;
+            CancelButton = btnCancel;
+            ClientSize = new Size(245, 325);
+        }
+
+        /// <summary>
+        /// The checked storey names, in storey order.
+        /// </summary>
+        public List<string> GetCopyToLayerJianNames()
+        {
+            List<string> names = new List<string>();
+            foreach (object item in m_clbLayers.CheckedItems)
+                names.Add((string)item);
+            return names;
+        }
+    }
+}
