@@ -1,0 +1,40 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Form = System.Windows.Forms.Form;
+using Point = System.Drawing.Point;
+
+namespace PrivoNia
+{
+    /// <summary>
+    /// 钢筋加工尺寸表: picks one of the given bar schedules; m_curIndex is its index in the list.
+    /// </summary>
+    public class FormSteelSize : Form
+    {
+        public int m_curIndex = -1;
+        private ListBox lbxTables;
+
+        public FormSteelSize(List<ViewSchedule> sizeTables)
+        {
+            Text = "钢筋加工尺寸表";
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            StartPosition = FormStartPosition.CenterParent;
+            Controls.Add(new Label { Text = "选择要填写尺寸的钢筋表:", Location = new Point(12, 10), AutoSize = true });
+            lbxTables = new ListBox { Location = new Point(12, 32), Size = new Size(260, 200) };
+            foreach (ViewSchedule table in sizeTables)
+                lbxTables.Items.Add(table.Name);
+            if (lbxTables.Items.Count > 0)
+                lbxTables.SelectedIndex = 0;
+            Button btnOk = new Button { Text = "确定", Location = new Point(116, 242), Size = new Size(75, 25), DialogResult = DialogResult.OK };
+            Button btnCancel = new Button { Text = "取消", Location = new Point(197, 242), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
+            btnOk.Click += delegate { m_curIndex = lbxTables.SelectedIndex; };
+            Controls.AddRange(new Control[] { lbxTables, btnOk, btnCancel });
+            AcceptButton = btnOk;
+            CancelButton = btnCancel;
+            ClientSize = new Size(285, 278);
+        }
+    }
+}
