@@ -1691,7 +1691,7 @@ namespace PrivoNia
         /// <summary>
         /// At 0.8, a tenth of the limiting axis stays free on each side.
         /// </summary>
-        float m_fGraphPercent;
+        protected float m_fGraphPercent;
 
         public bool CalcScale()//确定缩放比和偏移量
         {

@@ -55,16 +55,16 @@ namespace PrivoNia
                 p.dSupportIntervals = dValues;
                 return true;
             });
-            AddRow("支撑材料", p.sSupportMatName, s => { p.sSupportMatName = s; return s.Length > 0; });
-            AddRow("支撑截面库", p.sSupportSectLibName, s => { p.sSupportSectLibName = s; return s.Length > 0; });
-            AddRow("支撑截面", p.sSupportSectName, s => { p.sSupportSectName = s; return s.Length > 0; });
+            AddRow("支撑材料", p.sSupportMatName, s => { if (s.Length == 0) return false; p.sSupportMatName = s; return true; });
+            AddRow("支撑截面库", p.sSupportSectLibName, s => { if (s.Length == 0) return false; p.sSupportSectLibName = s; return true; });
+            AddRow("支撑截面", p.sSupportSectName, s => { if (s.Length == 0) return false; p.sSupportSectName = s; return true; });
             CheckBox cbxTieBar = new CheckBox { Text = "布置系杆", Location = new Point(12, m_y), AutoSize = true, Checked = p.bSetTieBar };
             cbxTieBar.CheckedChanged += delegate { p.bSetTieBar = cbxTieBar.Checked; };
             Controls.Add(cbxTieBar);
             m_y += 26;
-            AddRow("系杆材料", p.sTieBarMatName, s => { p.sTieBarMatName = s; return s.Length > 0; });
-            AddRow("系杆截面库", p.sTieBarSectLibName, s => { p.sTieBarSectLibName = s; return s.Length > 0; });
-            AddRow("系杆截面", p.sTieBarSectName, s => { p.sTieBarSectName = s; return s.Length > 0; });
+            AddRow("系杆材料", p.sTieBarMatName, s => { if (s.Length == 0) return false; p.sTieBarMatName = s; return true; });
+            AddRow("系杆截面库", p.sTieBarSectLibName, s => { if (s.Length == 0) return false; p.sTieBarSectLibName = s; return true; });
+            AddRow("系杆截面", p.sTieBarSectName, s => { if (s.Length == 0) return false; p.sTieBarSectName = s; return true; });
             AddFloat("系杆 L5", p.fL5, v => p.fL5 = v);
             ClientSize = new Size(265, m_y + 6);
         }
