@@ -1,0 +1,33 @@
+// Stand-in for Revit's API (Autodesk.Revit.ApplicationServices.Application: documents, shared-parameter file), written from the add-in's callers.
+using System.Collections.Generic;
+using System.IO;
+using Autodesk.Revit.DB;
+namespace Autodesk.Revit.ApplicationServices
+{
+    public class Application
+    {
+        internal List<Document> m_documents = new List<Document>();
+        public Creation.Application Create { get; } = new Creation.Application();
+        public string SharedParametersFilename { get; set; } = "";
+        public string VersionNumber => "2020";
+        public IList<Document> Documents => m_documents.AsReadOnly();
+        /// <summary>The shared-parameter file named by SharedParametersFilename, or null when there is none.</summary>
+        public DefinitionFile OpenSharedParameterFile()
+        {
+            if (string.IsNullOrEmpty(SharedParametersFilename) || !File.Exists(SharedParametersFilename)) return null;
+            return new DefinitionFile(SharedParametersFilename);
+        }
+        /// <summary>A new, empty project (the host's start).</summary>
+        public Document NewProjectDocument(string templateFileName)
+        {
+            var d = templateFileName != null && File.Exists(templateFileName) ? Document.Read(this, templateFileName) : new Document(this, null);
+            if (templateFileName != null && File.Exists(templateFileName)) d.ResetPath();
+            m_documents.Add(d); return d;
+        }
+        public Document OpenDocumentFile(string path)
+        {
+            if (!File.Exists(path)) throw new Exceptions.ApplicationException("The file " + path + " does not exist.");
+            var d = Document.Read(this, path); m_documents.Add(d); return d;
+        }
+    }
+}

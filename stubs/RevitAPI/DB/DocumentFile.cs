@@ -1,0 +1,104 @@
+// Stand-in for Revit's API: the document's file, a plain text format of the stand-in's own (one element a line).
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+namespace Autodesk.Revit.DB
+{
+    // line: id \t class \t category id \t name \t type id \t level id \t owner view id \t host id \t location \t extra \t parameters
+    // location: P x,y,z,rotation | L x,y,z;x,y,z | A center;radius;a0;a1;xdir;ydir | -
+    // parameters: key \u0001 storage \u0001 value, separated by \u0002
+    static class DocumentFile
+    {
+        static readonly CultureInfo C = CultureInfo.InvariantCulture;
+        static string D(double d) => d.ToString("R", C);
+        static double D(string s) => double.Parse(s, C);
+        static string Loc(Location l)
+        {
+            switch (l)
+            {
+                case LocationPoint p: return "P" + p.Point + ";" + D(p.Rotation);
+                case LocationCurve c when c.Curve is Line ln: return "L" + ln.GetEndPoint(0) + ";" + ln.GetEndPoint(1);
+                case LocationCurve c when c.Curve is Arc a: return "A" + a.Center + ";" + D(a.Radius) + ";" + D(a.GetEndParameter(0)) + ";" + D(a.GetEndParameter(1)) + ";" + a.XDirection + ";" + a.YDirection;
+                default: return "-";
+            }
+        }
+        static Location Loc(string s)
+        {
+            var f = s.Length > 1 ? s.Substring(1).Split(';') : null;
+            switch (s[0])
+            {
+                case 'P': return new LocationPoint(XYZ.Parse(f[0])) { Rotation = D(f[1]) };
+                case 'L': return new LocationCurve(Line.CreateBound(XYZ.Parse(f[0]), XYZ.Parse(f[1])));
+                case 'A': return new LocationCurve(Arc.Create(XYZ.Parse(f[0]), D(f[1]), D(f[2]), D(f[3]), XYZ.Parse(f[4]), XYZ.Parse(f[5])));
+                default: return null;
+            }
+        }
+        static string Extra(Element e)
+        {
+            switch (e)
+            {
+                case Level l: return D(l.Elevation);
+                case FamilySymbol s: return s.m_familyId.ToString();
+                case Family f: return f.FamilyCategory?.Id.ToString() ?? "";
+                case Wall w: return D(w.m_height);
+                case ViewSheet v: return v.SheetNumber;
+                case View v: return v.ViewType.ToString();
+                case ViewFamilyType t: return t.ViewFamily.ToString();
+                case TextElement t: return t.Text.Replace('\t', ' ').Replace('\n', '\u0003');
+                case FamilyInstance fi: return fi.StructuralType.ToString();
+                default: return "";
+            }
+        }
+        static void Extra(Element e, string s)
+        {
+            if (s == "") return;
+            switch (e)
+            {
+                case Level l: l.Elevation = D(s); break;
+                case FamilySymbol f: f.m_familyId = new ElementId(int.Parse(s)); break;
+                case Family f: f.FamilyCategory = e.Document.Settings.Categories.m_byId.TryGetValue(int.Parse(s), out Category c) ? c : null; break;
+                case Wall w: w.m_height = D(s); break;
+                case ViewSheet v: v.SheetNumber = s; v.ViewType = ViewType.DrawingSheet; break;
+                case View v: v.ViewType = (ViewType)Enum.Parse(typeof(ViewType), s); break;
+                case ViewFamilyType t: t.ViewFamily = (ViewFamily)Enum.Parse(typeof(ViewFamily), s); break;
+                case TextElement t: t.Text = s.Replace('\u0003', '\n'); break;
+                case FamilyInstance fi: fi.StructuralType = (Structure.StructuralType)Enum.Parse(typeof(Structure.StructuralType), s); break;
+            }
+        }
+        internal static IEnumerable<string> Lines(Document doc)
+        {
+            yield return "# RevitAPI stand-in document 1";
+            yield return "ACTIVEVIEW\t" + (doc.ActiveView?.Id.ToString() ?? "-1");
+            foreach (var e in doc.m_elements.Values.OrderBy(x => x.Id.IntegerValue))
+            {
+                var ps = e.m_params.Where(kv => kv.Value.m_get == null && kv.Value.Value != null).Select(kv => kv.Key + "\u0001" + kv.Value.StorageType + "\u0001" + kv.Value.Text.Replace('\t', ' ').Replace('\n', '\u0003'));
+                yield return string.Join("\t", e.Id, e.GetType().FullName, e.Category?.Id.ToString() ?? "", e.Name.Replace('\t', ' '), e.m_typeId, e.LevelId, e.OwnerViewId, e.m_hostId, Loc(e.Location), Extra(e), string.Join("\u0002", ps));
+            }
+        }
+        internal static void Load(Document doc, string[] lines)
+        {
+            int active = -1; doc.m_elements.Clear();
+            foreach (var line in lines)
+            {
+                if (line.StartsWith("#")) continue;
+                var f = line.Split('\t');
+                if (f[0] == "ACTIVEVIEW") { active = int.Parse(f[1]); continue; }
+                var t = typeof(Document).Assembly.GetType(f[1]); if (t == null) continue;
+                var e = (Element)Activator.CreateInstance(t, true);
+                e.Document = doc; e.Id = new ElementId(int.Parse(f[0])); doc.m_elements[e.Id.IntegerValue] = e; doc.m_nextId = Math.Max(doc.m_nextId, e.Id.IntegerValue + 1);
+                if (f[2] != "") e.Category = doc.Settings.Categories.m_byId.TryGetValue(int.Parse(f[2]), out Category c) ? c : null;
+                e.Name = f[3]; e.m_typeId = new ElementId(int.Parse(f[4])); e.LevelId = new ElementId(int.Parse(f[5])); e.OwnerViewId = new ElementId(int.Parse(f[6])); e.m_hostId = new ElementId(int.Parse(f[7]));
+                e.Location = Loc(f[8]); Extra(e, f[9]);
+                if (f.Length > 10 && f[10] != "")
+                    foreach (var p in f[10].Split('\u0002').Select(x => x.Split('\u0001')))
+                    {
+                        var st = (StorageType)Enum.Parse(typeof(StorageType), p[1]);
+                        var par = p[0].StartsWith("BIP:") ? e.get_Parameter((BuiltInParameter)Enum.Parse(typeof(BuiltInParameter), p[0].Substring(4))) : e.AddParameter(new InternalDefinition(p[0], st == StorageType.String ? ParameterType.Text : st == StorageType.Integer ? ParameterType.Integer : st == StorageType.ElementId ? ParameterType.FamilyType : ParameterType.Number), st);
+                        if (par.m_get == null) par.SetText(p[2].Replace('\u0003', '\n'));
+                    }
+            }
+            doc.ActiveView = doc.GetElement(new ElementId(active)) as View; doc.ProjectInformation = doc.ElementsOf<ProjectInfo>().FirstOrDefault() ?? doc.Add(new ProjectInfo());
+        }
+    }
+}

@@ -1,0 +1,280 @@
+// Stand-in for Revit's API (model elements: levels, grids, walls, floors, families, instances, openings, sketch and curve elements), written from the add-in's callers.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+namespace Autodesk.Revit.DB
+{
+    public class DatumPlane : Element
+    {
+        public void Maximize3DExtents() { }
+    }
+    public class Level : DatumPlane
+    {
+        double m_elev;
+        public double Elevation { get => m_elev; set => m_elev = value; }
+        public double ProjectElevation => m_elev;
+        public static Level Create(Document doc, double elevation)
+        {
+            var l = doc.Add(new Level { m_elev = elevation, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Levels) });
+            l.Name = "Level " + doc.ElementsOf<Level>().Count(); l.LevelId = l.Id; return l;
+        }
+    }
+    public class Grid : DatumPlane
+    {
+        public Curve Curve => ((LocationCurve)Location).Curve;
+        public bool IsCurved => Curve is Arc;
+        public static Grid Create(Document doc, Line l) => Make(doc, l);
+        public static Grid Create(Document doc, Arc a) => Make(doc, a);
+        static Grid Make(Document doc, Curve c)
+        {
+            var g = doc.Add(new Grid { Location = new LocationCurve(c) });
+            int n = doc.ElementsOf<Grid>().Count(); string name = n.ToString();
+            while (doc.ElementsOf<Grid>().Any(x => x != g && x.Name == name)) name = (++n).ToString();
+            g.Name = name; return g;
+        }
+        internal override BoundingBoxXYZ Extent() => null;
+    }
+
+    public class HostObject : Element
+    {
+        public IList<ElementId> FindInserts(bool openings, bool shadows, bool embedded, bool shared) => Document.m_elements.Values.Where(e => e.m_hostId == Id).Select(e => e.Id).ToList();
+    }
+    public class HostObjAttributes : ElementType
+    {
+        internal CompoundStructure m_structure = new CompoundStructure();
+        public CompoundStructure GetCompoundStructure() => m_structure.Copy();
+        public void SetCompoundStructure(CompoundStructure s) => m_structure = s.Copy();
+        internal override void Duplicated(ElementType from) => m_structure = m_structure.Copy();
+        internal double Thickness => m_structure.GetLayers().Sum(l => l.Width);
+    }
+    public class CompoundStructure
+    {
+        List<CompoundStructureLayer> m_layers = new List<CompoundStructureLayer>();
+        public IList<CompoundStructureLayer> GetLayers() => m_layers.Select(l => new CompoundStructureLayer(l.Width, l.Function, l.MaterialId)).ToList();
+        public void SetLayers(IList<CompoundStructureLayer> l) => m_layers = l.Select(x => new CompoundStructureLayer(x.Width, x.Function, x.MaterialId)).ToList();
+        public bool IsValid(Document doc, out IDictionary<int, CompoundStructureError> errs, out IDictionary<int, int> twoLayers)
+        {
+            errs = new Dictionary<int, CompoundStructureError>(); twoLayers = new Dictionary<int, int>();
+            for (int i = 0; i < m_layers.Count; i++) if (m_layers[i].Width < 0) errs[i] = CompoundStructureError.Invalid;
+            return errs.Count == 0;
+        }
+        public double GetWidth() => m_layers.Sum(l => l.Width);
+        internal CompoundStructure Copy() { var c = new CompoundStructure(); c.SetLayers(m_layers); return c; }
+        public static CompoundStructure CreateSingleLayerCompoundStructure(MaterialFunctionAssignment f, double w, ElementId m) { var c = new CompoundStructure(); c.m_layers.Add(new CompoundStructureLayer(w, f, m)); return c; }
+    }
+    public class CompoundStructureLayer
+    {
+        public CompoundStructureLayer(double w, MaterialFunctionAssignment f, ElementId m) { Width = w; Function = f; MaterialId = m; }
+        public double Width { get; set; }
+        public MaterialFunctionAssignment Function { get; set; }
+        public ElementId MaterialId { get; set; }
+    }
+
+    public class WallType : HostObjAttributes
+    {
+        public double Width => Thickness;
+    }
+    public class Wall : HostObject
+    {
+        public WallType WallType { get => Document.GetElement(m_typeId) as WallType; set => m_typeId = value.Id; }
+        public double Width => WallType?.Width ?? 0;
+        public bool Flipped { get; internal set; }
+        public bool StructuralUsage { get; internal set; }
+        internal double Height => get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).AsElementId() is ElementId top && Document.GetElement(top) is Level t && Level != null ? t.Elevation + get_Parameter(BuiltInParameter.WALL_TOP_OFFSET).AsDouble() - Level.Elevation - get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble() : m_height;
+        internal double m_height;
+        public static Wall Create(Document doc, Curve c, ElementId typeId, ElementId levelId, double height, double offset, bool flip, bool structural)
+        {
+            var w = doc.Add(new Wall { Location = new LocationCurve(c), LevelId = levelId, m_typeId = typeId, m_height = height, Flipped = flip, StructuralUsage = structural, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Walls) });
+            w.Name = w.WallType?.Name ?? ""; w.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).Set(offset); return w;
+        }
+        public static Wall Create(Document doc, Curve c, ElementId levelId, bool structural) => Create(doc, c, doc.ElementsOf<WallType>().FirstOrDefault()?.Id ?? ElementId.InvalidElementId, levelId, 10, 0, false, structural);
+        internal override BoundingBoxXYZ Extent()
+        {
+            var c = ((LocationCurve)Location).Curve; double z0 = (Level?.Elevation ?? c.GetEndPoint(0).Z) + get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble(), h = Width / 2;
+            var b = BoundingBoxXYZ.Of(c.Tessellate()); return new BoundingBoxXYZ { Min = new XYZ(b.Min.X - h, b.Min.Y - h, z0), Max = new XYZ(b.Max.X + h, b.Max.Y + h, z0 + Height) };
+        }
+    }
+    public static class WallUtils
+    {
+        public static void AllowWallJoinAtEnd(Wall w, int end) => w.m_params.Remove("join" + end);
+        public static void DisallowWallJoinAtEnd(Wall w, int end) => w.AddParameter(new InternalDefinition("join" + end, ParameterType.YesNo), StorageType.Integer, 0);
+        public static bool IsWallJoinAllowedAtEnd(Wall w, int end) => !w.m_params.ContainsKey("join" + end);
+    }
+
+    public class CeilingAndFloor : HostObject { }
+    public class FloorType : HostObjAttributes { public bool IsFoundationSlab => false; }
+    public class Floor : CeilingAndFloor
+    {
+        internal CurveArray m_profile;
+        public FloorType FloorType { get => Document.GetElement(m_typeId) as FloorType; set => m_typeId = value.Id; }
+        internal override BoundingBoxXYZ Extent()
+        {
+            var b = BoundingBoxXYZ.Of(m_profile.m_list.SelectMany(c => c.Tessellate())); if (b == null) return null;
+            double top = (Level?.Elevation ?? b.Max.Z) + get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM).AsDouble(), t = FloorType?.Thickness ?? 0;
+            return new BoundingBoxXYZ { Min = new XYZ(b.Min.X, b.Min.Y, top - t), Max = new XYZ(b.Max.X, b.Max.Y, top) };
+        }
+    }
+
+    public class Family : Element
+    {
+        public Category FamilyCategory { get; set; }
+        public bool IsInPlace => false;
+        public ISet<ElementId> GetFamilySymbolIds() => new HashSet<ElementId>(Document.ElementsOf<FamilySymbol>().Where(s => s.m_familyId == Id).Select(s => s.Id));
+        internal static Family Make(Document doc, string name, Category cat)
+        {
+            var f = doc.Add(new Family { Name = name, FamilyCategory = cat });
+            doc.Add(new FamilySymbol { Name = name, m_familyId = f.Id, Category = cat }); return f;
+        }
+    }
+    public class InsertableObject : ElementType { }
+    public class FamilySymbol : InsertableObject
+    {
+        internal ElementId m_familyId = ElementId.InvalidElementId;
+        public Family Family => Document.GetElement(m_familyId) as Family;
+        public override string FamilyName => Family?.Name ?? "";
+        public bool IsActive { get; private set; }
+        public void Activate() => IsActive = true;
+        public System.Drawing.Bitmap GetPreviewImage(System.Drawing.Size s) => new System.Drawing.Bitmap(Math.Max(1, s.Width), Math.Max(1, s.Height));
+        internal override bool Dependent(ElementId id) => m_familyId == id;
+    }
+    public class Instance : Element
+    {
+        public virtual Transform GetTransform() => Transform.Identity;
+        public Transform GetTotalTransform() => GetTransform();
+    }
+    public class FamilyInstance : Instance
+    {
+        internal double m_angle;
+        public FamilySymbol Symbol { get => Document.GetElement(m_typeId) as FamilySymbol; set => m_typeId = value.Id; }
+        public Structure.StructuralType StructuralType { get; internal set; }
+        public bool Mirrored { get; internal set; }
+        public bool HandFlipped { get; internal set; }
+        public bool FacingFlipped { get; internal set; }
+        public Element Host => Document.GetElement(m_hostId);
+        public XYZ HandOrientation => GetTransform().BasisX;
+        public XYZ FacingOrientation => GetTransform().BasisY;
+        public override Transform GetTransform()
+        {
+            if (Location is LocationPoint lp) { var t = Transform.CreateRotation(XYZ.BasisZ, lp.Rotation); t.Origin = lp.Point; return t; }
+            if (Location is LocationCurve lc) { XYZ a = lc.Curve.GetEndPoint(0), d = (lc.Curve.GetEndPoint(1) - a).Normalize(); var t = Transform.Identity; t.Origin = a; t.BasisX = d; t.BasisY = XYZ.BasisZ.CrossProduct(d).Normalize(); t.BasisZ = d.CrossProduct(t.BasisY); return t; }
+            return Transform.Identity;
+        }
+        internal override BoundingBoxXYZ Extent()
+        {
+            Func<string, double> sz = n => Symbol?.LookupParameter(n)?.AsDouble() ?? LookupParameter(n)?.AsDouble() ?? 0;
+            double b = sz("b") > 0 ? sz("b") : 1, h = sz("h") > 0 ? sz("h") : 1;
+            if (Location is LocationCurve lc)
+            {
+                var bb = BoundingBoxXYZ.Of(lc.Curve.Tessellate()); return new BoundingBoxXYZ { Min = new XYZ(bb.Min.X - b / 2, bb.Min.Y - b / 2, bb.Min.Z - h), Max = new XYZ(bb.Max.X + b / 2, bb.Max.Y + b / 2, bb.Max.Z) };
+            }
+            if (Location is LocationPoint lp)
+            {
+                double z0 = lp.Point.Z, z1 = z0 + 1;
+                if (StructuralType == Structure.StructuralType.Column && Document.GetElement(get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).AsElementId()) is Level top)
+                { z0 = (Level?.Elevation ?? z0) + get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM).AsDouble(); z1 = top.Elevation + get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM).AsDouble(); }
+                double hx = b / 2, hy = (StructuralType == Structure.StructuralType.Column ? h : b) / 2;
+                var box = new BoundingBoxXYZ { Min = new XYZ(-hx, -hy, 0), Max = new XYZ(hx, hy, z1 - z0) }; var t = GetTransform(); t.Origin = new XYZ(lp.Point.X, lp.Point.Y, z0); box.Transform = t;
+                return BoundingBoxXYZ.Of(box.Corners());
+            }
+            return null;
+        }
+        internal static FamilyInstance Make(Document doc, Location loc, FamilySymbol s, Element level, Structure.StructuralType st, View view, Element host)
+        {
+            var cat = s?.Category ?? s?.Family?.FamilyCategory;
+            if (cat == null) cat = doc.Settings.Categories.get_Item(st == Structure.StructuralType.Column ? BuiltInCategory.OST_StructuralColumns : st == Structure.StructuralType.Beam ? BuiltInCategory.OST_StructuralFraming : view != null ? BuiltInCategory.OST_DetailComponents : BuiltInCategory.OST_GenericModel);
+            var fi = doc.Add(new FamilyInstance { Location = loc, m_typeId = s?.Id ?? ElementId.InvalidElementId, StructuralType = st, Category = cat, Name = s?.Name ?? "" });
+            fi.LevelId = level?.Id ?? view?.GenLevel?.Id ?? ElementId.InvalidElementId; fi.OwnerViewId = view?.Id ?? ElementId.InvalidElementId; fi.m_hostId = host?.Id ?? ElementId.InvalidElementId;
+            return fi;
+        }
+    }
+
+    public class Material : Element
+    {
+        public Color Color { get; set; } = new Color(127, 127, 127);
+        public int Transparency { get; set; }
+        public static ElementId Create(Document doc, string name) => doc.Add(new Material { Name = name, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Materials) }).Id;
+    }
+    public class GraphicsStyle : Element
+    {
+        public Category GraphicsStyleCategory { get; internal set; }
+        public GraphicsStyleType GraphicsStyleType { get; internal set; }
+    }
+
+    public class SketchPlane : Element
+    {
+        public Plane GetPlane() => m_plane;
+        internal Plane m_plane;
+        public static SketchPlane Create(Document doc, Plane p) => doc.Add(new SketchPlane { m_plane = p, Name = "Sketch Plane" });
+        public static SketchPlane Create(Document doc, ElementId levelId) { var l = (Level)doc.GetElement(levelId); return doc.Add(new SketchPlane { m_plane = Plane.CreateByNormalAndOrigin(XYZ.BasisZ, new XYZ(0, 0, l.Elevation)), Name = l.Name, LevelId = levelId }); }
+    }
+    public class CurveElement : Element
+    {
+        public Curve GeometryCurve { get => ((LocationCurve)Location).Curve; set => ((LocationCurve)Location).Curve = value; }
+        public SketchPlane SketchPlane { get; set; }
+        public Element LineStyle { get => Document.GetElement(m_typeId); set => m_typeId = value?.Id ?? ElementId.InvalidElementId; }
+        public ICollection<ElementId> GetLineStyleIds() => Category?.SubCategories.Cast<Category>().Select(c => c.GetGraphicsStyle(GraphicsStyleType.Projection)).Select(g => Document.m_elements.ContainsKey(g.Id.IntegerValue) ? g.Id : Document.Add(g).Id).ToList() ?? new List<ElementId>();
+        internal static T Make<T>(Document doc, Curve c, SketchPlane sp, View v) where T : CurveElement, new()
+            => doc.Add(new T { Location = new LocationCurve(c), SketchPlane = sp, OwnerViewId = v?.Id ?? ElementId.InvalidElementId, LevelId = v?.GenLevel?.Id ?? sp?.LevelId ?? ElementId.InvalidElementId, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Lines) });
+    }
+    public class DetailCurve : CurveElement { }
+    public class DetailLine : DetailCurve { }
+    public class DetailArc : DetailCurve { }
+    public class DetailEllipse : DetailCurve { }
+    public class DetailNurbSpline : DetailCurve { }
+    public class ModelCurve : CurveElement { }
+    public class ModelLine : ModelCurve { }
+    public class ModelArc : ModelCurve { }
+
+    public class Opening : Element
+    {
+        public Element Host => Document.GetElement(m_hostId);
+        public bool IsRectBoundary { get; internal set; }
+        public IList<XYZ> BoundaryRect { get; internal set; }
+        public CurveArray BoundaryCurves { get; internal set; }
+        internal override BoundingBoxXYZ Extent() => BoundingBoxXYZ.Of(BoundaryRect ?? BoundaryCurves.m_list.SelectMany(c => c.Tessellate()).ToList());
+    }
+
+    public class RevitLinkInstance : Instance
+    {
+        internal Document m_link;
+        public Document GetLinkDocument() => m_link;
+    }
+
+    public class SpatialElement : Element { }
+    public class RebarCoverType : ElementType { public double CoverDistance { get; set; } }
+
+    public static class ElementTransformUtils
+    {
+        public static void MoveElement(Document doc, ElementId id, XYZ v) => doc.GetElement(id)?.Location?.Move(v);
+        public static void MoveElements(Document doc, ICollection<ElementId> ids, XYZ v) { foreach (var id in ids) MoveElement(doc, id, v); }
+        public static void RotateElement(Document doc, ElementId id, Line axis, double a) => doc.GetElement(id)?.Location?.Rotate(axis, a);
+        public static void RotateElements(Document doc, ICollection<ElementId> ids, Line axis, double a) { foreach (var id in ids) RotateElement(doc, id, axis, a); }
+        public static ICollection<ElementId> CopyElements(Document doc, ICollection<ElementId> ids, XYZ v) => CopyElements(doc, ids, doc, Transform.CreateTranslation(v), null);
+        public static ICollection<ElementId> CopyElements(Document src, ICollection<ElementId> ids, Document dst, Transform t, CopyPasteOptions o)
+        {
+            var r = new List<ElementId>();
+            foreach (var id in ids)
+            {
+                var e = src.GetElement(id); if (e == null) continue;
+                var c = e.Clone(); c.UniqueId = Guid.NewGuid().ToString();
+                if (t != null && c.Location is LocationPoint lp) c.Location = new LocationPoint(t.OfPoint(lp.Point)) { Rotation = lp.Rotation };
+                else if (t != null && c.Location is LocationCurve lc) c.Location = new LocationCurve(lc.Curve.CreateTransformed(t));
+                r.Add(dst.Add(c).Id);
+            }
+            return r;
+        }
+    }
+    public class CopyPasteOptions { }
+
+    public static class JoinGeometryUtils
+    {
+        public static void JoinGeometry(Document doc, Element a, Element b) { if (!AreElementsJoined(doc, a, b)) doc.m_joins.Add(Tuple.Create(a.Id, b.Id)); }
+        public static bool AreElementsJoined(Document doc, Element a, Element b) => doc.m_joins.Any(j => j.Item1 == a.Id && j.Item2 == b.Id || j.Item1 == b.Id && j.Item2 == a.Id);
+        public static bool IsCuttingElementInJoin(Document doc, Element a, Element b) => doc.m_joins.Any(j => j.Item1 == a.Id && j.Item2 == b.Id);
+        public static void SwitchJoinOrder(Document doc, Element a, Element b)
+        {
+            int i = doc.m_joins.FindIndex(j => j.Item1 == a.Id && j.Item2 == b.Id || j.Item1 == b.Id && j.Item2 == a.Id);
+            if (i < 0) throw new Exceptions.ArgumentException("The elements are not joined."); doc.m_joins[i] = Tuple.Create(doc.m_joins[i].Item2, doc.m_joins[i].Item1);
+        }
+    }
+}
