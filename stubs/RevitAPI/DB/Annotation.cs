@@ -37,8 +37,7 @@ namespace Autodesk.Revit.DB
 
     public class IndependentTag : Element
     {
-        public ElementId TaggedElementId => m_hostId;
-        public LinkElementId TaggedLocalElementId => new LinkElementId(m_hostId);
+        public LinkElementId TaggedElementId => new LinkElementId(m_hostId);
         public bool HasLeader { get; set; }
         public XYZ TagHeadPosition { get => ((LocationPoint)Location).Point; set => ((LocationPoint)Location).Point = value; }
         public TagOrientation TagOrientation { get; set; }

@@ -164,6 +164,7 @@ namespace Autodesk.Revit.DB
         public bool IsEmpty => m_map.Count == 0;
         public bool Contains(string name) => m_map.ContainsKey(name);
         public Category get_Item(string name) => m_map.TryGetValue(name, out Category c) ? c : null;
+        [System.Runtime.CompilerServices.IndexerName("Items")] public Category this[string name] => get_Item(name);
         public void Insert(string name, Category c) => m_map[name] = c;
         public IEnumerator GetEnumerator() => m_map.Values.GetEnumerator();
     }
@@ -179,6 +180,7 @@ namespace Autodesk.Revit.DB
         }
         internal static string CategoryName(BuiltInCategory b) => System.Text.RegularExpressions.Regex.Replace(b.ToString().Substring(4), "(?<=[a-z])(?=[A-Z])", " ");
         public Category get_Item(BuiltInCategory b) => m_byId.TryGetValue((int)b, out Category c) ? c : null;
+        [System.Runtime.CompilerServices.IndexerName("Items")] public Category this[BuiltInCategory b] => get_Item(b);
         public Category NewSubcategory(Category parent, string name)
         {
             if (parent.SubCategories.Contains(name)) throw new Exceptions.ArgumentException("The name " + name + " is already in use.");

@@ -60,13 +60,13 @@ namespace Autodesk.Revit.UI
         public bool Enabled { get; set; } = true;
         public bool Visible { get; set; } = true;
     }
-    public class RibbonButton : RibbonItem
+    public class Button : RibbonItem
     {
-        internal RibbonButton(RibbonItemData d) : base(d) { LargeImage = d.LargeImage; Image = d.Image; }
+        internal Button(RibbonItemData d) : base(d) { LargeImage = d.LargeImage; Image = d.Image; }
         public System.Windows.Media.ImageSource LargeImage { get; set; }
         public System.Windows.Media.ImageSource Image { get; set; }
     }
-    public class PushButton : RibbonButton
+    public class PushButton : Button
     {
         internal PushButton(PushButtonData d) : base(d) { AssemblyName = d.AssemblyName; ClassName = d.ClassName; }
         public string AssemblyName { get; }
