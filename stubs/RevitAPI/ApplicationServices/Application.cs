@@ -17,11 +17,12 @@ namespace Autodesk.Revit.ApplicationServices
             if (string.IsNullOrEmpty(SharedParametersFilename) || !File.Exists(SharedParametersFilename)) return null;
             return new DefinitionFile(SharedParametersFilename);
         }
-        /// <summary>A new, empty project (the host's start).</summary>
+        /// <summary>A new project: read from the template file when it exists, else the stand-in's own template (levels, plan views, system types).</summary>
         public Document NewProjectDocument(string templateFileName)
         {
-            var d = templateFileName != null && File.Exists(templateFileName) ? Document.Read(this, templateFileName) : new Document(this, null);
-            if (templateFileName != null && File.Exists(templateFileName)) d.ResetPath();
+            bool tpl = templateFileName != null && File.Exists(templateFileName);
+            var d = tpl ? Document.Read(this, templateFileName) : new Document(this, null);
+            if (tpl) d.ResetPath(); else Template.Seed(d);
             m_documents.Add(d); return d;
         }
         public Document OpenDocumentFile(string path)

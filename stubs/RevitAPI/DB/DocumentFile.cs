@@ -47,6 +47,7 @@ namespace Autodesk.Revit.DB
                 case ViewFamilyType t: return t.ViewFamily.ToString();
                 case TextElement t: return t.Text.Replace('\t', ' ').Replace('\n', '\u0003');
                 case FamilyInstance fi: return fi.StructuralType.ToString();
+                case HostObjAttributes h: return D(h.Thickness);
                 default: return "";
             }
         }
@@ -64,7 +65,39 @@ namespace Autodesk.Revit.DB
                 case ViewFamilyType t: t.ViewFamily = (ViewFamily)Enum.Parse(typeof(ViewFamily), s); break;
                 case TextElement t: t.Text = s.Replace('\u0003', '\n'); break;
                 case FamilyInstance fi: fi.StructuralType = (Structure.StructuralType)Enum.Parse(typeof(Structure.StructuralType), s); break;
+                case HostObjAttributes h: h.m_structure = CompoundStructure.CreateSingleLayerCompoundStructure(MaterialFunctionAssignment.Structure, D(s), ElementId.InvalidElementId); break;
             }
+        }
+        // entity: schema guid \t schema name \t fields (name,container,key type,value type;...) \t values (name \u0001 value; maps as k \u0004 v \u0005 ...) joined by \u0002
+        static string Entity(ExtensibleStorage.Entity en)
+        {
+            var sc = en.Schema; string Val(object v) => v is System.Collections.IDictionary m ? string.Join("\u0005", m.Keys.Cast<object>().Select(k => Convert.ToString(k, C) + "\u0004" + Convert.ToString(m[k], C))) : Convert.ToString(v, C);
+            return string.Join("\t", sc.GUID, sc.SchemaName, string.Join(";", sc.m_fields.Select(x => x.FieldName + "," + x.ContainerType + "," + x.KeyType?.FullName + "," + x.ValueType.FullName)),
+                string.Join("\u0002", en.m_values.Where(kv => kv.Value is System.Collections.IDictionary || kv.Value is IConvertible).Select(kv => kv.Key + "\u0001" + Val(kv.Value).Replace('\t', ' ').Replace('\n', '\u0003'))));
+        }
+        static ExtensibleStorage.Entity Entity(string[] f)
+        {
+            var g = new Guid(f[2]); var sc = ExtensibleStorage.Schema.Lookup(g);
+            if (sc == null)
+            {
+                var b = new ExtensibleStorage.SchemaBuilder(g).SetSchemaName(f[3]);
+                foreach (var x in f[4].Split(';').Where(x => x != "").Select(x => x.Split(',')))
+                    if (x[1] == "Map") b.AddMapField(x[0], Type.GetType(x[2]), Type.GetType(x[3])); else if (x[1] == "Array") b.AddArrayField(x[0], Type.GetType(x[3])); else b.AddSimpleField(x[0], Type.GetType(x[3]));
+                sc = b.Finish();
+            }
+            var en = new ExtensibleStorage.Entity(sc);
+            foreach (var kv in f[5].Split('\u0002').Where(x => x != "").Select(x => x.Split('\u0001')))
+            {
+                var fld = sc.GetField(kv[0]); if (fld == null) continue; string v = kv[1].Replace('\u0003', '\n');
+                if (fld.ContainerType == ExtensibleStorage.ContainerType.Map)
+                {
+                    var m = (System.Collections.IDictionary)Activator.CreateInstance(typeof(Dictionary<,>).MakeGenericType(fld.KeyType, fld.ValueType));
+                    foreach (var p in v.Split('\u0005').Where(x => x != "").Select(x => x.Split('\u0004'))) m[Convert.ChangeType(p[0], fld.KeyType, C)] = Convert.ChangeType(p[1], fld.ValueType, C);
+                    en.m_values[kv[0]] = m;
+                }
+                else if (fld.ContainerType == ExtensibleStorage.ContainerType.Simple) en.m_values[kv[0]] = Convert.ChangeType(v, fld.ValueType, C);
+            }
+            return en;
         }
         internal static IEnumerable<string> Lines(Document doc)
         {
@@ -73,17 +106,19 @@ namespace Autodesk.Revit.DB
             foreach (var e in doc.m_elements.Values.OrderBy(x => x.Id.IntegerValue))
             {
                 var ps = e.m_params.Where(kv => kv.Value.m_get == null && kv.Value.Value != null).Select(kv => kv.Key + "\u0001" + kv.Value.StorageType + "\u0001" + kv.Value.Text.Replace('\t', ' ').Replace('\n', '\u0003'));
+                foreach (var en in e.m_entities.Values) yield return "ENTITY\t" + e.Id + "\t" + Entity(en);
                 yield return string.Join("\t", e.Id, e.GetType().FullName, e.Category?.Id.ToString() ?? "", e.Name.Replace('\t', ' '), e.m_typeId, e.LevelId, e.OwnerViewId, e.m_hostId, Loc(e.Location), Extra(e), string.Join("\u0002", ps));
             }
         }
         internal static void Load(Document doc, string[] lines)
         {
-            int active = -1; doc.m_elements.Clear();
+            int active = -1; doc.m_elements.Clear(); var entities = new List<string[]>();
             foreach (var line in lines)
             {
                 if (line.StartsWith("#")) continue;
                 var f = line.Split('\t');
                 if (f[0] == "ACTIVEVIEW") { active = int.Parse(f[1]); continue; }
+                if (f[0] == "ENTITY") { entities.Add(f); continue; }
                 var t = typeof(Document).Assembly.GetType(f[1]); if (t == null) continue;
                 var e = (Element)Activator.CreateInstance(t, true);
                 e.Document = doc; e.Id = new ElementId(int.Parse(f[0])); doc.m_elements[e.Id.IntegerValue] = e; doc.m_nextId = Math.Max(doc.m_nextId, e.Id.IntegerValue + 1);
@@ -98,6 +133,7 @@ namespace Autodesk.Revit.DB
                         if (par.m_get == null) par.SetText(p[2].Replace('\u0003', '\n'));
                     }
             }
+            foreach (var f in entities) { var e = doc.GetElement(new ElementId(int.Parse(f[1]))); var en = Entity(f); if (e != null && en != null) e.m_entities[en.Schema.GUID] = en; }
             doc.ActiveView = doc.GetElement(new ElementId(active)) as View; doc.ProjectInformation = doc.ElementsOf<ProjectInfo>().FirstOrDefault() ?? doc.Add(new ProjectInfo());
         }
     }

@@ -91,7 +91,9 @@ namespace Autodesk.Revit.DB
         internal override BoundingBoxXYZ Extent()
         {
             var c = ((LocationCurve)Location).Curve; double z0 = (Level?.Elevation ?? c.GetEndPoint(0).Z) + get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble(), h = Width / 2;
-            var b = BoundingBoxXYZ.Of(c.Tessellate()); return new BoundingBoxXYZ { Min = new XYZ(b.Min.X - h, b.Min.Y - h, z0), Max = new XYZ(b.Max.X + h, b.Max.Y + h, z0 + Height) };
+            var t = c.Tessellate(); var side = new List<XYZ>();
+            for (int i = 1; i < t.Count; i++) { XYZ n = XYZ.BasisZ.CrossProduct(t[i] - t[i - 1]).Normalize() * h; side.AddRange(new[] { t[i - 1] + n, t[i - 1] - n, t[i] + n, t[i] - n }); }
+            var b = BoundingBoxXYZ.Of(side); h = 0; return new BoundingBoxXYZ { Min = new XYZ(b.Min.X - h, b.Min.Y - h, z0), Max = new XYZ(b.Max.X + h, b.Max.Y + h, z0 + Height) };
         }
     }
     public static class WallUtils
