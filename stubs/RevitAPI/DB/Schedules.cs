@@ -68,6 +68,7 @@ namespace Autodesk.Revit.DB
     }
     public class ScheduleFilter
     {
+        public ScheduleFilter(ScheduleFieldId id, ScheduleFilterType t) : this(id, t, "") { }
         public ScheduleFilter(ScheduleFieldId id, ScheduleFilterType t, string value) { FieldId = id; FilterType = t; m_value = value; }
         public ScheduleFilter(ScheduleFieldId id, ScheduleFilterType t, double value) { FieldId = id; FilterType = t; m_value = value.ToString(CultureInfo.InvariantCulture); }
         readonly string m_value; internal ScheduleDefinition m_def;
