@@ -9,7 +9,6 @@ namespace Autodesk.Revit.ApplicationServices
         internal List<Document> m_documents = new List<Document>();
         public Creation.Application Create { get; } = new Creation.Application();
         public string SharedParametersFilename { get; set; } = "";
-        public string VersionNumber => "2020";
         public IList<Document> Documents => m_documents.AsReadOnly();
         /// <summary>The shared-parameter file named by SharedParametersFilename, or null when there is none.</summary>
         public DefinitionFile OpenSharedParameterFile()

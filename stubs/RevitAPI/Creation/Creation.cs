@@ -14,21 +14,12 @@ namespace Autodesk.Revit.Creation
             DetailCurve d = c is Line ? CurveElement.Make<DetailLine>(m_doc, c, v.SketchPlane, v) : c is Arc ? CurveElement.Make<DetailArc>(m_doc, c, v.SketchPlane, v) : c is Ellipse ? (DetailCurve)CurveElement.Make<DetailEllipse>(m_doc, c, v.SketchPlane, v) : CurveElement.Make<DetailNurbSpline>(m_doc, c, v.SketchPlane, v);
             return d;
         }
-        public DetailCurveArray NewDetailCurveArray(View v, CurveArray cs) { var r = new DetailCurveArray(); foreach (Curve c in cs) r.m_list.Add(NewDetailCurve(v, c)); return r; }
         public Dimension NewDimension(View v, Line l, ReferenceArray refs) => NewDimension(v, l, refs, m_doc.GetElement(m_doc.GetDefaultElementTypeId(ElementTypeGroup.LinearDimensionType)) as DimensionType);
         public Dimension NewDimension(View v, Line l, ReferenceArray refs, DimensionType t)
             => m_doc.Add(new Dimension { m_curve = l, m_refs = refs, OwnerViewId = v.Id, m_typeId = t?.Id ?? ElementId.InvalidElementId });
         public FamilyInstance NewFamilyInstance(XYZ p, FamilySymbol s, View v) => FamilyInstance.Make(m_doc, new LocationPoint(p), s, null, StructuralType.NonStructural, v, null);
         public FamilyInstance NewFamilyInstance(Line l, FamilySymbol s, View v) => FamilyInstance.Make(m_doc, new LocationCurve(l), s, null, StructuralType.NonStructural, v, null);
     }
-    public class DetailCurveArray : System.Collections.IEnumerable
-    {
-        internal System.Collections.Generic.List<DetailCurve> m_list = new System.Collections.Generic.List<DetailCurve>();
-        public int Size => m_list.Count;
-        public DetailCurve get_Item(int i) => m_list[i];
-        public System.Collections.IEnumerator GetEnumerator() => m_list.GetEnumerator();
-    }
-
     public class Document : ItemFactoryBase
     {
         internal Document(DB.Document doc) : base(doc) { }
@@ -48,7 +39,7 @@ namespace Autodesk.Revit.Creation
         }
         public Opening NewOpening(Wall w, XYZ a, XYZ b) => m_doc.Add(new Opening { m_hostId = w.Id, IsRectBoundary = true, BoundaryRect = new[] { a, b }, LevelId = w.LevelId });
         public Opening NewOpening(Element host, CurveArray profile, bool perpendicular) => m_doc.Add(new Opening { m_hostId = host.Id, BoundaryCurves = profile, LevelId = host.LevelId });
-        public Floor NewFloor(CurveArray profile, FloorType t, Level l, bool structural)
+        Floor NewFloor(CurveArray profile, FloorType t, Level l, bool structural)
         {
             var f = m_doc.Add(new Floor { m_profile = profile, m_typeId = t?.Id ?? m_doc.ElementsOf<FloorType>().FirstOrDefault()?.Id ?? ElementId.InvalidElementId, LevelId = l?.Id ?? ElementId.InvalidElementId, Category = m_doc.Settings.Categories.get_Item(BuiltInCategory.OST_Floors) });
             f.Name = f.FloorType?.Name ?? ""; return f;
@@ -63,8 +54,5 @@ namespace Autodesk.Revit.Creation
         public Options NewGeometryOptions() => new Options();
         public InstanceBinding NewInstanceBinding(CategorySet cs) => new InstanceBinding(cs);
         public TypeBinding NewTypeBinding(CategorySet cs) => new TypeBinding(cs);
-        public XYZ NewXYZ(double x, double y, double z) => new XYZ(x, y, z);
-        public CurveArray NewCurveArray() => new CurveArray();
-        public ElementSet NewElementSet() => new ElementSet();
     }
 }

@@ -4,24 +4,23 @@ using System.Collections.Generic;
 using System.Linq;
 namespace Autodesk.Revit.DB.Structure
 {
-    public enum StructuralType { NonStructural, Beam, Brace, Column, Footing, UnknownFraming }
-    public enum StructuralWallUsage { NonBearing, Bearing, Shear, Combined }
+    public enum StructuralType { NonStructural, Beam, Column = 3 }
+    public enum StructuralWallUsage { NonBearing }
     public enum RebarHookOrientation { Right = -1, Left = 1 }
-    public enum RebarStyle { Standard, StirrupTie }
-    public enum MultiplanarOption { IncludeOnlyPlanarCurves, IncludeAllMultiplanarCurves }
+    public enum RebarStyle { Standard }
+    public enum MultiplanarOption { IncludeAllMultiplanarCurves = 1 }
 
     public class LoadTypeBase : ElementType { }
     public class AreaLoadType : LoadTypeBase { }
 
     public class RebarBarType : ElementType
     {
-        public double BarDiameter { get => get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).AsDouble(); set => get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).Set(value); }
+        internal double BarDiameter { get => get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).AsDouble(); set => get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).Set(value); }
     }
     public class RebarHookType : ElementType
     {
         public double HookAngle { get; set; } = Math.PI / 2;
         public double StraightLineMultiplier { get; set; } = 12;
-        public RebarStyle Style { get; set; }
     }
     public class RebarShape : ElementType { }
 
@@ -38,11 +37,8 @@ namespace Autodesk.Revit.DB.Structure
         public ElementId GetHookTypeId(int end) => m_hooks[end];
         public void SetHookTypeId(int end, ElementId id) => m_hooks[end] = id;
         public RebarHookOrientation GetHookOrientation(int end) => m_orient[end];
-        public void SetHookOrientation(int end, RebarHookOrientation o) => m_orient[end] = o;
         public void SetSolidInView(View3D v, bool b) { if (b) m_solid.Add(v.Id); else m_solid.Remove(v.Id); }
-        public bool IsSolidInView(View3D v) => m_solid.Contains(v.Id);
         public void SetUnobscuredInView(View v, bool b) { if (b) m_unobscured.Add(v.Id); else m_unobscured.Remove(v.Id); }
-        public bool IsUnobscuredInView(View v) => m_unobscured.Contains(v.Id);
         public RebarShapeDrivenAccessor GetShapeDrivenAccessor() => new RebarShapeDrivenAccessor(this);
         public RebarConstraintsManager GetRebarConstraintsManager() => new RebarConstraintsManager(this);
         public IList<Curve> GetCenterlineCurves(bool adjustForSelfIntersection, bool suppressHooks, bool suppressBendRadius, MultiplanarOption o, int barPositionIndex) => m_curves.Select(c => c.Clone()).ToList();
@@ -70,14 +66,12 @@ namespace Autodesk.Revit.DB.Structure
             var r = Make(doc, barType.Id, host, xVec.CrossProduct(yVec).Normalize(), new[] { Line.CreateBound(origin, origin + xVec) }); r.m_shapeId = shape?.Id ?? ElementId.InvalidElementId; return r;
         }
         internal ElementId m_shapeId = ElementId.InvalidElementId; internal int m_layoutCount = 1;
-        public ElementId GetShapeId() => m_shapeId;
     }
     public class RebarShapeDrivenAccessor
     {
         readonly Rebar m_rebar;
         internal RebarShapeDrivenAccessor(Rebar r) { m_rebar = r; }
         public void SetLayoutAsSingle() => m_rebar.m_layoutCount = 1;
-        public void SetLayoutAsFixedNumber(int n, double len, bool side, bool first, bool last) => m_rebar.m_layoutCount = n;
     }
     public class RebarConstrainedHandle { }
     public class RebarConstraint { }
@@ -93,6 +87,5 @@ namespace Autodesk.Revit.DB.Structure
     {
         public static void AllowJoinAtEnd(FamilyInstance f, int end) => f.m_params.Remove("join" + end);
         public static void DisallowJoinAtEnd(FamilyInstance f, int end) => f.AddParameter(new InternalDefinition("join" + end, ParameterType.YesNo), StorageType.Integer, 0);
-        public static bool IsJoinAllowedAtEnd(FamilyInstance f, int end) => !f.m_params.ContainsKey("join" + end);
     }
 }

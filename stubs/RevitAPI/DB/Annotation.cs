@@ -11,7 +11,6 @@ namespace Autodesk.Revit.DB
     public class TextElement : Element
     {
         public string Text { get; set; }
-        public XYZ Coord => ((LocationPoint)Location).Point;
         internal override BoundingBoxXYZ Extent() => null;
     }
     public class TextNoteOptions
@@ -20,7 +19,6 @@ namespace Autodesk.Revit.DB
         public TextNoteOptions(ElementId typeId) { TypeId = typeId; }
         public ElementId TypeId { get; set; } = ElementId.InvalidElementId;
         public HorizontalTextAlignment HorizontalAlignment { get; set; } = HorizontalTextAlignment.Left;
-        public double Rotation { get; set; }
     }
     public class TextNote : TextElement
     {
@@ -39,9 +37,6 @@ namespace Autodesk.Revit.DB
     {
         public LinkElementId TaggedElementId => new LinkElementId(m_hostId);
         public bool HasLeader { get; set; }
-        public XYZ TagHeadPosition { get => ((LocationPoint)Location).Point; set => ((LocationPoint)Location).Point = value; }
-        public TagOrientation TagOrientation { get; set; }
-        public Element GetTaggedLocalElement() => Document.GetElement(m_hostId);
         static readonly Dictionary<BuiltInCategory, BuiltInCategory> s_tagCats = new Dictionary<BuiltInCategory, BuiltInCategory> {
             { BuiltInCategory.OST_Walls, BuiltInCategory.OST_WallTags }, { BuiltInCategory.OST_Floors, BuiltInCategory.OST_FloorTags }, { BuiltInCategory.OST_StructuralColumns, BuiltInCategory.OST_StructuralColumnTags },
             { BuiltInCategory.OST_StructuralFraming, BuiltInCategory.OST_StructuralFramingTags }, { BuiltInCategory.OST_GenericModel, BuiltInCategory.OST_GenericModelTags }, { BuiltInCategory.OST_Rebar, BuiltInCategory.OST_RebarTags },
@@ -52,7 +47,7 @@ namespace Autodesk.Revit.DB
             var cats = doc.Settings.Categories; Category c = cats.get_Item(BuiltInCategory.OST_MultiCategoryTags);
             if (mode == TagMode.TM_ADDBY_CATEGORY && host.Category != null && s_tagCats.TryGetValue((BuiltInCategory)host.Category.Id.IntegerValue, out BuiltInCategory tc)) c = cats.get_Item(tc);
             var type = doc.ElementsOf<FamilySymbol>().FirstOrDefault(s => s.Category == c);
-            return doc.Add(new IndependentTag { m_hostId = host.Id, HasLeader = leader, TagOrientation = o, Location = new LocationPoint(p), OwnerViewId = viewId, Category = c, m_typeId = type?.Id ?? ElementId.InvalidElementId });
+            return doc.Add(new IndependentTag { m_hostId = host.Id, HasLeader = leader, Location = new LocationPoint(p), OwnerViewId = viewId, Category = c, m_typeId = type?.Id ?? ElementId.InvalidElementId });
         }
         internal override BoundingBoxXYZ Extent() => null;
     }
@@ -75,10 +70,7 @@ namespace Autodesk.Revit.DB
     public class Dimension : Element
     {
         internal Curve m_curve; internal ReferenceArray m_refs;
-        public Curve Curve => m_curve;
-        public ReferenceArray References => m_refs;
         public DimensionType DimensionType { get => Document.GetElement(m_typeId) as DimensionType; set => m_typeId = value.Id; }
-        public double? Value => m_refs.Size == 2 && m_curve is Line l ? Math.Abs((Document.GetElement(m_refs.get_Item(1))?.Location is LocationPoint b ? b.Point : l.GetEndPoint(1)).Subtract(Document.GetElement(m_refs.get_Item(0))?.Location is LocationPoint a ? a.Point : l.GetEndPoint(0)).DotProduct(l.Direction)) : (double?)null;
         public string ValueOverride { get; set; } = "";
         public XYZ TextPosition { get; set; }
         internal override BoundingBoxXYZ Extent() => null;
@@ -87,11 +79,9 @@ namespace Autodesk.Revit.DB
     public class FormatOptions
     {
         public FormatOptions() { UseDefault = true; DisplayUnits = DisplayUnitType.DUT_MILLIMETERS; Accuracy = 1; }
-        public FormatOptions(DisplayUnitType u) { DisplayUnits = u; Accuracy = 0.01; }
-        public FormatOptions(DisplayUnitType u, UnitSymbolType s, double acc) { DisplayUnits = u; UnitSymbol = s; Accuracy = acc; }
+        public FormatOptions(DisplayUnitType u, UnitSymbolType s, double acc) { DisplayUnits = u; Accuracy = acc; }
         public bool UseDefault { get; set; }
         public DisplayUnitType DisplayUnits { get; set; }
-        public UnitSymbolType UnitSymbol { get; set; }
         public double Accuracy { get; set; }
     }
 
@@ -120,8 +110,8 @@ namespace Autodesk.Revit.DB
             }
         }
         public static double Convert(double v, DisplayUnitType from, DisplayUnitType to) => v * Factor(from) / Factor(to);
-        public static double ConvertToInternalUnits(double v, DisplayUnitType u) => v * Factor(u);
-        public static double ConvertFromInternalUnits(double v, DisplayUnitType u) => v / Factor(u);
+        internal static double ConvertToInternalUnits(double v, DisplayUnitType u) => v * Factor(u);
+        internal static double ConvertFromInternalUnits(double v, DisplayUnitType u) => v / Factor(u);
     }
 
     public class FillGrid
@@ -132,30 +122,24 @@ namespace Autodesk.Revit.DB
         public double Offset { get; set; }
         public double Shift { get; set; }
         IList<double> m_segs = new List<double>();
-        public IList<double> GetSegments() => m_segs.ToList();
         public void SetSegments(IList<double> s) => m_segs = s.ToList();
     }
     public class FillPattern
     {
         IList<FillGrid> m_grids = new List<FillGrid>();
         public FillPattern() : this("Solid fill", FillPatternTarget.Drafting, FillPatternHostOrientation.ToView) { }
-        public FillPattern(string name, FillPatternTarget t, FillPatternHostOrientation o) { Name = name; Target = t; HostOrientation = o; }
+        public FillPattern(string name, FillPatternTarget t, FillPatternHostOrientation o) { Name = name; }
         public FillPattern(string name, FillPatternTarget t, FillPatternHostOrientation o, double angle, double spacing) : this(name, t, o) { m_grids.Add(new FillGrid { Angle = angle, Offset = spacing }); }
         public FillPattern(string name, FillPatternTarget t, FillPatternHostOrientation o, double angle, double spacing1, double spacing2) : this(name, t, o, angle, spacing1) { m_grids.Add(new FillGrid { Angle = angle + Math.PI / 2, Offset = spacing2 }); }
         public string Name { get; set; }
-        public FillPatternTarget Target { get; set; }
-        public FillPatternHostOrientation HostOrientation { get; set; }
         public bool IsSolidFill => m_grids.Count == 0;
-        public IList<FillGrid> GetFillGrids() => m_grids.ToList();
         public void SetFillGrids(IList<FillGrid> g) => m_grids = g.ToList();
     }
     public class FillPatternElement : Element
     {
         FillPattern m_pattern;
         public FillPattern GetFillPattern() => m_pattern;
-        public void SetFillPattern(FillPattern p) => m_pattern = p;
         public static FillPatternElement Create(Document doc, FillPattern p) => doc.Add(new FillPatternElement { m_pattern = p, Name = p.Name });
-        public static FillPatternElement GetFillPatternElementByName(Document doc, FillPatternTarget t, string name) => doc.ElementsOf<FillPatternElement>().FirstOrDefault(f => f.Name == name && f.m_pattern.Target == t);
         internal override BoundingBoxXYZ Extent() => null;
     }
     public class LinePatternSegment
@@ -169,27 +153,22 @@ namespace Autodesk.Revit.DB
         IList<LinePatternSegment> m_segs = new List<LinePatternSegment>();
         public LinePattern(string name) { Name = name; }
         public string Name { get; set; }
-        public IList<LinePatternSegment> GetSegments() => m_segs.ToList();
         public void SetSegments(IList<LinePatternSegment> s) => m_segs = s.ToList();
     }
     public class LinePatternElement : Element
     {
         LinePattern m_pattern;
-        public LinePattern GetLinePattern() => m_pattern;
         public static LinePatternElement Create(Document doc, LinePattern p) => doc.Add(new LinePatternElement { m_pattern = p, Name = p.Name });
-        public static LinePatternElement GetLinePatternElementByName(Document doc, string name) => doc.ElementsOf<LinePatternElement>().FirstOrDefault(f => f.Name == name);
         internal override BoundingBoxXYZ Extent() => null;
     }
     public class FilledRegionType : LineAndTextAttrSymbol
     {
         public Color Color { get; set; } = new Color(0, 0, 0);
-        public ElementId FillPatternId { get; set; } = ElementId.InvalidElementId;
-        public bool IsMasking { get; set; }
+        internal ElementId FillPatternId { get; set; } = ElementId.InvalidElementId;
     }
     public class FilledRegion : Element
     {
         IList<CurveLoop> m_loops;
-        public IList<CurveLoop> GetBoundaries() => m_loops.ToList();
         public void SetLineStyleId(ElementId id) => m_lineStyle = id;
         ElementId m_lineStyle = ElementId.InvalidElementId;
         public static FilledRegion Create(Document doc, ElementId typeId, ElementId viewId, IList<CurveLoop> loops)

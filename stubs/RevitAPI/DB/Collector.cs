@@ -8,8 +8,7 @@ namespace Autodesk.Revit.DB
     public abstract class ElementFilter : IDisposable
     {
         internal abstract bool Pass(Element e);
-        public bool Inverted { get; protected set; }
-        public bool PassesFilter(Element e) => Pass(e) != Inverted;
+        internal bool PassesFilter(Element e) => Pass(e);
         public void Dispose() { }
     }
     public abstract class ElementQuickFilter : ElementFilter { }
@@ -23,44 +22,32 @@ namespace Autodesk.Revit.DB
     public class ElementClassFilter : ElementQuickFilter
     {
         readonly Type m_type;
-        public ElementClassFilter(Type t) : this(t, false) { }
-        public ElementClassFilter(Type t, bool inverted) { m_type = t; Inverted = inverted; }
+        public ElementClassFilter(Type t) { m_type = t; }
         internal override bool Pass(Element e) => m_type.IsInstanceOfType(e);
     }
     public class ElementCategoryFilter : ElementQuickFilter
     {
         readonly ElementId m_cat;
         public ElementCategoryFilter(BuiltInCategory c) : this(new ElementId(c)) { }
-        public ElementCategoryFilter(BuiltInCategory c, bool inverted) : this(new ElementId(c)) { Inverted = inverted; }
-        public ElementCategoryFilter(ElementId c) { m_cat = c; }
+        internal ElementCategoryFilter(ElementId c) { m_cat = c; }
         internal override bool Pass(Element e) => e.Category != null && (e.Category.Id == m_cat || e.Category.Parent?.Id == m_cat);
     }
     public class LogicalAndFilter : ElementLogicalFilter
     {
         public LogicalAndFilter(ElementFilter a, ElementFilter b) : base(new[] { a, b }) { }
-        public LogicalAndFilter(IList<ElementFilter> fs) : base(fs) { }
         internal override bool Pass(Element e) => m_filters.All(f => f.PassesFilter(e));
-    }
-    public class LogicalOrFilter : ElementLogicalFilter
-    {
-        public LogicalOrFilter(ElementFilter a, ElementFilter b) : base(new[] { a, b }) { }
-        public LogicalOrFilter(IList<ElementFilter> fs) : base(fs) { }
-        internal override bool Pass(Element e) => m_filters.Any(f => f.PassesFilter(e));
     }
     public class BoundingBoxIntersectsFilter : ElementQuickFilter
     {
-        readonly Outline m_outline; readonly double m_tol;
-        public BoundingBoxIntersectsFilter(Outline o) : this(o, 0) { }
-        public BoundingBoxIntersectsFilter(Outline o, bool inverted) : this(o, 0) { Inverted = inverted; }
-        public BoundingBoxIntersectsFilter(Outline o, double tol) { m_outline = o; m_tol = tol; }
-        internal override bool Pass(Element e) { var b = e.Extent(); return b != null && m_outline.Intersects(new Outline(b.Min, b.Max), m_tol); }
+        readonly Outline m_outline;
+        public BoundingBoxIntersectsFilter(Outline o) { m_outline = o; }
+        internal override bool Pass(Element e) { var b = e.Extent(); return b != null && m_outline.Intersects(new Outline(b.Min, b.Max), 0); }
     }
     public abstract class ElementIntersectsFilter : ElementSlowFilter { }
     public class ElementIntersectsElementFilter : ElementIntersectsFilter
     {
         readonly Element m_elem;
-        public ElementIntersectsElementFilter(Element e) : this(e, false) { }
-        public ElementIntersectsElementFilter(Element e, bool inverted) { m_elem = e; Inverted = inverted; }
+        public ElementIntersectsElementFilter(Element e) { m_elem = e; }
         internal override bool Pass(Element e)
         {
             if (e.Id == m_elem.Id) return false;
@@ -83,20 +70,15 @@ namespace Autodesk.Revit.DB
         {
             m_filters.Add(new PredicateFilter(e => e.OwnerViewId == viewId || !(e is ElementType) && !(e is View) && e.OwnerViewId == ElementId.InvalidElementId && e.Location != null));
         }
-        public FilteredElementCollector(Document doc, ICollection<ElementId> ids) : this(doc) { var s = new HashSet<ElementId>(ids); m_filters.Add(new PredicateFilter(e => s.Contains(e.Id))); }
-        public FilteredElementCollector WherePasses(ElementFilter f) { m_filters.Add(f); return this; }
+                public FilteredElementCollector WherePasses(ElementFilter f) { m_filters.Add(f); return this; }
         public FilteredElementCollector OfClass(Type t) => WherePasses(new ElementClassFilter(t));
         public FilteredElementCollector OfCategory(BuiltInCategory c) => WherePasses(new ElementCategoryFilter(c));
-        public FilteredElementCollector OfCategoryId(ElementId c) => WherePasses(new ElementCategoryFilter(c));
+        internal FilteredElementCollector OfCategoryId(ElementId c) => WherePasses(new ElementCategoryFilter(c));
         public FilteredElementCollector WhereElementIsElementType() => WherePasses(new PredicateFilter(e => e is ElementType));
-        public FilteredElementCollector WhereElementIsNotElementType() => WherePasses(new PredicateFilter(e => !(e is ElementType)));
-        public FilteredElementCollector Excluding(ICollection<ElementId> ids) { var s = new HashSet<ElementId>(ids); return WherePasses(new PredicateFilter(e => !s.Contains(e.Id))); }
+        internal FilteredElementCollector WhereElementIsNotElementType() => WherePasses(new PredicateFilter(e => !(e is ElementType)));
         IEnumerable<Element> Items() => m_doc.m_elements.Values.OrderBy(e => e.Id.IntegerValue).Where(e => m_filters.All(f => f.PassesFilter(e))).ToList();
         public IList<Element> ToElements() => Items().ToList();
         public ICollection<ElementId> ToElementIds() => Items().Select(e => e.Id).ToList();
-        public Element FirstElement() => Items().FirstOrDefault();
-        public ElementId FirstElementId() => FirstElement()?.Id ?? ElementId.InvalidElementId;
-        public int GetElementCount() => Items().Count();
         public FilteredElementIterator GetElementIterator() => new FilteredElementIterator(Items().ToList());
         public IEnumerator<Element> GetEnumerator() => Items().GetEnumerator();
         IEnumerator IEnumerable.GetEnumerator() => GetEnumerator();

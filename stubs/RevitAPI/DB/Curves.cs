@@ -15,35 +15,29 @@ namespace Autodesk.Revit.DB
     public class Reference
     {
         public Reference(Element e) { ElementId = e.Id; }
-        internal Reference(ElementId id, XYZ p = null) { ElementId = id; GlobalPoint = p; }
+        internal Reference(ElementId id) { ElementId = id; }
         public ElementId ElementId { get; }
-        public XYZ GlobalPoint { get; }
-        public ElementId LinkedElementId => ElementId.InvalidElementId;
     }
 
     public class IntersectionResult
     {
         public XYZ XYZPoint { get; set; }
         public double Parameter { get; set; }
-        public double Distance { get; set; }
-        public UV UVPoint { get; set; }
+        internal double Distance { get; set; }
     }
-
-    public enum SetComparisonResult { Disjoint = 2, Overlap = 4, Subset = 8, Superset = 16, Equal = 64 }
 
     public abstract class Curve : GeometryObject
     {
         protected double m_p0, m_p1;
-        public bool IsBound { get; protected set; } = true;
+        public bool IsBound => true;
         public Reference Reference { get; internal set; }
         internal abstract XYZ At(double t);
         internal abstract Curve Make(Transform t);
-        public double GetEndParameter(int i) => i == 0 ? m_p0 : m_p1;
+        internal double GetEndParameter(int i) => i == 0 ? m_p0 : m_p1;
         public XYZ GetEndPoint(int i) => At(i == 0 ? m_p0 : m_p1);
         public Reference GetEndPointReference(int i) => Reference;
         public XYZ Evaluate(double p, bool normalized) => At(normalized ? m_p0 + p * (m_p1 - m_p0) : p);
         public virtual double Length { get { var t = Tessellate(); double l = 0; for (int i = 1; i < t.Count; i++) l += t[i].DistanceTo(t[i - 1]); return l; } }
-        public double ApproximateLength => Length;
         public virtual IList<XYZ> Tessellate() { var r = new List<XYZ>(); for (int i = 0; i <= 48; i++) r.Add(At(m_p0 + (m_p1 - m_p0) * i / 48)); return r; }
         public virtual IntersectionResult Project(XYZ p)
         {
@@ -51,33 +45,8 @@ namespace Autodesk.Revit.DB
             for (int i = 0; i <= 200; i++) { double t = m_p0 + (m_p1 - m_p0) * i / 200, d = At(t).DistanceTo(p); if (d < bd) { bd = d; best = t; } }
             return new IntersectionResult { XYZPoint = At(best), Parameter = best, Distance = bd };
         }
-        public double Distance(XYZ p) => Project(p).Distance;
-        public Curve CreateTransformed(Transform t) { Curve c = Make(t); c.m_p0 = m_p0; c.m_p1 = m_p1; c.IsBound = IsBound; return c; }
-        public Curve Clone() => CreateTransformed(Transform.Identity);
-        public void MakeBound(double p0, double p1) { m_p0 = p0; m_p1 = p1; IsBound = true; }
-        public void MakeUnbound() { IsBound = false; }
-        public virtual Curve CreateReversed() => HermiteSpline.Create(Tessellate().Reverse().ToList(), false);
-        public bool IsCyclic => false;
-        public SetComparisonResult Intersect(Curve c) => Intersect(c, out IntersectionResultArray _);
-        public SetComparisonResult Intersect(Curve c, out IntersectionResultArray res)
-        {
-            res = new IntersectionResultArray(); var a = Tessellate(); var b = c.Tessellate();
-            for (int i = 1; i < a.Count; i++) for (int j = 1; j < b.Count; j++)
-                {
-                    XYZ p = Line.SegCross(a[i - 1], a[i], b[j - 1], b[j]);
-                    if (p != null && !res.m_list.Any(q => q.XYZPoint.IsAlmostEqualTo(p, 1e-6))) res.m_list.Add(new IntersectionResult { XYZPoint = p, Parameter = Project(p).Parameter });
-                }
-            return res.Size > 0 ? SetComparisonResult.Overlap : SetComparisonResult.Disjoint;
-        }
-    }
-
-    public class IntersectionResultArray : IEnumerable
-    {
-        internal List<IntersectionResult> m_list = new List<IntersectionResult>();
-        public int Size => m_list.Count;
-        public bool IsEmpty => m_list.Count == 0;
-        public IntersectionResult get_Item(int i) => m_list[i];
-        public IEnumerator GetEnumerator() => m_list.GetEnumerator();
+        internal Curve CreateTransformed(Transform t) { Curve c = Make(t); c.m_p0 = m_p0; c.m_p1 = m_p1; return c; }
+        internal Curve Clone() => CreateTransformed(Transform.Identity);
     }
 
     public class Line : Curve
@@ -92,22 +61,12 @@ namespace Autodesk.Revit.DB
             if (l < 1e-9) throw new Exceptions.ArgumentException("Curve length is too small for Revit's tolerance.");
             return new Line { Origin = a, Direction = (b - a) / l, m_p0 = 0, m_p1 = l };
         }
-        public static Line CreateUnbound(XYZ o, XYZ d) => new Line { Origin = o, Direction = d.Normalize(), IsBound = false, m_p0 = -1e6, m_p1 = 1e6 };
-        public override double Length => IsBound ? m_p1 - m_p0 : double.PositiveInfinity;
+        public override double Length => m_p1 - m_p0;
         public override IList<XYZ> Tessellate() => new List<XYZ> { GetEndPoint(0), GetEndPoint(1) };
         public override IntersectionResult Project(XYZ p)
         {
-            double t = (p - Origin).DotProduct(Direction); if (IsBound) t = Math.Max(m_p0, Math.Min(m_p1, t));
+            double t = Math.Max(m_p0, Math.Min(m_p1, (p - Origin).DotProduct(Direction)));
             XYZ q = At(t); return new IntersectionResult { XYZPoint = q, Parameter = t, Distance = q.DistanceTo(p) };
-        }
-        public override Curve CreateReversed() => CreateBound(GetEndPoint(1), GetEndPoint(0));
-        internal static XYZ SegCross(XYZ a, XYZ b, XYZ c, XYZ d)
-        {
-            XYZ u = b - a, v = d - c, w = a - c; double uu = u.DotProduct(u), uv = u.DotProduct(v), vv = v.DotProduct(v), uw = u.DotProduct(w), vw = v.DotProduct(w), den = uu * vv - uv * uv;
-            if (Math.Abs(den) < 1e-12) return null;
-            double s = (uv * vw - vv * uw) / den, t = (uu * vw - uv * uw) / den;
-            if (s < -1e-9 || s > 1 + 1e-9 || t < -1e-9 || t > 1 + 1e-9) return null;
-            XYZ p = a + u * s, q = c + v * t; return p.DistanceTo(q) < 1e-6 ? p : null;
         }
     }
 
@@ -144,8 +103,8 @@ namespace Autodesk.Revit.DB
     public class Ellipse : Curve
     {
         public XYZ Center { get; private set; }
-        public double RadiusX { get; private set; }
-        public double RadiusY { get; private set; }
+        internal double RadiusX { get; private set; }
+        internal double RadiusY { get; private set; }
         public XYZ XDirection { get; private set; }
         public XYZ YDirection { get; private set; }
         internal override XYZ At(double t) => Center + XDirection * (RadiusX * Math.Cos(t)) + YDirection * (RadiusY * Math.Sin(t));
@@ -155,7 +114,7 @@ namespace Autodesk.Revit.DB
 
     public class HermiteSpline : Curve
     {
-        public IList<XYZ> ControlPoints { get; private set; }
+        internal IList<XYZ> ControlPoints { get; private set; }
         internal override XYZ At(double t)
         {
             var c = ControlPoints; if (c.Count == 1) return c[0];
@@ -178,24 +137,11 @@ namespace Autodesk.Revit.DB
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
     }
 
-    public class CurveArrArray : IEnumerable
-    {
-        internal List<CurveArray> m_list = new List<CurveArray>();
-        public int Size => m_list.Count;
-        public void Append(CurveArray c) => m_list.Add(c);
-        public CurveArray get_Item(int i) => m_list[i];
-        public IEnumerator GetEnumerator() => m_list.GetEnumerator();
-    }
-
     public class CurveLoop : IEnumerable<Curve>
     {
         internal List<Curve> m_list = new List<Curve>();
         public static CurveLoop Create(IList<Curve> cs) { var l = new CurveLoop(); l.m_list.AddRange(cs); return l; }
         public void Append(Curve c) => m_list.Add(c);
-        public int NumberOfCurves() => m_list.Count;
-        public bool IsOpen() => m_list.Count == 0 || !m_list[0].GetEndPoint(0).IsAlmostEqualTo(m_list[m_list.Count - 1].GetEndPoint(1), 1e-6);
-        public double GetExactLength() => m_list.Sum(c => c.Length);
-        public bool HasPlane() { try { return GetPlane() != null; } catch (Exceptions.ApplicationException) { return false; } }
         public Plane GetPlane()
         {
             var p = m_list.SelectMany(c => c.Tessellate()).ToList(); XYZ n = XYZ.Zero;

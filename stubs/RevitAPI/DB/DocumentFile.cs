@@ -82,7 +82,7 @@ namespace Autodesk.Revit.DB
             {
                 var b = new ExtensibleStorage.SchemaBuilder(g).SetSchemaName(f[3]);
                 foreach (var x in f[4].Split(';').Where(x => x != "").Select(x => x.Split(',')))
-                    if (x[1] == "Map") b.AddMapField(x[0], Type.GetType(x[2]), Type.GetType(x[3])); else if (x[1] == "Array") b.AddArrayField(x[0], Type.GetType(x[3])); else b.AddSimpleField(x[0], Type.GetType(x[3]));
+                    if (x[1] == "Map") b.AddMapField(x[0], Type.GetType(x[2]), Type.GetType(x[3])); else b.AddSimpleField(x[0], Type.GetType(x[3]));
                 sc = b.Finish();
             }
             var en = new ExtensibleStorage.Entity(sc);

@@ -9,11 +9,9 @@ namespace Autodesk.Revit.DB
     public class ElementId : IComparable<ElementId>
     {
         public ElementId(int id) { IntegerValue = id; }
-        public ElementId(long id) { IntegerValue = (int)id; }
         public ElementId(BuiltInCategory c) { IntegerValue = (int)c; }
         public ElementId(BuiltInParameter p) { IntegerValue = (int)p; }
         public int IntegerValue { get; }
-        public long Value => IntegerValue;
         public static ElementId InvalidElementId { get; } = new ElementId(-1);
         public int CompareTo(ElementId o) => IntegerValue.CompareTo(o.IntegerValue);
         public override bool Equals(object o) => o is ElementId e && e.IntegerValue == IntegerValue;
@@ -44,7 +42,6 @@ namespace Autodesk.Revit.DB
         public Location Location { get; internal set; }
         public ElementId OwnerViewId { get; internal set; } = ElementId.InvalidElementId;
         public bool Pinned { get; set; }
-        public bool IsValidObject => Document != null && Document.m_elements.ContainsKey(Id.IntegerValue);
         public void Dispose() { }
         internal ElementId m_hostId = ElementId.InvalidElementId;
         internal virtual bool Dependent(ElementId id) => OwnerViewId == id || m_hostId == id;
@@ -67,7 +64,6 @@ namespace Autodesk.Revit.DB
         public Parameter LookupParameter(string name) => AllParameters().FirstOrDefault(p => p.Definition.Name == name);
         public IList<Parameter> GetParameters(string name) => AllParameters().Where(p => p.Definition.Name == name).ToList();
         public ParameterSet Parameters { get { var s = new ParameterSet(); foreach (var p in AllParameters()) s.Insert(p); return s; } }
-        public IList<Parameter> GetOrderedParameters() => AllParameters().ToList();
         internal IEnumerable<Parameter> AllParameters() { Document?.BindParameters(this); return m_params.Values; }
         internal Parameter AddParameter(Definition d, StorageType st, object value = null)
         {
@@ -80,7 +76,6 @@ namespace Autodesk.Revit.DB
         public Entity GetEntity(Schema s) => s != null && m_entities.TryGetValue(s.GUID, out Entity e) ? e : new Entity();
         public void SetEntity(Entity e) { if (e?.Schema == null) throw new Exceptions.ArgumentException("The entity is not valid."); m_entities[e.Schema.GUID] = e.Copy(); }
         public bool DeleteEntity(Schema s) => s != null && m_entities.Remove(s.GUID);
-        public IList<Guid> GetEntitySchemaGuids() => m_entities.Keys.ToList();
 
         // geometry: a box solid over the element's extent
         internal virtual BoundingBoxXYZ Extent()
@@ -120,7 +115,7 @@ namespace Autodesk.Revit.DB
 
     public class Location : APIObject
     {
-        public virtual bool Move(XYZ v) => false;
+        internal virtual bool Move(XYZ v) => false;
         public virtual bool Rotate(Line axis, double a) => false;
     }
     public class LocationPoint : Location
@@ -128,33 +123,29 @@ namespace Autodesk.Revit.DB
         public LocationPoint(XYZ p) { Point = p; }
         public XYZ Point { get; set; }
         public double Rotation { get; internal set; }
-        public override bool Move(XYZ v) { Point += v; return true; }
+        internal override bool Move(XYZ v) { Point += v; return true; }
         public override bool Rotate(Line axis, double a) { Point = Transform.CreateRotationAtPoint(axis.Direction, a, axis.Origin).OfPoint(Point); Rotation += a; return true; }
     }
     public class LocationCurve : Location
     {
         public LocationCurve(Curve c) { Curve = c; }
         public Curve Curve { get; set; }
-        public override bool Move(XYZ v) { Curve = Curve.CreateTransformed(Transform.CreateTranslation(v)); return true; }
+        internal override bool Move(XYZ v) { Curve = Curve.CreateTransformed(Transform.CreateTranslation(v)); return true; }
         public override bool Rotate(Line axis, double a) { Curve = Curve.CreateTransformed(Transform.CreateRotationAtPoint(axis.Direction, a, axis.Origin)); return true; }
     }
 
     public class Category : APIObject
     {
         internal Category(ElementId id, string name, Category parent = null) { Id = id; Name = name; Parent = parent; }
+        internal Category Parent { get; }
         public ElementId Id { get; }
         public string Name { get; }
-        public Category Parent { get; }
         public CategoryNameMap SubCategories { get; } = new CategoryNameMap();
         public Color LineColor { get; set; } = new Color(0, 0, 0);
-        public Material Material { get; set; }
         internal Dictionary<GraphicsStyleType, int> m_weights = new Dictionary<GraphicsStyleType, int>();
         internal Dictionary<GraphicsStyleType, GraphicsStyle> m_styles = new Dictionary<GraphicsStyleType, GraphicsStyle>();
-        public int? GetLineWeight(GraphicsStyleType t) => m_weights.TryGetValue(t, out int w) ? w : (int?)1;
         public void SetLineWeight(int w, GraphicsStyleType t) => m_weights[t] = w;
         public GraphicsStyle GetGraphicsStyle(GraphicsStyleType t) { if (!m_styles.TryGetValue(t, out GraphicsStyle g)) m_styles[t] = g = new GraphicsStyle { GraphicsStyleCategory = this, GraphicsStyleType = t, Name = Name }; return g; }
-        public static Category GetCategory(Document doc, BuiltInCategory c) => doc.Settings.Categories.get_Item(c);
-        public static Category GetCategory(Document doc, ElementId id) => doc.Settings.Categories.Cast<Category>().FirstOrDefault(c => c.Id == id);
     }
 
     public class CategoryNameMap : IEnumerable
@@ -210,7 +201,7 @@ namespace Autodesk.Revit.DB
         public Color(byte r, byte g, byte b) { Red = r; Green = g; Blue = b; }
         public byte Red { get; set; } public byte Green { get; set; } public byte Blue { get; set; }
         public bool IsValid => true;
-        public static Color InvalidColorValue => new Color(0, 0, 0);
+        internal static Color InvalidColorValue => new Color(0, 0, 0);
     }
 
     public class ElementSet : IEnumerable

@@ -12,7 +12,6 @@ namespace Autodesk.Revit.DB
     {
         double m_elev;
         public double Elevation { get => m_elev; set => m_elev = value; }
-        public double ProjectElevation => m_elev;
         public static Level Create(Document doc, double elevation)
         {
             var l = doc.Add(new Level { m_elev = elevation, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Levels) });
@@ -37,7 +36,6 @@ namespace Autodesk.Revit.DB
 
     public class HostObject : Element
     {
-        public IList<ElementId> FindInserts(bool openings, bool shadows, bool embedded, bool shared) => Document.m_elements.Values.Where(e => e.m_hostId == Id).Select(e => e.Id).ToList();
     }
     public class HostObjAttributes : ElementType
     {
@@ -58,9 +56,8 @@ namespace Autodesk.Revit.DB
             for (int i = 0; i < m_layers.Count; i++) if (m_layers[i].Width < 0) errs[i] = CompoundStructureError.Invalid;
             return errs.Count == 0;
         }
-        public double GetWidth() => m_layers.Sum(l => l.Width);
         internal CompoundStructure Copy() { var c = new CompoundStructure(); c.SetLayers(m_layers); return c; }
-        public static CompoundStructure CreateSingleLayerCompoundStructure(MaterialFunctionAssignment f, double w, ElementId m) { var c = new CompoundStructure(); c.m_layers.Add(new CompoundStructureLayer(w, f, m)); return c; }
+        internal static CompoundStructure CreateSingleLayerCompoundStructure(MaterialFunctionAssignment f, double w, ElementId m) { var c = new CompoundStructure(); c.m_layers.Add(new CompoundStructureLayer(w, f, m)); return c; }
     }
     public class CompoundStructureLayer
     {
@@ -78,8 +75,8 @@ namespace Autodesk.Revit.DB
     {
         public WallType WallType { get => Document.GetElement(m_typeId) as WallType; set => m_typeId = value.Id; }
         public double Width => WallType?.Width ?? 0;
-        public bool Flipped { get; internal set; }
-        public bool StructuralUsage { get; internal set; }
+        internal bool Flipped { get; set; }
+        internal bool StructuralUsage { get; set; }
         internal double Height => get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).AsElementId() is ElementId top && Document.GetElement(top) is Level t && Level != null ? t.Elevation + get_Parameter(BuiltInParameter.WALL_TOP_OFFSET).AsDouble() - Level.Elevation - get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble() : m_height;
         internal double m_height;
         public static Wall Create(Document doc, Curve c, ElementId typeId, ElementId levelId, double height, double offset, bool flip, bool structural)
@@ -87,7 +84,6 @@ namespace Autodesk.Revit.DB
             var w = doc.Add(new Wall { Location = new LocationCurve(c), LevelId = levelId, m_typeId = typeId, m_height = height, Flipped = flip, StructuralUsage = structural, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Walls) });
             w.Name = w.WallType?.Name ?? ""; w.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).Set(offset); return w;
         }
-        public static Wall Create(Document doc, Curve c, ElementId levelId, bool structural) => Create(doc, c, doc.ElementsOf<WallType>().FirstOrDefault()?.Id ?? ElementId.InvalidElementId, levelId, 10, 0, false, structural);
         internal override BoundingBoxXYZ Extent()
         {
             var c = ((LocationCurve)Location).Curve; double z0 = (Level?.Elevation ?? c.GetEndPoint(0).Z) + get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble(), h = Width / 2;
@@ -100,11 +96,10 @@ namespace Autodesk.Revit.DB
     {
         public static void AllowWallJoinAtEnd(Wall w, int end) => w.m_params.Remove("join" + end);
         public static void DisallowWallJoinAtEnd(Wall w, int end) => w.AddParameter(new InternalDefinition("join" + end, ParameterType.YesNo), StorageType.Integer, 0);
-        public static bool IsWallJoinAllowedAtEnd(Wall w, int end) => !w.m_params.ContainsKey("join" + end);
     }
 
     public class CeilingAndFloor : HostObject { }
-    public class FloorType : HostObjAttributes { public bool IsFoundationSlab => false; }
+    public class FloorType : HostObjAttributes { }
     public class Floor : CeilingAndFloor
     {
         internal CurveArray m_profile;
@@ -120,7 +115,6 @@ namespace Autodesk.Revit.DB
     public class Family : Element
     {
         public Category FamilyCategory { get; set; }
-        public bool IsInPlace => false;
         public ISet<ElementId> GetFamilySymbolIds() => new HashSet<ElementId>(Document.ElementsOf<FamilySymbol>().Where(s => s.m_familyId == Id).Select(s => s.Id));
         internal static Family Make(Document doc, string name, Category cat)
         {
@@ -142,19 +136,12 @@ namespace Autodesk.Revit.DB
     public class Instance : Element
     {
         public virtual Transform GetTransform() => Transform.Identity;
-        public Transform GetTotalTransform() => GetTransform();
     }
     public class FamilyInstance : Instance
     {
-        internal double m_angle;
         public FamilySymbol Symbol { get => Document.GetElement(m_typeId) as FamilySymbol; set => m_typeId = value.Id; }
         public Structure.StructuralType StructuralType { get; internal set; }
         public bool Mirrored { get; internal set; }
-        public bool HandFlipped { get; internal set; }
-        public bool FacingFlipped { get; internal set; }
-        public Element Host => Document.GetElement(m_hostId);
-        public XYZ HandOrientation => GetTransform().BasisX;
-        public XYZ FacingOrientation => GetTransform().BasisY;
         public override Transform GetTransform()
         {
             if (Location is LocationPoint lp) { var t = Transform.CreateRotation(XYZ.BasisZ, lp.Rotation); t.Origin = lp.Point; return t; }
@@ -193,28 +180,24 @@ namespace Autodesk.Revit.DB
     public class Material : Element
     {
         public Color Color { get; set; } = new Color(127, 127, 127);
-        public int Transparency { get; set; }
-        public static ElementId Create(Document doc, string name) => doc.Add(new Material { Name = name, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Materials) }).Id;
+        internal static ElementId Create(Document doc, string name) => doc.Add(new Material { Name = name, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Materials) }).Id;
     }
     public class GraphicsStyle : Element
     {
-        public Category GraphicsStyleCategory { get; internal set; }
-        public GraphicsStyleType GraphicsStyleType { get; internal set; }
+        internal Category GraphicsStyleCategory { get; set; }
+        internal GraphicsStyleType GraphicsStyleType { get; set; }
     }
 
     public class SketchPlane : Element
     {
-        public Plane GetPlane() => m_plane;
         internal Plane m_plane;
         public static SketchPlane Create(Document doc, Plane p) => doc.Add(new SketchPlane { m_plane = p, Name = "Sketch Plane" });
-        public static SketchPlane Create(Document doc, ElementId levelId) { var l = (Level)doc.GetElement(levelId); return doc.Add(new SketchPlane { m_plane = Plane.CreateByNormalAndOrigin(XYZ.BasisZ, new XYZ(0, 0, l.Elevation)), Name = l.Name, LevelId = levelId }); }
     }
     public class CurveElement : Element
     {
         public Curve GeometryCurve { get => ((LocationCurve)Location).Curve; set => ((LocationCurve)Location).Curve = value; }
         public SketchPlane SketchPlane { get; set; }
         public Element LineStyle { get => Document.GetElement(m_typeId); set => m_typeId = value?.Id ?? ElementId.InvalidElementId; }
-        public ICollection<ElementId> GetLineStyleIds() => Category?.SubCategories.Cast<Category>().Select(c => c.GetGraphicsStyle(GraphicsStyleType.Projection)).Select(g => Document.m_elements.ContainsKey(g.Id.IntegerValue) ? g.Id : Document.Add(g).Id).ToList() ?? new List<ElementId>();
         internal static T Make<T>(Document doc, Curve c, SketchPlane sp, View v) where T : CurveElement, new()
             => doc.Add(new T { Location = new LocationCurve(c), SketchPlane = sp, OwnerViewId = v?.Id ?? ElementId.InvalidElementId, LevelId = v?.GenLevel?.Id ?? sp?.LevelId ?? ElementId.InvalidElementId, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Lines) });
     }
@@ -232,7 +215,7 @@ namespace Autodesk.Revit.DB
         public Element Host => Document.GetElement(m_hostId);
         public bool IsRectBoundary { get; internal set; }
         public IList<XYZ> BoundaryRect { get; internal set; }
-        public CurveArray BoundaryCurves { get; internal set; }
+        internal CurveArray BoundaryCurves { get; set; }
         internal override BoundingBoxXYZ Extent() => BoundingBoxXYZ.Of(BoundaryRect ?? BoundaryCurves.m_list.SelectMany(c => c.Tessellate()).ToList());
     }
 
@@ -250,7 +233,6 @@ namespace Autodesk.Revit.DB
         public static void MoveElement(Document doc, ElementId id, XYZ v) => doc.GetElement(id)?.Location?.Move(v);
         public static void MoveElements(Document doc, ICollection<ElementId> ids, XYZ v) { foreach (var id in ids) MoveElement(doc, id, v); }
         public static void RotateElement(Document doc, ElementId id, Line axis, double a) => doc.GetElement(id)?.Location?.Rotate(axis, a);
-        public static void RotateElements(Document doc, ICollection<ElementId> ids, Line axis, double a) { foreach (var id in ids) RotateElement(doc, id, axis, a); }
         public static ICollection<ElementId> CopyElements(Document doc, ICollection<ElementId> ids, XYZ v) => CopyElements(doc, ids, doc, Transform.CreateTranslation(v), null);
         public static ICollection<ElementId> CopyElements(Document src, ICollection<ElementId> ids, Document dst, Transform t, CopyPasteOptions o)
         {
@@ -271,7 +253,7 @@ namespace Autodesk.Revit.DB
     public static class JoinGeometryUtils
     {
         public static void JoinGeometry(Document doc, Element a, Element b) { if (!AreElementsJoined(doc, a, b)) doc.m_joins.Add(Tuple.Create(a.Id, b.Id)); }
-        public static bool AreElementsJoined(Document doc, Element a, Element b) => doc.m_joins.Any(j => j.Item1 == a.Id && j.Item2 == b.Id || j.Item1 == b.Id && j.Item2 == a.Id);
+        internal static bool AreElementsJoined(Document doc, Element a, Element b) => doc.m_joins.Any(j => j.Item1 == a.Id && j.Item2 == b.Id || j.Item1 == b.Id && j.Item2 == a.Id);
         public static bool IsCuttingElementInJoin(Document doc, Element a, Element b) => doc.m_joins.Any(j => j.Item1 == a.Id && j.Item2 == b.Id);
         public static void SwitchJoinOrder(Document doc, Element a, Element b)
         {

@@ -48,35 +48,35 @@ namespace Autodesk.Revit.DB
         WALL_BASE_OFFSET = -1001099, WALL_HEIGHT_TYPE = -1001100, WALL_KEY_REF_PARAM = -1001101, WALL_TOP_OFFSET = -1001102,
         Z_JUSTIFICATION = -1001103, Z_OFFSET_VALUE = -1001104
     }
-    public enum DisplayStyle { Undefined, Wireframe, HLR, Shading, ShadingWithEdges, Rendering, Realistic, FlatColors, RealisticWithEdges }
+    public enum DisplayStyle { Wireframe, HLR, Shading, ShadingWithEdges, Rendering, Realistic, FlatColors, RealisticWithEdges }
     public enum ElementTypeGroup { TextNoteType, DimensionType, LinearDimensionType }
     public enum FailureProcessingResult { Continue, ProceedWithRollBack, ProceedWithCommit }
     public enum FailureSeverity { None, Warning, Error }
     public enum FillPatternHostOrientation { ToView, ToHost }
-    public enum FillPatternTarget { Drafting, Model }
-    public enum GraphicsStyleType { Projection, Cut }
+    public enum FillPatternTarget { Drafting }
+    public enum GraphicsStyleType { Projection }
     public enum HorizontalTextAlignment { Left, Center, Right }
-    public enum LinePatternSegmentType { Dash, Space, Dot }
-    public enum MaterialFunctionAssignment { None, Structure, Substrate, Insulation, Finish1, Finish2, Membrane }
-    public enum PlanViewPlane { TopClipPlane, CutPlane, BottomClipPlane, ViewDepthPlane }
+    public enum LinePatternSegmentType { Space = 1, Dot = 2 }
+    public enum MaterialFunctionAssignment { Structure = 1 }
+    public enum PlanViewPlane { CutPlane, BottomClipPlane, ViewDepthPlane }
     public enum ScheduleFieldDisplayType { Standard, Totals }
-    public enum ScheduleFilterType { Equal, NotEqual, GreaterThan, BeginsWith, NotBeginsWith }
+    public enum ScheduleFilterType { NotEqual = 1, GreaterThan, BeginsWith, NotBeginsWith }
     public enum ScheduleHorizontalAlignment { Left, Center, Right }
-    public enum ScheduleSortOrder { Ascending, Descending }
-    public enum SectionType { None = -1, Header = 0, Body = 1 }
+    public enum ScheduleSortOrder { Ascending }
+    public enum SectionType { Header = 0, Body = 1 }
     public enum TagMode { TM_ADDBY_CATEGORY, TM_ADDBY_MULTICATEGORY }
     public enum TagOrientation { Horizontal, Vertical }
-    public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Pending, Error }
-    public enum ViewDetailLevel { Undefined, Coarse, Medium, Fine }
-    public enum ViewDiscipline { Architectural = 1, Structural = 2 }
-    public enum ViewDuplicateOption { Duplicate, AsDependent, WithDetailing }
-    public enum ViewType { Undefined, FloorPlan, EngineeringPlan, Section, ThreeD, DrawingSheet, DraftingView, Schedule, Legend }
+    public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Error }
+    public enum ViewDetailLevel { Coarse, Medium, Fine }
+    public enum ViewDiscipline { Structural = 2 }
+    public enum ViewDuplicateOption { Duplicate, WithDetailing }
+    public enum ViewType { FloorPlan, EngineeringPlan, Section, ThreeD, DrawingSheet, DraftingView, Schedule }
     public enum ViewportRotation { None, Clockwise, Counterclockwise }
     public enum Visibility { Invisible = 0, Visible = 1 }
-    public enum CompoundStructureError { None, Invalid }
-    public enum ParameterType { Invalid, Text, Integer, Number, Length, Area, Volume, Angle, URL, Material, YesNo, MultilineText, FamilyType }
-    public enum UnitType { UT_Undefined = -2, UT_Custom = -1, UT_Length = 0, UT_Area, UT_Volume, UT_Angle, UT_Force }
-    public enum UnitSymbolType { UST_NONE, UST_MM, UST_CM, UST_M_SUP_2 }
-    public enum DisplayUnitType { DUT_UNDEFINED = -2, DUT_CUSTOM = -1, DUT_DECIMAL_FEET, DUT_METERS, DUT_DECIMETERS, DUT_CENTIMETERS, DUT_MILLIMETERS, DUT_SQUARE_FEET, DUT_SQUARE_METERS, DUT_SQUARE_CENTIMETERS, DUT_SQUARE_MILLIMETERS, DUT_CUBIC_FEET, DUT_CUBIC_METERS, DUT_CUBIC_CENTIMETERS, DUT_CUBIC_MILLIMETERS, DUT_DECIMAL_DEGREES, DUT_RADIANS, DUT_NEWTONS, DUT_KILONEWTONS, CalculatedValueInternalUnit, CalculatedValueDisplayUnit }
+    public enum CompoundStructureError { Invalid = 1 }
+    public enum ParameterType { Invalid, Text, Integer, Number, Length, Area, Volume, Angle, Material, YesNo, FamilyType }
+    public enum UnitType { UT_Undefined = -2, UT_Custom = -1, UT_Length = 0, UT_Area, UT_Volume, UT_Angle }
+    public enum UnitSymbolType { UST_MM, UST_CM, UST_M_SUP_2 }
+    public enum DisplayUnitType { DUT_CUSTOM = -1, DUT_DECIMAL_FEET, DUT_METERS, DUT_DECIMETERS, DUT_CENTIMETERS, DUT_MILLIMETERS, DUT_SQUARE_FEET, DUT_SQUARE_METERS, DUT_SQUARE_CENTIMETERS, DUT_SQUARE_MILLIMETERS, DUT_CUBIC_FEET, DUT_CUBIC_METERS, DUT_CUBIC_CENTIMETERS, DUT_CUBIC_MILLIMETERS, DUT_DECIMAL_DEGREES, DUT_NEWTONS, DUT_KILONEWTONS, CalculatedValueInternalUnit, CalculatedValueDisplayUnit }
     public enum BuiltInParameterGroup { INVALID = -1, PG_CONSTRUCTION, PG_GEOMETRY, PG_DATA, PG_TEXT }
 }

@@ -5,7 +5,6 @@ namespace Autodesk.Revit.DB
 {
     public class XYZ
     {
-        public const double Tol = 1e-9;
         public XYZ() { }
         public XYZ(double x, double y, double z) { X = x; Y = y; Z = z; }
         public double X { get; } public double Y { get; } public double Z { get; }
@@ -13,7 +12,7 @@ namespace Autodesk.Revit.DB
         public static XYZ BasisX => new XYZ(1, 0, 0);
         public static XYZ BasisY => new XYZ(0, 1, 0);
         public static XYZ BasisZ => new XYZ(0, 0, 1);
-        public double this[int i] => i == 0 ? X : i == 1 ? Y : Z;
+        internal double At(int i) => i == 0 ? X : i == 1 ? Y : Z;
         public static XYZ operator +(XYZ a, XYZ b) => new XYZ(a.X + b.X, a.Y + b.Y, a.Z + b.Z);
         public static XYZ operator -(XYZ a, XYZ b) => new XYZ(a.X - b.X, a.Y - b.Y, a.Z - b.Z);
         public static XYZ operator -(XYZ a) => new XYZ(-a.X, -a.Y, -a.Z);
@@ -21,36 +20,27 @@ namespace Autodesk.Revit.DB
         public static XYZ operator *(double d, XYZ a) => a * d;
         public static XYZ operator /(XYZ a, double d) => new XYZ(a.X / d, a.Y / d, a.Z / d);
         public XYZ Add(XYZ b) => this + b;
-        public XYZ Subtract(XYZ b) => this - b;
         public XYZ Multiply(double d) => this * d;
-        public XYZ Divide(double d) => this / d;
         public XYZ Negate() => -this;
-        public double DotProduct(XYZ b) => X * b.X + Y * b.Y + Z * b.Z;
+        internal double DotProduct(XYZ b) => X * b.X + Y * b.Y + Z * b.Z;
         public XYZ CrossProduct(XYZ b) => new XYZ(Y * b.Z - Z * b.Y, Z * b.X - X * b.Z, X * b.Y - Y * b.X);
-        public double TripleProduct(XYZ b, XYZ c) => DotProduct(b.CrossProduct(c));
         public double GetLength() => Math.Sqrt(X * X + Y * Y + Z * Z);
-        public XYZ Normalize() { double l = GetLength(); return l < Tol ? new XYZ(X, Y, Z) : this / l; }
+        public XYZ Normalize() { double l = GetLength(); return l < 1e-9 ? new XYZ(X, Y, Z) : this / l; }
         public double DistanceTo(XYZ b) => (this - b).GetLength();
-        public bool IsZeroLength() => GetLength() < Tol;
-        public bool IsUnitLength() => Math.Abs(GetLength() - 1) < 1e-6;
         public bool IsAlmostEqualTo(XYZ b) => IsAlmostEqualTo(b, 1e-9);
         public bool IsAlmostEqualTo(XYZ b, double tol) => Math.Abs(X - b.X) <= tol && Math.Abs(Y - b.Y) <= tol && Math.Abs(Z - b.Z) <= tol;
-        public double AngleTo(XYZ b) { double d = Normalize().DotProduct(b.Normalize()); return Math.Acos(Math.Max(-1, Math.Min(1, d))); }
-        public double AngleOnPlaneTo(XYZ b, XYZ n) { double a = Math.Atan2(n.DotProduct(CrossProduct(b)), DotProduct(b)); return a < 0 ? a + 2 * Math.PI : a; }
         public override string ToString() => string.Format(System.Globalization.CultureInfo.InvariantCulture, "({0:0.#########},{1:0.#########},{2:0.#########})", X, Y, Z);
-        public static XYZ Parse(string s) { var p = s.Trim('(', ')').Split(','); Func<int, double> f = i => double.Parse(p[i], System.Globalization.CultureInfo.InvariantCulture); return new XYZ(f(0), f(1), f(2)); }
+        internal static XYZ Parse(string s) { var p = s.Trim('(', ')').Split(','); Func<int, double> f = i => double.Parse(p[i], System.Globalization.CultureInfo.InvariantCulture); return new XYZ(f(0), f(1), f(2)); }
     }
 
     public class UV
     {
-        public UV() { }
         public UV(double u, double v) { U = u; V = v; }
         public double U { get; } public double V { get; }
-        public static UV Zero => new UV(0, 0);
+        internal static UV Zero => new UV(0, 0);
         public static UV operator +(UV a, UV b) => new UV(a.U + b.U, a.V + b.V);
         public static UV operator -(UV a, UV b) => new UV(a.U - b.U, a.V - b.V);
         public static UV operator *(UV a, double d) => new UV(a.U * d, a.V * d);
-        public double DistanceTo(UV b) => Math.Sqrt((U - b.U) * (U - b.U) + (V - b.V) * (V - b.V));
         public override string ToString() => "(" + U + "," + V + ")";
     }
 
@@ -63,31 +53,20 @@ namespace Autodesk.Revit.DB
         public XYZ BasisY { get; set; } = XYZ.BasisY;
         public XYZ BasisZ { get; set; } = XYZ.BasisZ;
         public static Transform Identity => new Transform();
-        public bool IsIdentity => Origin.IsZeroLength() && BasisX.IsAlmostEqualTo(XYZ.BasisX) && BasisY.IsAlmostEqualTo(XYZ.BasisY) && BasisZ.IsAlmostEqualTo(XYZ.BasisZ);
         public XYZ get_Basis(int i) => i == 0 ? BasisX : i == 1 ? BasisY : BasisZ;
-        public void set_Basis(int i, XYZ v) { if (i == 0) BasisX = v; else if (i == 1) BasisY = v; else BasisZ = v; }
-        public double Scale => BasisX.GetLength();
-        public double Determinant => BasisX.TripleProduct(BasisY, BasisZ);
-        public bool HasReflection => Determinant < 0;
+        internal double Determinant => BasisX.DotProduct(BasisY.CrossProduct(BasisZ));
         public static Transform CreateTranslation(XYZ v) => new Transform { Origin = v };
         public static Transform CreateRotation(XYZ axis, double a) => CreateRotationAtPoint(axis, a, XYZ.Zero);
-        public static Transform CreateRotationAtPoint(XYZ axis, double a, XYZ p)
+        internal static Transform CreateRotationAtPoint(XYZ axis, double a, XYZ p)
         {
             XYZ k = axis.Normalize(); Func<XYZ, XYZ> r = v => v * Math.Cos(a) + k.CrossProduct(v) * Math.Sin(a) + k * (k.DotProduct(v) * (1 - Math.Cos(a)));
             var t = new Transform { BasisX = r(XYZ.BasisX), BasisY = r(XYZ.BasisY), BasisZ = r(XYZ.BasisZ) };
             t.Origin = p - t.OfVector(p); return t;
         }
-        public static Transform CreateReflection(Plane pl)
-        {
-            XYZ n = pl.Normal.Normalize(); Func<XYZ, XYZ> r = v => v - n * (2 * v.DotProduct(n));
-            var t = new Transform { BasisX = r(XYZ.BasisX), BasisY = r(XYZ.BasisY), BasisZ = r(XYZ.BasisZ) };
-            t.Origin = pl.Origin - t.OfVector(pl.Origin); return t;
-        }
-        public XYZ OfVector(XYZ v) => BasisX * v.X + BasisY * v.Y + BasisZ * v.Z;
+        internal XYZ OfVector(XYZ v) => BasisX * v.X + BasisY * v.Y + BasisZ * v.Z;
         public XYZ OfPoint(XYZ p) => Origin + OfVector(p);
         public Transform Multiply(Transform r) => new Transform { BasisX = OfVector(r.BasisX), BasisY = OfVector(r.BasisY), BasisZ = OfVector(r.BasisZ), Origin = OfPoint(r.Origin) };
         public static Transform operator *(Transform a, Transform b) => a.Multiply(b);
-        public Transform ScaleBasis(double s) => new Transform { Origin = Origin, BasisX = BasisX * s, BasisY = BasisY * s, BasisZ = BasisZ * s };
         public Transform Inverse
         {
             get
@@ -98,7 +77,6 @@ namespace Autodesk.Revit.DB
                 t.Origin = -t.OfVector(Origin); return t;
             }
         }
-        public bool AlmostEqual(Transform t) => Origin.IsAlmostEqualTo(t.Origin) && BasisX.IsAlmostEqualTo(t.BasisX) && BasisY.IsAlmostEqualTo(t.BasisY) && BasisZ.IsAlmostEqualTo(t.BasisZ);
     }
 
     public class BoundingBoxXYZ
@@ -106,12 +84,11 @@ namespace Autodesk.Revit.DB
         public XYZ Min { get; set; } = XYZ.Zero;
         public XYZ Max { get; set; } = XYZ.Zero;
         public Transform Transform { get; set; } = Transform.Identity;
-        public bool Enabled { get; set; } = true;
-        internal static BoundingBoxXYZ Of(IEnumerable<XYZ> pts)
+                internal static BoundingBoxXYZ Of(IEnumerable<XYZ> pts)
         {
             double[] lo = { double.MaxValue, double.MaxValue, double.MaxValue }, hi = { double.MinValue, double.MinValue, double.MinValue };
             bool any = false;
-            foreach (XYZ p in pts) { any = true; for (int i = 0; i < 3; i++) { lo[i] = Math.Min(lo[i], p[i]); hi[i] = Math.Max(hi[i], p[i]); } }
+            foreach (XYZ p in pts) { any = true; for (int i = 0; i < 3; i++) { lo[i] = Math.Min(lo[i], p.At(i)); hi[i] = Math.Max(hi[i], p.At(i)); } }
             return any ? new BoundingBoxXYZ { Min = new XYZ(lo[0], lo[1], lo[2]), Max = new XYZ(hi[0], hi[1], hi[2]) } : null;
         }
         internal IEnumerable<XYZ> Corners() { for (int i = 0; i < 8; i++) yield return Transform.OfPoint(new XYZ((i & 1) == 0 ? Min.X : Max.X, (i & 2) == 0 ? Min.Y : Max.Y, (i & 4) == 0 ? Min.Z : Max.Z)); }
@@ -128,9 +105,9 @@ namespace Autodesk.Revit.DB
     public class Outline
     {
         public Outline(XYZ min, XYZ max) { MinimumPoint = min; MaximumPoint = max; }
-        public XYZ MinimumPoint { get; set; }
-        public XYZ MaximumPoint { get; set; }
-        public bool Intersects(Outline o, double tol) => MinimumPoint.X <= o.MaximumPoint.X + tol && o.MinimumPoint.X <= MaximumPoint.X + tol && MinimumPoint.Y <= o.MaximumPoint.Y + tol && o.MinimumPoint.Y <= MaximumPoint.Y + tol && MinimumPoint.Z <= o.MaximumPoint.Z + tol && o.MinimumPoint.Z <= MaximumPoint.Z + tol;
+        internal XYZ MinimumPoint { get; }
+        internal XYZ MaximumPoint { get; }
+        internal bool Intersects(Outline o, double tol) => MinimumPoint.X <= o.MaximumPoint.X + tol && o.MinimumPoint.X <= MaximumPoint.X + tol && MinimumPoint.Y <= o.MaximumPoint.Y + tol && o.MinimumPoint.Y <= MaximumPoint.Y + tol && MinimumPoint.Z <= o.MaximumPoint.Z + tol && o.MinimumPoint.Z <= MaximumPoint.Z + tol;
     }
 
     public class Surface : GeometryObject { }
@@ -139,15 +116,12 @@ namespace Autodesk.Revit.DB
     {
         public XYZ Origin { get; private set; }
         public XYZ Normal { get; private set; }
-        public XYZ XVec { get; private set; }
-        public XYZ YVec { get; private set; }
+        internal XYZ XVec { get; private set; }
+        internal XYZ YVec { get; private set; }
         public static Plane CreateByNormalAndOrigin(XYZ n, XYZ o)
         {
             n = n.Normalize(); XYZ x = Math.Abs(n.Z) < 0.9 ? XYZ.BasisZ.CrossProduct(n).Normalize() : (XYZ.BasisX - n * n.X).Normalize();
             return new Plane { Origin = o, Normal = n, XVec = x, YVec = n.CrossProduct(x) };
         }
-        public static Plane CreateByOriginAndBasis(XYZ o, XYZ x, XYZ y) => new Plane { Origin = o, XVec = x.Normalize(), YVec = y.Normalize(), Normal = x.CrossProduct(y).Normalize() };
-        public static Plane CreateByThreePoints(XYZ a, XYZ b, XYZ c) => CreateByOriginAndBasis(a, b - a, (b - a).CrossProduct(c - a).CrossProduct(b - a));
-        public void Project(XYZ p, out UV uv, out double dist) { XYZ d = p - Origin; uv = new UV(d.DotProduct(XVec), d.DotProduct(YVec)); dist = Math.Abs(d.DotProduct(Normal)); }
     }
 }

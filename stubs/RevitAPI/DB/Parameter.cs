@@ -22,8 +22,7 @@ namespace Autodesk.Revit.DB
         public override bool IsReadOnly => m_readOnly || (m_get != null && m_set == null);
         internal bool ReadOnly { set => m_readOnly = value; }
         public bool IsShared => Definition is ExternalDefinition;
-        public Guid GUID => (Definition as ExternalDefinition)?.GUID ?? Guid.Empty;
-        public ElementId Id => Definition is InternalDefinition i ? new ElementId(i.BuiltInParameter) : new ElementId(Definition.Name.GetHashCode() & 0xFFFFFFF);
+        internal Guid GUID => (Definition as ExternalDefinition)?.GUID ?? Guid.Empty;
         public bool HasValue => Value != null;
         public DisplayUnitType DisplayUnitType => Definition.UnitType == UnitType.UT_Volume ? DisplayUnitType.DUT_CUBIC_METERS : Definition.UnitType == UnitType.UT_Area ? DisplayUnitType.DUT_SQUARE_METERS : Definition.UnitType == UnitType.UT_Angle ? DisplayUnitType.DUT_DECIMAL_DEGREES : DisplayUnitType.DUT_MILLIMETERS;
         internal object Value => m_get != null ? m_get() : m_value;
@@ -32,7 +31,6 @@ namespace Autodesk.Revit.DB
         public bool Set(int v) => StorageType == StorageType.Integer ? Put(v) : StorageType == StorageType.Double ? Put((double)v) : false;
         public bool Set(string v) => StorageType == StorageType.String && Put(v ?? "");
         public bool Set(ElementId v) => StorageType == StorageType.ElementId && Put(v);
-        public bool SetValueString(string s) => StorageType == StorageType.Double && double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out double d) && Set(UnitUtils.ConvertToInternalUnits(d, DisplayUnitType));
         public double AsDouble() { var v = Value; return v is double d ? d : v is int i ? i : 0; }
         public int AsInteger() { var v = Value; return v is int i ? i : v is double d ? (int)d : 0; }
         public string AsString() { var v = Value; return StorageType == StorageType.String ? (string)v : null; }
@@ -108,34 +106,31 @@ namespace Autodesk.Revit.DB
     public abstract class Definition : APIObject
     {
         public string Name { get; internal set; }
-        public ParameterType ParameterType { get; internal set; } = ParameterType.Text;
-        public UnitType UnitType { get; internal set; } = UnitType.UT_Undefined;
+        internal ParameterType ParameterType { get; set; } = ParameterType.Text;
+        internal UnitType UnitType { get; set; } = UnitType.UT_Undefined;
         public BuiltInParameterGroup ParameterGroup { get; internal set; } = BuiltInParameterGroup.INVALID;
-        internal StorageType StorageType => ParameterType == ParameterType.Text || ParameterType == ParameterType.MultilineText || ParameterType == ParameterType.URL ? StorageType.String
+        internal StorageType StorageType => ParameterType == ParameterType.Text ? StorageType.String
             : ParameterType == ParameterType.Integer || ParameterType == ParameterType.YesNo ? StorageType.Integer : ParameterType == ParameterType.Material || ParameterType == ParameterType.FamilyType ? StorageType.ElementId : StorageType.Double;
     }
     public class InternalDefinition : Definition
     {
         internal InternalDefinition(BuiltInParameter p, UnitType ut) { BuiltInParameter = p; Name = p.ToString(); UnitType = ut; ParameterType = ParameterType.Number; }
         internal InternalDefinition(string name, ParameterType t) { Name = name; ParameterType = t; }
-        public BuiltInParameter BuiltInParameter { get; } = BuiltInParameter.INVALID;
+        internal BuiltInParameter BuiltInParameter { get; } = BuiltInParameter.INVALID;
     }
     public class ExternalDefinition : Definition
     {
-        public Guid GUID { get; internal set; }
-        public bool Visible { get; internal set; } = true;
-        public string Description { get; internal set; } = "";
-        public DefinitionGroup OwnerGroup { get; internal set; }
+        internal Guid GUID { get; set; }
+        internal bool Visible { get; set; } = true;
+        internal string Description { get; set; } = "";
+        internal DefinitionGroup OwnerGroup { get; set; }
     }
     public class ExternalDefinitionCreationOptions
     {
         public ExternalDefinitionCreationOptions(string name, ParameterType t) { Name = name; Type = t; }
         public string Name { get; set; }
         public ParameterType Type { get; set; }
-        public Guid GUID { get; set; } = Guid.Empty;
-        public bool Visible { get; set; } = true;
-        public string Description { get; set; } = "";
-    }
+            }
 
     // shared-parameter file: lines "GROUP\t<id>\t<name>" and "PARAM\t<guid>\t<name>\t<type>\t<group id>\t<visible>\t<description>"
     public class DefinitionFile : APIObject
@@ -151,7 +146,7 @@ namespace Autodesk.Revit.DB
                     g.Definitions.Add(new ExternalDefinition { GUID = new Guid(l[1]), Name = l[2], ParameterType = (ParameterType)Enum.Parse(typeof(ParameterType), l[3]), Visible = l.Length < 6 || l[5] != "0", Description = l.Length > 6 ? l[6] : "", OwnerGroup = g });
             }
         }
-        public string Filename { get; }
+        internal string Filename { get; }
         public DefinitionGroups Groups { get; }
         internal void Save()
         {
@@ -188,7 +183,7 @@ namespace Autodesk.Revit.DB
         public Definition Create(ExternalDefinitionCreationOptions o)
         {
             if (get_Item(o.Name) != null) throw new Exceptions.ArgumentException("The definition " + o.Name + " already exists.");
-            var d = new ExternalDefinition { Name = o.Name, ParameterType = o.Type, GUID = o.GUID == Guid.Empty ? Guid.NewGuid() : o.GUID, Visible = o.Visible, Description = o.Description, OwnerGroup = m_group };
+            var d = new ExternalDefinition { Name = o.Name, ParameterType = o.Type, GUID = Guid.NewGuid(), OwnerGroup = m_group };
             m_list.Add(d); m_file.Save(); return d;
         }
         public IEnumerator GetEnumerator() => m_list.GetEnumerator();
@@ -216,8 +211,6 @@ namespace Autodesk.Revit.DB
         internal Dictionary<string, BuiltInParameterGroup> m_groups = new Dictionary<string, BuiltInParameterGroup>();
         public bool Insert(Definition d, Binding b) => Insert(d, b, BuiltInParameterGroup.PG_DATA);
         public bool Insert(Definition d, Binding b, BuiltInParameterGroup g) { if (Contains(d)) return false; m_list.Add(new KeyValuePair<Definition, Binding>(d, b)); m_groups[d.Name] = g; return true; }
-        public bool ReInsert(Definition d, Binding b) => ReInsert(d, b, BuiltInParameterGroup.PG_DATA);
-        public bool ReInsert(Definition d, Binding b, BuiltInParameterGroup g) { Remove(d); return Insert(d, b, g); }
-        public bool Remove(Definition d) => m_list.RemoveAll(kv => kv.Key.Name == d.Name) > 0;
+                        public bool Remove(Definition d) => m_list.RemoveAll(kv => kv.Key.Name == d.Name) > 0;
     }
 }

@@ -28,7 +28,7 @@ namespace Autodesk.Revit.DB
                 .Where(e => d.m_filters.All(f => f.Pass(e))).ToList();
             Func<Element, ScheduleField, string> val = (e, f) => f.m_name == ScheduleDefinition.CountName ? "1" : e.LookupParameter(f.m_name)?.AsValueString() ?? "";
             IEnumerable<Element> ordered = elems;
-            foreach (var s in d.m_sorts.AsEnumerable().Reverse()) { var f = d.GetField(s.FieldId); ordered = s.SortOrder == ScheduleSortOrder.Ascending ? ordered.OrderBy(e => val(e, f), StringComparer.Ordinal) : ordered.OrderByDescending(e => val(e, f), StringComparer.Ordinal); }
+            foreach (var s in d.m_sorts.AsEnumerable().Reverse()) { var f = d.GetField(s.FieldId); ordered = ordered.OrderBy(e => val(e, f), StringComparer.Ordinal); }
             var rows = new List<string[]> { fields.Select(f => f.ColumnHeading).ToArray() };
             if (d.IsItemized) rows.AddRange(ordered.Select(e => fields.Select(f => val(e, f)).ToArray()));
             else
@@ -41,7 +41,7 @@ namespace Autodesk.Revit.DB
     public class ScheduleFieldId
     {
         internal ScheduleFieldId(int i) { IntegerValue = i; }
-        public int IntegerValue { get; }
+        internal int IntegerValue { get; }
         public override bool Equals(object o) => o is ScheduleFieldId f && f.IntegerValue == IntegerValue;
         public override int GetHashCode() => IntegerValue;
     }
@@ -61,26 +61,22 @@ namespace Autodesk.Revit.DB
         public bool IsHidden { get; set; }
         public ScheduleFieldDisplayType DisplayType { get; set; }
         public ScheduleHorizontalAlignment HorizontalAlignment { get; set; }
-        public string GetName() => m_name;
         FormatOptions m_format = new FormatOptions();
-        public FormatOptions GetFormatOptions() => m_format;
         public void SetFormatOptions(FormatOptions o) => m_format = o;
     }
     public class ScheduleFilter
     {
         public ScheduleFilter(ScheduleFieldId id, ScheduleFilterType t) : this(id, t, "") { }
         public ScheduleFilter(ScheduleFieldId id, ScheduleFilterType t, string value) { FieldId = id; FilterType = t; m_value = value; }
-        public ScheduleFilter(ScheduleFieldId id, ScheduleFilterType t, double value) { FieldId = id; FilterType = t; m_value = value.ToString(CultureInfo.InvariantCulture); }
         readonly string m_value; internal ScheduleDefinition m_def;
         public ScheduleFieldId FieldId { get; }
-        public ScheduleFilterType FilterType { get; }
+        internal ScheduleFilterType FilterType { get; }
         internal bool Pass(Element e)
         {
-            var p = e.LookupParameter(m_def.GetField(FieldId).m_name); string s = p == null ? "" : p.AsString() ?? p.AsValueString() ?? "";
+            var p = e.LookupParameter(m_def.GetField(FieldId).m_name); string s = p == null ? "" : p.AsValueString() ?? "";
             bool num = double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out double a) & double.TryParse(m_value, NumberStyles.Float, CultureInfo.InvariantCulture, out double b);
             switch (FilterType)
             {
-                case ScheduleFilterType.Equal: return s == m_value;
                 case ScheduleFilterType.NotEqual: return s != m_value;
                 case ScheduleFilterType.GreaterThan: return num ? a > b : string.CompareOrdinal(s, m_value) > 0;
                 case ScheduleFilterType.BeginsWith: return s.StartsWith(m_value, StringComparison.Ordinal);
@@ -90,27 +86,23 @@ namespace Autodesk.Revit.DB
     }
     public class ScheduleSortGroupField
     {
-        public ScheduleSortGroupField(ScheduleFieldId id) : this(id, ScheduleSortOrder.Ascending) { }
-        public ScheduleSortGroupField(ScheduleFieldId id, ScheduleSortOrder o) { FieldId = id; SortOrder = o; }
-        public ScheduleFieldId FieldId { get; set; }
-        public ScheduleSortOrder SortOrder { get; set; }
+        public ScheduleSortGroupField(ScheduleFieldId id) { FieldId = id; }
+        public ScheduleFieldId FieldId { get; }
+        public ScheduleSortOrder SortOrder { get; set; } = ScheduleSortOrder.Ascending;
     }
     public class ScheduleDefinition
     {
         internal const string CountName = "数量";
         readonly ViewSchedule m_view; internal List<ScheduleField> m_fields = new List<ScheduleField>(); internal List<ScheduleFilter> m_filters = new List<ScheduleFilter>(); internal List<ScheduleSortGroupField> m_sorts = new List<ScheduleSortGroupField>(); int m_next;
         internal ScheduleDefinition(ViewSchedule v, ElementId cat) { m_view = v; CategoryId = cat; }
-        public ElementId CategoryId { get; }
+        internal ElementId CategoryId { get; }
         public bool IsItemized { get; set; } = true;
         public bool ShowTitle { get; set; } = true;
-        public bool ShowHeaders { get; set; } = true;
         public bool ShowGrandTotal { get; set; }
         public bool ShowGrandTotalCount { get; set; }
         public bool ShowGrandTotalTitle { get; set; }
         public string GrandTotalTitle { get; set; } = "Grand total";
-        public int GetFieldCount() => m_fields.Count;
-        public ScheduleField GetField(int i) => m_fields[i];
-        public ScheduleField GetField(ScheduleFieldId id) => m_fields.First(f => f.FieldId.Equals(id));
+        internal ScheduleField GetField(ScheduleFieldId id) => m_fields.First(f => f.FieldId.Equals(id));
         public IList<SchedulableField> GetSchedulableFields()
         {
             var doc = m_view.Document; var names = new List<string> { CountName };
@@ -121,8 +113,6 @@ namespace Autodesk.Revit.DB
         public ScheduleField AddField(SchedulableField f) { var r = new ScheduleField(f.m_name, m_next++); m_fields.Add(r); return r; }
         public void AddFilter(ScheduleFilter f) { f.m_def = this; m_filters.Add(f); }
         public void AddSortGroupField(ScheduleSortGroupField f) => m_sorts.Add(f);
-        public int GetFilterCount() => m_filters.Count;
-        public int GetSortGroupFieldCount() => m_sorts.Count;
     }
     public class TableData
     {
@@ -142,8 +132,8 @@ namespace Autodesk.Revit.DB
     }
     public class ScheduleSheetInstance : Element
     {
-        public ElementId ScheduleId { get; private set; }
-        public XYZ Point { get; set; }
+        internal ElementId ScheduleId { get; private set; }
+        internal XYZ Point { get; set; }
         public static ScheduleSheetInstance Create(Document doc, ElementId sheetId, ElementId scheduleId, XYZ p)
             => doc.Add(new ScheduleSheetInstance { ScheduleId = scheduleId, Point = p, OwnerViewId = sheetId, Name = doc.GetElement(scheduleId)?.Name ?? "" });
         internal override BoundingBoxXYZ Extent() => null;

@@ -16,7 +16,7 @@ namespace Autodesk.Revit.DB
     {
         internal List<GeometryObject> m_list = new List<GeometryObject>();
         public BoundingBoxXYZ GetBoundingBox() => BoundingBoxXYZ.Of(m_list.OfType<Solid>().SelectMany(s => s.m_box.Corners()).Concat(m_list.OfType<Curve>().SelectMany(c => c.Tessellate())));
-        public GeometryElement GetTransformed(Transform t)
+        internal GeometryElement GetTransformed(Transform t)
         {
             var g = new GeometryElement();
             foreach (var o in m_list) g.m_list.Add(o is Solid s ? Solid.Box(s.m_box.Min, s.m_box.Max, t.Multiply(s.m_box.Transform)) : o is Curve c ? c.CreateTransformed(t) : o);
@@ -34,8 +34,6 @@ namespace Autodesk.Revit.DB
     }
     public class Point : GeometryObject
     {
-        public XYZ Coord { get; private set; }
-        public static Point Create(XYZ p) => new Point { Coord = p };
     }
 
     // a box solid: six planar faces, twelve edges
@@ -45,7 +43,6 @@ namespace Autodesk.Revit.DB
         public FaceArray Faces { get; } = new FaceArray();
         public EdgeArray Edges { get; } = new EdgeArray();
         public double Volume => (m_box.Max.X - m_box.Min.X) * (m_box.Max.Y - m_box.Min.Y) * (m_box.Max.Z - m_box.Min.Z);
-        public double SurfaceArea => Faces.m_list.Sum(f => f.Area);
         public BoundingBoxXYZ GetBoundingBox() => new BoundingBoxXYZ { Min = m_box.Min, Max = m_box.Max, Transform = new Transform(m_box.Transform) };
         internal static Solid Box(XYZ min, XYZ max, Transform t = null)
         {
@@ -65,7 +62,7 @@ namespace Autodesk.Revit.DB
             {
                 XYZ a = c[1] - c[0], b = c[3] - c[0], n = a.CrossProduct(b);
                 if (n.GetLength() < 1e-12) continue;
-                var f = new PlanarFace { Origin = c[0], FaceNormal = n.Normalize(), XVector = a.Normalize(), YVector = n.Normalize().CrossProduct(a.Normalize()), m_pts = c, Area = a.GetLength() * b.GetLength() };
+                var f = new PlanarFace { Origin = c[0], FaceNormal = n.Normalize(), m_pts = c, Area = a.GetLength() * b.GetLength() };
                 var loop = new EdgeArray();
                 for (int i = 0; i < 4; i++) { var e = new Edge { m_a = c[i], m_b = c[(i + 1) % 4] }; loop.m_list.Add(e); if (!s.Edges.m_list.Any(x => x.Same(e))) s.Edges.m_list.Add(e); }
                 f.EdgeLoops.m_list.Add(loop); s.Faces.m_list.Add(f);
@@ -80,24 +77,17 @@ namespace Autodesk.Revit.DB
         public EdgeArrayArray EdgeLoops { get; } = new EdgeArrayArray();
         public Reference Reference { get; internal set; }
         public Mesh Triangulate() => new Mesh { m_tris = { new MeshTriangle(m_pts[0], m_pts[1], m_pts[2]), new MeshTriangle(m_pts[0], m_pts[2], m_pts[3]) } };
-        public Mesh Triangulate(double level) => Triangulate();
-        public IList<CurveLoop> GetEdgesAsCurveLoops() => EdgeLoops.m_list.Select(l => CurveLoop.Create(l.m_list.Select(e => (Curve)e.AsCurve()).ToList())).ToList();
     }
     public class PlanarFace : Face
     {
         public XYZ Origin { get; internal set; }
         public XYZ FaceNormal { get; internal set; }
-        public XYZ XVector { get; internal set; }
-        public XYZ YVector { get; internal set; }
     }
     public class Edge : GeometryObject
     {
         internal XYZ m_a, m_b;
         internal bool Same(Edge e) => m_a.IsAlmostEqualTo(e.m_a) && m_b.IsAlmostEqualTo(e.m_b) || m_a.IsAlmostEqualTo(e.m_b) && m_b.IsAlmostEqualTo(e.m_a);
-        public Curve AsCurve() => Line.CreateBound(m_a, m_b);
-        public double ApproximateLength => m_a.DistanceTo(m_b);
         public IList<XYZ> Tessellate() => new List<XYZ> { m_a, m_b };
-        public XYZ Evaluate(double t) => m_a + (m_b - m_a) * t;
     }
     public class EdgeArray : IEnumerable
     {
@@ -126,7 +116,6 @@ namespace Autodesk.Revit.DB
         internal List<MeshTriangle> m_tris = new List<MeshTriangle>();
         public int NumTriangles => m_tris.Count;
         public MeshTriangle get_Triangle(int i) => m_tris[i];
-        public IList<XYZ> Vertices => m_tris.SelectMany(t => t.m_v).Distinct().ToList();
     }
     public class MeshTriangle
     {

@@ -14,8 +14,6 @@ namespace Autodesk.Revit.DB
         public void SetName(string name) => m_name = name;
         public TransactionStatus GetStatus() => m_status;
         public bool HasStarted() => m_status == TransactionStatus.Started;
-        public bool HasEnded() => m_status == TransactionStatus.Committed || m_status == TransactionStatus.RolledBack;
-        public bool IsValidObject => true;
         public TransactionStatus Start(string name) { m_name = name; return Start(); }
         public TransactionStatus Start()
         {
@@ -42,24 +40,11 @@ namespace Autodesk.Revit.DB
         public void Dispose() { if (m_status == TransactionStatus.Started) RollBack(); }
     }
 
-    public class SubTransaction : IDisposable
-    {
-        readonly Document m_doc; TransactionStatus m_status = TransactionStatus.Uninitialized; Dictionary<int, Element> m_snapshot;
-        public SubTransaction(Document doc) { m_doc = doc; }
-        public TransactionStatus Start() { m_snapshot = new Dictionary<int, Element>(m_doc.m_elements); return m_status = TransactionStatus.Started; }
-        public TransactionStatus Commit() => m_status = TransactionStatus.Committed;
-        public TransactionStatus RollBack() { m_doc.m_elements = m_snapshot; return m_status = TransactionStatus.RolledBack; }
-        public TransactionStatus GetStatus() => m_status;
-        public void Dispose() { if (m_status == TransactionStatus.Started) RollBack(); }
-    }
-
     public class EditScope : IDisposable
     {
         protected Transaction m_trans;
         protected EditScope(Document doc, string name) { m_trans = new Transaction(doc, name); }
-        public bool IsActive => m_trans.HasStarted();
         public TransactionStatus Commit(IFailuresPreprocessor p) { var o = m_trans.GetFailureHandlingOptions(); o.SetFailuresPreprocessor(p); return m_trans.Commit(); }
-        public void Cancel() => m_trans.RollBack();
         public void Dispose() => m_trans.Dispose();
     }
 
@@ -67,16 +52,14 @@ namespace Autodesk.Revit.DB
     {
         internal IFailuresPreprocessor m_preprocessor; internal bool m_clear;
         public FailureHandlingOptions SetFailuresPreprocessor(IFailuresPreprocessor p) { m_preprocessor = p; return this; }
-        public IFailuresPreprocessor GetFailuresPreprocessor() => m_preprocessor;
         public FailureHandlingOptions SetClearAfterRollback(bool b) { m_clear = b; return this; }
-        public bool GetClearAfterRollback() => m_clear;
     }
     public interface IFailuresPreprocessor { FailureProcessingResult PreprocessFailures(FailuresAccessor failuresAccessor); }
 
     public class GuidEnum
     {
         protected GuidEnum(Guid g) { Guid = g; }
-        public Guid Guid { get; }
+        internal Guid Guid { get; }
     }
     public class FailureDefinitionId : GuidEnum { public FailureDefinitionId(Guid g) : base(g) { } }
 
@@ -87,11 +70,8 @@ namespace Autodesk.Revit.DB
         internal FailuresAccessor(string name) { m_name = name; }
         public string GetTransactionName() => m_name;
         public IList<FailureMessageAccessor> GetFailureMessages() => m_messages.ToList();
-        public IList<FailureMessageAccessor> GetFailureMessages(FailureSeverity s) => m_messages.Where(m => m.GetSeverity() == s).ToList();
         public void DeleteWarning(FailureMessageAccessor m) => m_messages.Remove(m);
-        public void DeleteAllWarnings() => m_messages.RemoveAll(m => m.GetSeverity() == FailureSeverity.Warning);
         public void ResolveFailure(FailureMessageAccessor m) => m_messages.Remove(m);
-        public FailureSeverity GetSeverity() => m_messages.Count == 0 ? FailureSeverity.None : m_messages.Max(m => m.GetSeverity());
     }
     public class FailureMessageAccessor
     {
@@ -112,6 +92,5 @@ namespace Autodesk.Revit.DB.Events
         internal FailuresProcessingEventArgs(FailuresAccessor a) { m_accessor = a; }
         public FailuresAccessor GetFailuresAccessor() => m_accessor;
         public void SetProcessingResult(FailureProcessingResult r) => m_result = r;
-        public FailureProcessingResult GetProcessingResult() => m_result;
     }
 }

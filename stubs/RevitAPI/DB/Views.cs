@@ -6,9 +6,9 @@ namespace Autodesk.Revit.DB
 {
     public class ViewFamilyType : ElementType
     {
-        public ViewFamily ViewFamily { get; internal set; }
+        internal ViewFamily ViewFamily { get; set; }
     }
-    public enum ViewFamily { Invalid, FloorPlan, StructuralPlan, Section, ThreeDimensional, Drafting, Sheet, Schedule }
+    enum ViewFamily { Invalid, FloorPlan, StructuralPlan, Section, ThreeDimensional, Drafting, Sheet, Schedule }
 
     public class View : Element
     {
@@ -20,20 +20,15 @@ namespace Autodesk.Revit.DB
         public ViewDetailLevel DetailLevel { get; set; } = ViewDetailLevel.Coarse;
         public int Scale { get; set; } = 100;
         public BoundingBoxXYZ CropBox { get; set; } = new BoundingBoxXYZ { Min = new XYZ(-100, -100, -100), Max = new XYZ(100, 100, 100) };
-        public bool CropBoxActive { get; set; }
         public bool CropBoxVisible { get; set; }
         public bool IsTemplate { get; internal set; }
         public ElementId ViewTemplateId { get; set; } = ElementId.InvalidElementId;
         public SketchPlane SketchPlane { get; set; }
         public Level GenLevel => Document.GetElement(LevelId) as Level;
         public XYZ ViewDirection { get; internal set; } = XYZ.BasisZ;
-        public XYZ UpDirection { get; internal set; } = XYZ.BasisY;
-        public XYZ RightDirection => UpDirection.CrossProduct(ViewDirection);
         public XYZ Origin { get; internal set; } = XYZ.Zero;
         public BoundingBoxUV Outline { get; internal set; } = new BoundingBoxUV(0, 0, 1, 1);
-        public ViewDiscipline Discipline { get; set; } = ViewDiscipline.Structural;
         public void SetCategoryHidden(ElementId c, bool hide) { if (hide) m_hiddenCats.Add(c); else m_hiddenCats.Remove(c); }
-        public bool GetCategoryHidden(ElementId c) => m_hiddenCats.Contains(c);
         public void HideElements(ICollection<ElementId> ids) { foreach (var i in ids) m_hidden.Add(i); }
         public void UnhideElements(ICollection<ElementId> ids) { foreach (var i in ids) m_hidden.Remove(i); }
         public void SetElementOverrides(ElementId id, OverrideGraphicSettings o) => m_elemOverrides[id] = o;
@@ -41,7 +36,6 @@ namespace Autodesk.Revit.DB
         public void SetCategoryOverrides(ElementId id, OverrideGraphicSettings o) => m_catOverrides[id] = o;
         public OverrideGraphicSettings GetCategoryOverrides(ElementId id) => m_catOverrides.TryGetValue(id, out var o) ? o : new OverrideGraphicSettings();
         public void AddFilter(ElementId f) => m_filters[f] = true;
-        public ICollection<ElementId> GetFilters() => m_filters.Keys.ToList();
         public void SetFilterVisibility(ElementId f, bool v) { if (!m_filters.ContainsKey(f)) throw new Exceptions.ArgumentException("The filter is not applied to the view."); m_filters[f] = v; }
         public bool GetFilterVisibility(ElementId f) => m_filters.TryGetValue(f, out bool v) && v;
         public void ShowActiveWorkPlane() { }
@@ -61,8 +55,7 @@ namespace Autodesk.Revit.DB
     }
     public class View3D : View
     {
-        public bool IsPerspective => false;
-        public static View3D CreateIsometric(Document doc, ElementId typeId) { var v = Make<View3D>(doc, typeId, ViewType.ThreeD, "3D View"); v.ViewDirection = new XYZ(-1, 1, -1).Normalize(); return v; }
+        internal static View3D CreateIsometric(Document doc, ElementId typeId) { var v = Make<View3D>(doc, typeId, ViewType.ThreeD, "3D View"); v.ViewDirection = new XYZ(-1, 1, -1).Normalize(); return v; }
     }
     public class ViewPlan : View
     {
@@ -80,11 +73,9 @@ namespace Autodesk.Revit.DB
     public class PlanViewRange
     {
         internal ElementId m_levelId = ElementId.InvalidElementId;
-        Dictionary<PlanViewPlane, double> m_offsets = new Dictionary<PlanViewPlane, double> { { PlanViewPlane.TopClipPlane, 7.5 }, { PlanViewPlane.CutPlane, 4 }, { PlanViewPlane.BottomClipPlane, 0 }, { PlanViewPlane.ViewDepthPlane, 0 } };
-        public double GetOffset(PlanViewPlane p) => m_offsets[p];
+        Dictionary<PlanViewPlane, double> m_offsets = new Dictionary<PlanViewPlane, double> { { PlanViewPlane.CutPlane, 4 }, { PlanViewPlane.BottomClipPlane, 0 }, { PlanViewPlane.ViewDepthPlane, 0 } };
         public void SetOffset(PlanViewPlane p, double d) => m_offsets[p] = d;
         public ElementId GetLevelId(PlanViewPlane p) => m_levelId;
-        public void SetLevelId(PlanViewPlane p, ElementId id) => m_levelId = id;
         internal PlanViewRange Copy() => new PlanViewRange { m_levelId = m_levelId, m_offsets = new Dictionary<PlanViewPlane, double>(m_offsets) };
     }
     public class ViewSection : View
@@ -92,7 +83,7 @@ namespace Autodesk.Revit.DB
         public static ViewSection CreateSection(Document doc, ElementId typeId, BoundingBoxXYZ box)
         {
             var v = Make<ViewSection>(doc, typeId, ViewType.Section, "Section 1");
-            v.CropBox = box; v.CropBoxActive = true; v.Origin = box.Transform.Origin; v.ViewDirection = box.Transform.BasisZ; v.UpDirection = box.Transform.BasisY;
+            v.CropBox = box; v.Origin = box.Transform.Origin; v.ViewDirection = box.Transform.BasisZ;
             v.Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Viewers); return v;
         }
     }
@@ -103,8 +94,6 @@ namespace Autodesk.Revit.DB
     public class ViewSheet : View
     {
         public string SheetNumber { get; set; }
-        public ISet<ElementId> GetAllPlacedViews() => new HashSet<ElementId>(Document.ElementsOf<Viewport>().Where(p => p.SheetId == Id).Select(p => p.ViewId));
-        public ICollection<ElementId> GetAllViewports() => Document.ElementsOf<Viewport>().Where(p => p.SheetId == Id).Select(p => p.Id).ToList();
         public static ViewSheet Create(Document doc, ElementId titleBlockTypeId)
         {
             var s = Make<ViewSheet>(doc, titleBlockTypeId, ViewType.DrawingSheet, "Unnamed"); int n = doc.ElementsOf<ViewSheet>().Count();
@@ -114,14 +103,12 @@ namespace Autodesk.Revit.DB
     }
     public class Viewport : Element
     {
-        public ElementId SheetId { get; internal set; }
-        public ElementId ViewId { get; internal set; }
+        internal ElementId SheetId { get; set; }
+        internal ElementId ViewId { get; set; }
         public ViewportRotation Rotation { get; set; }
         XYZ m_center;
-        public XYZ GetBoxCenter() => m_center;
         public void SetBoxCenter(XYZ c) => m_center = c;
-        public Outline GetBoxOutline() { var v = (View)Document.GetElement(ViewId); XYZ h = new XYZ((v.Outline.Max.U - v.Outline.Min.U) / 2, (v.Outline.Max.V - v.Outline.Min.V) / 2, 0); return new Outline(m_center - h, m_center + h); }
-        public static bool CanAddViewToSheet(Document doc, ElementId sheetId, ElementId viewId) => !doc.ElementsOf<Viewport>().Any(p => p.ViewId == viewId);
+        static bool CanAddViewToSheet(Document doc, ElementId sheetId, ElementId viewId) => !doc.ElementsOf<Viewport>().Any(p => p.ViewId == viewId);
         public static Viewport Create(Document doc, ElementId sheetId, ElementId viewId, XYZ p)
         {
             if (!CanAddViewToSheet(doc, sheetId, viewId)) throw new Exceptions.ArgumentException("The view is already placed on a sheet.");
@@ -135,12 +122,12 @@ namespace Autodesk.Revit.DB
     public class OverrideGraphicSettings
     {
         public Color CutLineColor { get; private set; } = Color.InvalidColorValue;
-        public Color ProjectionLineColor { get; private set; } = Color.InvalidColorValue;
-        public int CutLineWeight { get; private set; } = -1;
-        public int ProjectionLineWeight { get; private set; } = -1;
-        public int Transparency { get; private set; }
-        public ElementId CutLinePatternId { get; private set; } = ElementId.InvalidElementId;
-        public ElementId ProjectionLinePatternId { get; private set; } = ElementId.InvalidElementId;
+        Color ProjectionLineColor;
+        int CutLineWeight = -1;
+        int ProjectionLineWeight = -1;
+        int Transparency;
+        ElementId CutLinePatternId = ElementId.InvalidElementId;
+        ElementId ProjectionLinePatternId = ElementId.InvalidElementId;
         public OverrideGraphicSettings SetCutLineColor(Color c) { CutLineColor = c; return this; }
         public OverrideGraphicSettings SetProjectionLineColor(Color c) { ProjectionLineColor = c; return this; }
         public OverrideGraphicSettings SetCutLineWeight(int w) { CutLineWeight = w; return this; }
@@ -154,8 +141,6 @@ namespace Autodesk.Revit.DB
     public class ParameterFilterElement : FilterElement
     {
         ICollection<ElementId> m_cats; IList<FilterRule> m_rules = new List<FilterRule>();
-        public ICollection<ElementId> GetCategories() => m_cats.ToList();
-        public IList<FilterRule> GetRules() => m_rules.ToList();
         public bool SetRules(IList<FilterRule> rules) { m_rules = rules.ToList(); return true; }
         public static ParameterFilterElement Create(Document doc, string name, ICollection<ElementId> cats)
         {
@@ -166,7 +151,6 @@ namespace Autodesk.Revit.DB
     public class FilterRule
     {
         internal ElementId m_param; internal string m_value; internal bool m_case;
-        internal bool Pass(Element e) { var p = e.Parameters.m_list.FirstOrDefault(x => x.Id == m_param); return p != null && string.Equals(p.AsString() ?? p.AsValueString(), m_value, m_case ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase); }
     }
     public static class ParameterFilterRuleFactory
     {

@@ -27,10 +27,6 @@ namespace Autodesk.Revit.UI
         public bool Enabled { get; set; } = true;
         public List<RibbonItem> Items { get; } = new List<RibbonItem>();
         public RibbonItem AddItem(RibbonItemData d) { var i = d.Make(); Items.Add(i); return i; }
-        public IList<RibbonItem> AddStackedItems(RibbonItemData a, RibbonItemData b) => new[] { AddItem(a), AddItem(b) }.ToList();
-        public IList<RibbonItem> AddStackedItems(RibbonItemData a, RibbonItemData b, RibbonItemData c) => new[] { AddItem(a), AddItem(b), AddItem(c) }.ToList();
-        public void AddSeparator() { }
-        public IList<RibbonItem> GetItems() => Items.ToList();
     }
 
     public abstract class RibbonItemData
@@ -39,8 +35,8 @@ namespace Autodesk.Revit.UI
         public string Name { get; }
         public string Text { get; set; }
         public string ToolTip { get; set; }
-        public System.Windows.Media.ImageSource LargeImage { get; set; }
-        public System.Windows.Media.ImageSource Image { get; set; }
+        public object LargeImage { get; set; }
+        public object Image { get; set; }
         internal abstract RibbonItem Make();
     }
     public class PushButtonData : RibbonItemData
@@ -48,7 +44,6 @@ namespace Autodesk.Revit.UI
         public PushButtonData(string name, string text, string assemblyName, string className) : base(name) { Text = text; AssemblyName = assemblyName; ClassName = className; }
         public string AssemblyName { get; set; }
         public string ClassName { get; set; }
-        public string AvailabilityClassName { get; set; }
         internal override RibbonItem Make() => new PushButton(this);
     }
     public class RibbonItem
@@ -63,8 +58,8 @@ namespace Autodesk.Revit.UI
     public class Button : RibbonItem
     {
         internal Button(RibbonItemData d) : base(d) { LargeImage = d.LargeImage; Image = d.Image; }
-        public System.Windows.Media.ImageSource LargeImage { get; set; }
-        public System.Windows.Media.ImageSource Image { get; set; }
+        public object LargeImage { get; set; }
+        public object Image { get; set; }
     }
     public class PushButton : Button
     {

@@ -4,9 +4,9 @@ using System.Linq;
 using Autodesk.Revit.DB;
 namespace Autodesk.Revit.UI.Selection
 {
-    public enum ObjectType { Nothing, Element, PointOnElement, Edge, Face, LinkedElement }
-    public enum ObjectSnapTypes { None = 0, Endpoints = 1, Midpoints = 2, Nearest = 4, Intersections = 32 }
-    public enum PickBoxStyle { Crossing, Enclosing, Directional }
+    public enum ObjectType { Element = 1 }
+    public enum ObjectSnapTypes { None = 0 }
+    public enum PickBoxStyle { Crossing, Directional = 2 }
     public interface ISelectionFilter { bool AllowElement(Element elem); bool AllowReference(Reference reference, XYZ position); }
 
     public class PickedBox
@@ -26,7 +26,7 @@ namespace Autodesk.Revit.UI.Selection
         object Next() { if (Picks.Count == 0) throw new Exceptions.OperationCanceledException("The user aborted the pick operation."); return Picks.Dequeue(); }
         T Next<T>(System.Func<object, T> conv) where T : class { while (true) { var r = conv(Next()); if (r != null) return r; } }
         Reference Ref(object o) => o is Reference r ? r : o is ElementId id ? new Reference(id) : o is Element e ? new Reference(e.Id) : null;
-        bool Allowed(Reference r, ISelectionFilter f) { var e = m_doc.GetElement(r); return e != null && (f == null || f.AllowElement(e) && f.AllowReference(r, r.GlobalPoint)); }
+        bool Allowed(Reference r, ISelectionFilter f) { var e = m_doc.GetElement(r); return e != null && (f == null || f.AllowElement(e) && f.AllowReference(r, null)); }
 
         public XYZ PickPoint() => Next(o => o as XYZ);
         public XYZ PickPoint(string prompt) => PickPoint();
@@ -57,7 +57,6 @@ namespace Autodesk.Revit.UI.Selection
             Picks.Enqueue(o); for (int i = 1; i < Picks.Count; i++) Picks.Enqueue(Picks.Dequeue());
             return Many(f).Select(m_doc.GetElement).ToList();
         }
-        public ICollection<ElementId> GetElementIds() => m_ids.ToList();
         public void SetElementIds(ICollection<ElementId> ids) => m_ids = ids.ToList();
     }
 }

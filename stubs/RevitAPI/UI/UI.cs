@@ -5,7 +5,7 @@ using Autodesk.Revit.DB;
 namespace Autodesk.Revit.UI
 {
     public enum Result { Failed = -1, Succeeded = 0, Cancelled = 1 }
-    public enum TaskDialogResult { None = 0, Ok = 1, Cancel = 2, Retry = 4, Yes = 6, No = 7, Close = 8 }
+    public enum TaskDialogResult { Close = 8 }
     public enum PostableCommand { Grid, Beam, StructuralColumn, ModelLine, StructuralFloor, StructuralWall }
 
     public interface IExternalCommand { Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements); }
@@ -15,7 +15,6 @@ namespace Autodesk.Revit.UI
     {
         public ExternalCommandData(UIApplication app) { Application = app; }
         public UIApplication Application { get; }
-        public IDictionary<string, string> JournalData { get; } = new Dictionary<string, string>();
         public View View => Application.ActiveUIDocument?.ActiveView;
     }
 
@@ -23,20 +22,17 @@ namespace Autodesk.Revit.UI
     {
         public UIApplication(ApplicationServices.Application app) { Application = app; }
         public ApplicationServices.Application Application { get; }
-        /// <summary>The document the user works in; the host sets it (or opens one with OpenAndActivateDocument).</summary>
+        /// <summary>The document the user works in; the host sets it.</summary>
         public UIDocument ActiveUIDocument { get; set; }
         /// <summary>The commands posted so far, in order.</summary>
         public static List<RevitCommandId> PostedCommands { get; } = new List<RevitCommandId>();
         public void PostCommand(RevitCommandId id) => PostedCommands.Add(id);
-        public bool CanPostCommand(RevitCommandId id) => id != null;
-        public UIDocument OpenAndActivateDocument(string path) => ActiveUIDocument = new UIDocument(Application.OpenDocumentFile(path));
     }
 
     public class RevitCommandId
     {
-        RevitCommandId(PostableCommand c) { Name = "ID_" + c; Command = c; }
+        RevitCommandId(PostableCommand c) { Name = "ID_" + c; }
         public string Name { get; }
-        public PostableCommand Command { get; }
         public static RevitCommandId LookupPostableCommandId(PostableCommand c) => new RevitCommandId(c);
         public override string ToString() => Name;
     }
@@ -47,23 +43,14 @@ namespace Autodesk.Revit.UI
         public Document Document { get; }
         public Selection.Selection Selection { get; }
         public View ActiveView { get => Document.ActiveView; set => Document.ActiveView = value; }
-        public int RefreshCount { get; private set; }
-        public void RefreshActiveView() => RefreshCount++;
-        public void ShowElements(ElementId id) { }
-        public void ShowElements(ICollection<ElementId> ids) { }
-        public void ShowElements(Element e) { }
+        public void RefreshActiveView() { }
     }
 
     public class TaskDialog
     {
-        public TaskDialog(string title) { Title = title; }
-        public string Title { get; set; }
-        public string MainInstruction { get; set; }
-        public string MainContent { get; set; }
         public static TaskDialogResult Show(string title, string text)
         {
             System.Windows.Forms.MessageBox.Show(text, title); return TaskDialogResult.Close;
         }
-        public TaskDialogResult Show() => Show(Title, (MainInstruction + Environment.NewLine + MainContent).Trim());
     }
 }
