@@ -5,9 +5,9 @@ using System.Globalization;
 using System.Linq;
 namespace Autodesk.Revit.DB
 {
-    // line: id \t class \t category id \t name \t type id \t level id \t owner view id \t host id \t location \t extra \t parameters
+    // line: id \t class \t category id \t name \t type id \t level id \t owner view id \t host id \t location \t extra (see Extra) \t parameters...
     // location: P x,y,z,rotation | L x,y,z;x,y,z | A center;radius;a0;a1;xdir;ydir | -
-    // parameters: key \u0001 storage \u0001 value, separated by \u0002
+    // a parameter: key=storage:value (key: its name, or BIP:<BuiltInParameter>; storage: Double, Integer, String or ElementId; lengths in feet)
     static class DocumentFile
     {
         static readonly CultureInfo C = CultureInfo.InvariantCulture;
@@ -99,15 +99,16 @@ namespace Autodesk.Revit.DB
             }
             return en;
         }
+        internal const string Header = "# RevitAPI stand-in document 1";
         internal static IEnumerable<string> Lines(Document doc)
         {
-            yield return "# RevitAPI stand-in document 1";
+            yield return Header;
             yield return "ACTIVEVIEW\t" + (doc.ActiveView?.Id.ToString() ?? "-1");
             foreach (var e in doc.m_elements.Values.OrderBy(x => x.Id.IntegerValue))
             {
-                var ps = e.m_params.Where(kv => kv.Value.m_get == null && kv.Value.Value != null).Select(kv => kv.Key + "\u0001" + kv.Value.StorageType + "\u0001" + kv.Value.Text.Replace('\t', ' ').Replace('\n', '\u0003'));
+                var ps = e.m_params.Where(kv => kv.Value.m_get == null && kv.Value.Value != null).Select(kv => kv.Key + "=" + kv.Value.StorageType + ":" + kv.Value.Text.Replace('\t', ' ').Replace('\n', '\u0003'));
                 foreach (var en in e.m_entities.Values) yield return "ENTITY\t" + e.Id + "\t" + Entity(en);
-                yield return string.Join("\t", e.Id, e.GetType().FullName, e.Category?.Id.ToString() ?? "", e.Name.Replace('\t', ' '), e.m_typeId, e.LevelId, e.OwnerViewId, e.m_hostId, Loc(e.Location), Extra(e), string.Join("\u0002", ps));
+                yield return string.Join("\t", new object[] { e.Id, e.GetType().FullName, e.Category?.Id.ToString() ?? "", e.Name.Replace('\t', ' '), e.m_typeId, e.LevelId, e.OwnerViewId, e.m_hostId, Loc(e.Location), Extra(e) }.Concat(ps));
             }
         }
         internal static void Load(Document doc, string[] lines)
@@ -119,14 +120,13 @@ namespace Autodesk.Revit.DB
                 var f = line.Split('\t');
                 if (f[0] == "ACTIVEVIEW") { active = int.Parse(f[1]); continue; }
                 if (f[0] == "ENTITY") { entities.Add(f); continue; }
-                var t = typeof(Document).Assembly.GetType(f[1]); if (t == null) continue;
+                var t = f.Length > 9 ? typeof(Document).Assembly.GetType(f[1]) : null; if (t == null || !typeof(Element).IsAssignableFrom(t)) continue;
                 var e = (Element)Activator.CreateInstance(t, true);
                 e.Document = doc; e.Id = new ElementId(int.Parse(f[0])); doc.m_elements[e.Id.IntegerValue] = e; doc.m_nextId = Math.Max(doc.m_nextId, e.Id.IntegerValue + 1);
                 if (f[2] != "") e.Category = doc.Settings.Categories.m_byId.TryGetValue(int.Parse(f[2]), out Category c) ? c : null;
                 e.Name = f[3]; e.m_typeId = new ElementId(int.Parse(f[4])); e.LevelId = new ElementId(int.Parse(f[5])); e.OwnerViewId = new ElementId(int.Parse(f[6])); e.m_hostId = new ElementId(int.Parse(f[7]));
                 e.Location = Loc(f[8]); Extra(e, f[9]);
-                if (f.Length > 10 && f[10] != "")
-                    foreach (var p in f[10].Split('\u0002').Select(x => x.Split('\u0001')))
+                foreach (var p in f.Skip(10).Where(x => x.Contains('=')).Select(x => { int i = x.IndexOf('='), j = x.IndexOf(':', i); return new[] { x.Substring(0, i), x.Substring(i + 1, j - i - 1), x.Substring(j + 1) }; }))
                     {
                         var st = (StorageType)Enum.Parse(typeof(StorageType), p[1]);
                         var par = p[0].StartsWith("BIP:") ? e.get_Parameter((BuiltInParameter)Enum.Parse(typeof(BuiltInParameter), p[0].Substring(4))) : e.AddParameter(new InternalDefinition(p[0], st == StorageType.String ? ParameterType.Text : st == StorageType.Integer ? ParameterType.Integer : st == StorageType.ElementId ? ParameterType.FamilyType : ParameterType.Number), st);
