@@ -85,7 +85,8 @@ namespace Autodesk.Revit.DB
             return null;
         }
         public BoundingBoxXYZ get_BoundingBox(View v) => Extent();
-        public GeometryElement get_Geometry(Options o)
+        public GeometryElement get_Geometry(Options o) => Geometry();
+        internal virtual GeometryElement Geometry()
         {
             var g = new GeometryElement(); var b = Extent();
             if (b != null) g.m_list.Add(Solid.Box(b.Min, b.Max));

@@ -148,24 +148,25 @@ namespace Autodesk.Revit.DB
             if (Location is LocationCurve lc) { XYZ a = lc.Curve.GetEndPoint(0), d = (lc.Curve.GetEndPoint(1) - a).Normalize(); var t = Transform.Identity; t.Origin = a; t.BasisX = d; t.BasisY = XYZ.BasisZ.CrossProduct(d).Normalize(); t.BasisZ = d.CrossProduct(t.BasisY); return t; }
             return Transform.Identity;
         }
-        internal override BoundingBoxXYZ Extent()
+        // the family's body: a box in the instance's own axes (from the size parameters b and h), placed by GetTransform
+        BoundingBoxXYZ LocalBox()
         {
             Func<string, double> sz = n => Symbol?.LookupParameter(n)?.AsDouble() ?? LookupParameter(n)?.AsDouble() ?? 0;
             double b = sz("b") > 0 ? sz("b") : 1, h = sz("h") > 0 ? sz("h") : 1;
-            if (Location is LocationCurve lc)
-            {
-                var bb = BoundingBoxXYZ.Of(lc.Curve.Tessellate()); return new BoundingBoxXYZ { Min = new XYZ(bb.Min.X - b / 2, bb.Min.Y - b / 2, bb.Min.Z - h), Max = new XYZ(bb.Max.X + b / 2, bb.Max.Y + b / 2, bb.Max.Z) };
-            }
-            if (Location is LocationPoint lp)
-            {
-                double z0 = lp.Point.Z, z1 = z0 + 1;
-                if (StructuralType == Structure.StructuralType.Column && Document.GetElement(get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).AsElementId()) is Level top)
-                { z0 = (Level?.Elevation ?? z0) + get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM).AsDouble(); z1 = top.Elevation + get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM).AsDouble(); }
-                double hx = b / 2, hy = (StructuralType == Structure.StructuralType.Column ? h : b) / 2;
-                var box = new BoundingBoxXYZ { Min = new XYZ(-hx, -hy, 0), Max = new XYZ(hx, hy, z1 - z0) }; var t = GetTransform(); t.Origin = new XYZ(lp.Point.X, lp.Point.Y, z0); box.Transform = t;
-                return BoundingBoxXYZ.Of(box.Corners());
-            }
-            return null;
+            if (Location is LocationCurve lc) return new BoundingBoxXYZ { Min = new XYZ(0, -b / 2, -h), Max = new XYZ(lc.Curve.GetEndPoint(0).DistanceTo(lc.Curve.GetEndPoint(1)), b / 2, 0) };
+            if (!(Location is LocationPoint lp)) return null;
+            double z0 = lp.Point.Z, z1 = z0 + 1;
+            if (StructuralType == Structure.StructuralType.Column && Document.GetElement(get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).AsElementId()) is Level top)
+            { z0 = (Level?.Elevation ?? z0) + get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM).AsDouble(); z1 = top.Elevation + get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM).AsDouble(); }
+            double hy = (StructuralType == Structure.StructuralType.Column ? h : b) / 2;
+            return new BoundingBoxXYZ { Min = new XYZ(-b / 2, -hy, z0 - lp.Point.Z), Max = new XYZ(b / 2, hy, z1 - lp.Point.Z) };
+        }
+        internal override BoundingBoxXYZ Extent() { var b = LocalBox(); if (b == null) return null; b.Transform = GetTransform(); return BoundingBoxXYZ.Of(b.Corners()); }
+        internal override GeometryElement Geometry()
+        {
+            var b = LocalBox(); var g = new GeometryElement(); if (b == null) return g;
+            var sym = new GeometryElement(); sym.m_list.Add(Solid.Box(b.Min, b.Max));
+            g.m_list.Add(new GeometryInstance { m_symbol = sym, m_transform = GetTransform() }); return g;
         }
         internal static FamilyInstance Make(Document doc, Location loc, FamilySymbol s, Element level, Structure.StructuralType st, View view, Element host)
         {
