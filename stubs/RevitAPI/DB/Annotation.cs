@@ -157,8 +157,7 @@ namespace Autodesk.Revit.DB
     }
     public class LinePatternElement : Element
     {
-        LinePattern m_pattern;
-        public static LinePatternElement Create(Document doc, LinePattern p) => doc.Add(new LinePatternElement { m_pattern = p, Name = p.Name });
+        public static LinePatternElement Create(Document doc, LinePattern p) => doc.Add(new LinePatternElement { Name = p.Name });
         internal override BoundingBoxXYZ Extent() => null;
     }
     public class FilledRegionType : LineAndTextAttrSymbol

@@ -222,8 +222,7 @@ namespace Autodesk.Revit.DB
 
     public class RevitLinkInstance : Instance
     {
-        internal Document m_link;
-        public Document GetLinkDocument() => m_link;
+        public Document GetLinkDocument() => null; // the stand-in links no models
     }
 
     public class SpatialElement : Element { }

@@ -140,12 +140,12 @@ namespace Autodesk.Revit.DB
     public class FilterElement : Element { }
     public class ParameterFilterElement : FilterElement
     {
-        ICollection<ElementId> m_cats; IList<FilterRule> m_rules = new List<FilterRule>();
+        IList<FilterRule> m_rules = new List<FilterRule>();
         public bool SetRules(IList<FilterRule> rules) { m_rules = rules.ToList(); return true; }
         public static ParameterFilterElement Create(Document doc, string name, ICollection<ElementId> cats)
         {
             if (doc.ElementsOf<ParameterFilterElement>().Any(f => f.Name == name)) throw new Exceptions.ArgumentException("The name " + name + " is already in use.");
-            return doc.Add(new ParameterFilterElement { Name = name, m_cats = cats.ToList() });
+            return doc.Add(new ParameterFilterElement { Name = name });
         }
     }
     public class FilterRule
