@@ -65,8 +65,8 @@ namespace PrivoNia
             application.CreateRibbonTab(m_sTabName);
             foreach (string[] sPanel in m_sPanels)
             {
-                RibbonPanel panel = application.CreateRibbonPanel(m_sTabName, sPanel[1]);
-                panel.Name = sPanel[0];
+                RibbonPanel panel = application.CreateRibbonPanel(m_sTabName, sPanel[0]);
+                panel.Title = sPanel[1];
                 for (int i = 2; i < sPanel.Length; i++)
                 {
                     string[] sItem = sPanel[i].Split('|');
