@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using PrivoNia;
 using TelviTor;
+using GsNetTools;
 
 namespace PrivoNia
 {

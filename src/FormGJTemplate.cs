@@ -9,10 +9,10 @@ using System.IO;
 using GsNetTools;
 using PrivoNia.Tools;
 using PrivoNia.DAO;
-using String = GsNetTools.String;
 
 namespace PrivoNia
 {
+    using String = GsNetTools.String;
     public partial class FormGJTemplate : System.Windows.Forms.Form
     {
         #region 获取数据
