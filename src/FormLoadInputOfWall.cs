@@ -1,7 +1,6 @@
 namespace PrivoNia
 {
     using GsNetObjects;
-    using CyriLin;
     using System;
     using System.ComponentModel;
     using System.Drawing;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 
 namespace GsNetTools
@@ -19,6 +20,8 @@ namespace GsNetTools
 
         public double Length() { return GsMaths.GetLength(m_pStart, m_pEnd); }
 
+        public override List<CDouble3DPoint> GetPolyline() { return new List<CDouble3DPoint> { Start(0), End(0) }; }
+
         /// <summary>起点（新对象），沿线段反向外伸dExtLen；0即起点本身</summary>
         public CDouble3DPoint Start(double dExtLen) { return m_pStart - Direction(dExtLen); }
         /// <summary>终点（新对象），沿线段方向外伸dExtLen；0即终点本身</summary>
@@ -38,13 +41,13 @@ namespace GsNetTools
     /// </summary>
     public class C3DArc : CGsGraph
     {
-        public CDouble3DPoint m_pCenter = new CDouble3DPoint();
-        public CVectDouble3D m_vXDir = CVectDouble3D.BasisX;
-        public CVectDouble3D m_vYDir = CVectDouble3D.BasisY;
-        public double m_dRadius;
-        public double m_dStartAngle;
-        public double m_dEndAngle;
-        public bool m_bCCW = true;
+        private CDouble3DPoint m_pCenter = new CDouble3DPoint();
+        private CVectDouble3D m_vXDir = CVectDouble3D.BasisX;
+        private CVectDouble3D m_vYDir = CVectDouble3D.BasisY;
+        private double m_dRadius;
+        private double m_dStartAngle;
+        private double m_dEndAngle;
+        private bool m_bCCW = true;
 
         /// <summary>bCCW为真时从起始角逆时针转到终止角</summary>
         public void SetValue(CDouble3DPoint center, CVectDouble3D xDir, CVectDouble3D yDir, double dRadius, double dStartAngle, double dEndAngle, bool bCCW)
@@ -56,6 +59,23 @@ namespace GsNetTools
             m_dStartAngle = dStartAngle;
             m_dEndAngle = dEndAngle;
             m_bCCW = bCCW;
+        }
+
+        /// <summary>沿圆弧每隔不超过5度取一点</summary>
+        public override List<CDouble3DPoint> GetPolyline()
+        {
+            double dSweep = m_bCCW ? m_dEndAngle - m_dStartAngle : m_dStartAngle - m_dEndAngle;
+            if (dSweep < 0)
+                dSweep += 360.0;
+            int n = Math.Max(1, (int)Math.Ceiling(dSweep / 5.0));
+            List<CDouble3DPoint> pts = new List<CDouble3DPoint>();
+            for (int i = 0; i <= n; i++)
+            {
+                double dArc = (m_dStartAngle + (m_bCCW ? 1 : -1) * dSweep * i / n) * Math.PI / 180.0;
+                double c = m_dRadius * Math.Cos(dArc), s = m_dRadius * Math.Sin(dArc);
+                pts.Add(new CDouble3DPoint(m_pCenter.x + c * m_vXDir.x + s * m_vYDir.x, m_pCenter.y + c * m_vXDir.y + s * m_vYDir.y, m_pCenter.z + c * m_vXDir.z + s * m_vYDir.z));
+            }
+            return pts;
         }
     }
 }
