@@ -32,10 +32,10 @@ namespace GsNetTools
         {
             return TrimEndDecimal0(string.Format(CultureInfo.InvariantCulture, sFormat, dValue));
         }
-        /// <summary>去掉小数尾部的0及多余的小数点："12.500"得"12.5"，"12.0"得"12"；无小数点不变</summary>
+        /// <summary>去掉小数尾部的0及多余的小数点："12.500"得"12.5"，"12.0"得"12"；无小数点或带指数时不变</summary>
         public static string TrimEndDecimal0(string sValue)
         {
-            if (sValue == null || sValue.IndexOf('.') < 0)
+            if (sValue == null || sValue.IndexOf('.') < 0 || sValue.IndexOfAny(new char[] { 'E', 'e' }) >= 0)
                 return sValue;
             return sValue.TrimEnd('0').TrimEnd('.');
         }
