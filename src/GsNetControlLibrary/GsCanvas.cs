@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using GsNetTools;
-using CDouble3DPoint = PrivoNia.CDouble3DPoint;
 
 namespace GsNetControlLibrary
 {
