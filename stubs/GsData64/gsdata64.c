@@ -1,6 +1,6 @@
 /* Stand-in for the GS engine's GsData64 library (GsData64.dll), the entry points of CssCadInterface.
  * It keeps what the add-in writes and hands it back: general data, floors and members per standard
- * layer live in memory and in a store file <project path less ".prj">.gsd, written at each Write*. */
+ * layer live in memory and in a store file <project path less ".prj">.gsd, written by WriteGSData* and the general Set*. */
 #include <stddef.h>
 #include <stdint.h>
 #include <stdio.h>
@@ -132,7 +132,7 @@ static const char MAGIC[8] = "GSD64v1";
 static int Save(void)
 {
 	char p[1100]; StorePath(p, sizeof p);
-	FILE *f = fopen(p, "wb");
+	FILE *f = g_sPath[0] ? fopen(p, "wb") : NULL;
 	if (!f) return 0;
 	int n = 0;
 	for (int i = 0; i < g_nMems; i++) n += g_pMems[i]->std > 0;
@@ -418,9 +418,9 @@ DESIGN(BeamDesign, BEAMD, bd, HAS_BEAMD)
 DESIGN(ColDesign, COLD, cd, HAS_COLD)
 DESIGN(WallDesign, WALLD, wd, HAS_WALLD)
 
-/* General data: each Set stores its arguments, each Get gives them back. */
+/* General data: each Set stores its arguments (kept in the store file at once), each Get gives them back. */
 #define GROUP(N, L, rec) \
-	EXPORT void Set##N(L(F_PAR, F_PAR0)) { __typeof__(g.rec) *r = &g.rec; L(F_IN, F_IN) } \
+	EXPORT void Set##N(L(F_PAR, F_PAR0)) { __typeof__(g.rec) *r = &g.rec; L(F_IN, F_IN) Save(); } \
 	EXPORT void Get##N(L(F_PAR, F_PAR0)) { __typeof__(g.rec) *r = &g.rec; L(F_OUT, F_OUT) }
 GROUP(GsSapGenInform, GEN, gen)
 GROUP(GsSapQuakeInform, QUAKE, quake)
@@ -430,16 +430,17 @@ GROUP(GsSapMaterialInform, MAT, mat)
 GROUP(GsSapBaseInform, BASE, base)
 GROUP(GsSapDynInform, DYN, dyn)
 GROUP(GsSapBrickInform, BRICK, brick)
-EXPORT void SetGsSapGeneralInformForTunnel(TUNNEL(F_PAR, F_PAR0)) { __typeof__(g.tunnel) *r = &g.tunnel; TUNNEL(F_IN, F_IN) }
-EXPORT void SetEarthMatData(EARTH(F_PAR, F_PAR0)) { __typeof__(g.earth) *r = &g.earth; EARTH(F_IN, F_IN) }
+EXPORT void SetGsSapGeneralInformForTunnel(TUNNEL(F_PAR, F_PAR0)) { __typeof__(g.tunnel) *r = &g.tunnel; TUNNEL(F_IN, F_IN) Save(); }
+EXPORT void SetEarthMatData(EARTH(F_PAR, F_PAR0)) { __typeof__(g.earth) *r = &g.earth; EARTH(F_IN, F_IN) Save(); }
 
-EXPORT void SetWorkNum(int *n, int8_t *comb) { g.nWork = *n < 0 ? 0 : *n > MAXW ? MAXW : *n; memcpy(g.comb, comb, g.nWork); }
+EXPORT void SetWorkNum(int *n, int8_t *comb) { g.nWork = *n < 0 ? 0 : *n > MAXW ? MAXW : *n; memcpy(g.comb, comb, g.nWork); Save(); }
 EXPORT void GetWorkNum(int *n, int8_t *comb) { *n = g.nWork; memcpy(comb, g.comb, g.nWork); }
 EXPORT void SetWorkName(int *i, int8_t *name, int8_t *sname)
 {
 	if (*i < 0 || *i >= MAXW) return;
 	memset(g.work[*i], 0, 20); memset(g.swork[*i], 0, 10);
 	memcpy(g.work[*i], name, strnlen((char *)name, 19)); memcpy(g.swork[*i], sname, strnlen((char *)sname, 9));
+	Save();
 }
 EXPORT void GetWorkName(int *i, int8_t *name, int8_t *sname)
 {
@@ -448,14 +449,15 @@ EXPORT void GetWorkName(int *i, int8_t *name, int8_t *sname)
 }
 
 /* Floors: count, heights, standard layers (top floor of each) and per-floor data. */
-EXPORT void SetGsSapGeneralInform2(int *iFloorNum) { g.nFloor = *iFloorNum < 0 ? 0 : *iFloorNum > MAXF ? MAXF : *iFloorNum; }
-EXPORT void SetLayerHeight(int *n, float *h) { SetGsSapGeneralInform2(n); memcpy(g.high, h, sizeof(float) * g.nFloor); }
-EXPORT void SetStdLayerInform(int *n, int *std) { g.nStd = *n < 0 ? 0 : *n > MAXF ? MAXF : *n; memcpy(g.std, std, sizeof(int) * g.nStd); }
+EXPORT void SetGsSapGeneralInform2(int *iFloorNum) { g.nFloor = *iFloorNum < 0 ? 0 : *iFloorNum > MAXF ? MAXF : *iFloorNum; Save(); }
+EXPORT void SetLayerHeight(int *n, float *h) { SetGsSapGeneralInform2(n); memcpy(g.high, h, sizeof(float) * g.nFloor); Save(); }
+EXPORT void SetStdLayerInform(int *n, int *std) { g.nStd = *n < 0 ? 0 : *n > MAXF ? MAXF : *n; memcpy(g.std, std, sizeof(int) * g.nStd); Save(); }
 EXPORT void GetStdLayerInform(int *n, int *std) { *n = g.nStd; memcpy(std, g.std, sizeof(int) * g.nStd); }
 EXPORT void SetLayerInform(int numLayer, TGsLayerInfo **p)
 {
 	g.nLayer = numLayer < 0 ? 0 : numLayer > MAXF ? MAXF : numLayer;
 	for (int i = 0; i < g.nLayer; i++) g.layer[i] = *p[i];
+	Save();
 }
 EXPORT void SetLayerMatInform(int8_t *col, int8_t *beam, int8_t *slab, float *mortar, float *brick, int *tower)
 {
@@ -464,6 +466,7 @@ EXPORT void SetLayerMatInform(int8_t *col, int8_t *beam, int8_t *slab, float *mo
 		l->ColConcreteClass = col[i]; l->BeamConcreteClass = beam[i]; l->SlabConcreteClass = slab[i];
 		l->MortarIntensityclass = mortar[i]; l->BrickIntensityclass = brick[i]; l->iTowerID = tower[i];
 	}
+	Save();
 }
 EXPORT void GetLayerMatInform(int8_t *col, int8_t *beam, int8_t *slab, float *mortar, float *brick, int *tower)
 {
@@ -560,4 +563,5 @@ EXPORT void SetGsSapGeneralInform(const CGSSapGeneralInfrom *p)
 	if (p->Stdfloor.geostdfloor) SetStdLayerInform(&ns, p->Stdfloor.geostdfloor);
 	for (int i = 0; p->High.floornum && p->High.val && i < p->High.number; i++)
 		if (p->High.floornum[i] >= 1 && p->High.floornum[i] <= MAXF) g.high[p->High.floornum[i] - 1] = p->High.val[i];
+	Save();
 }
