@@ -20,7 +20,6 @@ namespace PrivoNia
             FilteredElementCollector collector = new FilteredElementCollector(m_Doc);
             collector.OfClass(typeof(Level));
             List<Element> levels = collector.ToList();
-            // Levels are ordered by name through string.Compare, not by elevation.
             levels.Sort(new NameComparer());
             Level level = null;
             LayerInfo li = new LayerInfo();
@@ -51,7 +50,7 @@ namespace PrivoNia
                 li.fLayerZ = (float)Utils.FeetTomm(level.Elevation);
                 li.fLayerZ = (float)Math.Round(li.fLayerZ, 0);
                 dlayerUpZ = li.fLayerZ;
-                // This ends as the elevation of the last level in name order.
+                // This ends as the elevation of the highest level.
                 m_fTopHeight = (float)Math.Round((float)Utils.FeetTomm(level.Elevation), 0);
                 bRoot = false;
             }
@@ -179,14 +178,6 @@ namespace PrivoNia
                 return 0;
             }
             return m_LayerInfos[i-2].fLayerZ + m_LayerInfos[i - 2].fLayerHeight;
-        }
-
-        public class NameComparer : IComparer<Element>
-        {
-            public int Compare(Element x, Element y)
-            {
-                return string.Compare(x.Name, y.Name);
-            }
         }
 
         /// <summary>

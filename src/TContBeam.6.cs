@@ -4,13 +4,8 @@ using System.Windows.Forms;
 
 namespace PrivoNia
 {
-    public class TContBeam : TWGraph
+    public partial class TContBeam : TWGraph
     {
-        public TLinkedList<TWBeam> BeamHead;
-        public TStrPos connumpos;
-        public TStrPos simnumpos;
-        public sbyte numshow;
-
         // chFlag-1 上面 2 下面 3 梁中间
         public bool GetConcentratePos(TContBeam pContBeam, sbyte chFlag, TStrPos tempp, float xx1, float yy1,
             float xx2, float yy2, float h, float l, ref float xx3, ref float yy3, bool bOverLapBeam)

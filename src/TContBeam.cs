@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace PrivoNia
 {
-    public class TContBeam : TWGraph
+    public partial class TContBeam : TWGraph
     {
       /// <summary>
       /// 连梁上的跨（TWBeam）

@@ -13,18 +13,8 @@ namespace PrivoNia
     /// those lists by level and rectangle to clear load parameters, delete members and place or
     /// remove tags.
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        /// <summary>
-        /// Delete and filter calls go through the document of this UIDocument.
-        /// </summary>
-        public UIDocument m_activeUIDocument;
-
-        public TLinkedList<TGraph> m_pColHead;
-        public TLinkedList<TGraph> m_pWallHead;
-        public TLinkedList<TGraph> m_pBeamHead;
-        public TLinkedList<TGraph> m_pSlabHead;
-
         //向共享参数写入荷载类型名
         public void FormFemLoadToShareParam(TLinkedList<CFemLoad> pLoadHead, Element pEle, bool bInit = false)
         {

@@ -20,12 +20,8 @@ namespace PrivoNia
     /// Partial graph container that keeps the wall and beam graphs of the active document and the
     /// operations that bind them to parent lines and merge them.
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
-        public TLinkedList<TGraph> m_pWallHead;
-        public TLinkedList<TGraph> m_pBeamHead;
-
         /// <summary>
         /// Retypes every independent tag whose use type is 500, 510, 520, 521, 522 or 523 to the
         /// matching column tag type, and does nothing when there is no active document.

@@ -21,11 +21,9 @@ using Autodesk.Revit.DB.Plumbing;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
 
-
-        public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
 
         #region 预制板钢筋
         public void SteelSlab(Element pEle)

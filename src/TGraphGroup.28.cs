@@ -24,10 +24,8 @@ using GsNetObjects;
 namespace PrivoNia
 {
 	//分类组
-	public class TGraphGroup : TGraph
+	public partial class TGraphGroup : TGraph
 	{
-        public UIDocument m_activeUIDocument = null;	// 活动项目文档
-
 		//得到钢筋直径
         public float GetSteelDiam(sbyte chDiam, sbyte chType = 3)
         {

@@ -18,10 +18,8 @@ namespace PrivoNia
     /// hangers, support nuts and reinforcement on precast walls. Walls use the shared static arrays
     /// in TEleSteelWall.
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        public UIDocument m_activeUIDocument;
-
         /// <summary>
         /// 导出吊装计算书
         /// </summary>

@@ -5,15 +5,8 @@ using System.Linq;
 
 namespace PrivoNia
 {
-    public class TGraphGroup: TGraph
+    public partial class TGraphGroup: TGraph
     {
-        public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
-        public TLinkedList<TGraph> m_pGraphHead;    //图形
-        public TLinkedList<TGraph> m_pColHead;		//柱子
-        public TLinkedList<TGraph> m_pWallHead;		//墙
-        public TLinkedList<TGraph> m_pBeamHead;		//梁
-        public TLinkedList<TGraph> m_pSlabHead;		//板
-        public TLinkedList<TCrossPoint> m_pCrossHead; //交点队列
         /// <summary>
         /// Turns consecutive pairs in m_pCrossHead into straight walls. A segment is skipped when
         /// both its ends resolve to the same column, beam or wall, which stops walls being made

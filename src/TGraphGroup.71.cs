@@ -8,11 +8,8 @@ using System.Windows.Documents;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     { 
-        public ExternalCommandData m_commandData;
-        public UIDocument m_activeUIDocument;
-
         /**
         @brief 空心板、密肋板、叠合板板肋区域箍筋加密区配筋数据  
         @param fLeftEdgeDist 左侧需加密区长度

@@ -10,9 +10,8 @@ using Microsoft.Win32;
 
 namespace PrivoNia
 {
-	public class TGraphGroup : TGraph
+	public partial class TGraphGroup : TGraph
 	{
-		public UIDocument m_activeUIDocument;
 		public void DrawBalconyBackView(Element pEle)
 		{
 			// Only an exact FamilyInstance is drawn; any other element, including a subclass,

@@ -18,10 +18,8 @@ using PrivoNiaDraw;
 namespace PrivoNia
 {
     //导图组
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        public Autodesk.Revit.UI.ExternalCommandData m_commandData; //全局-Revit消息对象
-        public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
         #region//预制阳台板加工图
         /// <summary>
         /// 三面挑阳台4--4

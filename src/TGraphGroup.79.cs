@@ -7,11 +7,8 @@ using System.Windows.Forms;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        public ExternalCommandData m_commandData;
-        public UIDocument m_activeUIDocument;
-
         public void DrawCTBSect11(Element pEle)
         {
             if (pEle.GetType() != typeof(FamilyInstance))

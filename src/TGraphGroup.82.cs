@@ -22,9 +22,8 @@ namespace PrivoNia
     /// Partial type built on TGraph. It adds geometry, rebar-lookup and view helpers for rebar
     /// drawing, and is reached through TGsGlobal.States.GraphGroup.
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        public Autodesk.Revit.UI.UIDocument m_activeUIDocument = null;
         /// <summary>
         /// Fits a fillet of radius fRadius between edge (x1,y1)-&gt;(x2,y2) and edge
         /// (x3,y3)-&gt;(x4,y4). It returns false when either edge is shorter than 0.001, and then

@@ -14,10 +14,8 @@ using System.Data.SQLite;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        public ExternalCommandData m_commandData;
-        public UIDocument m_activeUIDocument;
         public void SteelWindowDownSpanForBeamWall(Element pEle,float fZ1,float fZ2,float fX1,float fX2,float fY1,float fY2,float fWallB,string sPost = "",bool bLeftFlag = true)
         {
             Autodesk.Revit.DB.FamilyInstance pFi = (Autodesk.Revit.DB.FamilyInstance)pEle;

@@ -7,10 +7,8 @@ using Autodesk.Revit.UI;
 
 namespace PrivoNia
 {
-	public class TGraphGroup : TGraph
+	public partial class TGraphGroup : TGraph
 	{
-		public UIDocument m_activeUIDocument;
-
 		public void SteelBeamWallForTwoHole(Element pEle)
 		{
 			FamilyInstance familyInstance = (FamilyInstance)pEle;

@@ -10,14 +10,8 @@ using Autodesk.Revit.DB.IFC;
 
 namespace PrivoNia
 {
-  public class TWBeam:TWGraph
+  public partial class TWBeam:TWGraph
   {
-    public TLinkedList<TLine> LineHead;
-    public sbyte isbeam;
-    public TCoord[] innerpoint1;
-    public TGBBeam GBBeam;
-    public TStrPos[] pfstrpos;
-
     /// <summary>
     /// Positions the bottom-steel label (pfstrpos[4]) and its second line (pfstrpos[6]) along the
     /// beam, then shifts both together until the label clears other beams.

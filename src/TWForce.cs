@@ -70,16 +70,6 @@ namespace PrivoNia
     };
     #endregion
 
-    #region 洞口
-    public struct TWallHole
-    {
-        public float X, Y, B, H;//洞口坐标x,y
-        public float x1, y1;//洞口左部点坐标
-        public float x2, y2;//洞口右部点坐标 
-        public float thick;//洞口墙宽
-    }
-    #endregion
-
     public class TJBrick : TWGraph
     {
         public float x1, y1;

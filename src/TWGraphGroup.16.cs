@@ -3,11 +3,8 @@ using System;
 namespace PrivoNia
 {
     //结点组(被连梁指针指向)
-    public class TWGraphGroup : TWGraph
+    public partial class TWGraphGroup : TWGraph
     {
-        //连梁链表头
-        public TLinkedList<TContBeam> ContBeamHead;
-
         //两个连梁互相比较，保存较大的配筋
         public bool MaxGBContBeam(TGBContBeam cc1, TGBContBeam cc2)
         {

@@ -4,20 +4,8 @@ using Autodesk.Revit.UI;
 
 namespace PrivoNia;
 
-public class TWGraphGroup: TWGraph
+public partial class TWGraphGroup: TWGraph
 {
-    public UIDocument m_activeUIDocument;
-
-	public TLinkedList<TContBeam> ContBeamHead;
-
-    public TLinkedList<TContSlab> ContSlabHead;
-
-    public TLinkedList<TWGraph> GraphHead;
-
-	public sbyte       m_chBeamType;        //梁平法类型 0-其他 1-梁板式 2-框支梁 3-无梁（平板）
-
-	public sbyte       m_chFormWallSteelSize;
-
 	//枢纽：判断两个矩形是否相交（相交或者在边上或者在其内部都返回真）
 	public bool OverLap(float x,float y,float h,float l,float angle,sbyte flag,
 						float xx, float yy,float hh,float ll,float cosangle,float sinangle)

@@ -13,12 +13,8 @@ using System.Linq;
 
 namespace PrivoNia
 {
-    public class TWGraphGroup : TWGraph
+    public partial class TWGraphGroup : TWGraph
     {
-        public TLinkedList<TGBContColumn> ColumnTableHead;
-        public TLinkedList<TColumnWall> ColWallHead;
-        public TLinkedList<TContSlab> ContSlabHead;
-
         /// <summary>
         /// Prints the slab reinforcement legend in the page corner: each entry is a numbered circle
         /// next to its bar text, one row per sort entry, going down the page. Nothing is drawn

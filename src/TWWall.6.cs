@@ -2,30 +2,8 @@ using System;
 
 namespace PrivoNia
 {
-    public class TWWall : TColumnWall
+    public partial class TWWall : TColumnWall
     {
-        public TWallForce WallForce;      //墙受荷载指针
-        public TCoord[] innerpoint;       //轴线工程右上移(7800,10200),三根轴线或一根弧线的交点工程坐标;
-        public float[] AColx;//内柱中心x坐标
-        public float[] AColy;//内柱中心y坐标
-        public float[] AColangle;//内柱角度
-        public TStrPos[] AColnum;//内柱钢筋号
-
-        public sbyte[] m_pchShowGBACol;//在图轮廓内柱是否绘制钢筋
-        
-        public float[] m_fDensityDeltXs;
-        public float[] m_fDensityDeltYs;
-
-        public TStrPos[] branchpos;
-        public TWLineInterval[] brinterval;
-        public short[] node1;
-        public short[] node2;
-        public sbyte[] m_pchShowGBBranch;//分支是否绘制钢筋
-        //洞口处墙体附加线计算参数
-        public short m_oLcNum;                              //洞口处墙体附加线数量
-        public TCoord[] m_pLcStart, m_pLcEnd;               //洞口处墙体附加线两端坐标		
-        public float[] m_pfLcB;                             //洞口处墙体附加线宽度
-
         //洞口处的附加线，考虑附加线宽度
         public bool InsertLc2(float x1, float y1, float x2, float y2,
                               float xx0, float yy0,

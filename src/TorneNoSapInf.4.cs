@@ -16,76 +16,8 @@ namespace PrivoNia
     /// only when all checks pass. The methods are separate, so a group that passed earlier stays
     /// stored when a later group fails.
     /// </summary>
-    public class TorneNoSapInf : Form
+    public partial class TorneNoSapInf : Form
     {
-        private TextBox tbxBlz;
-        private TextBox tbxBeamEqMag;
-        private ComboBox cmbSteelNo;
-        private TextBox tbxGs;
-        private TextBox tbxGc;
-        private TextBox tbxMux;
-        private TextBox tbxBk800;
-        private TextBox tbxBk;
-        private TextBox tbxCastColWallMagCoef;
-        private TextBox tbxTb;
-        private TextBox tbxBt;
-        private ComboBox cmbLive;
-        private TextBox tbxLiveDiscount6;
-        private TextBox tbxLiveDiscount3;
-        private TextBox tbxLiveDiscount5;
-        private TextBox tbxLiveDiscount2;
-        private TextBox tbxLiveDiscount4;
-        private TextBox tbxLiveDiscount1;
-        private TextBox tbxBm;
-        private ComboBox cmbMaxArange;
-        private TextBox tbxLiveMagCoef;
-        private DataGridView dgViewForceCoef;
-        private TextBox tbxJc;
-        private TextBox tbxIc;
-        private TextBox tbxJb;
-        private TextBox tbxIb;
-        private TextBox tbxSlabSteel;
-        private TextBox tbxHiddenColHoop;
-        private TextBox tbxJw;
-        private TextBox tbxIw;
-        private TextBox tbxSlabProtect;
-        private TextBox tbxWallProtect;
-        private TextBox tbxAca;
-        private TextBox tbxBcb;
-        private TextBox tbxCncThermdilatation;
-        private TextBox tbxSteelThermdilatation;
-        private TextBox tbxRn;
-        private ComboBox cmbSectionSteelNo;
-        private TextBox tbxMuy;
-        private TextBox tbxUnderMaxCrack;
-        private TextBox tbxDefenceFloors;
-        private TextBox tbxDefenceClass;
-        private TextBox tbxBaseMaxPress;
-        private TextBox tbxEarthSelfWeight;
-        private TextBox tbxTunnelSlabDefenceLoad;
-        private TextBox tbxInnerwallLiveLoad;
-        private TextBox tbxLiveLoadOnTunnelTop;
-        private TextBox tbxLiveLoadOnTunnelBottom;
-        private TextBox tbxOutwallFloorLoad;
-        private TextBox tbxFloorLoad;
-        private TextBox tbxWallDefenceLoad;
-        private TextBox tbxSlabDefenceLoad;
-        private TextBox tbxTunnelWallDefenceLoad;
-        private TextBox tbxMuz;
-        private TextBox tbxBackfillPressRatio;
-        private TextBox tbxOutHeight;
-        private TextBox tbxBackfillWeight;
-        private TextBox tbxOutwallProtect;
-        private TextBox tbxBackfillRigidtyRatio;
-        private TextBox tbxWaterHeight;
-        private TextBox tbxGroundHeight;
-        private ListBox lbxEqWaveSelected;
-        private TextBox tbxCalcVertical;
-        private TextBox tbxCalcSecond;
-        private TextBox tbxCalcMain;
-        private TextBox tbxWaveVelocity;
-        private CheckBox cbxEqWave;
-
         /// <summary>
         /// Reads and checks design coefficients and load factors, then stores them in Mod. The
         /// first value out of range shows one message and returns false, and nothing in Mod is
