@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using PrivoNia;
-using TelviTor;
 
 namespace PrivoNia
 {

@@ -11,13 +11,7 @@ namespace PrivoNia
     using Autodesk.Revit.UI;
     using Autodesk.Revit.UI.Events;
     using Autodesk.Revit.UI.Selection;
-    using GsNetTools.Geo2d;
     using PrivoNiaTools;
-    using PrivoNiaTools.Geo2d;
-    using PrivoNiaTools.Geo3d;
-    using PrivoNiaTools.Intersection;
-    using PrivoNiaTools.Jig;
-    using PrivoNiaTools.Transaction;
     using Newtonsoft.Json;
 
     public partial class FormHabitSetting : System.Windows.Forms.Form

@@ -1,13 +1,6 @@
 #region Namespaces
 
 using CssCadInterface;
-using CssToDb;
-using CssToDb.DataBase;
-using CssToDb.Object;
-using PrivoNia.DataManager;
-using PrivoNia.Filter;
-using PrivoNia.Forms;
-using PrivoNia.IO;
 using PrivoNia.Utility;
 using HtmlAgilityPack;
 using System.Data.SQLite;
@@ -20,10 +13,7 @@ using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using BDPM;
-using MouldNamespace;
 using Newtonsoft.Json;
-using RevitTool;
 using BeamInformation = PrivoNia.DataManager.BeamInformation;
 using Form = System.Windows.Forms.Form;
 using MessageBox = System.Windows.Forms.MessageBox;

@@ -4,7 +4,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Color = Autodesk.Revit.DB.Color;
 using Document = Autodesk.Revit.DB.Document;
-using GsMath;
 using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;

@@ -1,32 +1,15 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using GsManager;
-using GsPDataLib;
-using GsPDataPick;
-using ControlLibrary;
-using GsGraphic;
-using GsControl;
-using GsCommand;
-using GsStandard;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using GsManager.GsCommand;
-using PrivoNia.PrivoNiaTools;
-using GsManager.GsWindows;
-using PrivoNia.GsControl;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Electrical;
-using GsPDataLib.GsPData;
-using PrivoNia.GsPDataLib.GsPData;
-using PrivoNia.GsPDataLib.GsPDataPick;
-using PrivoNia.GsStandard;
 
-using PrivoNia.GsPFab;
 
 namespace PrivoNia
 {

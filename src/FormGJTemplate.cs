@@ -7,8 +7,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using GsNetTools;
-using PrivoNia.Tools;
-using PrivoNia.DAO;
 using String = GsNetTools.String;
 
 namespace PrivoNia

@@ -1,4 +1,3 @@
-using GsNetObjects.Extension;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -6,22 +5,7 @@ using System.Drawing;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
-using GsNetObjects.Collection;
-using GsSDK;
-using GsSDK.CAD;
-using GsSDK.DataUpgrade;
-using GsSDK.Geometry;
-using GsSDK.GS3DUpdate;
-using GsSDK.GS3DUpdate.Utils;
-using GsSDK.Throw;
-using GsSDK.Utils;
-using GsNetObjects.Passback;
-using GsNetObjects.FIFC;
-using GsNetObjects.Utils;
 using GsNetTools;
-using GsNetControlLibrary.Win;
-using GsSDK.MathFunctions;
-using GsSDK.Presentation.UI.Utils;
 
 namespace PrivoNia
 {

@@ -1,14 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using GsdbData;
-using GsdbObj;
 using CyriLin;
-using CyriLin.Cad;
-using GsPanel;
-using CyriLin.WinControl;
 using System.IO;
-using GsOleDb;
 
 namespace PrivoNia
 {

@@ -7,7 +7,6 @@ using Newtonsoft.Json;
 using CyriLin;
 using System.Collections.Generic;
 
-using TGsGlobal;
 
 using PrivoNiaTools;
 

@@ -7,9 +7,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using CyriLin;
-using PrivoNia.Tunnel;
 using System.IO;
-using GsNetTools.Win32;
 
 namespace PrivoNia
 {

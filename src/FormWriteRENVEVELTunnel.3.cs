@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using PrivoNiaTools;
-using PrivoNiaTools.SectionTools;
 using System;
 using System.Collections.Generic;
 using System.Drawing;

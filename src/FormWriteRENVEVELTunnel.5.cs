@@ -12,7 +12,6 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.UI;
 using PrivoNia;
-using Revit.SDK.Samples.GsGenerateDxf.CS;
 
 namespace PrivoNia
 {

@@ -5,7 +5,6 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using PrivoNia.GsApplication;
 
 namespace PrivoNia
 {

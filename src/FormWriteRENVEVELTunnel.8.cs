@@ -6,15 +6,7 @@ using System.Windows.Forms;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using PrivoNia.Structure;
 using Autodesk.Revit.DB.Structure.StructuralSections;
-using PrivoNia.Request;
-using GsNetObjects.GsModel.Models;
-using GsNetTools.Utils;
-using GsNetObjects.GsModel.Geometry;
-using GsNetObjects.Enum;
-using GsNetObjects.GsModel.Extras;
-using GsNetObjects.GsModel.Interface;
 
 namespace PrivoNia
 {

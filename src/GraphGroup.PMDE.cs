@@ -19,8 +19,6 @@ using RvtVisibility = Autodesk.Revit.DB.Visibility;
 
 using GsNetTools;
 using GsNetObjects;
-using GsNetControlLibrary.Cad;
-using GsNetControlLibrary.Cad.Pcweb;
 using PrivoNiaTools;
 using GsNetControlLibrary;
 using Color = Autodesk.Revit.DB.Color;

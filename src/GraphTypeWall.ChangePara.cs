@@ -1,8 +1,6 @@
 using System;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using GsPanel;
-using GsSql;
 
 
 namespace PrivoNia

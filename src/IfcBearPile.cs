@@ -1,7 +1,6 @@
 using System.IO;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using DotNetSpeedDB;
 using HtmlAgilityPack;
 using System.Drawing.Printing;
 using Autodesk.Revit.DB;

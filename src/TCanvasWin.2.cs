@@ -4,14 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Analysis;
-using Depends;
 using System.IO;
-using GsOldData;
 using GsNetTools;
 using System.Drawing;
-using GsNetObjects.GsCode;
-using GsNetObjects.GsGeometric;
-using GsNetObjects.GsSymbol;
 
 namespace PrivoNia
 {

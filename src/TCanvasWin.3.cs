@@ -2,7 +2,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using System;
 using System.Windows;
-using GsNetPage;
 using GsNetTools;
 
 namespace PrivoNia

@@ -1,14 +1,7 @@
 using Autodesk.Revit.DB;
 using System;
 using System.Data.SQLite;
-using Autodesk.Revit.Tools;
-using Autodesk.Revit.Tools.GsObjects;
-using Autodesk.Revit.Tools.Application;
-using RevitTools.SytelinTool.DataConvert;
-using Autodesk.Revit.Tools.Exptend_GsObject;
 using System.Windows;
-using Autodesk.Revit.Tools.ViewWork;
-using Autodesk.Revit.Tools.Document;
 using System.Windows.Forms;
 
 namespace PrivoNia

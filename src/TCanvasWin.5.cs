@@ -1,7 +1,5 @@
 using System;
-using PrivoNia.Modeling;
 using PrivoNiaTools;
-using PrivoNiaTools.Utility;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Windows;
-using GsManager;
 using Autodesk.Revit.DB;
 using GsNetObjects;
 using GsNetTools;

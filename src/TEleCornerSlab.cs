@@ -4,9 +4,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using System.Windows.Forms;
 using Autodesk.Revit.Attributes;
-using GsNet.Forms;
-using GsNet.Tag;
-using GsNet;
 using CyriLin;
 
 

@@ -4,7 +4,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using System.Windows.Forms;
-using GsLibs;
 using CyriLin;
 using System.IO;
 using Autodesk.Revit.UI.Selection;

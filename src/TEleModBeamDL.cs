@@ -4,9 +4,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 
-using GsNet.Forms;
 using System.Windows.Forms;
-using GsNet.Tag;
 using GsNet;
 
 

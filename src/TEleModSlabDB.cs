@@ -4,10 +4,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 using CyriLin;
-using GsNet.Forms;
 using System.Windows.Forms;
-using GsNet.Tag;
-using GsNet;
 
 namespace PrivoNia
 {

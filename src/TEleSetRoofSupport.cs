@@ -2,9 +2,7 @@ using System.Windows.Forms;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using GsNetObjects.PublicClass;
 using GsNetTools;
-using PrivoNiaTools.PublicClass;
 
 namespace PrivoNia
 {

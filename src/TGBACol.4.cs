@@ -1,7 +1,5 @@
 using Autodesk.Revit.DB.Structure;
 using PrivoNia;
-using PrivoNia.Methods;
-using PrivoNia.UIControllers;
 using System;
 
 namespace PrivoNia

@@ -1,5 +1,4 @@
 using System;
-using GNet;
 using System.Windows.Forms;
 using GsNetTools;
 using Autodesk.Revit.DB;

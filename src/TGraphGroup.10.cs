@@ -10,10 +10,6 @@ using System.Windows;
 
 using System.Data.SQLite;
 
-using GS.Tools;
-using GS.SQLite;
-using GS.Xml;
-using GS.RevitTools;
 
 using System.Windows.Forms;
 

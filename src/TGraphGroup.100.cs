@@ -13,12 +13,8 @@ using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.ApplicationServices;
 using Newtonsoft.Json;
-using RevitFun;
 using Autodesk.Revit.UI.Selection;
 using CyriLin;
-using GsModel;
-using GsPublic;
-using GsMath;
 
 namespace PrivoNia
 {

@@ -1,13 +1,10 @@
 using System;
-using GsNet.Utility;
-using GsNet.Forms;
 
 using GsNetTools;
 using PrivoNiaTools;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using PrivoNia.Forms;
 using PrivoNia.Properties;
 
 using PrivoNia;

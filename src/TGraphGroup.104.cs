@@ -1,5 +1,4 @@
 using Autodesk.Revit.DB;
-using LandeTo;
 using System;
 
 namespace PrivoNia

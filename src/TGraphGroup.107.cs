@@ -7,8 +7,6 @@ using Autodesk.Revit.UI.Selection;
 
 using PrivoNiaTools;
 using GsNetTools;
-using PrivoNiaDataBase;
-using PrivoNiaDraw;
 using System.Windows.Forms;
 using System.Windows.Controls;
 using System.Windows;

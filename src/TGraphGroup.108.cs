@@ -10,20 +10,11 @@ using Newtonsoft.Json.Linq;
 
 using System.Linq;
 
-using GsManager;
-using GsManager.GsCanvas;
-using GsManager.GsData;
-using GsManager.GsDevice;
-using GsManager.GsTemplate;
-using GsManager.GsShape;
-using GsManager.GsState;
-using GsManager.GsOperator;
 
 
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit;
-using GsStateMgr;
 
 namespace PrivoNia
 {

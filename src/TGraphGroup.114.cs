@@ -18,7 +18,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB.Visual;
 
 using System.Windows;
-using Autodesk.RevitAddIns;
 using Autodesk.Revit;
 
 using PrivoNiaTools;

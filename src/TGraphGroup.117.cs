@@ -2,7 +2,6 @@ using System;
 using Autodesk.Revit.DB;
 using GsNetTools;
 using PrivoNiaTools;
-using PrivoNia.WW;
 
 namespace PrivoNia
 {

@@ -8,7 +8,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.IFC;
 using Autodesk.Revit.UI;
 
-using GsNetTools.DataBase;
 
 using HtmlAgilityPack;
 

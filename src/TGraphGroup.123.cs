@@ -1,7 +1,6 @@
 using Autodesk.Revit.UI;
 using GsNetTools;
 
-using PrivoNia.Util;
 
 using System.Collections.Generic;
 using Autodesk.Revit.DB;

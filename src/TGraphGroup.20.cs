@@ -6,8 +6,6 @@ using Autodesk.Revit.UI;
 using Newtonsoft.Json;
 using PrivoNiaTools;
 using GsNetTools;
-using GsNetTools.GPS;
-using GsNetControlLibrary.GsDialog;
 
 namespace PrivoNia
 {

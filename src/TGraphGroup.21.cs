@@ -1,19 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using GsNet;
-using GsNet.Data;
-using GsNet.Utility;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using PrivoNia.RevitGCBase;
-using PrivoNia.RevitGCAdd.Utility;
-using PrivoNia.RevitGCAdd.History;
-using PrivoNia.RevitGCAdd.Mef;
-using PrivoNia.RevitGCAdd.Selection;
-using PrivoNia.RevitGCAdd.Geometry;
-using PrivoNia.Forms.HelpForm;
 
 namespace PrivoNia
 {

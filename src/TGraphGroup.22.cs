@@ -5,7 +5,6 @@ using System.Text;
 using System.IO;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using PrivoNiaTools.Properties;
 
 
 namespace PrivoNia

@@ -13,7 +13,6 @@ using Autodesk.Revit.DB.Electrical;
 using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using GsNetObjects;
-using GsNetControls;
 using Autodesk.Revit.DB.IFC;
 
 using Newtonsoft.Json;

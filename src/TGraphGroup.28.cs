@@ -16,7 +16,6 @@ using Autodesk.Revit.Attributes;
 
 using GsNetTools;
 using PrivoNiaTools;
-using GsSQLiteTools;
 
 using PrivoNia;
 using GsNetObjects;

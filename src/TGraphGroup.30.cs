@@ -15,7 +15,6 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB.Structure;
 using ModelLine = Autodesk.Revit.DB.Line;
-using QuadTree;
 using Application = Autodesk.Revit.ApplicationServices.Application;
 
 using Autodesk.Revit.UI.Selection;

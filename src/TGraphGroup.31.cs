@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using GsControlLibrary;
 using System.Collections.Generic;
 #endregion
 

@@ -7,10 +7,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 
-using GsHassiumDAL.model;
-using GsHassiumDAL.service.model;
-using GsHassiumDAL.service.part;
-using GsHassiumDAL.service;
 
 using GsNetTools;
 using PrivoNiaTools;
@@ -18,7 +14,6 @@ using GsNetObjects;
 
 using System.Windows.Forms;
 using GsNetControlLibrary;
-using GsHassiumDAL.factory;
 
 namespace PrivoNia
 {

@@ -1,5 +1,4 @@
 using Autodesk.Revit.UI;
-using GsNetTools.XML;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;

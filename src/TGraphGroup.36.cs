@@ -11,7 +11,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.IFC;
 using Autodesk.Revit.DB.Analysis;
-using RevitAddInUtility;
 using PrivoNiaTools;
 
 namespace PrivoNia

@@ -7,9 +7,7 @@ using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.Attributes;
 using System.Windows;
 using System.Windows.Forms;
-using GsNetTool;
 using PrivoNiaTools;
-using GsNetObject;
 
 namespace PrivoNia
 {

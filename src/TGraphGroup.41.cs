@@ -7,11 +7,6 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.IFC;
 
 using PrivoNia;
-using PrivoNia.Modeling;
-using PrivoNia.Drawing;
-using PrivoNia.Utility;
-using PrivoNia.Control;
-using PrivoNia.WPFControl;
 using System.IO;
 using System.Windows;
 namespace PrivoNia

@@ -1,10 +1,7 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using GsCommandUI;
 using GsControlLibrary;
-using GsGeometry;
-using GsGlobal;
 using System;
 using System.Linq;
 using System.Windows.Forms;

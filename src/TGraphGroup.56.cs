@@ -8,7 +8,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Ext = Autodesk.Revit.DB.ExtensibleStorage;
 
-using GraphicsGS;
 
 namespace PrivoNia
 {

@@ -8,10 +8,8 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
-using RalveLin.Enums.UI;
 using Autodesk.Revit.UI.Selection;
 using PrivoNiaTools;
-using RalveLin.NetTools.Table.Boq;
 using PrivoNia;
 
 namespace PrivoNia

@@ -4,7 +4,6 @@ using Autodesk.Revit.DB.Analysis;
 using HtmlAgilityPack;
 using GsNetTools;
 using PrivoNiaTools;
-using RevitSysFamTools;
 
 namespace PrivoNia
 {

@@ -6,11 +6,6 @@ using Autodesk.Revit.DB.ExtensibleStorage;
 using System.Windows.Controls;
 
 using PrivoNia;
-using PrivoNia.ForDatabase;
-using PrivoNia.Local.InidVer;
-using PrivoNia.Local.BasicModelF;
-using PrivoNia.Local.OpenDoorWindow;
-using PrivoNia.Local.RoomSpace;
 
 namespace PrivoNia
 {

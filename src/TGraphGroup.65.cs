@@ -13,14 +13,6 @@ using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.UI.Events;
 
 using PrivoNia;
-using PrivoNia.Tools;
-using PrivoNia.Base;
-using PrivoNia.Forms;
-using PrivoNia.Elements;
-using PrivoNia.Enums;
-using PrivoNia.Exports;
-using PrivoNia.Menu;
-using PrivoNia.TWinForm;
 using static PrivoNia.Tools.WIFC;
 
 using View = Autodesk.Revit.DB.View;

@@ -17,10 +17,6 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Architecture;
 
 using System.Windows.Forms;
-using PrivoNias;
-using GsNetControlLibrary.deTools;
-using GsNetControlLibrary.TabControls;
-using GsNetTools.GstRevClasses;
 using System.IO;
 using HtmlAgilityPack;
 

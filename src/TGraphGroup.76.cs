@@ -8,7 +8,6 @@ using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.ApplicationServices;
 using System.IO;
 using Newtonsoft.Json;
-using GsNetObjects.Graph;
 
 namespace PrivoNia
 {

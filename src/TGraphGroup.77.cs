@@ -6,7 +6,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB.Events;
 using PrivoNia;
-using IxsaVexCADRevit;
 using Autodesk.Revit.DB.Structure;
 using static PrivoNia.TPrecastStruct;
 using static PrivoNia.TGsGlobal;
@@ -14,7 +13,6 @@ using static PrivoNia.TRevitGlobal;
 using System.Windows;
 using System.Windows.Forms;
 using Autodesk.Revit.DB.Architecture;
-using PrivoNiaDraw;
 namespace PrivoNia
 {
     //导图组

@@ -11,7 +11,6 @@ using System.Data.SQLite;
 using System.Xml.Linq;
 using System.Text.RegularExpressions; // 生成连续编号 正则表达式
 using GsNetControlLibrary; // 窗体控件library
-using UIManager;
 
 namespace PrivoNia
 {

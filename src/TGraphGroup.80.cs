@@ -1,7 +1,3 @@
-using PrivoNia.DbBusiness;
-using PrivoNia.TModel;
-using PrivoNia.TModel.TableModels;
-using PrivoNiaTools.Revit;
 using HtmlAgilityPack;
 using System;
 using System.Collections.Generic;

@@ -9,12 +9,9 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Plumbing;
 
-using GsDrawTools;
 using GsNetObjects;
-using GsMachine;
 using GsNetTools;
 
-using GsControls;
 
 namespace PrivoNia
 {

@@ -1,9 +1,5 @@
 using System.Windows.Media.TextFormatting;
 using System.Windows;
-using GS;
-using GS.Excel;
-using GS.Word;
-using IxsaVex;
 using HtmlAgilityPack;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;

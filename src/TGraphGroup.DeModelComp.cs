@@ -10,7 +10,6 @@ using System.Windows;
 using System.Windows.Forms;
 
 using PrivoNia;
-using GsView;
 
 using CyriLin;
 

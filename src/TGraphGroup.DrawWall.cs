@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using GsNetObjects;
-using PrivoNia.TGlodal;
 
 namespace PrivoNia
 {

@@ -1,7 +1,5 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using GsREnumTypes;
-using GsNetStates;
 using GsNetDataSource;
 
 namespace PrivoNia

@@ -12,7 +12,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.UI.Events;
 using IxsaVexTools;
-using IxsaVexCad.Shared;
 using System.Windows.Forms;
 using System.Data.SQLite;
 

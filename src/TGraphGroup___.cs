@@ -3,10 +3,6 @@
 using System.Resources;
 using System.Windows;
 using Autodesk.Revit.DB;
-using GsNET.DataTable;
-using GsNET.Geometry;
-using PrivoNia.Element;
-using PrivoNia.IFC;
 using TImage = PrivoNia.Element.TImage;
 using TLeader = PrivoNia.Element.TLeader;
 using TMark = PrivoNia.Element.TMark;

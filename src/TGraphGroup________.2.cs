@@ -1,11 +1,5 @@
 using Autodesk.Revit.DB;
-using GsPgIn;
-using GsPgIn.defs;
-using GsPgIn.mgds;
 using PrivoNia;
-using PrivoNia.RevitObject;
-using PrivoNia.Tools;
-using PrivoNia.States;
 using System;
 
 namespace PrivoNia

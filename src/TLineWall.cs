@@ -9,7 +9,6 @@ using System.Windows.Interop;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 
-using PrivoNiaSrv;
 using GsNetTools;
 using GsNetObjects;
 using PrivoNiaTools;

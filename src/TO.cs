@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using BaseDllCs;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using GsDesign;
 using PrivoNiaTools;
 
 namespace PrivoNia

@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using GsNetTools.RevitGs;
 using Autodesk.Revit.UI;
 using System.Windows.Forms;
 using PrivoNiaTools;

@@ -1,8 +1,5 @@
 using System;
 using Autodesk.Revit.DB;
-using NetTools.TGsGlobal;
-using NetTools.TGeo;
-using NetTools.TGsFile;
 namespace PrivoNia
 {
     public partial class TWBeam : TWGraph

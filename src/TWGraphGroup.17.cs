@@ -2,7 +2,6 @@ using System;
 
 
 
-using PrivoNiaTools.Methods;
 
 using Autodesk.Revit.DB;
 

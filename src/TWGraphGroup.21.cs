@@ -1,6 +1,5 @@
 using Autodesk.Revit.DB;
 using GsNetTools;
-using PrivoNiaTools.Utils;
 
 namespace PrivoNia
 {

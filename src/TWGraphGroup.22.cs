@@ -4,7 +4,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
 using IxsaVexTools;
 using PrivoNia;
-using PrivoNia.StructEx;
 
 namespace PrivoNia
 {

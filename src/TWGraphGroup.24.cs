@@ -1,5 +1,4 @@
 using System;
-using GsNetDrawingTools;
 using GsNetObjects;
 using PrivoNiaTools;
 using Autodesk.Revit.UI;

@@ -8,8 +8,6 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 
 using GsNetTool;
-using GsNetObject;
-using PrivoNiaTool.DrawBeamTool;
 
 namespace PrivoNia
 {

@@ -5,9 +5,6 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using GsDataBase;
-using GsEBIM产品.C2020;
-using GsManaged;
 using GsNetControlLibrary;
 using System.Linq;
 

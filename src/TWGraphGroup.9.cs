@@ -3,7 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 
-using EvneVio;
 using HtmlAgilityPack;
 using WForms = System.Windows.Forms;
 

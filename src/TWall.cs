@@ -1,8 +1,6 @@
 using System;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using GsCommand;
-using GsNetObjects.GS3D;
 using GsNetTools;
 using Autodesk.Revit.UI.Selection;
 

@@ -8,9 +8,7 @@ using System.Windows.Controls;
 using System.Xml.Xsl;
 
 //控件库：
-using WPFControls;
 using System.Data.SQLite;
-using GsCore.MyWindow;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 

@@ -10,9 +10,7 @@ using System.Windows.Forms;
 using System.Security;
 using System.Runtime.InteropServices.ComTypes;
 using System.Drawing;
-using PrivoNia_Tools;
 using PrivoNiaTools;
-using GsGdbRecord;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 

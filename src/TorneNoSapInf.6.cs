@@ -8,7 +8,6 @@ using GsNetControlLibrary;
 using GsNetObjects;
 using GsNetTools;
 using Newtonsoft.Json;
-using RevitAddInUtility;
 using PrivoNiaTools;
 using Application = Autodesk.Revit.ApplicationServices.Application;
 using DataFormats = System.Windows.Forms.DataFormats;

@@ -1,6 +1,5 @@
 using System;
 using PrivoNia;
-using TelviTor;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 
