@@ -1,4 +1,3 @@
-using Autodesk.Revit.UI.Events;
 
 namespace PrivoNia
 {

@@ -3,7 +3,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Events;
-using Autodesk.Revit.UI.Events;
 
 namespace PrivoNia
 {

@@ -3,7 +3,6 @@ using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Structure.StructuralSections;
 using System;
 using System.Collections.Generic;
 

@@ -1,6 +1,5 @@
 using GsNetObjects;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Structure;
 using System;
 using System.Collections.Generic;

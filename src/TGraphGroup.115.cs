@@ -12,7 +12,6 @@ using Autodesk.Revit.UI.Selection;
 
 using View = Autodesk.Revit.DB.View;
 
-using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Structure;
 using System.Drawing.Printing;
 

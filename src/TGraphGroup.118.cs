@@ -5,7 +5,6 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.IFC;
 using Autodesk.Revit.UI;
 
 

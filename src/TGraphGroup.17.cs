@@ -7,7 +7,6 @@ using Autodesk.Revit.UI;
 using Newtonsoft.Json;
 using Autodesk.Revit.Exceptions;
 using Autodesk.Revit.UI.Selection;
-using Autodesk.Revit.DB.IFC;
 using GsNetObjects;
 using GsNetTools;
 using System.IO;

@@ -3,7 +3,6 @@ using Floor = Autodesk.Revit.DB.Floor;
 using View = Autodesk.Revit.DB.View;
 using Line = Autodesk.Revit.DB.Line;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.DB.Plumbing;
 
 
 using GsNetTools;

@@ -9,8 +9,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.IFC;
-using Autodesk.Revit.DB.Analysis;
 using PrivoNiaTools;
 
 namespace PrivoNia

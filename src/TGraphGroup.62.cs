@@ -1,6 +1,5 @@
 using System;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Analysis;
 using HtmlAgilityPack;
 using GsNetTools;
 using PrivoNiaTools;

@@ -10,7 +10,6 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using Autodesk.Revit.UI.Events;
 
 using PrivoNia;
 using static PrivoNia.Tools.WIFC;

@@ -17,7 +17,6 @@ using CategoryOfEnName = PrivoNia.TGsGlobal.TRevitEnum.CategoryOfEnName;
 
 using PrivoNia.DimensionRebar;
 
-using Autodesk.Revit.DB.Plumbing;
 
 namespace PrivoNia
 {

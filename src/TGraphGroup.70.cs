@@ -11,7 +11,6 @@ using Newtonsoft.Json;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.Attributes;
 
 

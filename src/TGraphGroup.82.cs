@@ -7,7 +7,6 @@ using System.Collections;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Plumbing;
 
 using GsNetObjects;
 using GsNetTools;

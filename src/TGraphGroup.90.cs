@@ -5,7 +5,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.ApplicationServices;
-using Autodesk.Revit.UI.Events;
 
 namespace PrivoNia
 {

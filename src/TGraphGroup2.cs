@@ -1,7 +1,6 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.UI.Events;
 using PrivoNia.Tools;
 using System;
 using System.Collections.Generic;

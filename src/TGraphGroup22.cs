@@ -1,7 +1,6 @@
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Mechanical;
 namespace PrivoNia
 {
     public partial class TGraphGroup : TGraph

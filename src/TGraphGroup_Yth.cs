@@ -4,9 +4,7 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.DB.IFC;
 using static PrivoNia.TFS_GsComProc;
 namespace PrivoNia
 {

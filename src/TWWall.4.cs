@@ -4,7 +4,6 @@ using Newtonsoft.Json;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Analysis;
 
 
 namespace PrivoNia
