@@ -11,7 +11,6 @@ using System.Drawing.Imaging;
 using System.Drawing.Drawing2D;
 
 using GsNetTools;
-using CyriLin = GsNetTools.Tools;
 
 using System.Security.Cryptography;
 

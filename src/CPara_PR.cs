@@ -13,7 +13,6 @@ using System.Security.Cryptography;
 
 
 using GsNetTools;
-using CyriLin = GsNetTools.Tools;
 
 
 using System.IO.MemoryMappedFiles;

@@ -11,7 +11,6 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Newtonsoft.Json;
-using BeamInformation = PrivoNia.DataManager.BeamInformation;
 using Form = System.Windows.Forms.Form;
 using MessageBox = System.Windows.Forms.MessageBox;
 using Newtonsoft.Json.Converters;

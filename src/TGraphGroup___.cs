@@ -3,11 +3,6 @@
 using System.Resources;
 using System.Windows;
 using Autodesk.Revit.DB;
-using TImage = PrivoNia.Element.TImage;
-using TLeader = PrivoNia.Element.TLeader;
-using TMark = PrivoNia.Element.TMark;
-using TSingleSteel = PrivoNia.IFC.TSingleSteel;
-using TSteelFilter = PrivoNia.Element.TSteelFilter;
 using View = Autodesk.Revit.DB.View;
 using XYZ = Autodesk.Revit.DB.XYZ;
 
