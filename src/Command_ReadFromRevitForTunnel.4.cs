@@ -1,6 +1,6 @@
 #region Namespaces
 
-using CssCadInterface;
+using static PrivoNia.CssCadInterface;
 using PrivoNia.Utility;
 using HtmlAgilityPack;
 using System.Data.SQLite;

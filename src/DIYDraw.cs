@@ -1,4 +1,5 @@
 using System;
+using String = System.String;
 using System.Drawing;
 using GsNetTools;
 using Autodesk.Revit.DB;

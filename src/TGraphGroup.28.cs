@@ -7,6 +7,7 @@ using System.Drawing.Drawing2D;
 
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
+using View = Autodesk.Revit.DB.View;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.ApplicationServices;
