@@ -3,6 +3,7 @@ using PrivoNiaTools;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Color = System.Drawing.Color;
 using System.Linq;
 using System.Windows.Forms;
 

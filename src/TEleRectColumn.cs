@@ -1,4 +1,5 @@
 using System;
+using String = System.String;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;

@@ -14,6 +14,7 @@ using System.Linq;
 
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
+using View = Autodesk.Revit.DB.View;
 using Autodesk.Revit;
 
 namespace PrivoNia

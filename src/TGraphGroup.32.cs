@@ -7,6 +7,7 @@ using System.Drawing;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using RebarCoverType = Autodesk.Revit.DB.RebarCoverType;
 using GsNetControlLibrary;
 using GsNetObjects;
 using GsNetTools;

@@ -12,7 +12,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 
 using PrivoNia;
-using static PrivoNia.Tools.WIFC;
 
 using View = Autodesk.Revit.DB.View;
 

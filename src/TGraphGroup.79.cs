@@ -1,5 +1,6 @@
 using Autodesk.Revit.Creation;
 using Autodesk.Revit.DB;
+using View = Autodesk.Revit.DB.View;
 using Autodesk.Revit.UI;
 using System.Collections.Generic;
 

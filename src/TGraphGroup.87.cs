@@ -30,7 +30,6 @@ using DBB = Autodesk . Revit . DB ;
 using View = Autodesk . Revit . DB . View ; 
 using GsNetTools ; 
 using GsNetControlLibrary ; 
-using static GsNetObjects . PrivoNiaObjects . ObjectUtilitys . DataFileHelper ; 
 using System . Diagnostics ; 
 using System . Linq . Expressions ; 
 using PrivoNia ; 

@@ -1,8 +1,6 @@
 using GsNetTools;
 using Autodesk.Revit.DB;
 using GsNetControlLibrary;
-using static GsNetControlLibrary.TGsCommonFunction;
-using static GsNetTools.TGsCommonOutStaticFuncS;
 
 namespace PrivoNia
 {

@@ -7,6 +7,7 @@ using Microsoft.Win32;
 using Autodesk.Revit;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
+using View = Autodesk.Revit.DB.View;
 using Newtonsoft.Json;
 using PrivoNia;
 

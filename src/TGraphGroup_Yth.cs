@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using static PrivoNia.TFS_GsComProc;
 namespace PrivoNia
 {
 	public partial class TGraphGroup : TGraph

@@ -20,7 +20,6 @@ using Binding = System.Windows.Data.Binding;
 using RadioButton = System.Windows.Controls.RadioButton;
 using Image = System.Windows.Controls.Image;
 using GsNetControlLibrary;
-using static PrivoNia.CostExtractor;
 using Window = System.Windows.Window;
 using System.Windows.Media.TextFormatting;
 

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Windows.Media;
 
 using PrivoNia.Modules.Steel;
-using static PrivoNia.Modules.GsData.GeneralSet;
 
 namespace PrivoNia
 {

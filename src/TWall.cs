@@ -1,4 +1,5 @@
 using System;
+using String = System.String;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using GsNetTools;

@@ -1,4 +1,5 @@
 using System;
+using String = System.String;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
