@@ -4,7 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.DB.IFC;
 using Autodesk.Revit.ApplicationServices;
 using GsNetObjects;
 using GsNetTools;
@@ -19,7 +18,7 @@ using Autodesk.Revit.Exceptions;
 namespace PrivoNia
 {
     //梯段对象
-    public class CStair : ICloneable
+    public partial class CStair : ICloneable
     {
         //生成体形平梁板信息
         private bool OutSlabBeamInfo_A_PingXinLiangPao_ForShuangFenPinXin(

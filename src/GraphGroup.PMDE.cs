@@ -7,8 +7,6 @@ using Newtonsoft.Json.Linq;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.IFC;
-using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
@@ -19,8 +17,6 @@ using RvtVisibility = Autodesk.Revit.DB.Visibility;
 
 using GsNetTools;
 using GsNetObjects;
-using GsNetControlLibrary.Cad;
-using GsNetControlLibrary.Cad.Pcweb;
 using PrivoNiaTools;
 using GsNetControlLibrary;
 using Color = Autodesk.Revit.DB.Color;

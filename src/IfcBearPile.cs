@@ -1,7 +1,6 @@
 using System.IO;
 using System.Xml.Serialization;
 using System.Windows.Forms;
-using DotNetSpeedDB;
 using HtmlAgilityPack;
 using System.Drawing.Printing;
 using Autodesk.Revit.DB;
@@ -9,7 +8,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Events;
 using PrivoNiaTools;
 using System.Data.SQLite;
-using Autodesk.Revit.UI.Events;
 using System.Linq.Expressions;
 using Autodesk.Revit.DB.Structure;
 namespace PrivoNia

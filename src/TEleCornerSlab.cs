@@ -1,12 +1,10 @@
 using System;
+using String = System.String;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using System.Windows.Forms;
 using Autodesk.Revit.Attributes;
-using GsNet.Forms;
-using GsNet.Tag;
-using GsNet;
 using CyriLin;
 
 

@@ -5,10 +5,8 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.IFC;
 using Autodesk.Revit.UI;
 
-using GsNetTools.DataBase;
 
 using HtmlAgilityPack;
 

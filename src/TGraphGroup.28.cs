@@ -7,6 +7,7 @@ using System.Drawing.Drawing2D;
 
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
+using View = Autodesk.Revit.DB.View;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.ApplicationServices;
@@ -16,7 +17,6 @@ using Autodesk.Revit.Attributes;
 
 using GsNetTools;
 using PrivoNiaTools;
-using GsSQLiteTools;
 
 using PrivoNia;
 using GsNetObjects;
@@ -24,10 +24,8 @@ using GsNetObjects;
 namespace PrivoNia
 {
 	//分类组
-	public class TGraphGroup : TGraph
+	public partial class TGraphGroup : TGraph
 	{
-        public UIDocument m_activeUIDocument = null;	// 活动项目文档
-
 		//得到钢筋直径
         public float GetSteelDiam(sbyte chDiam, sbyte chType = 3)
         {

@@ -10,12 +10,10 @@ using System.Windows.Media.Animation;
 
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB.Structure;
 using ModelLine = Autodesk.Revit.DB.Line;
-using QuadTree;
 using Application = Autodesk.Revit.ApplicationServices.Application;
 
 using Autodesk.Revit.UI.Selection;
@@ -29,12 +27,8 @@ namespace PrivoNia
     /// <summary>
     /// 绘图组图形元素处理类
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        //外部命令数据信息
-        public ExternalCommandData m_commandData;
-        //激活的UI文档
-        public UIDocument m_activeUIDocument;
         /// <summary>
         /// 取得梁顶面
         /// </summary>

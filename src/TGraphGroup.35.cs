@@ -1,5 +1,4 @@
 using Autodesk.Revit.UI;
-using GsNetTools.XML;
 using System;
 using System.Collections.Generic;
 using System.Data.SQLite;
@@ -9,7 +8,7 @@ using System.Windows.Forms;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         /// <summary>
         /// Keeps the two lists aligned, with one name and one value at the same index.

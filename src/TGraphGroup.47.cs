@@ -4,12 +4,8 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using IxsaVexCad.Graph;
-using PrivoNia.DataType;
-using PrivoNia.MyControls;
 using PrivoNiaTools;
 using System.Windows;
-using Autodesk.Revit.DB.IFC;
 using IxsaVexTools;
 
 namespace PrivoNia

@@ -3,16 +3,13 @@ using System.Xml.Linq;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.UI.Events;
 using Microsoft.Win32;
 
 namespace PrivoNia
 {
-	public class TGraphGroup : TGraph
+	public partial class TGraphGroup : TGraph
 	{
-		public UIDocument m_activeUIDocument;
 		public void DrawBalconyBackView(Element pEle)
 		{
 			// Only an exact FamilyInstance is drawn; any other element, including a subclass,

@@ -6,22 +6,16 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB.Events;
 using PrivoNia;
-using IxsaVexCADRevit;
 using Autodesk.Revit.DB.Structure;
-using static PrivoNia.TPrecastStruct;
 using static PrivoNia.TGsGlobal;
-using static PrivoNia.TRevitGlobal;
 using System.Windows;
 using System.Windows.Forms;
 using Autodesk.Revit.DB.Architecture;
-using PrivoNiaDraw;
 namespace PrivoNia
 {
     //导图组
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        public Autodesk.Revit.UI.ExternalCommandData m_commandData; //全局-Revit消息对象
-        public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
         #region//预制阳台板加工图
         /// <summary>
         /// 三面挑阳台4--4

@@ -1,5 +1,6 @@
 using Autodesk.Revit.Creation;
 using Autodesk.Revit.DB;
+using View = Autodesk.Revit.DB.View;
 using Autodesk.Revit.UI;
 using System.Collections.Generic;
 
@@ -7,11 +8,8 @@ using System.Windows.Forms;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        public ExternalCommandData m_commandData;
-        public UIDocument m_activeUIDocument;
-
         public void DrawCTBSect11(Element pEle)
         {
             if (pEle.GetType() != typeof(FamilyInstance))

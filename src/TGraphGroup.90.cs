@@ -1,15 +1,10 @@
 using System.Windows.Media.TextFormatting;
 using System.Windows;
-using GS;
-using GS.Excel;
-using GS.Word;
-using IxsaVex;
 using HtmlAgilityPack;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.ApplicationServices;
-using Autodesk.Revit.UI.Events;
 
 namespace PrivoNia
 {

@@ -3,13 +3,12 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Forms;
 
-using EvneVio;
 using HtmlAgilityPack;
 using WForms = System.Windows.Forms;
 
 namespace PrivoNia
 {
-    public class TWGraphGroup : TWGraph
+    public partial class TWGraphGroup : TWGraph
     {
         /// <summary>
         /// Merges the columns at slots oNum1 and oNum2 of pColWall. The new column is stored at

@@ -1,8 +1,7 @@
 using System;
+using String = System.String;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using GsCommand;
-using GsNetObjects.GS3D;
 using GsNetTools;
 using Autodesk.Revit.UI.Selection;
 

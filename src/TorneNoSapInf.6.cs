@@ -1,4 +1,5 @@
 using System;
+using String = System.String;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Windows;
@@ -8,7 +9,6 @@ using GsNetControlLibrary;
 using GsNetObjects;
 using GsNetTools;
 using Newtonsoft.Json;
-using RevitAddInUtility;
 using PrivoNiaTools;
 using Application = Autodesk.Revit.ApplicationServices.Application;
 using DataFormats = System.Windows.Forms.DataFormats;
