@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Drawing;
 
@@ -54,6 +55,22 @@ namespace GsNetTools
 		public void SetBounding(CDoubleBox box)
 		{
 			m_pBounding = box;
+		}
+
+		// Draws every graph as its polyline; toDevice maps a model point to the canvas.
+		public void Draw(Graphics g, Func<CDouble3DPoint, PointF> toDevice)
+		{
+			foreach (CGsGraph graph in m_pGraphs)
+			{
+				List<CDouble3DPoint> points = graph.GetPolyline();
+				if (points.Count < 2)
+					continue;
+				PointF[] pDevice = points.ConvertAll(p => toDevice(p)).ToArray();
+				using (Pen pen = new Pen(graph.Color, (float)graph.LineWidth))
+				{
+					g.DrawLines(pen, pDevice);
+				}
+			}
 		}
 	}
 }

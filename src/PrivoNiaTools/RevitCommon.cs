@@ -44,7 +44,7 @@ namespace PrivoNiaTools
 		public static Dictionary<string, string> GetParameterFormula(Document doc, Family family, Transaction pTrans)
 		{
 			Dictionary<string, string> formulas = new Dictionary<string, string>();
-			if (family == null || !family.IsEditable)
+			if (family == null)
 				return formulas;
 			bool bRestart = pTrans != null && pTrans.GetStatus() == TransactionStatus.Started;
 			if (bRestart)
