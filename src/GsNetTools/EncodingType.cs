@@ -4,7 +4,8 @@ using System.Text;
 namespace GsNetTools
 {
 	// Finds the text encoding of a file: its byte order mark, else UTF-8 when the bytes are
-	// valid UTF-8 with some non-ASCII text, else the system ANSI code page (GBK on Chinese Windows).
+	// valid UTF-8 with some non-ASCII text, else GBK (code page 936), the code page of the
+	// Chinese data files.
 	public static class EncodingType
 	{
 		public static Encoding GetType(string sFilePath)
@@ -16,7 +17,19 @@ namespace GsNetTools
 				return Encoding.Unicode;
 			if (pBytes.Length >= 2 && pBytes[0] == 0xFE && pBytes[1] == 0xFF)
 				return Encoding.BigEndianUnicode;
-			return IsUtf8(pBytes) ? Encoding.UTF8 : Encoding.Default;
+			return IsUtf8(pBytes) ? Encoding.UTF8 : GetGbk();
+		}
+
+		private static Encoding GetGbk()
+		{
+			try
+			{
+				return Encoding.GetEncoding(936);
+			}
+			catch (System.Exception)
+			{
+				return Encoding.Default;
+			}
 		}
 
 		private static bool IsUtf8(byte[] pBytes)
