@@ -78,10 +78,11 @@ namespace PrivoNia
             if (familySymbol == null)
                 return;
             List<float[]> pPanels = new List<float[]>();
-            double dx = 0.0, dy = 0.0;
+            double dx = 0.0, dy = 0.0, dz = 0.0;
             foreach (FamilyInstance fi in PrecastSlabsOnLevel(uplevel))
             {
-                if (GetAFamilyInstancePos(fi, ref dx, ref dy))
+                // The panel's box centre lies inside the slab it was laid in.
+                if (GetAFamilyInstancePos(fi, ref dx, ref dy, ref dz))
                 {
                     float x = 0f, y = 0f;
                     DeviceToUser(ref x, ref y, dx, dy);
