@@ -13,7 +13,7 @@ namespace PrivoNia
     /// those lists by level and rectangle to clear load parameters, delete members and place or
     /// remove tags.
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         /// <summary>
         /// Delete and filter calls go through the document of this UIDocument.

@@ -20,7 +20,7 @@ namespace PrivoNia
     /// Partial graph container that keeps the wall and beam graphs of the active document and the
     /// operations that bind them to parent lines and merge them.
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
         public TLinkedList<TGraph> m_pWallHead;

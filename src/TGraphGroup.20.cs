@@ -17,7 +17,7 @@ namespace PrivoNia
     /// instance when that call returns false. Lengths go through Utils.FeetTom before being
     /// narrowed to float.
     /// </summary>
-    public class TGraphGroup:TGraph
+    public partial class TGraphGroup:TGraph
     {
         /// <summary>
         /// 读取预制梁长高宽,

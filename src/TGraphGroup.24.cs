@@ -21,7 +21,7 @@ using Autodesk.Revit.DB.Plumbing;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
 
 

@@ -24,7 +24,7 @@ using GsNetObjects;
 namespace PrivoNia
 {
 	//分类组
-	public class TGraphGroup : TGraph
+	public partial class TGraphGroup : TGraph
 	{
         public UIDocument m_activeUIDocument = null;	// 活动项目文档
 

@@ -29,7 +29,7 @@ namespace PrivoNia
     /// <summary>
     /// 绘图组图形元素处理类
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         //外部命令数据信息
         public ExternalCommandData m_commandData;

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         /// <summary>
         /// Keeps the two lists aligned, with one name and one value at the same index.

@@ -13,7 +13,7 @@ using GsNetObject;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         /// <summary>
         /// Rebuilds all reinforcement and inserts of one precast column: it deletes the old bars

@@ -12,7 +12,7 @@ namespace PrivoNia
     /// Writes the demoulding check report for precast columns and beams. The per-element steps are
     /// the same for both, and only the family-name filter and labels differ.
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         /// <summary>
         /// Demoulding check for precast columns. Only elements whose family name contains "预制柱" are

@@ -18,7 +18,7 @@ namespace PrivoNia
     /// hangers, support nuts and reinforcement on precast walls. Walls use the shared static arrays
     /// in TEleSteelWall.
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         public UIDocument m_activeUIDocument;
 

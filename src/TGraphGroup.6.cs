@@ -5,7 +5,7 @@ using System.Linq;
 
 namespace PrivoNia
 {
-    public class TGraphGroup: TGraph
+    public partial class TGraphGroup: TGraph
     {
         public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
         public TLinkedList<TGraph> m_pGraphHead;    //图形

@@ -4,7 +4,7 @@ using Autodesk.Revit.UI;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         public void DrawWall11ViewForOneHole(Element pEle)
         {

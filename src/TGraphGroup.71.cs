@@ -8,7 +8,7 @@ using System.Windows.Documents;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     { 
         public ExternalCommandData m_commandData;
         public UIDocument m_activeUIDocument;

@@ -10,7 +10,7 @@ using Microsoft.Win32;
 
 namespace PrivoNia
 {
-	public class TGraphGroup : TGraph
+	public partial class TGraphGroup : TGraph
 	{
 		public UIDocument m_activeUIDocument;
 		public void DrawBalconyBackView(Element pEle)

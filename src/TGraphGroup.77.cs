@@ -18,7 +18,7 @@ using PrivoNiaDraw;
 namespace PrivoNia
 {
     //导图组
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         public Autodesk.Revit.UI.ExternalCommandData m_commandData; //全局-Revit消息对象
         public Autodesk.Revit.UI.UIDocument m_activeUIDocument;

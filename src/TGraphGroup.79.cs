@@ -7,7 +7,7 @@ using System.Windows.Forms;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         public ExternalCommandData m_commandData;
         public UIDocument m_activeUIDocument;

@@ -10,7 +10,7 @@ using DB = Autodesk.Revit.DB;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
         public void DrawSteelSizeTable(string sScheduleName)

@@ -22,7 +22,7 @@ namespace PrivoNia
     /// Partial type built on TGraph. It adds geometry, rebar-lookup and view helpers for rebar
     /// drawing, and is reached through TGsGlobal.States.GraphGroup.
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         public Autodesk.Revit.UI.UIDocument m_activeUIDocument = null;
         /// <summary>

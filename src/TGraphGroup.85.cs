@@ -7,7 +7,7 @@ namespace PrivoNia
     /// <summary>
     ///     新非标族图形自定义使用的图形类型。
     /// </summary>
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         /// <summary>
         /// Draws the reinforcement elevation of a precast beam-wall: builds a section box around

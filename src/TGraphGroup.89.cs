@@ -14,7 +14,7 @@ using System.Data.SQLite;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         public ExternalCommandData m_commandData;
         public UIDocument m_activeUIDocument;

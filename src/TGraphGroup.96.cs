@@ -7,7 +7,7 @@ using Autodesk.Revit.UI;
 
 namespace PrivoNia
 {
-	public class TGraphGroup : TGraph
+	public partial class TGraphGroup : TGraph
 	{
 		public UIDocument m_activeUIDocument;
 

@@ -3,7 +3,7 @@ using System;
 namespace PrivoNia
 {
     //结点组(被连梁指针指向)
-    public class TWGraphGroup : TWGraph
+    public partial class TWGraphGroup : TWGraph
     {
         //连梁链表头
         public TLinkedList<TContBeam> ContBeamHead;

@@ -4,7 +4,7 @@ using Autodesk.Revit.UI;
 
 namespace PrivoNia;
 
-public class TWGraphGroup: TWGraph
+public partial class TWGraphGroup: TWGraph
 {
     public UIDocument m_activeUIDocument;
 

@@ -13,7 +13,7 @@ using System.Linq;
 
 namespace PrivoNia
 {
-    public class TWGraphGroup : TWGraph
+    public partial class TWGraphGroup : TWGraph
     {
         public TLinkedList<TGBContColumn> ColumnTableHead;
         public TLinkedList<TColumnWall> ColWallHead;

@@ -9,7 +9,7 @@ using WForms = System.Windows.Forms;
 
 namespace PrivoNia
 {
-    public class TWGraphGroup : TWGraph
+    public partial class TWGraphGroup : TWGraph
     {
         /// <summary>
         /// Merges the columns at slots oNum1 and oNum2 of pColWall. The new column is stored at
