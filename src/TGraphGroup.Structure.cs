@@ -408,6 +408,38 @@ namespace PrivoNia
             return true;
         }
 
+        /// <summary>
+        /// 按 GetStairInform 得到的楼梯信息生成平台板和梯段(梯梁、梯柱不在此生成)。fScale 为本层层高与点取层层高之比。
+        /// </summary>
+        public bool FormStairSlab(float fScale, float fFirstLayerHeight, Level uplevel, Level downlevel)
+        {
+            SStairInfo pInfo = TGsGlobal.States.pCurStairInfo;
+            List<CSlabInfoAboutStair> pSlabInfo = new List<CSlabInfoAboutStair>();
+            List<CFloat3DPoint> pBeamEnd1 = new List<CFloat3DPoint>(), pBeamEnd2 = new List<CFloat3DPoint>();
+            List<CFloat3DPoint> pColEnd1 = new List<CFloat3DPoint>(), pColEnd2 = new List<CFloat3DPoint>();
+            List<float> pfColAngle = new List<float>();
+            pInfo.m_gsStair.OutSlabBeamInfo(pInfo.m_stairRoomCornerPts, pInfo.m_bClockWise, pInfo.m_iStartNo, pInfo.m_fPlainSlabThick,
+                pInfo.m_fPlainDeadLoad, pInfo.m_fPlainLiveLoad, pInfo.m_fLayerHeigh, ref pSlabInfo, ref pBeamEnd1, ref pBeamEnd2,
+                ref pColEnd1, ref pColEnd2, ref pfColAngle);
+            bool bOk = pSlabInfo.Count > 0;
+            foreach (CSlabInfoAboutStair pSlab in pSlabInfo)
+            {
+                bOk = FormStairSlab(fScale, fFirstLayerHeight, pSlab, uplevel, downlevel) && bOk;
+            }
+            return bOk;
+        }
+
+        //删除本层点(x,y)处的楼板
+        public void DelSlab(float x, float y, Level uplevel)
+        {
+            TLinkedListNode<TGraph> pNode = OnSlab(x, y, uplevel);
+            if (pNode != null)
+            {
+                m_activeUIDocument.Document.Delete(pNode.Value.m_ele.Id);
+                m_pSlabHead.Remove(pNode);
+            }
+        }
+
         // 楼板顶面外轮廓角点(用户单位，z 为 0，去掉共线点)，fThick 返回顶面与底面高差
         private List<CFloat3DPoint> GetSlabTopCorners(Element pFloor, ref float fThick)
         {
