@@ -19,7 +19,7 @@ using Autodesk.Revit.Exceptions;
 namespace PrivoNia
 {
     //梯段对象
-    public class CStair : ICloneable
+    public partial class CStair : ICloneable
     {
         //生成体形平梁板信息
         private bool OutSlabBeamInfo_A_PingXinLiangPao_ForShuangFenPinXin(

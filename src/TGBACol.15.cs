@@ -854,7 +854,7 @@ namespace PrivoNia
 		/// This overload offsets single tie points for the plan view, then draws them at the
 		/// inverse plan ratio. A null array draws nothing.
 		/// </summary>
-		public void DrawColCJDensity(TCoord[] pos, short numpos, float fDensityDeltX, float fDensityDeltY, bool[] bHorn = null)
+		public static void DrawColCJDensity(TCoord[] pos, short numpos, float fDensityDeltX, float fDensityDeltY, bool[] bHorn = null)
 		{
 			if (pos == null)
 			{
@@ -876,7 +876,7 @@ namespace PrivoNia
 		/// This overload offsets paired tie ends for the plan view. If either array is null,
 		/// nothing is drawn.
 		/// </summary>
-		public void DrawColCJDensity(TCoord[] pos11, TCoord[] pos22, short numpos, float fDensityDeltX, float fDensityDeltY)
+		public static void DrawColCJDensity(TCoord[] pos11, TCoord[] pos22, short numpos, float fDensityDeltX, float fDensityDeltY)
 		{
 			if (pos11 == null || pos22 == null)
 			{

@@ -11,7 +11,7 @@ namespace PrivoNia
 		/// pos needs at least two entries even for other counts, because the angle of pos[0]→pos[1]
 		/// is read first.
 		/// </summary>
-		public void DrawColDensity(TCoord[] pos, Int16 numpos, bool bSmall = false, Single fScale = 1f, bool[] bHorn = null)
+		public static void DrawColDensity(TCoord[] pos, Int16 numpos, bool bSmall = false, Single fScale = 1f, bool[] bHorn = null)
 		{
 			if (pos == null)
 			{

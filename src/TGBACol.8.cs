@@ -474,7 +474,7 @@ namespace PrivoNia
         /// taking one from each end and working toward the middle. Any leftover middle bar becomes
         /// a single two-point tie.
         /// </summary>
-        public void DrawColDensity(
+        public static void DrawColDensity(
                         TCoord[] pos11, TCoord[] pos22,
                         short oNumDensity, float fScale = 1.0f)
         {

@@ -2,7 +2,7 @@ using System;
 
 namespace PrivoNia
 {
-    public class TWWall : TColumnWall
+    public partial class TWWall : TColumnWall
     {
         public TWallForce WallForce;      //墙受荷载指针
         public TCoord[] innerpoint;       //轴线工程右上移(7800,10200),三根轴线或一根弧线的交点工程坐标;

@@ -10,7 +10,7 @@ namespace PrivoNia
     /// GBBranch, node1/node2, branchpos, brinterval). Every per-column array must keep numacol
     /// entries and every per-member array numqas entries, because all loops index them together.
     /// </summary>
-    public class TWWall : TColumnWall
+    public partial class TWWall : TColumnWall
     {
         #region 柱子相关成员
         //墙的内力
