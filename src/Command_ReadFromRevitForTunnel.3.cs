@@ -1,7 +1,7 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
-using CssCadInterface;
+using static PrivoNia.CssCadInterface;
 using System;
 using System.Data;
 using System.Linq;

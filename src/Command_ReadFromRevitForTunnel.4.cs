@@ -1,6 +1,6 @@
 #region Namespaces
 
-using CssCadInterface;
+using static PrivoNia.CssCadInterface;
 using CssToDb;
 using CssToDb.DataBase;
 using CssToDb.Object;

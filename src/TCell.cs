@@ -6,7 +6,7 @@ namespace PrivoNia
 	/// Base table cell. Write adds no bytes and Read reports success, so subclasses own their
 	/// stored format.
 	/// </summary>
-	public class TCell
+	public partial class TCell
 	{
 		public sbyte ctype;
 

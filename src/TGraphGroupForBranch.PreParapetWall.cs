@@ -44,7 +44,7 @@ namespace PrivoNia
             if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sVertSteel,
                         ref pDensity, ref pSteel, ref spaceInterval) &&
                 pDensity != null &&
-                pDensity.GetCellType() == (sbyte)Cell.ECellType.DensityParameter)
+                pDensity.GetCellType() == (sbyte)TCell.CELLTYPE.CELL_DENSITYTSTEEL)
             {
                 // SizeToStates must run before diameter is read, because the diameter comes from
                 // the shared parameter state and not from pDensity directly.

@@ -24,7 +24,7 @@ namespace PrivoNia
             }
             else//Q也在此标注钢筋说明
             {
-                TStdFloor pStdFloor;
+                short pStdFloor;
                 if (1 != stdlayer)
                 {
                     // This lookup is overwritten by the unconditional one below before any use.
