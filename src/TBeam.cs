@@ -4,7 +4,7 @@ using Autodesk.Revit.DB;
 
 namespace PrivoNia
 {
-	public class TBeam:TGraph
+	public partial class TBeam:TGraph
 	{
 		public SBeamDesign m_cProperty;//梁设计属性,若信息不完整应从共享参数中获取	
 		public TCoord3D m_End1;       // 端点坐标 

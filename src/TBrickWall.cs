@@ -5,7 +5,7 @@ namespace PrivoNia
     /// <summary>
     /// 砖墙绘图类
     /// </summary>
-	public class TBrickWall : TMajorBeam
+	public partial class TBrickWall : TMajorBeam
 	{
         //墙厚
         public sbyte girth;

@@ -8,7 +8,7 @@ namespace PrivoNia
     /// Base model element. Every hook returns a neutral default (false, null, zeros, or the 0.4 x
     /// 0.4 size) so subclasses override only what they support.
     /// </summary>
-    public class TGraph
+    public partial class TGraph
     {
         public short m_oNum = 1;   //构件的编号
         public Element m_ele;      //Revit Element    

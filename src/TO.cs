@@ -9,7 +9,7 @@ using PrivoNiaTools;
 
 namespace PrivoNia
 {
-    public class TO : TColumn
+    public partial class TO : TColumn
     {
         public TCoord3D m_DownCoord;
 

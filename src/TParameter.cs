@@ -6,7 +6,7 @@ namespace PrivoNia
     /// Aggregates many parameter tables; being a struct, assignment copies every nested field,
     /// while array and reference members inside them stay shared.
     /// </summary>
-    public struct TParameter
+    public partial struct TParameter
     {
         public TSteel Steel;
 

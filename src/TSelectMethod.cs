@@ -7,6 +7,10 @@ namespace PrivoNia
     {
         Single,
 
+        One = Single,
+
+        toSelectOneObject = Single,
+
         Rectangle,
 
         Cross

@@ -10,7 +10,7 @@ using Autodesk.Revit.DB.IFC;
 
 namespace PrivoNia
 {
-  public class TWBeam:TWGraph
+  public partial class TWBeam:TWGraph
   {
     public TLinkedList<TLine> LineHead;
     public sbyte isbeam;

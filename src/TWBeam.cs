@@ -5,7 +5,7 @@ using System.Windows.Forms;
 
 namespace PrivoNia
 {
-public class TWBeam:TWGraph
+public partial class TWBeam:TWGraph
 {
 	public float[] maxmoment = new float[5];
 	public float[] minmoment = new float[5];
