@@ -366,7 +366,7 @@ namespace PrivoNia
             return -1;
         }
 
-        static int GetSlabOutPolygonID(List<List<XYZ>> polygons)
+        public static int GetSlabOutPolygonID(List<List<XYZ>> polygons)
         {
             //找最大边坐标值
             List<CDoubleRect> rects = new List<CDoubleRect>();
