@@ -25,24 +25,24 @@ namespace PrivoNia
             stream.Write(graphtype);
             stream.Write(number);
             CyriLin.WriteString(stream, m_szGraphLayerName, 64, null);
+            stream.Write(edgeaxis);
             stream.Write(x_center); stream.Write(y_center); stream.Write(radius);
             stream.Write(angle1); stream.Write(angle2);
             stream.Write(m_fLineRadius1); stream.Write(m_fLineRadius2);
-            stream.Write(charpos.x); stream.Write(charpos.y);
-            stream.Write(edgeaxis);
             CyriLin.WriteString(stream, interval, 32, null);
+            stream.Write(charpos.x); stream.Write(charpos.y);
         }
 
         public override bool Read(BinaryReader stream)
         {
             number = stream.ReadInt16();
             m_szGraphLayerName = CyriLin.ReadString(stream, 64, null);
+            edgeaxis = stream.ReadSByte();
             x_center = stream.ReadSingle(); y_center = stream.ReadSingle(); radius = stream.ReadSingle();
             angle1 = stream.ReadSingle(); angle2 = stream.ReadSingle();
             m_fLineRadius1 = stream.ReadSingle(); m_fLineRadius2 = stream.ReadSingle();
-            charpos.x = stream.ReadSingle(); charpos.y = stream.ReadSingle();
-            edgeaxis = stream.ReadSByte();
             interval = CyriLin.ReadString(stream, 32, null);
+            charpos.x = stream.ReadSingle(); charpos.y = stream.ReadSingle();
             return true;
         }
     }

@@ -25,22 +25,22 @@ namespace PrivoNia
             stream.Write(graphtype);
             stream.Write(number);
             CyriLin.WriteString(stream, m_szGraphLayerName, 64, null);
+            stream.Write(edgeaxis);
             stream.Write(x1); stream.Write(y1); stream.Write(x2); stream.Write(y2);
             stream.Write(m_fLineX1); stream.Write(m_fLineY1); stream.Write(m_fLineX2); stream.Write(m_fLineY2);
-            stream.Write(charpos.x); stream.Write(charpos.y);
-            stream.Write(edgeaxis);
             CyriLin.WriteString(stream, interval, 32, null);
+            stream.Write(charpos.x); stream.Write(charpos.y);
         }
 
         public override bool Read(BinaryReader stream)
         {
             number = stream.ReadInt16();
             m_szGraphLayerName = CyriLin.ReadString(stream, 64, null);
+            edgeaxis = stream.ReadSByte();
             x1 = stream.ReadSingle(); y1 = stream.ReadSingle(); x2 = stream.ReadSingle(); y2 = stream.ReadSingle();
             m_fLineX1 = stream.ReadSingle(); m_fLineY1 = stream.ReadSingle(); m_fLineX2 = stream.ReadSingle(); m_fLineY2 = stream.ReadSingle();
-            charpos.x = stream.ReadSingle(); charpos.y = stream.ReadSingle();
-            edgeaxis = stream.ReadSByte();
             interval = CyriLin.ReadString(stream, 32, null);
+            charpos.x = stream.ReadSingle(); charpos.y = stream.ReadSingle();
             return true;
         }
 
