@@ -1,5 +1,4 @@
 using System;
-using String = System.String;
 using System.Drawing;
 using GsNetTools;
 using Autodesk.Revit.DB;

@@ -1,5 +1,4 @@
 using System;
-using String = System.String;
 using System.Windows.Forms;
 
 using Autodesk.Revit.DB;

@@ -1,5 +1,4 @@
 using System;
-using String = System.String;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;

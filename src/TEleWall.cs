@@ -1,5 +1,4 @@
 using System;
-using String = System.String;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;

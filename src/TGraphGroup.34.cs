@@ -1,5 +1,4 @@
 using System;
-using String = System.String;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;

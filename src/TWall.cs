@@ -1,5 +1,4 @@
 using System;
-using String = System.String;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using GsNetTools;

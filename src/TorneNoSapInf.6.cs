@@ -1,5 +1,4 @@
 using System;
-using String = System.String;
 using System.Collections.Generic;
 using System.IO.Ports;
 using System.Windows;
