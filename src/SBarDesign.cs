@@ -426,5 +426,24 @@ namespace PrivoNia
             }
             SetCommonParam(pEle);
         }
+
+        // 读取GS数据写到构件
+        public void RENVEVELToRevit(int iGJNo, Element pEle)
+        {
+            sbyte[] chSteelMark = new sbyte[50];
+            CssCadInterface.GetColDesign(ref iGJNo, ref m_chDesignType, ref m_chSupportCol, ref m_chColPos, ref m_chEarthquakeLevel,
+                ref m_chDetailQuake, ref m_chFEMType, ref m_chDefence, ref m_fBCompCoef, ref m_fHCompCoef, ref m_fBLength, ref m_fHLength,
+                ref m_fwL, ref m_frL, ref m_fQuasiLive, ref m_fSsaft, ref m_fCondition1[0], ref m_fCondition2[0], ref m_oConstructOrder,
+                ref m_fRigidLen1, ref m_fRigidLen2, ref m_chDownCond[0], ref m_fDownDisp[0],
+                ref m_chConcreteClass, ref m_fMainSteel, ref m_fHoopSteel, ref m_fProtectThick, ref m_fConcreteRou,
+                ref m_fConcreteThermalDilatation, ref chSteelMark[0], ref m_fNetSectionScale, ref m_fSteelRou,
+                ref m_fSteelThermalDilatation, ref m_chBrickType, ref m_fBrickClass, ref m_fMortarClass, ref m_fHollowRat, ref m_fMu);
+            m_szMark = TGsGlobal.ConertANSIDataToUnicodeString(chSteelMark);
+            if (m_szMark == null || m_szMark.Length <= 0)
+            {
+                m_szMark = "-1";
+            }
+            SetParamToElement(pEle);
+        }
     }
 }
