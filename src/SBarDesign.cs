@@ -179,12 +179,12 @@ namespace PrivoNia
             AddListProperty("DetailQuake", "构造抗震等级", SWallDesign.m_DetailQuakeStringArray, SWallDesign.m_DetailQuakeValueArray);
             AddListProperty("Defence", "人防设计", m_DefenceStringArray, m_DefenceValueArray);
             m_propertys.Add(new CStringProperty(m_propertys, this, "ConstructOrder", false, true, null, 0, "施工顺序号", "施工顺序号>=1",
-                new CDropDownListConverter(new string[] { "自动判断" }), null,
+                new CDropDownListConverter(new string[] { "自动判断" }, true), null,
                 new MinIntListPropertyValueChecker<short>(new string[] { "自动判断" }, new short[] { (short)-1 }, "施工顺序号>=1", 1, true)));
             string[] p10Strvalue = { "同层", "15", "20", "25", "30", "35", "40", "45", "50", "55", "60", "65", "70", "75", "80" };
             sbyte[] p10Intvalue = { -1, 15, 20, 25, 30, 35, 40, 45, 50, 55, 60, 65, 70, 75, 80 };
             m_propertys.Add(new CStringProperty(m_propertys, this, "ConcreteClass", false, true, null, 0, "混凝土等级", "混凝土等级范围[15,80]",
-                new CDropDownListConverter(p10Strvalue), null,
+                new CDropDownListConverter(p10Strvalue, true), null,
                 new MaxMinIntListPropertyValueChecker<sbyte>(p10Strvalue, p10Intvalue, "混凝土等级为[15,80]之间的整数", 15, true, 80, true)));
         }
     }
