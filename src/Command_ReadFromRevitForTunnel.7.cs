@@ -2,7 +2,6 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.IFC;
 using System.Runtime.InteropServices;
 using System.Data.Common;
 using System;
@@ -366,7 +365,7 @@ namespace PrivoNia
             return -1;
         }
 
-        static int GetSlabOutPolygonID(List<List<XYZ>> polygons)
+        public static int GetSlabOutPolygonID(List<List<XYZ>> polygons)
         {
             //找最大边坐标值
             List<CDoubleRect> rects = new List<CDoubleRect>();

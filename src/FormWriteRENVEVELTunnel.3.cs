@@ -1,9 +1,9 @@
 using Autodesk.Revit.DB;
 using PrivoNiaTools;
-using PrivoNiaTools.SectionTools;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using Color = System.Drawing.Color;
 using System.Linq;
 using System.Windows.Forms;
 

@@ -1,7 +1,7 @@
 using System;
+using String = System.String;
 using System.Collections.Generic;
 using System.Windows;
-using GsManager;
 using Autodesk.Revit.DB;
 using GsNetObjects;
 using GsNetTools;

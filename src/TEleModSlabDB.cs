@@ -1,13 +1,11 @@
 using System;
+using String = System.String;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 using CyriLin;
-using GsNet.Forms;
 using System.Windows.Forms;
-using GsNet.Tag;
-using GsNet;
 
 namespace PrivoNia
 {

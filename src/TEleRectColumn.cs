@@ -1,7 +1,7 @@
 using System;
+using String = System.String;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;

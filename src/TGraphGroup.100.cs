@@ -7,18 +7,13 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 using Autodesk.Revit;
 using Autodesk.Revit.UI;
-using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.ApplicationServices;
 using Newtonsoft.Json;
-using RevitFun;
 using Autodesk.Revit.UI.Selection;
 using CyriLin;
-using GsModel;
-using GsPublic;
-using GsMath;
 
 namespace PrivoNia
 {

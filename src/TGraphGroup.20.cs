@@ -6,8 +6,6 @@ using Autodesk.Revit.UI;
 using Newtonsoft.Json;
 using PrivoNiaTools;
 using GsNetTools;
-using GsNetTools.GPS;
-using GsNetControlLibrary.GsDialog;
 
 namespace PrivoNia
 {
@@ -17,7 +15,7 @@ namespace PrivoNia
     /// instance when that call returns false. Lengths go through Utils.FeetTom before being
     /// narrowed to float.
     /// </summary>
-    public class TGraphGroup:TGraph
+    public partial class TGraphGroup:TGraph
     {
         /// <summary>
         /// 读取预制梁长高宽,

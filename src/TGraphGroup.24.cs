@@ -9,23 +9,16 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.ApplicationServices;
-using Autodesk.Revit.DB.Electrical;
-using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using GsNetObjects;
-using GsNetControls;
-using Autodesk.Revit.DB.IFC;
 
 using Newtonsoft.Json;
-using Autodesk.Revit.DB.Plumbing;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
 
-
-        public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
 
         #region 预制板钢筋
         public void SteelSlab(Element pEle)

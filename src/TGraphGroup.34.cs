@@ -1,4 +1,5 @@
 using System;
+using String = System.String;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -7,10 +8,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 
-using GsHassiumDAL.model;
-using GsHassiumDAL.service.model;
-using GsHassiumDAL.service.part;
-using GsHassiumDAL.service;
 
 using GsNetTools;
 using PrivoNiaTools;
@@ -18,7 +15,6 @@ using GsNetObjects;
 
 using System.Windows.Forms;
 using GsNetControlLibrary;
-using GsHassiumDAL.factory;
 
 namespace PrivoNia
 {

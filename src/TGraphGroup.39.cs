@@ -7,13 +7,11 @@ using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.Attributes;
 using System.Windows;
 using System.Windows.Forms;
-using GsNetTool;
 using PrivoNiaTools;
-using GsNetObject;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
         /// <summary>
         /// Rebuilds all reinforcement and inserts of one precast column: it deletes the old bars

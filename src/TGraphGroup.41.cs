@@ -4,14 +4,8 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Architecture;
-using Autodesk.Revit.DB.IFC;
 
 using PrivoNia;
-using PrivoNia.Modeling;
-using PrivoNia.Drawing;
-using PrivoNia.Utility;
-using PrivoNia.Control;
-using PrivoNia.WPFControl;
 using System.IO;
 using System.Windows;
 namespace PrivoNia

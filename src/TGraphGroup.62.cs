@@ -1,10 +1,8 @@
 using System;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.DB.Analysis;
 using HtmlAgilityPack;
 using GsNetTools;
 using PrivoNiaTools;
-using RevitSysFamTools;
 
 namespace PrivoNia
 {

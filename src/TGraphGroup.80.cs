@@ -1,7 +1,3 @@
-using PrivoNia.DbBusiness;
-using PrivoNia.TModel;
-using PrivoNia.TModel.TableModels;
-using PrivoNiaTools.Revit;
 using HtmlAgilityPack;
 using System;
 using System.Collections.Generic;
@@ -10,9 +6,8 @@ using DB = Autodesk.Revit.DB;
 
 namespace PrivoNia
 {
-    public class TGraphGroup : TGraph
+    public partial class TGraphGroup : TGraph
     {
-        public Autodesk.Revit.UI.UIDocument m_activeUIDocument;
         public void DrawSteelSizeTable(string sScheduleName)
         {
 

@@ -1,15 +1,13 @@
 using System;
 using System.Collections.Generic;
-using BaseDllCs;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
-using GsDesign;
 using PrivoNiaTools;
 
 namespace PrivoNia
 {
-    public class TO : TColumn
+    public partial class TO : TColumn
     {
         public TCoord3D m_DownCoord;
 

@@ -5,20 +5,13 @@ using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using GsDataBase;
-using GsEBIM产品.C2020;
-using GsManaged;
 using GsNetControlLibrary;
 using System.Linq;
 
 namespace PrivoNia
 {
-    public class TWGraphGroup : TWGraph
+    public partial class TWGraphGroup : TWGraph
     {
-        public TLinkedList<TGBContColumn> ColumnTableHead;
-        public TLinkedList<TColumnWall> ColWallHead;
-        public TLinkedList<TContSlab> ContSlabHead;
-
         /// <summary>
         /// Prints the slab reinforcement legend in the page corner: each entry is a numbered circle
         /// next to its bar text, one row per sort entry, going down the page. Nothing is drawn

@@ -1,4 +1,5 @@
 using System;
+using String = System.String;
 using System.Linq;
 using System.Text;
 
@@ -8,9 +9,7 @@ using System.Windows.Controls;
 using System.Xml.Xsl;
 
 //控件库：
-using WPFControls;
 using System.Data.SQLite;
-using GsCore.MyWindow;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 
