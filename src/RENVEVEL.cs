@@ -232,6 +232,7 @@ namespace PrivoNia
         {
             CssCadInterface.CGSIOParam p = pParam.cGSIOParam;
             TSect sect;
+            // L、T、十形柱的结构布局相同, 都按LColumn读取
             if (pParam.szName == "L形柱")
             {
                 sect = ToSect(17, p.LColumn);
