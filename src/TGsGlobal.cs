@@ -1,0 +1,101 @@
+using System;
+using System.IO;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+
+namespace PrivoNia
+{
+    /// <summary>
+    /// 全局状态：模型状态 States、绘图状态 WStates、应用对象 Application 及通用静态函数
+    /// </summary>
+    public static partial class TGsGlobal
+    {
+        private static TStates m_pStates;
+        private static TWStates m_pWStates;
+        private static TGsApplication m_pApplication = new TGsApplication();
+        private static TMess m_pMess;
+
+        public static TStates States
+        {
+            get { if (m_pStates == null) m_pStates = new TStates(); return m_pStates; }
+            set { m_pStates = value; }
+        }
+
+        public static TWStates WStates
+        {
+            get { if (m_pWStates == null) m_pWStates = new TWStates(); return m_pWStates; }
+            set { m_pWStates = value; }
+        }
+
+        public static TGsApplication Application { get { return m_pApplication; } }
+
+        public static TMess m_Mess
+        {
+            get { if (m_pMess == null) m_pMess = new TMess(); return m_pMess; }
+        }
+
+        /// <summary>
+        /// 插件启动时调用：设置插件目录及其下的族库、程序、构件库目录与配置文件
+        /// </summary>
+        public static void Initialize(string sAddinDir, IntPtr hMainWnd)
+        {
+            m_pApplication.Initialize(sAddinDir, hMainWnd);
+        }
+
+        public static Document GetDocument()
+        {
+            UIDocument uiDoc = GetUIDocument();
+            return uiDoc != null ? uiDoc.Document : m_pApplication.Document;
+        }
+
+        public static UIDocument GetUIDocument()
+        {
+            if (m_pStates != null && m_pStates.GraphGroup != null && m_pStates.GraphGroup.m_activeUIDocument != null)
+                return m_pStates.GraphGroup.m_activeUIDocument;
+            return m_pApplication.ActiveUIDocument;
+        }
+
+        /// <summary>
+        /// 提交当前事务并重新开始；返回是否由本函数新开了事务
+        /// </summary>
+        public static bool RestartTransaction(string sName)
+        {
+            Transaction trans = States.m_ptransAction;
+            if (trans != null && trans.GetStatus() == TransactionStatus.Started)
+            {
+                trans.Commit();
+                trans.Start(sName);
+                return false;
+            }
+            Document doc = GetDocument();
+            if (doc == null || doc.IsModifiable) return false;
+            States.m_ptransAction = new Transaction(doc, sName);
+            States.m_ptransAction.Start();
+            return true;
+        }
+
+        public static void CommitTransaction(bool bStarted)
+        {
+            Transaction trans = States.m_ptransAction;
+            if (trans == null || trans.GetStatus() != TransactionStatus.Started) return;
+            trans.Commit();
+            if (bStarted) States.m_ptransAction = null;
+            else trans.Start();
+        }
+
+        public static void RollbackTransaction(bool bStarted)
+        {
+            Transaction trans = States.m_ptransAction;
+            if (trans == null || trans.GetStatus() != TransactionStatus.Started) return;
+            trans.RollBack();
+            if (bStarted) States.m_ptransAction = null;
+            else trans.Start();
+        }
+
+        public static void ActiveViewRedrawWindow()
+        {
+            UIDocument uiDoc = GetUIDocument();
+            if (uiDoc != null) uiDoc.RefreshActiveView();
+        }
+    }
+}
