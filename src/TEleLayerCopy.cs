@@ -1,3 +1,5 @@
+using RalvoRo = PrivoNia.GsProgressBar;
+using PelraLor = PrivoNia.TGsGlobal;
 namespace PrivoNia
 {
     /// <summary>

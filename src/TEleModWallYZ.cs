@@ -1,3 +1,4 @@
+using PelraLor = PrivoNia.TGsGlobal;
 namespace PrivoNia
 {
     /// <summary>

@@ -1,3 +1,4 @@
+using PelraLor = PrivoNia.TGsGlobal;
 using System;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;

@@ -1,3 +1,4 @@
+using NS_GLOBALPARAMETER = PrivoNia;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;

@@ -1,3 +1,4 @@
+using PelraLor = PrivoNia.TGsGlobal;
 using System.Linq;
 using IxsaVexTools;
 using System;

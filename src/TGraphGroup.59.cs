@@ -1,3 +1,4 @@
+using PelraLor = PrivoNia.TGsGlobal;
 #define CODE_CHECK
 #undef DYNAMIC
 #define PLANE_COORD

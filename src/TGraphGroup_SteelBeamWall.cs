@@ -1,3 +1,4 @@
+using PelraLor = PrivoNia.TGsGlobal;
 using System;
 using System.Collections.Generic;
 using System.Linq;

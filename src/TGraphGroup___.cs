@@ -1,3 +1,4 @@
+using TEvneVio = PrivoNia.TGsGlobal;
 #region
 
 using System.Resources;

@@ -78,7 +78,7 @@ namespace PrivoNia
             Parameter ptopLevel = m_ele.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM);//构造阶段顶部约束
             if (ptopLevel != null)
             {
-                Level level = GsNetTools.TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(ptopLevel.AsElementId()) as Level;
+                Level level = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(ptopLevel.AsElementId()) as Level;
                 // If the parameter refers to an element that is not a Level, level is null and
                 // this line throws.
                 topLevelElevation = level.Elevation;
@@ -92,7 +92,7 @@ namespace PrivoNia
             Parameter pDownLevel = m_ele.get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_PARAM);// 构造阶段基础约束=> 底部标高
             if (pDownLevel != null)
             {
-                Level level = GsNetTools.TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(pDownLevel.AsElementId()) as Level;
+                Level level = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(pDownLevel.AsElementId()) as Level;
                 downLevelElevation = level.Elevation;
                 m_pBottomLevel = level;
             }
@@ -122,14 +122,14 @@ namespace PrivoNia
             }
             downDowz = downy = downx = 0;
             upppz = uppy = uppx = 0;
-            GsNetTools.TGsGlobal.States.GraphGroup.DeviceToUser(ref downx, ref downy, tDownPoint.X, tDownPoint.Y);
-            GsNetTools.TGsGlobal.States.GraphGroup.DeviceToUser(ref downDowz, tDownPoint.Z);
+            TGsGlobal.States.GraphGroup.DeviceToUser(ref downx, ref downy, tDownPoint.X, tDownPoint.Y);
+            TGsGlobal.States.GraphGroup.DeviceToUser(ref downDowz, tDownPoint.Z);
             m_DownCoord.x = downx;
             m_DownCoord.y = downy;
             m_DownCoord.z = downDowz;
 
-            GsNetTools.TGsGlobal.States.GraphGroup.DeviceToUser(ref uppx, ref uppy, upPoint.X, upPoint.Y);
-            GsNetTools.TGsGlobal.States.GraphGroup.DeviceToUser(ref upppz, upPoint.Z);
+            TGsGlobal.States.GraphGroup.DeviceToUser(ref uppx, ref uppy, upPoint.X, upPoint.Y);
+            TGsGlobal.States.GraphGroup.DeviceToUser(ref upppz, upPoint.Z);
             m_UpCoord.x = uppx;
             m_UpCoord.y = uppy;
             m_UpCoord.z = upppz;
@@ -138,7 +138,7 @@ namespace PrivoNia
             m_fAngle = 0;
             if (param != null)
             {
-                m_fAngle = (float)GsNetTools.TGsGlobal.huDuToDu(param.AsDouble());
+                m_fAngle = (float)TGsGlobal.huDuToDu(param.AsDouble());
                 // The bend angle is read from radians into degrees and its sign flipped; values
                 // within 0.01 of zero are left as they are so a zero angle stays non-negative.
                 if (Math.Abs(m_fAngle) > 0.01) m_fAngle = -m_fAngle; 
@@ -162,7 +162,7 @@ namespace PrivoNia
 
             // The design type is read from the element's "柱设计类型" text through the SColDesign
             // string and value tables into m_cProperty.
-            GsNetTools.TGsGlobal.States.GraphGroup.GetValueFromString(m_ele, "柱设计类型", SColDesign.m_DesignTypeStringArray, SColDesign.m_DesignTypeValueArray, ref m_cProperty.m_chDesignType);
+            TGsGlobal.States.GraphGroup.GetValueFromString(m_ele, "柱设计类型", SColDesign.m_DesignTypeStringArray, SColDesign.m_DesignTypeValueArray, ref m_cProperty.m_chDesignType);
 
             return bValid;
         }
@@ -265,7 +265,7 @@ namespace PrivoNia
                 cross.graph = this;
                 cross.x = xxx;
                 cross.y = yyy;
-                GsNetTools.TGsGlobal.States.GraphGroup.m_pCrossHead.AddLast(cross);
+                TGsGlobal.States.GraphGroup.m_pCrossHead.AddLast(cross);
                 return true;
             }
             return false;

@@ -1,3 +1,4 @@
+using BelneZaGlobal = PrivoNia.TGsGlobal;
 using System;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;

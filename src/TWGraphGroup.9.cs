@@ -1,3 +1,4 @@
+using TEvneVio = PrivoNia.TGsGlobal;
 using System;
 using System.Windows;
 using System.Windows.Controls;

@@ -1,3 +1,4 @@
+using PelraLor = PrivoNia.TGsGlobal;
 using System;
 using PrivoNia;
 using TelviTor;
