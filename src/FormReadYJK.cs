@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 using CyriLin;
 using System.Collections.Generic;
 
-using TGsGlobal;
+using static PrivoNia.TGsGlobal;
 
 using PrivoNiaTools;
 

@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 #define CODE_CHECK
 #undef DYNAMIC
 #define PLANE_COORD
@@ -14,6 +13,7 @@ using Autodesk.Revit.UI.Selection;
 using PrivoNiaTools;
 using RalveLin.NetTools.Table.Boq;
 using PrivoNia;
+using PelraLor = PrivoNia.TGsGlobal;
 
 namespace PrivoNia
 {

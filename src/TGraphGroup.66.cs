@@ -12,8 +12,6 @@ using System.Text.RegularExpressions;//正则表达式
 using System.Windows;//Windows窗体相关
 
 using Autodesk.Revit.DB.ExtensibleStorage;//拓展存储
-using ValuesOfEnName = PrivoNia.TGsGlobal.TRevitEnum.ValuesOfEnName;
-using CategoryOfEnName = PrivoNia.TGsGlobal.TRevitEnum.CategoryOfEnName;
 
 using PrivoNia.DimensionRebar;
 
