@@ -112,6 +112,18 @@ namespace PrivoNia
         }
 
         /// <summary>
+        /// 过三点平面的单位法向 (P2-P1)x(P3-P1)；三点共线时不改变输出
+        /// </summary>
+        public static void GetOnlyNormDir(float x1, float y1, float z1, float x2, float y2, float z2, float x3, float y3, float z3, ref float x, ref float y, ref float z)
+        {
+            double ax = x2 - x1, ay = y2 - y1, az = z2 - z1, bx = x3 - x1, by = y3 - y1, bz = z3 - z1;
+            double nx = ay * bz - az * by, ny = az * bx - ax * bz, nz = ax * by - ay * bx;
+            double len = Math.Sqrt(nx * nx + ny * ny + nz * nz);
+            if (len < 1e-12) return;
+            x = (float)(nx / len); y = (float)(ny / len); z = (float)(nz / len);
+        }
+
+        /// <summary>
         /// Unicode 字符串转为以 0 结尾的 ANSI 字节数组
         /// </summary>
         public static sbyte[] ConvertUnicodeStringToANSIData(string s)
