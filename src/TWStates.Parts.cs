@@ -15,6 +15,44 @@ namespace PrivoNia
     }
 
     /// <summary>
+    /// 施工图工程的总信息（读自 .PFD 工程文件）
+    /// </summary>
+    public class TWGeneralInform
+    {
+        public const int MAXREINF = 50;
+        public short totalfloornum;
+        public float x_minsize;
+        public float y_minsize;
+        public float x_maxsize;
+        public float y_maxsize;
+        public TStdfloor StdFloor;
+        public TStdfloor BeamTable;
+        public TStdfloor WCP;
+        public TStdfloor ColSteel;
+        public TConcreteClass ColConcreteClass;
+        public TConcreteClass BeamConcreteClass;
+        public TConcreteClass SlabConcreteClass;
+        public TIntensityClass Mortar;
+        public TIntensityClass Brick;
+        public sbyte frameantiquakelevel;
+        public float discountcoef = 1.0f;
+        public short beammainsteel;
+        public short colmainsteel;
+        public short wallmainsteel;
+        public short beamdensity;
+        public short coldensity;
+        public short walldistribute;
+        public short slabsteelclass;
+        public short steelno;
+        public short steelreinforcedno;
+        public sbyte chStructType;
+        public sbyte chResultShowType;
+        public string[] chReinf = new string[MAXREINF];
+        public string[] chReinfStr = new string[MAXREINF];
+        public short oSlabReinfNum;
+    }
+
+    /// <summary>
     /// 施工图文字高度（图纸上的米）
     /// </summary>
     public class TShowFont

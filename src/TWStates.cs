@@ -19,7 +19,7 @@ namespace PrivoNia
         public TDrawWindow DrawWindow = new TDrawWindow();
         public TWGraphGroup GraphGroup = new TWGraphGroup();
         public TShowParameter ShowParameter = new TShowParameter();
-        public TGeneralInform GeneralInform = new TGeneralInform();
+        public TWGeneralInform GeneralInform = new TWGeneralInform();
         public TShowFont ShowFont = new TShowFont();
         public TWorkDrawCtrl WorkDrawCtrl = new TWorkDrawCtrl();
         public TGraphColor GraphColor = new TGraphColor();
