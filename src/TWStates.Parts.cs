@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using Autodesk.Revit.DB;
 
 namespace PrivoNia
@@ -47,8 +48,8 @@ namespace PrivoNia
         public short steelreinforcedno;
         public sbyte chStructType;
         public sbyte chResultShowType;
-        public string[] chReinf = new string[MAXREINF];
-        public string[] chReinfStr = new string[MAXREINF];
+        public string[] chReinf = Enumerable.Repeat("", MAXREINF).ToArray();
+        public string[] chReinfStr = Enumerable.Repeat("", MAXREINF).ToArray();
         public short oSlabReinfNum;
     }
 
