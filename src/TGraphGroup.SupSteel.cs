@@ -8,14 +8,6 @@ using Autodesk.Revit.DB.Macros;
 using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Architecture;
-using ModelParameter = global::PrivoNia.TGsState.ModelParameter;
-using ModelParameterUser = global::PrivoNia.TGsState.ModelParameterUser;
-using ModelParameterDensity = global::PrivoNia.TGsState.ModelParameterDensity;
-using ModelParameterBottomSteel = global::PrivoNia.TGsState.ModelParameterBottomSteel;
-using ModelParameterHorn = global::PrivoNia.TGsState.ModelParameterHorn;
-using ModelParameterTopSteel = global::PrivoNia.TGsState.ModelParameterTopSteel;
-using ModelParameterDissect = global::PrivoNia.TGsState.ModelParameterDissect;
-using ModelParameterPull = global::PrivoNia.TGsState.ModelParameterPull;
 using System.Runtime;
 using Microsoft.Win32.SafeHandles;
 

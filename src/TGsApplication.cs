@@ -21,6 +21,8 @@ namespace PrivoNia
         public string Editor = "notepad.exe";                      //打开计算书等文本的编辑程序
         public GsConfig GsConfig = new GsConfig();
         public TWindowHandle MdiClientWindowHandle = new TWindowHandle(IntPtr.Zero);
+        public CSectionFamilyDataManager DefaultSectionFamilyDataMangager = new CSectionFamilyDataManager();
+        public CPrecastParamFamilyDataManager DefaultPrecastParamFamilyDataMangager = new CPrecastParamFamilyDataManager();
         public Document Document;
         public UIDocument ActiveUIDocument;
         public bool m_RG = false;                                   //是否购买加工图模块
