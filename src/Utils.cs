@@ -1,4 +1,7 @@
 using System;
+using System.Collections.Generic;
+using System.Runtime.InteropServices;
+using System.Text;
 using Autodesk.Revit.DB;
 
 namespace PrivoNia
@@ -43,6 +46,67 @@ namespace PrivoNia
         public static void GetOnlyNormDir(float x1, float y1, float z1, float x2, float y2, float z2, float x3, float y3, float z3, ref float x, ref float y, ref float z)
         {
             TGsGlobal.GetOnlyNormDir(x1, y1, z1, x2, y2, z2, x3, y3, z3, ref x, ref y, ref z);
+        }
+
+        /// <summary>
+        /// 多边形的角点：去掉重合点和三点共线时的中间点
+        /// </summary>
+        public static List<XYZ> GetCornerFromCoord3d(List<XYZ> points)
+        {
+            const double TOL = 1e-6;
+            List<XYZ> pts = new List<XYZ>();
+            foreach (XYZ p in points)
+            {
+                if (pts.Count == 0 || !pts[pts.Count - 1].IsAlmostEqualTo(p)) pts.Add(p);
+            }
+            if (pts.Count > 1 && pts[0].IsAlmostEqualTo(pts[pts.Count - 1])) pts.RemoveAt(pts.Count - 1);
+            List<XYZ> corners = new List<XYZ>();
+            for (int i = 0; i < pts.Count; i++)
+            {
+                XYZ prev = pts[(i + pts.Count - 1) % pts.Count], next = pts[(i + 1) % pts.Count];
+                if (pts.Count < 3 || (pts[i] - prev).CrossProduct(next - pts[i]).GetLength() > TOL) corners.Add(pts[i]);
+            }
+            return corners;
+        }
+
+        /// <summary>
+        /// 墙的无连接高度（英尺）
+        /// </summary>
+        public static double GetWallHeight(Wall wall)
+        {
+            Parameter param = wall.get_Parameter(BuiltInParameter.WALL_USER_HEIGHT_PARAM);
+            return param != null ? param.AsDouble() : 0.0;
+        }
+
+        /// <summary>
+        /// 按源编码取字节，转为目标编码后再以目标编码读回
+        /// </summary>
+        public static string ConvertStringEncoding(Encoding srcEncoding, string s, Encoding dstEncoding)
+        {
+            if (s == null) return null;
+            return dstEncoding.GetString(Encoding.Convert(srcEncoding, dstEncoding, srcEncoding.GetBytes(s)));
+        }
+
+        /// <summary>
+        /// 结构体数组逐个复制到非托管内存，用完须调用 ReleaseStructPtr
+        /// </summary>
+        public static IntPtr[] SetStructToPtr<T>(ref T[] items) where T : struct
+        {
+            IntPtr[] ptrs = new IntPtr[items.Length];
+            for (int i = 0; i < items.Length; i++)
+            {
+                ptrs[i] = Marshal.AllocHGlobal(Marshal.SizeOf(typeof(T)));
+                Marshal.StructureToPtr(items[i], ptrs[i], false);
+            }
+            return ptrs;
+        }
+
+        public static void ReleaseStructPtr(IntPtr[] ptrs)
+        {
+            foreach (IntPtr p in ptrs)
+            {
+                if (p != IntPtr.Zero) Marshal.FreeHGlobal(p);
+            }
         }
     }
 }
