@@ -37,9 +37,9 @@ namespace PrivoNia
         /// <summary>
         /// 插件启动时调用：设置插件目录及其下的族库、程序、构件库目录与配置文件
         /// </summary>
-        public static void Initialize(string sAddinDir, IntPtr hMainWnd)
+        public static void Initialize(string sAddinDir)
         {
-            m_pApplication.Initialize(sAddinDir, hMainWnd);
+            m_pApplication.Initialize(sAddinDir, RenveVelApplication.GetRevitMainHandle());
         }
 
         public static Document GetDocument()
