@@ -33,9 +33,9 @@ namespace PrivoNia
         /// <summary>
         /// 线段是否被矩形选中：窗选时两端都在矩形内，交叉选时线段与矩形有公共部分
         /// </summary>
-        public static bool RectCaptureLine(float x1, float y1, float x2, float y2, float rx1, float ry1, float rx2, float ry2, bool bRectCross)
+        public static bool RectCaptureLine(double x1, double y1, double x2, double y2, double rx1, double ry1, double rx2, double ry2, bool bRectCross)
         {
-            float xmin = Math.Min(rx1, rx2), xmax = Math.Max(rx1, rx2), ymin = Math.Min(ry1, ry2), ymax = Math.Max(ry1, ry2);
+            double xmin = Math.Min(rx1, rx2), xmax = Math.Max(rx1, rx2), ymin = Math.Min(ry1, ry2), ymax = Math.Max(ry1, ry2);
             bool b1 = x1 >= xmin && x1 <= xmax && y1 >= ymin && y1 <= ymax;
             bool b2 = x2 >= xmin && x2 <= xmax && y2 >= ymin && y2 <= ymax;
             if (!bRectCross) return b1 && b2;
@@ -44,7 +44,7 @@ namespace PrivoNia
                 || SegCross(x1, y1, x2, y2, xmax, ymax, xmin, ymax) || SegCross(x1, y1, x2, y2, xmin, ymax, xmin, ymin);
         }
 
-        private static bool SegCross(float x1, float y1, float x2, float y2, float x3, float y3, float x4, float y4)
+        private static bool SegCross(double x1, double y1, double x2, double y2, double x3, double y3, double x4, double y4)
         {
             float d1 = S(x3, y3, x4, y4, x1, y1), d2 = S(x3, y3, x4, y4, x2, y2);
             float d3 = S(x1, y1, x2, y2, x3, y3), d4 = S(x1, y1, x2, y2, x4, y4);
@@ -56,16 +56,16 @@ namespace PrivoNia
         /// <summary>
         /// 圆弧（圆心、半径、自 fAngle1 逆时针到 fAngle2，度）是否被矩形选中：窗选时整段在内，交叉选时有公共部分
         /// </summary>
-        public static bool RectCaptureArc(float cx, float cy, float r, float fAngle1, float fAngle2, float rx1, float ry1, float rx2, float ry2, bool bRectCross)
+        public static bool RectCaptureArc(double cx, double cy, double r, double fAngle1, double fAngle2, double rx1, double ry1, double rx2, double ry2, bool bRectCross)
         {
-            float xmin = Math.Min(rx1, rx2), xmax = Math.Max(rx1, rx2), ymin = Math.Min(ry1, ry2), ymax = Math.Max(ry1, ry2);
-            List<float> angles = new List<float> { fAngle1, fAngle2 };
+            double xmin = Math.Min(rx1, rx2), xmax = Math.Max(rx1, rx2), ymin = Math.Min(ry1, ry2), ymax = Math.Max(ry1, ry2);
+            List<double> angles = new List<double> { fAngle1, fAngle2 };
             for (int a = 0; a < 360; a += 90)
             {
                 if (OnArcSeg(a, fAngle1, fAngle2, 0)) angles.Add(a);
             }
             int nIn = 0;
-            foreach (float a in angles)
+            foreach (double a in angles)
             {
                 double x = cx + r * Math.Cos(a * Math.PI / 180), y = cy + r * Math.Sin(a * Math.PI / 180);
                 if (x >= xmin && x <= xmax && y >= ymin && y <= ymax) nIn++;
@@ -82,10 +82,10 @@ namespace PrivoNia
         /// <summary>
         /// 线段与圆弧的交点个数（0-2），交点按自 P1 到 P2 的顺序以角度（度）返回
         /// </summary>
-        public static sbyte LineCircleCross(float x1, float y1, float x2, float y2, float cx, float cy, float r, float fAngle1, float fAngle2, ref float fCross1, ref float fCross2)
+        public static sbyte LineCircleCross(double x1, double y1, double x2, double y2, double cx, double cy, double r, double fAngle1, double fAngle2, ref float fCross1, ref float fCross2)
         {
             double dx = x2 - x1, dy = y2 - y1, fx = x1 - cx, fy = y1 - cy;
-            double a = dx * dx + dy * dy, b = 2 * (fx * dx + fy * dy), c = fx * fx + fy * fy - (double)r * r;
+            double a = dx * dx + dy * dy, b = 2 * (fx * dx + fy * dy), c = fx * fx + fy * fy - r * r;
             double disc = b * b - 4 * a * c;
             if (a < 1e-12 || disc < 0) return 0;
             double sq = Math.Sqrt(disc);
@@ -106,7 +106,7 @@ namespace PrivoNia
         /// <summary>
         /// 两直线段是否重叠：相互距离不超过 fWidth 的一半、方向平行且投影有公共长度
         /// </summary>
-        public static bool JudgeOverLap(float x1, float y1, float x2, float y2, float x3, float y3, float x4, float y4, float fWidth)
+        public static bool JudgeOverLap(double x1, double y1, double x2, double y2, double x3, double y3, double x4, double y4, double fWidth)
         {
             double dx = x2 - x1, dy = y2 - y1, len = Math.Sqrt(dx * dx + dy * dy);
             if (len < GEO_ERR) return false;
@@ -119,7 +119,7 @@ namespace PrivoNia
         /// <summary>
         /// 两圆弧是否重叠：同心、半径差不超过 fWidth 的一半且角度范围有公共部分
         /// </summary>
-        public static bool JudgeOverLap(float cx1, float cy1, float r1, float a1, float a2, float cx2, float cy2, float r2, float b1, float b2, float fWidth)
+        public static bool JudgeOverLap(double cx1, double cy1, double r1, double a1, double a2, double cx2, double cy2, double r2, double b1, double b2, double fWidth)
         {
             double half = 0.5 * fWidth + GEO_ERR;
             if (Math.Sqrt((cx1 - cx2) * (cx1 - cx2) + (cy1 - cy2) * (cy1 - cy2)) > half || Math.Abs(r1 - r2) > half) return false;
@@ -143,7 +143,7 @@ namespace PrivoNia
         /// <summary>
         /// 平面法向 (x,y,z) 的坡度（坡角的正切），并返回水平面内的上坡方向
         /// </summary>
-        public static double GetSlopAngle(float x, float y, float z, ref float xDir, ref float yDir)
+        public static double GetSlopAngle(double x, double y, double z, ref float xDir, ref float yDir)
         {
             double h = Math.Sqrt(x * x + y * y);
             if (h < 1e-9 || Math.Abs(z) < 1e-9) return 0;

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Text;
 
@@ -71,19 +70,19 @@ namespace PrivoNia
         /// <summary>
         /// 两直线的交点；平行时返回 false
         /// </summary>
-        public static bool LineCrossPoint(float x1, float y1, float x2, float y2, float x3, float y3, float x4, float y4, ref float x, ref float y)
+        public static bool LineCrossPoint(double x1, double y1, double x2, double y2, double x3, double y3, double x4, double y4, ref float x, ref float y)
         {
             float t = GetRatio(x1, y1, x2, y2, x3, y3, x4, y4);
             if (t <= -1e9f) return false;
-            x = x1 + t * (x2 - x1);
-            y = y1 + t * (y2 - y1);
+            x = (float)(x1 + t * (x2 - x1));
+            y = (float)(y1 + t * (y2 - y1));
             return true;
         }
 
         /// <summary>
         /// 点是否在线段上：到直线的距离不大于 fRange，且投影不超出两端 fExtend（缺省同 fRange；为负时两端内缩）
         /// </summary>
-        public static bool OnLineSeg(float x, float y, float x1, float y1, float x2, float y2, float fRange, float? fExtend = null)
+        public static bool OnLineSeg(double x, double y, double x1, double y1, double x2, double y2, double fRange, double? fExtend = null)
         {
             double dx = x2 - x1, dy = y2 - y1;
             double len = Math.Sqrt(dx * dx + dy * dy);
@@ -97,7 +96,7 @@ namespace PrivoNia
         /// <summary>
         /// 角度 fAngle 是否在自 fAngle1 逆时针到 fAngle2 的圆弧内（度），容差 fErr
         /// </summary>
-        public static bool OnArcSeg(float fAngle, float fAngle1, float fAngle2, float fErr)
+        public static bool OnArcSeg(double fAngle, double fAngle1, double fAngle2, double fErr)
         {
             double sweep = NormDegree(fAngle2 - fAngle1);
             double d = NormDegree(fAngle - fAngle1);
@@ -114,7 +113,7 @@ namespace PrivoNia
         /// <summary>
         /// 过三点平面的单位法向 (P2-P1)x(P3-P1)；三点共线时不改变输出
         /// </summary>
-        public static void GetOnlyNormDir(float x1, float y1, float z1, float x2, float y2, float z2, float x3, float y3, float z3, ref float x, ref float y, ref float z)
+        public static void GetOnlyNormDir(double x1, double y1, double z1, double x2, double y2, double z2, double x3, double y3, double z3, ref float x, ref float y, ref float z)
         {
             double ax = x2 - x1, ay = y2 - y1, az = z2 - z1, bx = x3 - x1, by = y3 - y1, bz = z3 - z1;
             double nx = ay * bz - az * by, ny = az * bx - ax * bz, nz = ax * by - ay * bx;
@@ -147,48 +146,46 @@ namespace PrivoNia
             return Encoding.Default.GetString(bytes);
         }
 
+        /// <summary>
+        /// 读一行；读不到时返回 null
+        /// </summary>
         public static string ReadAStringFromFile(StreamReader sr)
         {
-            string sLine = sr.ReadLine();
-            return sLine == null ? null : sLine.Trim();
-        }
-
-        private static string[] ReadItems(StreamReader sr)
-        {
-            string sLine;
-            do
+            try
             {
-                sLine = sr.ReadLine();
-                if (sLine == null) return null;
-            } while (sLine.Trim().Length == 0);
-            return sLine.Split(new char[] { ' ', '\t', ',' }, StringSplitOptions.RemoveEmptyEntries);
+                return sr.ReadLine();
+            }
+            catch (IOException)
+            {
+                return null;
+            }
         }
 
         /// <summary>
-        /// 读下一非空行的 nCount 个整数，存入 iValues[nStart..]
+        /// 读一行，自第 nStart 个字符起取以逗号分隔的 nCount 个整数存入 iValues[0..]；不足时以最后一个读到的数（没有则 0）补齐
         /// </summary>
         public static bool ReadIntegersFromFile(StreamReader sr, int nStart, int nCount, ref int[] iValues)
         {
-            string[] items = ReadItems(sr);
-            if (items == null || items.Length < nCount) return false;
+            string sLine = ReadAStringFromFile(sr);
+            if (sLine == null) return false;
+            List<int> values = new List<int>();
+            CyriLin.String.ParseDatas(sLine.Substring(nStart), ref values, ",");
             for (int i = 0; i < nCount; i++)
-            {
-                if (!int.TryParse(items[i], NumberStyles.Integer, CultureInfo.InvariantCulture, out iValues[nStart + i])) return false;
-            }
+                iValues[i] = values.Count == 0 ? 0 : values[Math.Min(i, values.Count - 1)];
             return true;
         }
 
         /// <summary>
-        /// 读下一非空行的 nCount 个实数，存入 fValues[nStart..]
+        /// 同 ReadIntegersFromFile，读实数
         /// </summary>
         public static bool ReadDoublesFromFile(StreamReader sr, int nStart, int nCount, ref float[] fValues)
         {
-            string[] items = ReadItems(sr);
-            if (items == null || items.Length < nCount) return false;
+            string sLine = ReadAStringFromFile(sr);
+            if (sLine == null) return false;
+            List<float> values = new List<float>();
+            CyriLin.String.ParseDatas(sLine.Substring(nStart), ref values, ",");
             for (int i = 0; i < nCount; i++)
-            {
-                if (!float.TryParse(items[i], NumberStyles.Float, CultureInfo.InvariantCulture, out fValues[nStart + i])) return false;
-            }
+                fValues[i] = values.Count == 0 ? 0 : values[Math.Min(i, values.Count - 1)];
             return true;
         }
 
