@@ -94,11 +94,12 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// 角度 fAngle 是否在自 fAngle1 逆时针到 fAngle2 的圆弧内（度），容差 fErr
+        /// 角度 fAngle 是否在自 fAngle1 逆时针到 fAngle2 的圆弧内（度），容差 fErr；两角相差 360 度的整数倍时为整圆
         /// </summary>
         public static bool OnArcSeg(double fAngle, double fAngle1, double fAngle2, double fErr)
         {
             double sweep = NormDegree(fAngle2 - fAngle1);
+            if (sweep == 0 && fAngle2 != fAngle1) return true;
             double d = NormDegree(fAngle - fAngle1);
             if (d <= sweep + fErr) return true;
             return d >= 360.0 - fErr;
