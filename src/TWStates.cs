@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using Autodesk.Revit.DB;
 using CyriLin;
@@ -15,7 +16,7 @@ namespace PrivoNia
     {
         public enum TCellType { Steel = 8, Density = 9 }
 
-        public TParameter Parameter;
+        public TParameter Parameter = NewParameter();
         public TDrawWindow DrawWindow = new TDrawWindow();
         public TWGraphGroup GraphGroup = new TWGraphGroup();
         public TShowParameter ShowParameter = new TShowParameter();
@@ -72,6 +73,20 @@ namespace PrivoNia
         private const string HABIT_SECTION = "施工图习惯";
         private const string HABIT_KEY = "文件名";
         private static readonly string[] m_sSteelTypeChars = { "", "d", "D", "F", "f" };
+
+        /// <summary>
+        /// 参数表：各单元参数对象都先建好，供 SizeToStates 等直接写入
+        /// </summary>
+        private static TParameter NewParameter()
+        {
+            object parameter = new TParameter();
+            foreach (FieldInfo fi in typeof(TParameter).GetFields())
+            {
+                if (fi.FieldType.IsClass && fi.FieldType.GetConstructor(Type.EmptyTypes) != null)
+                    fi.SetValue(parameter, Activator.CreateInstance(fi.FieldType));
+            }
+            return (TParameter)parameter;
+        }
 
         /// <summary>
         /// 打印比例与绘图比例之比
