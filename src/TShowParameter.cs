@@ -1,14 +1,16 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Text;
+using System.Text.RegularExpressions;
 using CyriLin;
 
 namespace PrivoNia
 {
     /// <summary>
-    /// 施工图出图习惯（显示参数），与 splot.ini 的 [SHOWPARAMETER] 节交换
+    /// 施工图出图习惯（显示参数），与 splot.ini 的 [WorkDrawCtrl] 节交换
     /// </summary>
     public class TShowParameter
     {
@@ -218,18 +220,49 @@ namespace PrivoNia
         public string[] szSteelName = Enumerable.Repeat("", 10).ToArray();
         public string[] szTextStyleName = Enumerable.Repeat("GS_Rein", 10).ToArray();
 
-        public const string INI_SECTION = "SHOWPARAMETER";
+        public const string INI_SECTION = "WorkDrawCtrl";
+
+        private static readonly Dictionary<string, string> m_pSpecialKeys = new Dictionary<string, string>
+        {
+            { "fSlabHs", "SLABHSFORFILL" }, { "fSlabTs", "SLABTSFORFILL" },
+        };
 
         /// <summary>
-        /// 从 ini 文件读入各参数，键名为字段名，数组以逗号分隔；未写入的键保持原值
+        /// 由施工图命令在 [DWGOUTINFO] 节自行读写的项，及另存于 [施工图习惯] 的习惯名
+        /// </summary>
+        private static readonly HashSet<string> m_pOtherSections = new HashSet<string>
+        {
+            "bAutoMergeSlab", "bAutoThrough", "bAutoMoveSlabStr", "bAutoMergeBeam", "bAutoMoveBeamStr", "bAutoMergeCol", "bAutoMergeWall",
+            "bAutoMergeACol", "bAutoMarkColWall", "bAutoMoveColWallStr", "bTypeCol", "bTypeBeam", "bTypeSlab", "bGraphTemplate",
+            "bGraphSteelWorkingDrawing", "bGraphCalcSteel", "sHabitName",
+        };
+
+        /// <summary>
+        /// ini 键名：字段名去掉类型前缀（ch、sz、o、f、b、s）后大写，如 szMirrorBeamNo 为 MIRRORBEAMNO
+        /// </summary>
+        private static string IniKey(string sFieldName)
+        {
+            string sKey;
+            if (m_pSpecialKeys.TryGetValue(sFieldName, out sKey)) return sKey;
+            Match m = Regex.Match(sFieldName, "^(ch|sz|o|f|b|s)(?=[A-Z0-9])");
+            return sFieldName.Substring(m.Success ? m.Length : 0).ToUpper();
+        }
+
+        private IEnumerable<FieldInfo> IniFields()
+        {
+            return GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(fi => !m_pOtherSections.Contains(fi.Name));
+        }
+
+        /// <summary>
+        /// 从 ini 文件读入各参数，数组以逗号分隔；未写入的键保持原值
         /// </summary>
         public void ReadFromIni(string sIniFile)
         {
             StringBuilder sb = new StringBuilder(1024);
-            foreach (FieldInfo fi in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            foreach (FieldInfo fi in IniFields())
             {
                 sb.Length = 0;
-                if (OS.SysGSGetPrivateProfileString(INI_SECTION, fi.Name.ToUpper(), null, sb, 1023, sIniFile) == 0) continue;
+                if (OS.SysGSGetPrivateProfileString(INI_SECTION, IniKey(fi.Name), null, sb, 1023, sIniFile) == 0) continue;
                 string sValue = sb.ToString();
                 try
                 {
@@ -250,14 +283,14 @@ namespace PrivoNia
 
         public void WriteToIni(string sIniFile)
         {
-            foreach (FieldInfo fi in GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
+            foreach (FieldInfo fi in IniFields())
             {
                 object value = fi.GetValue(this);
                 string sValue;
                 if (value is Array)
                     sValue = string.Join(",", ((Array)value).Cast<object>().Select(FormatValue));
                 else sValue = FormatValue(value);
-                OS.SysGSWritePrivateProfileString(INI_SECTION, fi.Name.ToUpper(), sValue, sIniFile);
+                OS.SysGSWritePrivateProfileString(INI_SECTION, IniKey(fi.Name), sValue, sIniFile);
             }
         }
 
@@ -265,14 +298,14 @@ namespace PrivoNia
         {
             s = s.Trim();
             if (t == typeof(string)) return s;
-            if (t == typeof(bool)) return s == "1" || string.Compare(s, "YES", true) == 0 || string.Compare(s, "TRUE", true) == 0;
+            if (t == typeof(bool)) return string.Compare(s, "YES", true) == 0 || s == "1";
             return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
         }
 
         private static string FormatValue(object value)
         {
             if (value == null) return "";
-            if (value is bool) return (bool)value ? "1" : "0";
+            if (value is bool) return (bool)value ? "YES" : "NO";
             return Convert.ToString(value, CultureInfo.InvariantCulture);
         }
     }
