@@ -1,11 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.Linq;
 using System.Reflection;
-using System.Text;
 using System.Text.RegularExpressions;
-using CyriLin;
 
 namespace PrivoNia
 {
@@ -253,60 +250,14 @@ namespace PrivoNia
             return GetType().GetFields(BindingFlags.Public | BindingFlags.Instance).Where(fi => !m_pOtherSections.Contains(fi.Name));
         }
 
-        /// <summary>
-        /// 从 ini 文件读入各参数，数组以逗号分隔；未写入的键保持原值
-        /// </summary>
         public void ReadFromIni(string sIniFile)
         {
-            StringBuilder sb = new StringBuilder(1024);
-            foreach (FieldInfo fi in IniFields())
-            {
-                sb.Length = 0;
-                if (OS.SysGSGetPrivateProfileString(INI_SECTION, IniKey(fi.Name), null, sb, 1023, sIniFile) == 0) continue;
-                string sValue = sb.ToString();
-                try
-                {
-                    if (fi.FieldType.IsArray)
-                    {
-                        Array pOld = (Array)fi.GetValue(this);
-                        Type tElem = fi.FieldType.GetElementType();
-                        string[] sItems = sValue.Split(',');
-                        for (int i = 0; i < sItems.Length && i < pOld.Length; i++)
-                            pOld.SetValue(ParseValue(sItems[i], tElem), i);
-                    }
-                    else fi.SetValue(this, ParseValue(sValue, fi.FieldType));
-                }
-                catch (FormatException) { }
-                catch (OverflowException) { }
-            }
+            TIniFields.Read(this, INI_SECTION, sIniFile, IniFields(), IniKey);
         }
 
         public void WriteToIni(string sIniFile)
         {
-            foreach (FieldInfo fi in IniFields())
-            {
-                object value = fi.GetValue(this);
-                string sValue;
-                if (value is Array)
-                    sValue = string.Join(",", ((Array)value).Cast<object>().Select(FormatValue));
-                else sValue = FormatValue(value);
-                OS.SysGSWritePrivateProfileString(INI_SECTION, IniKey(fi.Name), sValue, sIniFile);
-            }
-        }
-
-        private static object ParseValue(string s, Type t)
-        {
-            s = s.Trim();
-            if (t == typeof(string)) return s;
-            if (t == typeof(bool)) return string.Compare(s, "YES", true) == 0 || s == "1";
-            return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
-        }
-
-        private static string FormatValue(object value)
-        {
-            if (value == null) return "";
-            if (value is bool) return (bool)value ? "YES" : "NO";
-            return Convert.ToString(value, CultureInfo.InvariantCulture);
+            TIniFields.Write(this, INI_SECTION, sIniFile, IniFields(), IniKey);
         }
     }
 }

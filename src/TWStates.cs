@@ -98,14 +98,22 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// 从 splot.ini 读入出图习惯
+        /// 从 splot.ini 读入出图习惯：显示参数、字高、表格宽度及习惯名
         /// </summary>
         public void ReadHabitFromIni()
         {
             StringBuilder sb = new StringBuilder(512);
             ShowParameter.ReadFromIni(SPLOT_INI);
+            TIniFields.Read(ShowFont, "SHOWFONT", SPLOT_INI, TIniFields.SimpleFields(typeof(TShowFont)), UpperKey);
+            Width.DDWidth = (TWidth.TDDWidth)TIniFields.Read(Width.DDWidth, "DDWIDTH", SPLOT_INI, TIniFields.SimpleFields(typeof(TWidth.TDDWidth)), UpperKey);
+            Width.CDWidth = (TWidth.TCDWidth)TIniFields.Read(Width.CDWidth, "CDWIDTH", SPLOT_INI, TIniFields.SimpleFields(typeof(TWidth.TCDWidth)), UpperKey);
             if (OS.SysGSGetPrivateProfileString(HABIT_SECTION, HABIT_KEY, null, sb, 511, SPLOT_INI) != 0)
                 ShowParameter.sHabitName = sb.ToString();
+        }
+
+        private static string UpperKey(string sFieldName)
+        {
+            return sFieldName.ToUpper();
         }
 
         /// <summary>
@@ -114,6 +122,9 @@ namespace PrivoNia
         public void WriteHabitFromIni()
         {
             ShowParameter.WriteToIni(SPLOT_INI);
+            TIniFields.Write(ShowFont, "SHOWFONT", SPLOT_INI, TIniFields.SimpleFields(typeof(TShowFont)), UpperKey);
+            TIniFields.Write(Width.DDWidth, "DDWIDTH", SPLOT_INI, TIniFields.SimpleFields(typeof(TWidth.TDDWidth)), UpperKey);
+            TIniFields.Write(Width.CDWidth, "CDWIDTH", SPLOT_INI, TIniFields.SimpleFields(typeof(TWidth.TCDWidth)), UpperKey);
             OS.SysGSWritePrivateProfileString(HABIT_SECTION, HABIT_KEY, ShowParameter.sHabitName ?? "", SPLOT_INI);
         }
 
