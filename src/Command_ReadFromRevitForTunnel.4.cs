@@ -1,7 +1,6 @@
 #region Namespaces
 
 using static PrivoNia.CssCadInterface;
-using PrivoNia.Utility;
 using HtmlAgilityPack;
 using System.Data.SQLite;
 using System.Windows.Forms;
@@ -15,7 +14,6 @@ using Form = System.Windows.Forms.Form;
 using MessageBox = System.Windows.Forms.MessageBox;
 using Newtonsoft.Json.Converters;
 using Point = System.Drawing.Point;
-using Utils = PrivoNia.Utility.Utils;
 using Brushes = System.Windows.Media.Brushes;
 using Brush = System.Windows.Media.Brush;
 

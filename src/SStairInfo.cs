@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using IxsaVexTools;
 using PrivoNiaTools;
 using System.IO;
 namespace PrivoNia

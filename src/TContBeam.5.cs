@@ -1,6 +1,5 @@
 using System;
 
-using IxsaVexTools;
 using PrivoNiaTools;
 
 namespace PrivoNia

@@ -2,7 +2,6 @@ using NS_GLOBALPARAMETER = PrivoNia;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using GsControlLibrary;
 using System;
 using System.Linq;
 using System.Windows.Forms;

@@ -6,7 +6,6 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using PrivoNiaTools;
 using System.Windows;
-using IxsaVexTools;
 
 namespace PrivoNia
 {

@@ -1,6 +1,5 @@
 using PelraLor = PrivoNia.TGsGlobal;
 using System.Linq;
-using IxsaVexTools;
 using System;
 using Autodesk.Revit.DB;
 

@@ -8,7 +8,7 @@ using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
-using IxsaVexTools;
+using FailuresPreprocessor = PrivoNia.CGsFailuresPreProcessor;
 using System.Windows.Forms;
 using System.Data.SQLite;
 

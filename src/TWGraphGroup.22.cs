@@ -3,7 +3,6 @@ using System;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
-using IxsaVexTools;
 using PrivoNia;
 
 namespace PrivoNia
