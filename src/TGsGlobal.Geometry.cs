@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using GsNetTools;
 using PrivoNia.Data.GsGlobal;
 
 namespace PrivoNia

@@ -253,6 +253,7 @@ namespace Autodesk.Revit.DB
     public static class JoinGeometryUtils
     {
         public static void JoinGeometry(Document doc, Element a, Element b) { if (!AreElementsJoined(doc, a, b)) doc.m_joins.Add(Tuple.Create(a.Id, b.Id)); }
+        public static ICollection<ElementId> GetJoinedElements(Document doc, Element e) => doc.m_joins.Where(j => j.Item1 == e.Id || j.Item2 == e.Id).Select(j => j.Item1 == e.Id ? j.Item2 : j.Item1).ToList();
         internal static bool AreElementsJoined(Document doc, Element a, Element b) => doc.m_joins.Any(j => j.Item1 == a.Id && j.Item2 == b.Id || j.Item1 == b.Id && j.Item2 == a.Id);
         public static bool IsCuttingElementInJoin(Document doc, Element a, Element b) => doc.m_joins.Any(j => j.Item1 == a.Id && j.Item2 == b.Id);
         public static void SwitchJoinOrder(Document doc, Element a, Element b)

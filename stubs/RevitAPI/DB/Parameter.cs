@@ -60,7 +60,7 @@ namespace Autodesk.Revit.DB
             string n = p.ToString(); StorageType st = StorageType.Double; UnitType ut = UnitType.UT_Length;
             if (n.EndsWith("LEVEL_PARAM") || n.EndsWith("BASELEVEL") || n.EndsWith("TOPLEVEL") || n == "WALL_BASE_CONSTRAINT" || n == "WALL_HEIGHT_TYPE" || n.EndsWith("_ID_PARAM") || n == "DIM_LINE_TICK" || n == "TICK_MARK" || n == "LEADER_LINE" || n == "DIM_LEADER_TAIL_TICK" || n == "ELEM_PARTITION_PARAM" || n == "VIEWER_VOLUME_OF_INTEREST_CROP" || n == "DIM_LINE_STYLE" || n == "DIM_NOTE_LINE_STYLE" || n == "STAIRS_BASE_LEVEL_PARAM") st = StorageType.ElementId;
             else if (n.Contains("NAME") || n.Contains("NUMBER") && n != "STAIRS_RISER_NUMBER" || n == "VIEW_DESCRIPTION" || n == "TEXT_FONT" || n.Contains("REFERENCING") || n.EndsWith("_TEXT") || n == "VIEWER_TITLE") st = StorageType.String;
-            else if (n.StartsWith("TEXT_STYLE") || n.StartsWith("DIM_") || n.StartsWith("VIEW") || n == "LINE_PEN" || n == "Z_JUSTIFICATION" || n == "WALL_KEY_REF_PARAM" || n.Contains("ROLE") || n.Contains("JUST") || n.Contains("LOCATION_LINE") || n == "STAIRS_RISER_NUMBER" || n == "TEXT_COLOR_1" || n.EndsWith("_COLOR_PARAM") || n.EndsWith("FOREGROUND_PARAM") || n.EndsWith("DECISION_METHOD") || n == "MODEL_GRAPHICS_STYLE" || n.Contains("TICK_MARK") || n.EndsWith("ABOVE_TOP_LEVEL") || n == "TEXT_BACKGROUND" || n == "STRUCTURAL_BEAM_END_EXTENSION_TRIM" || n == "SECTION_PARTIAL_VIEW_BUNDLING_NUMBER") st = StorageType.Integer;
+            else if (n.StartsWith("TEXT_STYLE") || n.StartsWith("DIM_") || n.StartsWith("VIEW") || n == "LINE_PEN" || n == "Z_JUSTIFICATION" || n == "WALL_KEY_REF_PARAM" || n.Contains("ROLE") || n.Contains("JUST") || n.Contains("LOCATION_LINE") || n == "STAIRS_RISER_NUMBER" || n == "WALL_STRUCTURAL_SIGNIFICANT" || n == "TEXT_COLOR_1" || n.EndsWith("_COLOR_PARAM") || n.EndsWith("FOREGROUND_PARAM") || n.EndsWith("DECISION_METHOD") || n == "MODEL_GRAPHICS_STYLE" || n.Contains("TICK_MARK") || n.EndsWith("ABOVE_TOP_LEVEL") || n == "TEXT_BACKGROUND" || n == "STRUCTURAL_BEAM_END_EXTENSION_TRIM" || n == "SECTION_PARTIAL_VIEW_BUNDLING_NUMBER") st = StorageType.Integer;
             if (n.Contains("VOLUME")) ut = UnitType.UT_Volume; else if (n.Contains("AREA")) ut = UnitType.UT_Area; else if (n.Contains("ANGLE") || n.Contains("ROTATION")) ut = UnitType.UT_Angle;
             if (n == "VIEWER_BOUND_OFFSET_FAR" || n == "DIM_TEXT_CRAWL_AMOUNT_BELOW") st = StorageType.Double;
             var r = new Parameter(e, new InternalDefinition(p, ut), st);
@@ -78,6 +78,8 @@ namespace Autodesk.Revit.DB
                     r.m_get = () => { var b = e.Extent(); return b == null ? 0.0 : (b.Max.X - b.Min.X) * (b.Max.Y - b.Min.Y); }; break;
                 case BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP: case BuiltInParameter.STRUCTURAL_ELEVATION_AT_BOTTOM:
                     r.m_get = () => { var b = e.Extent(); return b == null ? 0.0 : p == BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP ? b.Max.Z : b.Min.Z; }; break;
+                case BuiltInParameter.WALL_STRUCTURAL_SIGNIFICANT:
+                    r.m_get = () => (e as Wall)?.StructuralUsage == true ? 1 : 0; r.m_set = v => { if (e is Wall w) w.StructuralUsage = (int)v != 0; }; break;
                 default:
                     r.m_value = st == StorageType.ElementId ? ElementId.InvalidElementId : st == StorageType.String ? "" : st == StorageType.Integer ? 0 : (object)0.0; break;
             }

@@ -8,7 +8,7 @@ namespace Autodesk.Revit.DB
     {
         internal ViewFamily ViewFamily { get; set; }
     }
-    enum ViewFamily { Invalid, FloorPlan, StructuralPlan, Section, ThreeDimensional, Drafting, Sheet, Schedule }
+    public enum ViewFamily { Invalid, FloorPlan, StructuralPlan, Section, ThreeDimensional, Drafting, Sheet, Schedule }
 
     public class View : Element
     {
