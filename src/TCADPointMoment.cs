@@ -16,7 +16,7 @@ namespace PrivoNia
         public TCADPointMoment()
         {
 
-            graphtype = (short)EntityType.EntWPointMoment;
+            graphtype = (sbyte)EntityType.EntWPointMoment;
         }
         ~TCADPointMoment()
         {
