@@ -7,6 +7,7 @@ using Newtonsoft.Json;
 using CyriLin;
 using System.Collections.Generic;
 
+using static PrivoNia.TGsGlobal;
 
 using PrivoNiaTools;
 

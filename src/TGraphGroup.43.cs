@@ -1,7 +1,7 @@
+using NS_GLOBALPARAMETER = PrivoNia;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
-using GsControlLibrary;
 using System;
 using System.Linq;
 using System.Windows.Forms;

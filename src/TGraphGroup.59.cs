@@ -11,6 +11,7 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI.Selection;
 using PrivoNiaTools;
 using PrivoNia;
+using PelraLor = PrivoNia.TGsGlobal;
 
 namespace PrivoNia
 {

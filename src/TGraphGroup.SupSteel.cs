@@ -6,14 +6,6 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Architecture;
-using ModelParameter = global::PrivoNia.TGsState.ModelParameter;
-using ModelParameterUser = global::PrivoNia.TGsState.ModelParameterUser;
-using ModelParameterDensity = global::PrivoNia.TGsState.ModelParameterDensity;
-using ModelParameterBottomSteel = global::PrivoNia.TGsState.ModelParameterBottomSteel;
-using ModelParameterHorn = global::PrivoNia.TGsState.ModelParameterHorn;
-using ModelParameterTopSteel = global::PrivoNia.TGsState.ModelParameterTopSteel;
-using ModelParameterDissect = global::PrivoNia.TGsState.ModelParameterDissect;
-using ModelParameterPull = global::PrivoNia.TGsState.ModelParameterPull;
 using System.Runtime;
 using Microsoft.Win32.SafeHandles;
 

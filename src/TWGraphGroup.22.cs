@@ -1,8 +1,8 @@
+using BelneZaGlobal = PrivoNia.TGsGlobal;
 using System;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
-using IxsaVexTools;
 using PrivoNia;
 
 namespace PrivoNia
