@@ -12,5 +12,60 @@ namespace PrivoNia
         {
             TGsGlobal.States.GraphGroup.UserToDevice(z, ref zz);
         }
+
+        //导图组中以out形式的调用, 同ref形式
+        public void UserToDevice(double x, double y, out double xx, out double yy)
+        {
+            xx = yy = 0;
+            ((TGraphGroup)this).UserToDevice((float)x, (float)y, ref xx, ref yy);
+        }
+
+        public void UserToDevice(double z, out double zz)
+        {
+            zz = 0;
+            ((TGraphGroup)this).UserToDevice((float)z, ref zz);
+        }
+
+        public void DeviceToUser(out float z, double zz)
+        {
+            z = 0;
+            ((TGraphGroup)this).DeviceToUser(ref z, zz);
+        }
+
+        public bool GetPrecastWallFace(Autodesk.Revit.DB.Element pEle, Autodesk.Revit.DB.Transform pTransform, float fMinX, float fMaxX, float fMinY, float fMaxY, out Autodesk.Revit.DB.Face pWallBottomFace, out Autodesk.Revit.DB.Face pWallTopFace, out Autodesk.Revit.DB.Face pWallLateralFace)
+        {
+            pWallBottomFace = pWallTopFace = pWallLateralFace = null;
+            return ((TGraphGroup)this).GetPrecastWallFace(pEle, pTransform, fMinX, fMaxX, fMinY, fMaxY, ref pWallBottomFace, ref pWallTopFace, ref pWallLateralFace);
+        }
+
+        public bool GetPreWallSize(Autodesk.Revit.DB.Element pEle, out float fB, out float fH, out float fL)
+        {
+            fB = fH = fL = 0;
+            return ((TGraphGroup)this).GetPreWallSize(pEle, ref fB, ref fH, ref fL);
+        }
+
+        public bool GetPreOutWallSize(Autodesk.Revit.DB.Element pEle, out float fT, out float fLeft, out float fRight, out float fUp, out float fOutT, out float fOutLeft, out float fOutRight)
+        {
+            fT = fLeft = fRight = fUp = fOutT = fOutLeft = fOutRight = 0;
+            return ((TGraphGroup)this).GetPreOutWallSize(pEle, ref fT, ref fLeft, ref fRight, ref fUp, ref fOutT, ref fOutLeft, ref fOutRight);
+        }
+
+        public bool GetPreWallSecondHoleSize(Autodesk.Revit.DB.Element pEle, out float fDL2, out float fDH2, out float fL2, out float fH2)
+        {
+            fDL2 = fDH2 = fL2 = fH2 = 0;
+            return ((TGraphGroup)this).GetPreWallSecondHoleSize(pEle, ref fDL2, ref fDH2, ref fL2, ref fH2);
+        }
+
+        public bool GetPreParapetWallSize(Autodesk.Revit.DB.Element pEle, out float fB, out float fH, out float fL)
+        {
+            fB = fH = fL = 0;
+            return ((TGraphGroup)this).GetPreParapetWallSize(pEle, ref fB, ref fH, ref fL);
+        }
+
+        public bool GetCTBSize(Autodesk.Revit.DB.Element pEle, out float fB, out float fH, out float fT)
+        {
+            fB = fH = fT = 0;
+            return ((TGraphGroup)this).GetCTBSize(pEle, ref fB, ref fH, ref fT);
+        }
     }
 }
