@@ -99,7 +99,7 @@ namespace PrivoNia
     string strFind = "预制编号";
     string strValue = "";
     string strIDValue = "";
-    LinkedListNode<TGraph> pTmp;
+    TLinkedListNode<TGraph> pTmp;
     pTmp = m_pWallHead.First;
     while (pTmp != null)
      {
@@ -137,7 +137,7 @@ namespace PrivoNia
           }
      }
       //处理现浇构件
-      LinkedListNode<TGraph> pTmpEnd;
+      TLinkedListNode<TGraph> pTmpEnd;
        pTmpEnd = m_pWallHead.First;
        pTmp = pTmpEnd;
       // The second pass selects members whose number is empty, so each wall is listed at most once
@@ -183,7 +183,7 @@ namespace PrivoNia
     string strFind = "预制编号";
     string strValue = "";
     string strIDValue = "";
-    LinkedListNode<TGraph> pTmp;
+    TLinkedListNode<TGraph> pTmp;
     pTmp = m_pColHead.First;
     while (pTmp != null)
      {
@@ -215,7 +215,7 @@ namespace PrivoNia
           }
      }
       //处理现浇构件
-      LinkedListNode<TGraph> pTmpEnd;
+      TLinkedListNode<TGraph> pTmpEnd;
        pTmpEnd = m_pColHead.First;
        pTmp = pTmpEnd;
       while (pTmp != null)
@@ -260,7 +260,7 @@ namespace PrivoNia
     string strFind = "叠合编号";
     string strValue = "";
     string strIDValue = "";
-      LinkedListNode<TGraph> pTmp;
+      TLinkedListNode<TGraph> pTmp;
       pTmp = m_pSlabHead.First;
       while (pTmp != null)
    {
@@ -328,7 +328,7 @@ namespace PrivoNia
           }
      }
       //处理现浇构件
-      LinkedListNode<TGraph> pTmpEnd;
+      TLinkedListNode<TGraph> pTmpEnd;
        pTmpEnd = m_pSlabHead.First;
        pTmp = pTmpEnd;
       while (pTmp != null)
@@ -398,7 +398,7 @@ public void GetBeamZPRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref
      float h, b;
        h = b = 0.0f;
        float fLength,fLength2;
-     LinkedListNode<TGraph> pTmp;
+     TLinkedListNode<TGraph> pTmp;
       pTmp = m_pBeamHead.First;
       while (pTmp != null)
    {
@@ -451,7 +451,7 @@ public void GetBeamZPRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref
           }
      }
       //处理现浇构件
-      LinkedListNode<TGraph> pTmpEnd;
+      TLinkedListNode<TGraph> pTmpEnd;
        pTmpEnd = m_pBeamHead.First;
        pTmp = pTmpEnd;
       while (pTmp != null)
@@ -503,7 +503,7 @@ public void GetBeamZPRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref
     public void GetColYZRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref float fLayerV, ref int iGJNo)
  {
     if ((m_pColHead == null) || (m_pColHead.First == null)) return;
-     LinkedListNode<TGraph> pTmp;
+     TLinkedListNode<TGraph> pTmp;
       pTmp = m_pColHead.First;
       while (pTmp != null)
    {
@@ -533,7 +533,7 @@ public void GetBeamZPRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref
     public void GetWallYZRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref float fLayerV, ref int iGJNo)
  {
     if ((m_pWallHead == null) || (m_pWallHead.First == null)) return;
-     LinkedListNode<TGraph> pTmp;
+     TLinkedListNode<TGraph> pTmp;
       pTmp = m_pWallHead.First;
       while (pTmp != null)
    {
@@ -567,7 +567,7 @@ public void GetBeamZPRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref
 public void GetBeamYZRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref float fLayerV, ref int iGJNo)
  {
     if ((m_pBeamHead == null) || (m_pBeamHead.First == null)) return;
-     LinkedListNode<TGraph> pTmp;
+     TLinkedListNode<TGraph> pTmp;
       pTmp = m_pBeamHead.First;
       while (pTmp != null)
    {
@@ -600,7 +600,7 @@ public void GetBeamYZRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref
 public void GetSlabYZRatioInform(Level uplevel,  StreamWriter pstreamWriter, ref float fLayerV, ref int iGJNo)
  {
     if ((m_pSlabHead == null) || (m_pSlabHead.First == null)) return;
-     LinkedListNode<TGraph> pTmp;
+     TLinkedListNode<TGraph> pTmp;
       pTmp = m_pSlabHead.First;
       while (pTmp != null)
    {

@@ -27,7 +27,7 @@ namespace PrivoNia
     /// <summary>
     /// 双向链表
     /// </summary>
-    public class TLinkedList<T> : IEnumerable<T>
+    public class TLinkedList<T> : ICollection<T>
     {
         private TLinkedListNode<T> m_pFirst;
         private TLinkedListNode<T> m_pLast;
@@ -99,6 +99,28 @@ namespace PrivoNia
                 if (comparer.Equals(node.item, value)) return node;
             }
             return null;
+        }
+
+        public bool Contains(T value) { return Find(value) != null; }
+
+        public int IndexOf(T value)
+        {
+            int i = 0;
+            EqualityComparer<T> comparer = EqualityComparer<T>.Default;
+            for (TLinkedListNode<T> node = m_pFirst; node != null; node = node.m_pNext, i++)
+            {
+                if (comparer.Equals(node.item, value)) return i;
+            }
+            return -1;
+        }
+
+        void ICollection<T>.Add(T value) { AddLast(value); }
+
+        bool ICollection<T>.IsReadOnly { get { return false; } }
+
+        public void CopyTo(T[] array, int index)
+        {
+            for (TLinkedListNode<T> node = m_pFirst; node != null; node = node.m_pNext) array[index++] = node.item;
         }
 
         public bool Remove(T value)
