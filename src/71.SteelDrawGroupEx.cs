@@ -367,8 +367,8 @@ namespace PrivoNia
             // amount the box extends above the beam height.
             fCloseDensityZ1 = fBeamZ2 - 0.5f * fBeamMainBottomLabelGap + (fBeamMainBottomLabelGap - fBeamH);
 
-            pRebarBarType = GetRebarBarType(iSteelDensityType, (short)iSteelDensityDiam);
-            RebarBarType boundaryStirrupSteelType = GetRebarBarType(iSteelDensityType, (short)8);
+            pRebarBarType = GetRebarBarType(iSteelDensityType, (sbyte)iSteelDensityDiam);
+            RebarBarType boundaryStirrupSteelType = GetRebarBarType(iSteelDensityType, (sbyte)8);
 
             float tempAreaDiam;
             tempAreaDiam = GetSteelDiam(8, 3);
@@ -623,7 +623,7 @@ namespace PrivoNia
             // skipped.
             if (iBeamMainSteelNum1 > 1)
             {
-                pRebarBarType = GetRebarBarType(iBeamMainSteelType1, (short)iBeamMainSteelDiam1);
+                pRebarBarType = GetRebarBarType(iBeamMainSteelType1, (sbyte)iBeamMainSteelDiam1);
 
                 // fDistToEdgeY still holds the bottom first-row diameter from the earlier read,
                 // not the top diameter.
@@ -842,7 +842,7 @@ namespace PrivoNia
                 // The first bottom row spans the beam width less 70 mm, with no diameter
                 // adjustment. This differs from the rows above it.
                 fBeamMainBarTopY = fBeamB - 0.07f;
-                pRebarBarType = GetRebarBarType(iBeamMainSteelType1, (short)iBeamMainSteelDiam1);
+                pRebarBarType = GetRebarBarType(iBeamMainSteelType1, (sbyte)iBeamMainSteelDiam1);
                 for (k = 0; k < iBeamMainSteelNum1; k++)
                 {
                     fleftx = fZX - 0.5f * fBeamL- fDownLeftLen;
@@ -926,7 +926,7 @@ namespace PrivoNia
             if (iBeamMainSteelNum2 > 1)
 
             {
-                pRebarBarType = GetRebarBarType(iBeamMainSteelType2, (short)iBeamMainSteelDiam2);
+                pRebarBarType = GetRebarBarType(iBeamMainSteelType2, (sbyte)iBeamMainSteelDiam2);
 
                 fBeamMainBarTopY = fBeamB - 0.07f + fDistToEdgeY * 0.001f - tBeamTopDia2 * 0.001f;
                 for (k = 0; k < iBeamMainSteelNum2; k++)
@@ -1001,7 +1001,7 @@ namespace PrivoNia
 
             if (iBeamMainSteelNum4 > 1)
             {
-                pRebarBarType = GetRebarBarType(iBeamMainSteelType4, (short)iBeamMainSteelDiam4);
+                pRebarBarType = GetRebarBarType(iBeamMainSteelType4, (sbyte)iBeamMainSteelDiam4);
 
                 // tBeamTopDia3 comes from diameter 4, so the width of this row is adjusted by the
                 // diameter of its own bars.

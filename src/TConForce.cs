@@ -525,7 +525,7 @@ namespace PrivoNia
             }
             TGsGlobal.WStates.DrawWindow.CanvasWin.DelPen(false);		// 删除画笔
 
-            TGsGlobal.WStates.DrawWindow.CanvasWin.SetFont("仿宋体",(short)0,TGsGlobal.WStates.ShowFont.beamAg,angle,TGsGlobal.WStates.GraphColor.Text,"GS_Rein");
+            TGsGlobal.WStates.DrawWindow.CanvasWin.SetFont("仿宋体",(sbyte)0,TGsGlobal.WStates.ShowFont.beamAg,angle,TGsGlobal.WStates.GraphColor.Text,"GS_Rein");
 		
 	        if(IsDraw==true)
 	        {

@@ -437,7 +437,7 @@ namespace PrivoNia
             strpos.y = 0.5f * (y2 + yy2);
             string str1;
             str1 = (l).ToString();
-            TGsGlobal.WStates.DrawWindow.CanvasWin.SetFont("仿宋体", (short)0,
+            TGsGlobal.WStates.DrawWindow.CanvasWin.SetFont("仿宋体", (sbyte)0,
                 TGsGlobal.WStates.ShowFont.tabDimen, 0.0f, TGsGlobal.WStates.BLACK, "GS_Rein");
 
             Autodesk.Revit.DB.Reference ref1 = TGsGlobal.States.GraphGroup.FindRefence(x2, y2, x1, y1,

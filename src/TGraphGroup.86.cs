@@ -94,7 +94,7 @@ namespace PrivoNia
                 o1.SizeToStates();
                 dia = TGsGlobal.WStates.Parameter.Density.diameter;
                 int interval = (int)TGsGlobal.WStates.Parameter.Density.interval;
-                string type = TGsGlobal.WStates.Parameter.Density.type;
+                sbyte type = TGsGlobal.WStates.Parameter.Density.type;
             }
             // The spacing defaults to 200 mm when m_sHornSteel cannot be parsed as cell type 9.
             short hornInterval = 200;
@@ -103,7 +103,7 @@ namespace PrivoNia
                 o1.SizeToStates();
                 int interval = (int)TGsGlobal.WStates.Parameter.Density.diameter;
                 hornInterval = TGsGlobal.WStates.Parameter.Density.interval;
-                string type = TGsGlobal.WStates.Parameter.Density.type;
+                sbyte type = TGsGlobal.WStates.Parameter.Density.type;
             }
 
             float density = GetSteelDiam(dia, 3); // 纵筋直径
@@ -176,14 +176,14 @@ namespace PrivoNia
                     o1.SizeToStates();
                     half_dia = TGsGlobal.WStates.Parameter.Density.diameter;
                     int interval = (int)TGsGlobal.WStates.Parameter.Density.interval;
-                    string type = TGsGlobal.WStates.Parameter.Density.type;
+                    sbyte type = TGsGlobal.WStates.Parameter.Density.type;
                 }
                 if (o2 != null && o2.GetCellType() == 9)
                 {
                     o2.SizeToStates();
                     int interval = (int)TGsGlobal.WStates.Parameter.Density.diameter;
                     int interval2 = (int)TGsGlobal.WStates.Parameter.Density.interval;
-                    string type = TGsGlobal.WStates.Parameter.Density.type;
+                    sbyte type = TGsGlobal.WStates.Parameter.Density.type;
                 }
             }
             density = GetSteelDiam(half_dia, 3); // 纵筋直径
@@ -219,14 +219,14 @@ namespace PrivoNia
                     case 8:
                         bottom_dia = TGsGlobal.WStates.Parameter.Steel.diameter;
                         nBot = TGsGlobal.WStates.Parameter.Steel.number;
-                        string stype = TGsGlobal.WStates.Parameter.Steel.type;
+                        sbyte stype = TGsGlobal.WStates.Parameter.Steel.type;
                         break;
                     case 16:
                         bottom_dia = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1;
                         mid_dia = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2;
                         nBot = TGsGlobal.WStates.Parameter.TwoRowSteel.number1;
                         nMid = TGsGlobal.WStates.Parameter.TwoRowSteel.number2;
-                        string stype1 = TGsGlobal.WStates.Parameter.TwoRowSteel.type1, stype2 = TGsGlobal.WStates.Parameter.TwoRowSteel.type2;
+                        sbyte stype1 = TGsGlobal.WStates.Parameter.TwoRowSteel.type1, stype2 = TGsGlobal.WStates.Parameter.TwoRowSteel.type2;
                         break;
                     case 30:
                         bottom_dia = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter1;
@@ -235,7 +235,7 @@ namespace PrivoNia
                         nBot = TGsGlobal.WStates.Parameter.PlusTwoRow.number1;
                         int number2 = (int)TGsGlobal.WStates.Parameter.PlusTwoRow.number2;
                         nMid = TGsGlobal.WStates.Parameter.PlusTwoRow.number3;
-                        string stype11 = TGsGlobal.WStates.Parameter.PlusTwoRow.type1, stype12 = TGsGlobal.WStates.Parameter.PlusTwoRow.type2, stype13 = TGsGlobal.WStates.Parameter.PlusTwoRow.type3;
+                        sbyte stype11 = TGsGlobal.WStates.Parameter.PlusTwoRow.type1, stype12 = TGsGlobal.WStates.Parameter.PlusTwoRow.type2, stype13 = TGsGlobal.WStates.Parameter.PlusTwoRow.type3;
                         break;
                     case 32:
                         bottom_dia = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter1;
@@ -245,7 +245,7 @@ namespace PrivoNia
                         nBot = TGsGlobal.WStates.Parameter.PlusThreeRow.number1;
                         nMid = TGsGlobal.WStates.Parameter.PlusThreeRow.number2;
                         nTop = TGsGlobal.WStates.Parameter.PlusThreeRow.number4;
-                        string type11 = TGsGlobal.WStates.Parameter.PlusThreeRow.type1, type13 = TGsGlobal.WStates.Parameter.PlusThreeRow.type3, type12 = TGsGlobal.WStates.Parameter.PlusThreeRow.type2, stype4 = TGsGlobal.WStates.Parameter.PlusThreeRow.type4;
+                        sbyte type11 = TGsGlobal.WStates.Parameter.PlusThreeRow.type1, type13 = TGsGlobal.WStates.Parameter.PlusThreeRow.type3, type12 = TGsGlobal.WStates.Parameter.PlusThreeRow.type2, stype4 = TGsGlobal.WStates.Parameter.PlusThreeRow.type4;
                         top_dia = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter4;
                         break;
                     default:
@@ -313,7 +313,7 @@ namespace PrivoNia
                 if (o1.GetCellType() == 8)
                 {
                     nTopArc = Math.Abs(TGsGlobal.WStates.Parameter.Steel.number);
-                    string stype = TGsGlobal.WStates.Parameter.Steel.type;
+                    sbyte stype = TGsGlobal.WStates.Parameter.Steel.type;
                     top_arc_dia = TGsGlobal.WStates.Parameter.Steel.diameter;
                 }
             }

@@ -71,7 +71,7 @@ namespace PrivoNia
                     pCell.SizeToStates();
                     short diameter = TGsGlobal.WStates.Parameter.Density.diameter;
                     short interval = TGsGlobal.WStates.Parameter.Density.interval;
-                    char type = TGsGlobal.WStates.Parameter.Density.type;
+                    sbyte type = TGsGlobal.WStates.Parameter.Density.type;
                 }
             }
             if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabHornSteel, ref pCell, ref pCell1, ref vOrh))
@@ -81,7 +81,7 @@ namespace PrivoNia
                     pCell.SizeToStates();
                     short diameter = TGsGlobal.WStates.Parameter.Density.diameter;
                     short interval = TGsGlobal.WStates.Parameter.Density.interval;
-                    char type = TGsGlobal.WStates.Parameter.Density.type;
+                    sbyte type = TGsGlobal.WStates.Parameter.Density.type;
                 }
             }
             float p0x = -0.5F * thick - prop;
@@ -207,7 +207,7 @@ namespace PrivoNia
                     pCell.SizeToStates();
                     short diameter = TGsGlobal.WStates.Parameter.Density.diameter;
                     dimension = TGsGlobal.WStates.Parameter.Density.interval;
-                    char type = TGsGlobal.WStates.Parameter.Density.type;
+                    sbyte type = TGsGlobal.WStates.Parameter.Density.type;
                 }
             }
             // This is the number of bar spacings that fit along the corner leg, with a floor of 1.
@@ -272,7 +272,7 @@ namespace PrivoNia
                     pCell.SizeToStates();
                     short diameter = TGsGlobal.WStates.Parameter.Density.diameter;
                     hDimension = TGsGlobal.WStates.Parameter.Density.interval;
-                    char type = TGsGlobal.WStates.Parameter.Density.type;
+                    sbyte type = TGsGlobal.WStates.Parameter.Density.type;
                 }
             }
             // Bars fit inside width less 0.04 cover at each side, with the same -0.001 rule and a
@@ -428,7 +428,7 @@ namespace PrivoNia
                     pCell.SizeToStates();
                     short diameter = TGsGlobal.WStates.Parameter.Density.diameter;
                     dimension = TGsGlobal.WStates.Parameter.Density.interval;
-                    char type = TGsGlobal.WStates.Parameter.Density.type;
+                    sbyte type = TGsGlobal.WStates.Parameter.Density.type;
                 }
             }
             int vVertSlabSteelCount = (int)((thick - width) / ((float)dimension * 0.001F) - 0.001F);

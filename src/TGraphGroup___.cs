@@ -322,7 +322,7 @@ namespace PrivoNia
                 startAttr.SizeToStates();
                 var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
                 short interval = TEvneVio.WStates.Parameter.Density.interval;
-                string strType = TEvneVio.WStates.Parameter.Density.type;
+                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
             }
 
             if (TEvneVio.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabHornSteel,
@@ -333,7 +333,7 @@ namespace PrivoNia
                 startAttr.SizeToStates();
                 var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
                 short interval = TEvneVio.WStates.Parameter.Density.interval;
-                string strType = TEvneVio.WStates.Parameter.Density.type;
+                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
             }
 
             //高度尺寸标注
@@ -470,7 +470,7 @@ namespace PrivoNia
                 startAttr.SizeToStates();
                 var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
                 interval = TEvneVio.WStates.Parameter.Density.interval;
-                string strType = TEvneVio.WStates.Parameter.Density.type;
+                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
             }
 
 
@@ -549,7 +549,7 @@ namespace PrivoNia
                 startAttr.SizeToStates();
                 var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
                 hornInterval = TEvneVio.WStates.Parameter.Density.interval;
-                string strType = TEvneVio.WStates.Parameter.Density.type;
+                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
             }
 
 
@@ -675,7 +675,7 @@ namespace PrivoNia
                 startAttr.SizeToStates();
                 var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
                 interval = TEvneVio.WStates.Parameter.Density.interval;
-                string strType = TEvneVio.WStates.Parameter.Density.type;
+                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
             }
 
 

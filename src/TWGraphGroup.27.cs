@@ -36,7 +36,7 @@ namespace PrivoNia
          
             // Outlines and labels must go to separate drawing layers, so each layer is set before
             // its items are drawn.
-            TGsGlobal.WStates.DrawWindow.CanvasWin.SetFont("仿宋体", (short)0, 0.00375f, 0.0f, TGsGlobal.WStates.YELLOW, "GS_Rein");
+            TGsGlobal.WStates.DrawWindow.CanvasWin.SetFont("仿宋体", (sbyte)0, 0.00375f, 0.0f, TGsGlobal.WStates.YELLOW, "GS_Rein");
           
             TGsGlobal.WStates.DrawWindow.CanvasWin.SetPen(1, 1, TGsGlobal.WStates.GraphColor.BeamTable);
 

@@ -273,7 +273,7 @@ namespace PrivoNia
                     chType = t.GetGraphType();
                     if (chType == 6 || chType == 7) 
                     {
-                        t.SetShow((short)1);
+                        t.SetShow((sbyte)1);
                     }
 		         }
 	         }
@@ -439,11 +439,11 @@ namespace PrivoNia
                 {
                     if (t.GetGraphType() == 6)
                     {
-                        t.SetShow((short)0);
+                        t.SetShow((sbyte)0);
                     }
                     if (t.GetGraphType() == 7)
                     {
-                        t.SetShow((short)0);
+                        t.SetShow((sbyte)0);
                     }
                 }
             }
@@ -491,7 +491,7 @@ namespace PrivoNia
 	        {
 		        foreach(TWGraph t in GraphHead)
 		        {
-			        if(t.GetGraphType()==(short)7)t.SetShow((short)0);
+			        if(t.GetGraphType()==(short)7)t.SetShow((sbyte)0);
 		        }
 	        }
 	
@@ -991,7 +991,7 @@ namespace PrivoNia
             // The source values go into shared state. The new cell of the same type reads them
             // back through StatesToSize.
             temp1.SizeToStates();
-            switch ((temp1).GetCellType())
+            switch ((short)(temp1).GetCellType())
             {
                 case (short)-1:    //////NOCELL
                     {
