@@ -591,7 +591,7 @@ namespace PrivoNia
         private bool m_includeMinValue;  //是否包含最小值
 
         public MinFloatListPropertyValueChecker(string[] lstDisplay, T[] lstValue, UnitConvertFunction unitConvertFuncion, string errMessage,
-            float minValue, bool includeMinValue, PropertyGrid grid = null)
+            float minValue, bool includeMinValue = false, PropertyGrid grid = null)
             : base(lstDisplay, lstValue, unitConvertFuncion, grid)
         {
             m_errMessage = errMessage;
@@ -990,7 +990,7 @@ namespace PrivoNia
         /// With bCanEdit false, input is limited to the listed items; with true, the user may type
         /// other text.
         /// </summary>
-        public CDropDownListConverter(Object[] objects, Boolean bCanEdit)
+        public CDropDownListConverter(Object[] objects, Boolean bCanEdit = true)
         {
             m_Objects = objects;
             m_bCanEdit = bCanEdit;

@@ -28,6 +28,13 @@ namespace PrivoNia
             m_cStairSpans.Clear();
         }
 
+        //清空给定的跑段表
+        public void Clear(ref List<CStairSpan> cStairSpans)
+        {
+            if (cStairSpans == null) cStairSpans = new List<CStairSpan>();
+            else cStairSpans.Clear();
+        }
+
         //缺省: 一个跑段
         public void InitAStairSpan()
         {

@@ -615,10 +615,10 @@ namespace PrivoNia
             return name;
         }
 
-        public void DelPen(bool bFlag = false)
+        public void DelPen(bool exist = false)
         {
             // Without the flag nothing is restored, and the current pen stays in effect.
-            if (bFlag == true)
+            if (exist == true)
             {
                 pstyle = oldpstyle;
                 pwide = oldpwide;

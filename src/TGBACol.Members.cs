@@ -2,6 +2,13 @@ namespace PrivoNia
 {
     public partial class TGBACol
     {
+        //不分组时的L形, T形, 十字形暗柱箍筋避让判断
+        public bool OverLapLDensity() { return OverLapLDensity(""); }
+
+        public bool OverLapTDensity() { return OverLapTDensity(""); }
+
+        public bool OverLapXDensity() { return OverLapXDensity(""); }
+
         //纵筋字段的单元类型(GetCellType)
         public enum eCellType : sbyte
         {

@@ -67,5 +67,25 @@ namespace PrivoNia
             fB = fH = fT = 0;
             return ((TGraphGroup)this).GetCTBSize(pEle, ref fB, ref fH, ref fT);
         }
+
+        //拉筋: pExBarEnd时两端各再外伸一个拉筋直径, pCloseEnd时两端用180度弯钩封闭
+        public Autodesk.Revit.DB.Structure.Rebar Draw3DWallPullSteel(Autodesk.Revit.DB.Transform tf, float x, float y, float z, float fHornB, float fDiamForVert, float fDiamForHorn, float fDiamForPull,
+            Autodesk.Revit.DB.Element ele, Autodesk.Revit.DB.XYZ normal, Autodesk.Revit.DB.Document doc, Autodesk.Revit.DB.Structure.RebarShape rebarshape, Autodesk.Revit.DB.Structure.RebarBarType rebarshapetype, Autodesk.Revit.DB.View3D view3d, Autodesk.Revit.DB.View3D view3d1, string name,
+            string sSteelNo, int iCoef, bool pCloseEnd, bool pExBarEnd)
+        {
+            float fExB = pExBarEnd ? 2f * fDiamForPull * 0.001f : 0f;
+            Autodesk.Revit.DB.Structure.Rebar barPull = ((TGraphGroup)this).Draw3DWallPullSteel(tf, x, y, z, fHornB + fExB, fDiamForVert, fDiamForHorn, fDiamForPull, ele, normal, doc, rebarshape, rebarshapetype,
+                view3d, view3d1, name, sSteelNo, iCoef);
+            if (barPull != null && pCloseEnd)
+            {
+                Autodesk.Revit.DB.Structure.RebarHookType hookType = ((TGraphGroup)this).GetRebarHookType(180, iCoef);
+                if (hookType != null)
+                {
+                    barPull.SetHookTypeId(0, hookType.Id);
+                    barPull.SetHookTypeId(1, hookType.Id);
+                }
+            }
+            return barPull;
+        }
     }
 }

@@ -530,7 +530,7 @@ namespace PrivoNia
 			{
 				fX2 = 0.5f * fDH;
 			}
-			SteelWindowUpForBeamWall(pEle, fDL, fZ1, fZ2, fX1, fX2, fDH, 1, fLSplitSide, bLeft: false);
+			SteelWindowUpForBeamWall(pEle, fDL, fZ1, fZ2, fX1, fX2, fDH, 1, fLSplitSide, false);
 			// The pier between the openings is reinforced over the full body height.
 			fZ1 = 0f;
 			fZ2 = fDL2;
@@ -630,7 +630,7 @@ namespace PrivoNia
 			{
 				fX2 = 0.5f * fDH;
 			}
-			SteelWindowDownForBeamWall(pEle, fDL, fZ1, fZ2, fX1, fX2, fDH, 1, fLSplitSide, bLeft: false);
+			SteelWindowDownForBeamWall(pEle, fDL, fZ1, fZ2, fX1, fX2, fDH, 1, fLSplitSide, false);
 			bool bLocateCenter = true;
 			if (bUpSpan)
 			{

@@ -69,7 +69,7 @@ namespace PrivoNia
 			UserToDevice(0.5f * height + 5f * scale, ref devY);
 			boundingBoxXYZ.Min = new XYZ(0f - devX, 0f - devY, 0f - devZ);
 			boundingBoxXYZ.Max = new XYZ(devX, devY, devZ);
-			View view = TGsGlobal.States.GraphGroup.FormPartElevationView("预制凸窗剖面图", mark, boundingBoxXYZ, isDesign: false);
+			View view = TGsGlobal.States.GraphGroup.FormPartElevationView("预制凸窗剖面图", mark, boundingBoxXYZ, false);
 			TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = view;
 			view.DisplayStyle = DisplayStyle.HLR;
 			Parameter parameter = view.get_Parameter(BuiltInParameter.VIEW_DESCRIPTION);
@@ -364,7 +364,7 @@ namespace PrivoNia
 			view.DisplayStyle = DisplayStyle.HLR;
 			Parameter parameter = view.get_Parameter(BuiltInParameter.VIEW_DESCRIPTION);
 			parameter?.Set("1-1");
-			SetSteelShowInView(pEle, view, isShow: false);
+			SetSteelShowInView(pEle, view, false);
 			// This chain is pushed outside the wall-beam reinforcement legs by
 			// TEleSteelBeamWall.m_fLeftRightLen plus 10, so it does not overlap them.
 			float x1 = 0.5f * depth + scale + TEleSteelBeamWall.m_fLeftRightLen + 10f;

@@ -277,18 +277,18 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// 视口标题改用名为 sLabelName 的视口标签：视口类型复制为同名类型并指向该标签
+        /// 视口标题改用名为 display 的视口标签：视口类型复制为同名类型并指向该标签
         /// </summary>
-        public static void ReplaceViewPortLabelToGs(Document doc, ref Viewport pViewport, string sLabelName)
+        public static void ReplaceViewPortLabelToGs(Document doc, ref Viewport pViewport, string display = "GS-视图名称+视图比例")
         {
             if (pViewport == null) return;
             FamilySymbol label = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).OfCategory(BuiltInCategory.OST_ViewportLabel)
-                .Cast<FamilySymbol>().FirstOrDefault(s => s.Name == sLabelName);
+                .Cast<FamilySymbol>().FirstOrDefault(s => s.Name == display);
             if (label == null) return;
             ElementType oldType = doc.GetElement(pViewport.GetTypeId()) as ElementType;
             if (oldType == null) return;
             ElementType newType = new FilteredElementCollector(doc).OfClass(typeof(ElementType)).OfCategory(BuiltInCategory.OST_Viewports)
-                .Cast<ElementType>().FirstOrDefault(t => t.Name == sLabelName) ?? oldType.Duplicate(sLabelName);
+                .Cast<ElementType>().FirstOrDefault(t => t.Name == display) ?? oldType.Duplicate(display);
             Parameter param = newType.get_Parameter(BuiltInParameter.VIEWPORT_ATTR_LABEL_TAG);
             if (param != null && !param.IsReadOnly) param.Set(label.Id);
             if (pViewport.GetTypeId() != newType.Id) pViewport.ChangeTypeId(newType.Id);

@@ -116,7 +116,7 @@ namespace PrivoNia
 			string szAddStr = "";
 			// Builds the name prefix for the new views from the current standard floor. bDelBefore
 			// is false, so the prefix is not cleared by this call.
-			TGsGlobal.WStates.GraphGroup.GetJLayerName(TGsGlobal.WStates.DrawWindow.stdlayer, ref szAddStr, bDelBefore: false);
+			TGsGlobal.WStates.GraphGroup.GetJLayerName(TGsGlobal.WStates.DrawWindow.stdlayer, ref szAddStr, false);
 			View view = null;
 			// Cleared here and again after drawing, so it only covers the span of this export.
 			m_pBeamSteelView = null;
