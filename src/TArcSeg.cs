@@ -107,9 +107,9 @@ namespace PrivoNia
         {
             float b1, b2;
             Stretch(fEndStrecthLen, out b1, out b2);
-            List<CDouble2DPoint> pts = new List<CDouble2DPoint>();
+            List<GsNetTools.CDouble2DPoint> pts = new List<GsNetTools.CDouble2DPoint>();
             CyriLin.ArcArcCross(xcen, ycen, r, a1, a2, m_fCenterX, m_fCenterY, m_fRadius, b1, b2, 1e-5, ref pts);
-            foreach (CDouble2DPoint p in pts)
+            foreach (GsNetTools.CDouble2DPoint p in pts)
             {
                 TCrossPoint ocp = new TCrossPoint();
                 ocp.graph = this;

@@ -222,7 +222,7 @@ namespace PrivoNia
                      chShadowMode,
                      ColorIndex,
                      true,
-                     45.0,
+                     45.0f,
                      1.0,
                      0.0
                     );
@@ -234,7 +234,7 @@ namespace PrivoNia
                     chShadowMode,
                     ColorIndex,
                     false,
-                    45.0,
+                    45.0f,
                     1.0,
                     1.0
                    );
@@ -246,7 +246,7 @@ namespace PrivoNia
                     chShadowMode,
                     ColorIndex,
                     false,
-                    0.0,
+                    0.0f,
                     1.5,
                     1.5
                    );

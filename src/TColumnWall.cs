@@ -46,6 +46,11 @@ namespace PrivoNia
             TGBACol.DrawColDensity(pos, numpos, bSmall, fScale, bHorn);
         }
 
+        public void DrawColDensity(TCoord[] pos11, TCoord[] pos22, short oNumDensity, float fScale = 1f)
+        {
+            TGBACol.DrawColDensity(pos11, pos22, oNumDensity, fScale);
+        }
+
         /// <summary>
         /// 圆柱箍筋(设备坐标): 圆心(cx, cy)半径R的整圆, 在相邻两根纵筋(x1, y1)、(x2, y2)处各画一个伸向圆心的135°弯钩。
         /// </summary>

@@ -10,5 +10,22 @@ namespace PrivoNia
         {
             SetSteelShowIn3DView(pEle, pView, true, true);
         }
+
+        //直接写入字符串属性值
+        public void ModEleProperty(Element pEle, string szTitles, string szValues)
+        {
+            ModEleProperty(pEle, szTitles, szValues, "");
+        }
+
+        public IndependentTag AddATag(View pView, Element pEle, float x, float y, int iUseType)
+        {
+            return AddATag(pEle, pView, x, y, iUseType);
+        }
+
+        //不记用途的标注
+        public IndependentTag AddATag(Transform tf, View pView, Element pEle, float x, float y, float z)
+        {
+            return AddATag(tf, pView, pEle, x, y, z, 0);
+        }
     }
 }
