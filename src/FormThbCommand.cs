@@ -23,7 +23,7 @@ namespace PrivoNia
             string sView = uiDoc != null && uiDoc.Document.ActiveView != null ? uiDoc.Document.ActiveView.Name : "";
             Controls.Add(new Label { Text = "当前文档: " + sDocument, Location = new Point(12, 12), AutoSize = true });
             Controls.Add(new Label { Text = "当前视图: " + sView, Location = new Point(12, 36), AutoSize = true });
-            Button btnOk = new Button { Text = "关闭", Location = new Point(185, 66), Size = new Size(75, 25), DialogResult = DialogResult.OK };
+            System.Windows.Forms.Button btnOk = new System.Windows.Forms.Button { Text = "关闭", Location = new Point(185, 66), Size = new Size(75, 25), DialogResult = DialogResult.OK };
             Controls.Add(btnOk);
             AcceptButton = CancelButton = btnOk;
             ClientSize = new Size(272, 100);

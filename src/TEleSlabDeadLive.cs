@@ -188,7 +188,7 @@ namespace PrivoNia
             // cases.
             cFemPlainUniForce.m_oCaseNo = 1;
             cFemPlainUniForce.m_chCoord = 6;
-            cFemPlainUniForce.m_fF = (double)TEleSlabDeadLive.m_fDead;
+            cFemPlainUniForce.m_fF = TEleSlabDeadLive.m_fDead;
             string loadTypeName = TGsGlobal.GetLoadTypeName(51);
             string familySymabolName = cFemPlainUniForce.GetFamilySymabolName();
             // A load already listed with the same type and symbol name is skipped, so repeated
@@ -201,7 +201,7 @@ namespace PrivoNia
             CFemPlainUniForce cFemPlainUniForce2 = new CFemPlainUniForce();
             cFemPlainUniForce2.m_oCaseNo = 2;
             cFemPlainUniForce2.m_chCoord = 6;
-            cFemPlainUniForce2.m_fF = (double)TEleSlabDeadLive.m_fLive;
+            cFemPlainUniForce2.m_fF = TEleSlabDeadLive.m_fLive;
             loadTypeName = TGsGlobal.GetLoadTypeName(51);
             familySymabolName = cFemPlainUniForce2.GetFamilySymabolName();
             if (!TGsGlobal.HasSameLoad(TGsGlobal.States.m_cGeneralInform.szSlabLoadList, loadTypeName, familySymabolName))
@@ -241,12 +241,12 @@ namespace PrivoNia
                     CFemPlainUniForce cFemPlainUniForce = new CFemPlainUniForce();
                     cFemPlainUniForce.m_oCaseNo = 1;
                     cFemPlainUniForce.m_chCoord = 6;
-                    cFemPlainUniForce.m_fF = (double)TEleSlabDeadLive.m_fDead;
+                    cFemPlainUniForce.m_fF = TEleSlabDeadLive.m_fDead;
                     node.Value.AddLoad(cFemPlainUniForce);
                     CFemPlainUniForce cFemPlainUniForce2 = new CFemPlainUniForce();
                     cFemPlainUniForce2.m_oCaseNo = 2;
                     cFemPlainUniForce2.m_chCoord = 6;
-                    cFemPlainUniForce2.m_fF = (double)TEleSlabDeadLive.m_fLive;
+                    cFemPlainUniForce2.m_fF = TEleSlabDeadLive.m_fLive;
                     node.Value.AddLoad(cFemPlainUniForce2);
                     var tList = TGsGlobal.States.GraphGroup.GetAllTag(SlabLoadTagCategory, 4);
                     // A tag is added only when the slab has none yet, so repeated picks do not

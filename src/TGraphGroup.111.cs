@@ -71,7 +71,7 @@ namespace PrivoNia
             string strSectNum = "";
             // The canvas scale must be set before proportion is derived below, because every
             // offset for dimension lines is a multiple of it.
-            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20f;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             strSectNum = iSectNo.ToString();
             View pView = null;
             BoundingBoxXYZ pBox = new BoundingBoxXYZ();

@@ -62,9 +62,9 @@ namespace PrivoNia
                     if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == ElevationViews.Id)
                     {
                         //
-                        FilteredElementCollector eleFilter1 = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
-                        eleFilter1.OfClass(typeof(ViewPlan));
-                        foreach (Element e21 in eleFilter1.ToElements())
+                        FilteredElementCollector eleFilterV = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
+                        eleFilterV.OfClass(typeof(ViewPlan));
+                        foreach (Element e21 in eleFilterV.ToElements())
                         {
                             ViewPlan ElevationViews1 = e21 as ViewPlan;
                             // View templates cannot be made active, so they are skipped.

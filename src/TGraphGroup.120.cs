@@ -42,8 +42,8 @@ namespace PrivoNia
             {
                 pLongReinDens1.SizeToStates();
                 nm = TGsGlobal.WStates.Parameter.Density.diameter;
-                byte space1 = TGsGlobal.WStates.Parameter.Density.interval;
-                byte reinNum1 = TGsGlobal.WStates.Parameter.Density.type;
+                short space1 = TGsGlobal.WStates.Parameter.Density.interval;
+                sbyte reinNum1 = TGsGlobal.WStates.Parameter.Density.type;
             }
             // hSpace grows with the bar diameter: 12 or less gives 0.144, 13 to 14 gives 0.159,
             // and anything larger gives 0.174.

@@ -100,7 +100,7 @@ namespace PrivoNia
                     pCell.SizeToStates();
                     sDiam = TGsGlobal.WStates.Parameter.Density.diameter;
                     short sInterval = TGsGlobal.WStates.Parameter.Density.interval;
-                    byte sDensityType = TGsGlobal.WStates.Parameter.Density.type;
+                    sbyte sDensityType = TGsGlobal.WStates.Parameter.Density.type;
                 }
             }
             float fOutRaduis = GetSteelDiam(sDiam);
@@ -117,7 +117,7 @@ namespace PrivoNia
                     pCell.SizeToStates();
                     sDiam2 = TGsGlobal.WStates.Parameter.Density.diameter;
                     sInterval2 = TGsGlobal.WStates.Parameter.Density.interval;
-                    byte sDensityType = TGsGlobal.WStates.Parameter.Density.type;
+                    sbyte sDensityType = TGsGlobal.WStates.Parameter.Density.type;
                 }
             }
             float fOutRaduis2 = GetSteelDiam(sDiam2);

@@ -20,7 +20,7 @@ namespace PrivoNia
 
 			// A family already in the document is reused; the .rfa is loaded from the 装配 subfolder
 			// only when the family is missing.
-			Family pFamily = FindFamilyFromSystem(Doc, FamilyCategoryName, FamilyName);
+			Family pFamily = FindFamilyFromSystem(Doc, FamilyCategoryName, FamilyName) as Family;
 			if (pFamily == null)
 			{
                 string sFamilyFileName = string.Empty;

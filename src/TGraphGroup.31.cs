@@ -36,9 +36,9 @@ namespace PrivoNia
                     // one started under the same name.
                     if(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == pSheet.Id)
                     {
-                        FilteredElementCollector collector = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
-                        collector.OfClass(typeof(ViewPlan));
-                        foreach (Element e in collector.ToElements())
+                        FilteredElementCollector collectorV = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
+                        collectorV.OfClass(typeof(ViewPlan));
+                        foreach (Element e in collectorV.ToElements())
                         {
                             ViewPlan pPlan = e as ViewPlan;
                             if( pPlan.IsTemplate == false)

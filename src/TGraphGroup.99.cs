@@ -352,10 +352,10 @@ namespace PrivoNia
                         if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == vew.Id)
                         {
 
-                            FilteredElementCollector _collector = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
-                            _collector.OfClass(typeof(ViewPlan));
+                            FilteredElementCollector _collectorV = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
+                            _collectorV.OfClass(typeof(ViewPlan));
                             //如果存在图层，那么将当前视图激活到主视图中
-                            foreach (Element vew1 in _collector.ToElements())
+                            foreach (Element vew1 in _collectorV.ToElements())
                             {
                                 ViewPlan _v12 = vew1 as ViewPlan;
                                 if (!_v12.IsTemplate && vew.Id != _v12.Id)

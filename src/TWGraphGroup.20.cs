@@ -790,7 +790,7 @@ public partial class TWGraphGroup: TWGraph
             string szLayerName = "";
             TGsGlobal.WStates.GraphGroup.GetJLayerName(TGsGlobal.WStates.DrawWindow.stdlayer, ref szLayerName, true);
             szLayerName = szLayerName + "墙柱钢筋图";
-            Autodesk.Revit.DB.View pView1 = null, pView2 = null;
+            Autodesk.Revit.DB.View pView1 = null; short pView2 = 0;
             if (bGraphSteelWorkingDrawing)
             {
                 pView1 = TGsGlobal.States.GraphGroup.FormASteelView("墙柱钢筋图", szLayerName, oSaveGeoLayerNo);
