@@ -2,6 +2,7 @@
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.IFC;
 using System.Runtime.InteropServices;
 using System.Data.Common;
 using System;
