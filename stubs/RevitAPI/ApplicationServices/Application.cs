@@ -9,6 +9,10 @@ namespace Autodesk.Revit.ApplicationServices
         internal List<Document> m_documents = new List<Document>();
         public Creation.Application Create { get; } = new Creation.Application();
         public string SharedParametersFilename { get; set; } = "";
+        // session options: the view background, whether analytical models are made, the discipline new views get
+        public Color BackgroundColor { get; set; } = new Color(255, 255, 255);
+        public bool IsStructuralAnalysisEnabled { get; set; } = true;
+        public ViewDiscipline DefaultViewDiscipline { get; set; } = ViewDiscipline.Architectural;
         public IList<Document> Documents => m_documents.AsReadOnly();
         /// <summary>The shared-parameter file named by SharedParametersFilename, or null when there is none.</summary>
         public DefinitionFile OpenSharedParameterFile()

@@ -19,6 +19,7 @@ namespace Autodesk.Revit.Creation
             => m_doc.Add(new Dimension { m_curve = l, m_refs = refs, OwnerViewId = v.Id, m_typeId = t?.Id ?? ElementId.InvalidElementId });
         public FamilyInstance NewFamilyInstance(XYZ p, FamilySymbol s, View v) => FamilyInstance.Make(m_doc, new LocationPoint(p), s, null, StructuralType.NonStructural, v, null);
         public FamilyInstance NewFamilyInstance(Line l, FamilySymbol s, View v) => FamilyInstance.Make(m_doc, new LocationCurve(l), s, null, StructuralType.NonStructural, v, null);
+        public ModelCurve NewModelCurve(Curve c, SketchPlane sp) => c is Line ? CurveElement.Make<ModelLine>(m_doc, c, sp, null) : c is Arc ? (ModelCurve)CurveElement.Make<ModelArc>(m_doc, c, sp, null) : CurveElement.Make<ModelCurve>(m_doc, c, sp, null);
     }
     public class Document : ItemFactoryBase
     {
@@ -45,7 +46,6 @@ namespace Autodesk.Revit.Creation
             f.Name = f.FloorType?.Name ?? ""; return f;
         }
         public Floor NewSlab(CurveArray profile, Level l, Line slopeArrow, double slope, bool structural) => NewFloor(profile, null, l, structural);
-        public ModelCurve NewModelCurve(Curve c, SketchPlane sp) => c is Line ? CurveElement.Make<ModelLine>(m_doc, c, sp, null) : c is Arc ? (ModelCurve)CurveElement.Make<ModelArc>(m_doc, c, sp, null) : CurveElement.Make<ModelCurve>(m_doc, c, sp, null);
     }
 
     public class Application

@@ -75,7 +75,7 @@ namespace Autodesk.Revit.DB
         public FilteredElementCollector OfCategory(BuiltInCategory c) => WherePasses(new ElementCategoryFilter(c));
         internal FilteredElementCollector OfCategoryId(ElementId c) => WherePasses(new ElementCategoryFilter(c));
         public FilteredElementCollector WhereElementIsElementType() => WherePasses(new PredicateFilter(e => e is ElementType));
-        internal FilteredElementCollector WhereElementIsNotElementType() => WherePasses(new PredicateFilter(e => !(e is ElementType)));
+        public FilteredElementCollector WhereElementIsNotElementType() => WherePasses(new PredicateFilter(e => !(e is ElementType)));
         IEnumerable<Element> Items() => m_doc.m_elements.Values.OrderBy(e => e.Id.IntegerValue).Where(e => m_filters.All(f => f.PassesFilter(e))).ToList();
         public IList<Element> ToElements() => Items().ToList();
         public ICollection<ElementId> ToElementIds() => Items().Select(e => e.Id).ToList();

@@ -47,6 +47,14 @@ namespace Autodesk.Revit.DB
         internal virtual bool Dependent(ElementId id) => OwnerViewId == id || m_hostId == id;
         internal Level Level => Document?.GetElement(LevelId) as Level;
         public ElementId GetTypeId() => m_typeId;
+        // the materials of the type's layers and of material parameters; paint is not modelled in the stand-in
+        public ICollection<ElementId> GetMaterialIds(bool returnPaintMaterials)
+        {
+            if (returnPaintMaterials) return new List<ElementId>();
+            var ids = AllParameters().Where(p => p.Definition.ParameterType == ParameterType.Material).Select(p => p.AsElementId()).ToList();
+            if ((Document?.GetElement(m_typeId) ?? this) is HostObjAttributes t) ids.AddRange(t.m_structure.GetLayers().Select(l => l.MaterialId));
+            return ids.Where(id => id != null && id != ElementId.InvalidElementId).Distinct().ToList();
+        }
         public ElementId ChangeTypeId(ElementId typeId) { m_typeId = typeId; OnTypeChanged(); return Id; }
         internal virtual void OnTypeChanged() { }
         public static ICollection<ElementId> ChangeTypeId(Document doc, ICollection<ElementId> ids, ElementId typeId) { foreach (var id in ids) doc.GetElement(id)?.ChangeTypeId(typeId); return ids.ToList(); }

@@ -193,6 +193,7 @@ namespace Autodesk.Revit.DB
     {
         internal Plane m_plane;
         public static SketchPlane Create(Document doc, Plane p) => doc.Add(new SketchPlane { m_plane = p, Name = "Sketch Plane" });
+        public Plane GetPlane() => m_plane;
     }
     public class CurveElement : Element
     {

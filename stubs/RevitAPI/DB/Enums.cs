@@ -10,13 +10,13 @@ namespace Autodesk.Revit.DB
         OST_Rebar = -2000113, OST_RebarTags = -2000114, OST_Sections = -2000115, OST_Stairs = -2000116, OST_StructConnectionTags = -2000117,
         OST_StructConnections = -2000118, OST_StructuralColumnTags = -2000119, OST_StructuralColumns = -2000120,
         OST_StructuralFoundationTags = -2000121, OST_StructuralFraming = -2000122, OST_StructuralFramingTags = -2000123, OST_TextNotes = -2000124,
-        OST_Viewers = -2000125, OST_WallTags = -2000126, OST_Walls = -2000127
+        OST_Viewers = -2000125, OST_WallTags = -2000126, OST_Walls = -2000127, OST_ViewportLabel = -2000128, OST_Viewports = -2000129
        
        
     }
     public enum BuiltInParameter
     {
-        INVALID = -1, ALL_MODEL_MARK = -1001105, WALL_USER_HEIGHT_PARAM = -1001106, FLOOR_ATTR_THICKNESS_PARAM = -1001107, WALL_STRUCTURAL_SIGNIFICANT = -1001108,
+        INVALID = -1, ALL_MODEL_MARK = -1001105, WALL_USER_HEIGHT_PARAM = -1001106, FLOOR_ATTR_THICKNESS_PARAM = -1001107, WALL_STRUCTURAL_SIGNIFICANT = -1001108, VIEWPORT_ATTR_LABEL_TAG = -1001109,
         ALL_MODEL_FAMILY_NAME = -1001000, CHAMFER_ANGLE = -1001001, COLUMN_AUTOMATIC_HEIGHT_ABOVE_TOP_LEVEL = -1001002,
         COLUMN_AUTOMATIC_HEIGHT_BASELEVEL = -1001003, COLUMN_AUTOMATIC_HEIGHT_TOPLEVEL = -1001004, DATUM_OFFSET_PARAM = -1001005,
         DIM_BACKGROUND = -1001006, DIM_ELIMINATE_DUP_TICKS_MAT = -1001007, DIM_FORCE_CENTERED_LEADER_CONDITION = -1001008, DIM_LEADER_MODE = -1001009,
@@ -68,7 +68,7 @@ namespace Autodesk.Revit.DB
     public enum TagOrientation { Horizontal, Vertical }
     public enum TransactionStatus { Uninitialized, Started, RolledBack, Committed, Error }
     public enum ViewDetailLevel { Coarse, Medium, Fine }
-    public enum ViewDiscipline { Structural = 2 }
+    public enum ViewDiscipline { Architectural = 1, Structural = 2 }
     public enum ViewDuplicateOption { Duplicate, WithDetailing }
     public enum ViewType { FloorPlan, EngineeringPlan, Section, ThreeD, DrawingSheet, DraftingView, Schedule }
     public enum ViewportRotation { None, Clockwise, Counterclockwise }

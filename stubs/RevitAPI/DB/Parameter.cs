@@ -58,7 +58,7 @@ namespace Autodesk.Revit.DB
         internal static Parameter BuiltIn(Element e, BuiltInParameter p)
         {
             string n = p.ToString(); StorageType st = StorageType.Double; UnitType ut = UnitType.UT_Length;
-            if (n.EndsWith("LEVEL_PARAM") || n.EndsWith("BASELEVEL") || n.EndsWith("TOPLEVEL") || n == "WALL_BASE_CONSTRAINT" || n == "WALL_HEIGHT_TYPE" || n.EndsWith("_ID_PARAM") || n == "DIM_LINE_TICK" || n == "TICK_MARK" || n == "LEADER_LINE" || n == "DIM_LEADER_TAIL_TICK" || n == "ELEM_PARTITION_PARAM" || n == "VIEWER_VOLUME_OF_INTEREST_CROP" || n == "DIM_LINE_STYLE" || n == "DIM_NOTE_LINE_STYLE" || n == "STAIRS_BASE_LEVEL_PARAM") st = StorageType.ElementId;
+            if (n.EndsWith("LEVEL_PARAM") || n.EndsWith("BASELEVEL") || n.EndsWith("TOPLEVEL") || n == "WALL_BASE_CONSTRAINT" || n == "WALL_HEIGHT_TYPE" || n.EndsWith("_ID_PARAM") || n == "DIM_LINE_TICK" || n == "TICK_MARK" || n == "LEADER_LINE" || n == "DIM_LEADER_TAIL_TICK" || n == "ELEM_PARTITION_PARAM" || n == "VIEWER_VOLUME_OF_INTEREST_CROP" || n == "DIM_LINE_STYLE" || n == "DIM_NOTE_LINE_STYLE" || n == "STAIRS_BASE_LEVEL_PARAM" || n == "VIEWPORT_ATTR_LABEL_TAG") st = StorageType.ElementId;
             else if (n.Contains("NAME") || n.Contains("NUMBER") && n != "STAIRS_RISER_NUMBER" || n == "VIEW_DESCRIPTION" || n == "TEXT_FONT" || n.Contains("REFERENCING") || n.EndsWith("_TEXT") || n == "VIEWER_TITLE") st = StorageType.String;
             else if (n.StartsWith("TEXT_STYLE") || n.StartsWith("DIM_") || n.StartsWith("VIEW") || n == "LINE_PEN" || n == "Z_JUSTIFICATION" || n == "WALL_KEY_REF_PARAM" || n.Contains("ROLE") || n.Contains("JUST") || n.Contains("LOCATION_LINE") || n == "STAIRS_RISER_NUMBER" || n == "WALL_STRUCTURAL_SIGNIFICANT" || n == "TEXT_COLOR_1" || n.EndsWith("_COLOR_PARAM") || n.EndsWith("FOREGROUND_PARAM") || n.EndsWith("DECISION_METHOD") || n == "MODEL_GRAPHICS_STYLE" || n.Contains("TICK_MARK") || n.EndsWith("ABOVE_TOP_LEVEL") || n == "TEXT_BACKGROUND" || n == "STRUCTURAL_BEAM_END_EXTENSION_TRIM" || n == "SECTION_PARTIAL_VIEW_BUNDLING_NUMBER") st = StorageType.Integer;
             if (n.Contains("VOLUME")) ut = UnitType.UT_Volume; else if (n.Contains("AREA")) ut = UnitType.UT_Area; else if (n.Contains("ANGLE") || n.Contains("ROTATION")) ut = UnitType.UT_Angle;
@@ -213,6 +213,8 @@ namespace Autodesk.Revit.DB
         internal Dictionary<string, BuiltInParameterGroup> m_groups = new Dictionary<string, BuiltInParameterGroup>();
         public bool Insert(Definition d, Binding b) => Insert(d, b, BuiltInParameterGroup.PG_DATA);
         public bool Insert(Definition d, Binding b, BuiltInParameterGroup g) { if (Contains(d)) return false; m_list.Add(new KeyValuePair<Definition, Binding>(d, b)); m_groups[d.Name] = g; return true; }
+        public bool ReInsert(Definition d, Binding b) => ReInsert(d, b, BuiltInParameterGroup.PG_DATA);
+        public bool ReInsert(Definition d, Binding b, BuiltInParameterGroup g) { Remove(d); return Insert(d, b, g); }
                         public bool Remove(Definition d) => m_list.RemoveAll(kv => kv.Key.Name == d.Name) > 0;
     }
 }

@@ -6,7 +6,7 @@ namespace Autodesk.Revit.DB
 {
     public class ViewFamilyType : ElementType
     {
-        internal ViewFamily ViewFamily { get; set; }
+        public ViewFamily ViewFamily { get; internal set; }
     }
     public enum ViewFamily { Invalid, FloorPlan, StructuralPlan, Section, ThreeDimensional, Drafting, Sheet, Schedule }
 
@@ -112,7 +112,7 @@ namespace Autodesk.Revit.DB
         public static Viewport Create(Document doc, ElementId sheetId, ElementId viewId, XYZ p)
         {
             if (!CanAddViewToSheet(doc, sheetId, viewId)) throw new Exceptions.ArgumentException("The view is already placed on a sheet.");
-            var vp = doc.Add(new Viewport { SheetId = sheetId, ViewId = viewId, m_center = p, OwnerViewId = sheetId });
+            var vp = doc.Add(new Viewport { SheetId = sheetId, ViewId = viewId, m_center = p, OwnerViewId = sheetId, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Viewports) });
             var s = doc.GetElement(sheetId) as ViewSheet; var v = doc.GetElement(viewId);
             if (s != null && v != null) { v.get_Parameter(BuiltInParameter.VIEWER_SHEET_NUMBER).Set(s.SheetNumber); v.get_Parameter(BuiltInParameter.VIEWPORT_DETAIL_NUMBER).Set(doc.ElementsOf<Viewport>().Count(x => x.SheetId == sheetId).ToString()); }
             return vp;
@@ -128,6 +128,9 @@ namespace Autodesk.Revit.DB
         int Transparency;
         ElementId CutLinePatternId = ElementId.InvalidElementId;
         ElementId ProjectionLinePatternId = ElementId.InvalidElementId;
+        Color CutForegroundPatternColor = Color.InvalidColorValue, SurfaceForegroundPatternColor = Color.InvalidColorValue;
+        ElementId CutForegroundPatternId = ElementId.InvalidElementId, SurfaceForegroundPatternId = ElementId.InvalidElementId;
+        bool CutForegroundPatternVisible = true, SurfaceForegroundPatternVisible = true;
         public OverrideGraphicSettings SetCutLineColor(Color c) { CutLineColor = c; return this; }
         public OverrideGraphicSettings SetProjectionLineColor(Color c) { ProjectionLineColor = c; return this; }
         public OverrideGraphicSettings SetCutLineWeight(int w) { CutLineWeight = w; return this; }
@@ -135,6 +138,12 @@ namespace Autodesk.Revit.DB
         public OverrideGraphicSettings SetSurfaceTransparency(int t) { Transparency = t; return this; }
         public OverrideGraphicSettings SetCutLinePatternId(ElementId id) { CutLinePatternId = id; return this; }
         public OverrideGraphicSettings SetProjectionLinePatternId(ElementId id) { ProjectionLinePatternId = id; return this; }
+        public OverrideGraphicSettings SetCutForegroundPatternColor(Color c) { CutForegroundPatternColor = c; return this; }
+        public OverrideGraphicSettings SetCutForegroundPatternId(ElementId id) { CutForegroundPatternId = id; return this; }
+        public OverrideGraphicSettings SetCutForegroundPatternVisible(bool v) { CutForegroundPatternVisible = v; return this; }
+        public OverrideGraphicSettings SetSurfaceForegroundPatternColor(Color c) { SurfaceForegroundPatternColor = c; return this; }
+        public OverrideGraphicSettings SetSurfaceForegroundPatternId(ElementId id) { SurfaceForegroundPatternId = id; return this; }
+        public OverrideGraphicSettings SetSurfaceForegroundPatternVisible(bool v) { SurfaceForegroundPatternVisible = v; return this; }
     }
 
     public class FilterElement : Element { }

@@ -23,7 +23,8 @@ namespace Autodesk.Revit.UI
         public UIApplication(ApplicationServices.Application app) { Application = app; }
         public ApplicationServices.Application Application { get; }
         /// <summary>The document the user works in; the host sets it.</summary>
-        public UIDocument ActiveUIDocument { get; set; }
+        public UIDocument ActiveUIDocument { get => m_active; set { m_active = value; if (value != null) value.m_app = this; } }
+        UIDocument m_active;
         /// <summary>The commands posted so far, in order.</summary>
         public static List<RevitCommandId> PostedCommands { get; } = new List<RevitCommandId>();
         public void PostCommand(RevitCommandId id) => PostedCommands.Add(id);
@@ -42,6 +43,8 @@ namespace Autodesk.Revit.UI
         public UIDocument(Document doc) { Document = doc; Selection = new Selection.Selection(doc); }
         public Document Document { get; }
         public Selection.Selection Selection { get; }
+        internal UIApplication m_app;
+        public UIApplication Application => m_app ?? (m_app = new UIApplication(Document.Application) { ActiveUIDocument = this });
         public View ActiveView { get => Document.ActiveView; set => Document.ActiveView = value; }
         public void RefreshActiveView() { }
     }
