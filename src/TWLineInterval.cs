@@ -44,6 +44,12 @@ namespace PrivoNia
             return true;
         }
 
+        //尺寸线两端
+        public void GetIntervalPoint(out float fX1, out float fY1, out float fX2, out float fY2)
+        {
+            fX1 = x1; fY1 = y1; fX2 = x2; fY2 = y2;
+        }
+
         //取两测点所在的轴线或线(pLineHead)作为标注参照
         public void GetReference(Level pLevel, TLinkedList<TGraph> pLineHead, TLinkedList<Element> pColWallHead)
         {
