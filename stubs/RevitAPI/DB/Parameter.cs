@@ -80,6 +80,8 @@ namespace Autodesk.Revit.DB
                     r.m_get = () => { var b = e.Extent(); return b == null ? 0.0 : p == BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP ? b.Max.Z : b.Min.Z; }; break;
                 case BuiltInParameter.WALL_STRUCTURAL_SIGNIFICANT:
                     r.m_get = () => (e as Wall)?.StructuralUsage == true ? 1 : 0; r.m_set = v => { if (e is Wall w) w.StructuralUsage = (int)v != 0; }; break;
+                case BuiltInParameter.Y_JUSTIFICATION:
+                    r.m_value = 1; break;   // YJustification.Center
                 default:
                     r.m_value = st == StorageType.ElementId ? ElementId.InvalidElementId : st == StorageType.String ? "" : st == StorageType.Integer ? 0 : (object)0.0; break;
             }
