@@ -58,7 +58,7 @@ namespace Autodesk.Revit.DB
     public enum HorizontalTextAlignment { Left, Center, Right }
     public enum LinePatternSegmentType { Space = 1, Dot = 2 }
     public enum MaterialFunctionAssignment { Structure = 1 }
-    public enum PlanViewPlane { CutPlane, BottomClipPlane, ViewDepthPlane }
+    public enum PlanViewPlane { CutPlane, BottomClipPlane, ViewDepthPlane, TopClipPlane }
     public enum ScheduleFieldDisplayType { Standard, Totals }
     public enum ScheduleFilterType { NotEqual = 1, GreaterThan, BeginsWith, NotBeginsWith }
     public enum ScheduleHorizontalAlignment { Left, Center, Right }
