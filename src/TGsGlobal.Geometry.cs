@@ -31,9 +31,9 @@ namespace PrivoNia
         private const float GEO_ERR = 1e-4f;
 
         /// <summary>
-        /// 线段是否被矩形选中：窗选时两端都在矩形内，交叉选时线段与矩形有公共部分
+        /// 线段是否被矩形选中：窗选时两端都在矩形内，交叉选（缺省）时线段与矩形有公共部分
         /// </summary>
-        public static bool RectCaptureLine(double x1, double y1, double x2, double y2, double rx1, double ry1, double rx2, double ry2, bool bRectCross)
+        public static bool RectCaptureLine(double x1, double y1, double x2, double y2, double rx1, double ry1, double rx2, double ry2, bool bRectCross = true)
         {
             double xmin = Math.Min(rx1, rx2), xmax = Math.Max(rx1, rx2), ymin = Math.Min(ry1, ry2), ymax = Math.Max(ry1, ry2);
             bool b1 = x1 >= xmin && x1 <= xmax && y1 >= ymin && y1 <= ymax;

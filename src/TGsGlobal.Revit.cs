@@ -277,9 +277,9 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// 视口标题改用名为 sLabelName 的视口标签：视口类型复制为同名类型并指向该标签
+        /// 视口标题改用名为 sLabelName 的视口标签（缺省为名称+比例）：视口类型复制为同名类型并指向该标签
         /// </summary>
-        public static void ReplaceViewPortLabelToGs(Document doc, ref Viewport pViewport, string sLabelName)
+        public static void ReplaceViewPortLabelToGs(Document doc, ref Viewport pViewport, string sLabelName = "GS-视图名称+视图比例")
         {
             if (pViewport == null) return;
             FamilySymbol label = new FilteredElementCollector(doc).OfClass(typeof(FamilySymbol)).OfCategory(BuiltInCategory.OST_ViewportLabel)
