@@ -12,7 +12,6 @@ using ViewType = Autodesk.Revit.DB.ViewType;
 using View = Autodesk.Revit.DB.View;
 using Line = Autodesk.Revit.DB.Line;
 using Font = System.Drawing.Font;
-using Message = PrivoNia.UI.Message;
 
 namespace PrivoNia
 {

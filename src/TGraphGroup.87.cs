@@ -30,7 +30,6 @@ using Element = Autodesk . Revit . DB . Element ;
 using Microsoft . Win32 ; 
 using Button = Autodesk . Revit . UI . Button ; 
 using DBB = Autodesk . Revit . DB ; 
-using MCB = PrivoNia . GsMultiCmd . CommandBinding ; 
 using View = Autodesk . Revit . DB . View ; 
 using Gbwu = Gbsj . GbsjUtility ; 
 using Gi . Bui . Win ; 

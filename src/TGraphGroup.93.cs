@@ -3,8 +3,6 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using Form = System.Windows.Forms;
-using GH = PrivoNia.HelperPartTools;
-using GH2 = PrivoNia.HelperDrawTools;
 using GsNet;
 using GsNet.Classes;
 using GsNet.Tools;
