@@ -3,7 +3,6 @@ using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
-using Autodesk.Revit.UI;
 using CyriLin;
 
 namespace PrivoNia
@@ -24,7 +23,6 @@ namespace PrivoNia
         public CSectionFamilyDataManager DefaultSectionFamilyDataMangager = new CSectionFamilyDataManager();
         public CPrecastParamFamilyDataManager DefaultPrecastParamFamilyDataMangager = new CPrecastParamFamilyDataManager();
         public Document Document;
-        public UIDocument ActiveUIDocument;
         public bool m_RG = false;                                   //是否购买加工图模块
         public bool m_RW = false;                                   //是否购买施工图模块
 

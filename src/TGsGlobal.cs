@@ -48,11 +48,12 @@ namespace PrivoNia
             return uiDoc != null ? uiDoc.Document : m_pApplication.Document;
         }
 
+        /// <summary>
+        /// 当前命令的界面文档；没有命令运行过时为 null
+        /// </summary>
         public static UIDocument GetUIDocument()
         {
-            if (m_pStates != null && m_pStates.GraphGroup != null && m_pStates.GraphGroup.m_activeUIDocument != null)
-                return m_pStates.GraphGroup.m_activeUIDocument;
-            return m_pApplication.ActiveUIDocument;
+            return (m_pStates != null && m_pStates.GraphGroup != null) ? m_pStates.GraphGroup.m_activeUIDocument : null;
         }
 
         /// <summary>
