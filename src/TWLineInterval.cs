@@ -44,6 +44,12 @@ namespace PrivoNia
             return true;
         }
 
+        //两测点
+        public void GetIntervalPoint(out float fx1, out float fy1, out float fx2, out float fy2)
+        {
+            fx1 = m_fLineX1; fy1 = m_fLineY1; fx2 = m_fLineX2; fy2 = m_fLineY2;
+        }
+
         //取两测点所在的轴线或线(pLineHead)作为标注参照
         public void GetReference(Level pLevel, TLinkedList<TGraph> pLineHead, TLinkedList<Element> pColWallHead)
         {

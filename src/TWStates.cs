@@ -40,6 +40,7 @@ namespace PrivoNia
         public TReinfSort ReinfSort = new TReinfSort { diameter = new List<sbyte>(), interval = new List<short>() };
         public TSlabSort SlabSort = new TSlabSort { diameter = new List<sbyte>(), length = new List<short>() };
         public TSteelClass SteelClass = new TSteelClass { clss = new sbyte[10] };
+        public TSteelClass SteelClass1 = new TSteelClass { clss = new sbyte[10] };   //第4类(冷轧带肋等)钢筋直径系列
         public TConcreteMat cConcreteMat = new TConcreteMat();
         public TSteelDiam[] BeamSteelDiam = new TSteelDiam[20];
         public TSteelDiam[] SecondSteelDiam = new TSteelDiam[20];
