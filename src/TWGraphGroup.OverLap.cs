@@ -29,9 +29,10 @@ namespace PrivoNia
                 xx, yy, hh, ll, cosangle, sinangle);
         }
 
-        // 与墙肢碰撞; bColumn时也查柱身
-        public bool OverLapWall(float x, float y, float h, float l, float cosangle, float sinangle, sbyte flag, bool bColumn)
+        // 与墙肢、柱身碰撞; bNoBeam为假时也查梁身(含连梁)
+        public bool OverLapWall(float x, float y, float h, float l, float cosangle, float sinangle, sbyte flag, bool bNoBeam)
         {
+            if (!bNoBeam && OverLapBeam(x, y, h, l, cosangle, sinangle, flag, true)) return true;
             if (ColWallHead == null) return false;
             float xx, yy;
             GetStrLeftUp(x, y, h, l, cosangle, sinangle, flag, out xx, out yy);
@@ -45,7 +46,7 @@ namespace PrivoNia
                             return true;
                     }
                 }
-                else if (bColumn && cw is TWColumn col && col.OverLap(xx, yy, h, l, cosangle, sinangle))
+                else if (cw is TWColumn col && col.OverLap(xx, yy, h, l, cosangle, sinangle))
                     return true;
             }
             return false;
