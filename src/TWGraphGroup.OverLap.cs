@@ -19,6 +19,31 @@ namespace PrivoNia
             y2 = y - u * sinangle - v * cosangle;
         }
 
+        // 与墙柱、梁和其它图形上已有的标注碰撞; strpos为正在放的标注, 不和自己比
+        public bool OverLap(TStrPos strpos, float x, float y, float h, float l, float cosangle, float sinangle, sbyte flag)
+        {
+            float xx, yy;
+            GetStrLeftUp(x, y, h, l, cosangle, sinangle, flag, out xx, out yy);
+            if (ColWallHead != null)
+                foreach (TColumnWall cw in ColWallHead)
+                    if (cw.OverLap(strpos, xx, yy, h, l, cosangle, sinangle)) return true;
+            if (ContBeamHead != null)
+                foreach (TContBeam cb in ContBeamHead)
+                    if (cb.BeamHead != null && cb.BeamHead.First != null && cb.OverLap(strpos, xx, yy, h, l, cosangle, sinangle)) return true;
+            if (GraphHead != null)
+                foreach (TWGraph g in GraphHead)
+                    if (g.OverLap(strpos, xx, yy, h, l, cosangle, sinangle)) return true;
+            return false;
+        }
+
+        // 两个标注(各自的角度和定位方式)是否重叠
+        public bool OverLap(TStrPos pos1, float angle1, sbyte flag1, TStrPos pos2, float angle2, sbyte flag2)
+        {
+            float a = angle2 * 3.1415925f / 180f, c = (float)Math.Cos(a), s = (float)Math.Sin(a), xx, yy;
+            GetStrLeftUp(pos2.x, pos2.y, pos2.h, pos2.l, c, s, flag2, out xx, out yy);
+            return pos1.OverLap(angle1, flag1, xx, yy, pos2.h, pos2.l, c, s);
+        }
+
         // 中心线(x1,y1)-(x2,y2)、宽wide的条形与左上角在(xx,yy)的文字框碰撞
         public bool OverLapStrip(float x1, float y1, float x2, float y2, float wide,
             float xx, float yy, float hh, float ll, float cosangle, float sinangle)
