@@ -50,6 +50,12 @@ namespace PrivoNia
             return ((TGraphGroup)this).GetPreOutWallSize(pEle, ref fT, ref fLeft, ref fRight, ref fUp, ref fOutT, ref fOutLeft, ref fOutRight);
         }
 
+        public bool GetPreWallHoleSize(Autodesk.Revit.DB.Element pEle, out float fDL, out float fDH, out float fL, out float fH)
+        {
+            fDL = fDH = fL = fH = 0;
+            return ((TGraphGroup)this).GetPreWallHoleSize(pEle, ref fDL, ref fDH, ref fL, ref fH);
+        }
+
         public bool GetPreWallSecondHoleSize(Autodesk.Revit.DB.Element pEle, out float fDL2, out float fDH2, out float fL2, out float fH2)
         {
             fDL2 = fDH2 = fL2 = fH2 = 0;

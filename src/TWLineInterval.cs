@@ -44,10 +44,10 @@ namespace PrivoNia
             return true;
         }
 
-        //尺寸线两端
-        public void GetIntervalPoint(out float fX1, out float fY1, out float fX2, out float fY2)
+        //两测点
+        public void GetIntervalPoint(out float fx1, out float fy1, out float fx2, out float fy2)
         {
-            fX1 = x1; fY1 = y1; fX2 = x2; fY2 = y2;
+            fx1 = m_fLineX1; fy1 = m_fLineY1; fx2 = m_fLineX2; fy2 = m_fLineY2;
         }
 
         //取两测点所在的轴线或线(pLineHead)作为标注参照

@@ -46,7 +46,7 @@ namespace Autodesk.Revit.DB
         VIEWPORT_DETAIL_NUMBER = -1001091, VIEW_DESCRIPTION = -1001092, VIEW_DETAIL_LEVEL = -1001093, VIEW_NAME = -1001094,
         VIEW_REFERENCING_DETAIL = -1001095, VIEW_REFERENCING_SHEET = -1001096, VIEW_SHAPE_TYPE = -1001097, WALL_BASE_CONSTRAINT = -1001098,
         WALL_BASE_OFFSET = -1001099, WALL_HEIGHT_TYPE = -1001100, WALL_KEY_REF_PARAM = -1001101, WALL_TOP_OFFSET = -1001102,
-        Z_JUSTIFICATION = -1001103, Z_OFFSET_VALUE = -1001104
+        Z_JUSTIFICATION = -1001103, Z_OFFSET_VALUE = -1001104, Y_JUSTIFICATION = -1001109, Y_OFFSET_VALUE = -1001110
     }
     public enum DisplayStyle { Wireframe, HLR, Shading, ShadingWithEdges, Rendering, Realistic, FlatColors, RealisticWithEdges }
     public enum ElementTypeGroup { TextNoteType, DimensionType, LinearDimensionType }
@@ -58,7 +58,7 @@ namespace Autodesk.Revit.DB
     public enum HorizontalTextAlignment { Left, Center, Right }
     public enum LinePatternSegmentType { Space = 1, Dot = 2 }
     public enum MaterialFunctionAssignment { Structure = 1 }
-    public enum PlanViewPlane { CutPlane, BottomClipPlane, ViewDepthPlane }
+    public enum PlanViewPlane { CutPlane, BottomClipPlane, ViewDepthPlane, TopClipPlane }
     public enum ScheduleFieldDisplayType { Standard, Totals }
     public enum ScheduleFilterType { NotEqual = 1, GreaterThan, BeginsWith, NotBeginsWith }
     public enum ScheduleHorizontalAlignment { Left, Center, Right }
