@@ -13,7 +13,7 @@ namespace PrivoNia
         /// Side panels get their bars from SteelWindowLateralSpanForBayWindow, the bottom part
         /// (base to hole bottom) and the top part (hole top to the top) from SteelBayWindowSlab,
         /// and four lifting parts sit on top of the side panels (m_pMJ1s: left inner, left outer,
-        /// right inner, right outer).
+        /// right inner, right outer). Without the size or the hole (DL1, DH1, L1, H1) nothing is placed.
         /// </summary>
         public void SteelBayWindow(Element pEle)
         {
@@ -22,7 +22,7 @@ namespace PrivoNia
             float fB = 0, fH = 0, fL = 0;
             if (!GetPreBayWindowSize(pInst, ref fB, ref fH, ref fL)) return;
             float fDL = 0, fDH = 0, fHoleL = 0, fHoleH = 0;
-            GetPreWallHoleSize(pInst, ref fDL, ref fDH, ref fHoleL, ref fHoleH);
+            if (!GetPreWallHoleSize(pInst, ref fDL, ref fDH, ref fHoleL, ref fHoleH)) return;
             float fSillT = 0.115f, fTopT = 0.12f, fProject = 0.525f, fLeftLen = 0.2f, fRightLen = 0.2f;
             GetPreBayWindowSpanSize(pInst, ref fSillT, ref fTopT, ref fProject, ref fLeftLen, ref fRightLen);
 
