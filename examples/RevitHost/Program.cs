@@ -83,9 +83,10 @@ static class Program
         return new XYZ(v[0], v[1], v.Length > 2 ? v[2] : 0);
     }
 
+    // Elements with their category, type, level, location and the parameters that hold a value.
     static void List(Document doc)
     {
-        foreach (Element e in new FilteredElementCollector(doc))
+        foreach (Element e in new FilteredElementCollector(doc).WhereElementIsNotElementType())
         {
             Element type = doc.GetElement(e.GetTypeId());
             Element level = doc.GetElement(e.LevelId);
