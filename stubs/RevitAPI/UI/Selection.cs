@@ -26,7 +26,8 @@ namespace Autodesk.Revit.UI.Selection
         object Next() { if (Picks.Count == 0) throw new Exceptions.OperationCanceledException("The user aborted the pick operation."); return Picks.Dequeue(); }
         T Next<T>(System.Func<object, T> conv) where T : class { while (true) { var r = conv(Next()); if (r != null) return r; } }
         Reference Ref(object o) => o is Reference r ? r : o is ElementId id ? new Reference(id) : o is Element e ? new Reference(e.Id) : null;
-        bool Allowed(Reference r, ISelectionFilter f) { var e = m_doc.GetElement(r); return e != null && (f == null || f.AllowElement(e) && f.AllowReference(r, null)); }
+        // Element picks ask the filter only AllowElement, as in Revit (AllowReference is for faces, edges, points).
+        bool Allowed(Reference r, ISelectionFilter f) { var e = m_doc.GetElement(r); return e != null && (f == null || f.AllowElement(e)); }
 
         public XYZ PickPoint() => Next(o => o as XYZ);
         public XYZ PickPoint(string prompt) => PickPoint();
