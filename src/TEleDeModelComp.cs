@@ -564,6 +564,7 @@ namespace PrivoNia
       }
       // The report is overwritten, not appended. Do owns the writer: DoAJob writes into it, and it
       // is closed before the editor opens the file so the full text is on disk.
+      System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(sPath));
       m_streamWriter = new System.IO.StreamWriter(sPath, false);
       m_streamWriter.WriteLine("====================================================================\n");
       m_streamWriter.WriteLine("                       装配率计算书\n");

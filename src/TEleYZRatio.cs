@@ -78,6 +78,7 @@ namespace PrivoNia
                 fileName += "_结构预制率.txt";
             }
             // Opening with append set to false overwrites any earlier report of the same name.
+            Directory.CreateDirectory(Path.GetDirectoryName(fileName));
             m_streamWriter = new StreamWriter(fileName, false);
 
             //表头

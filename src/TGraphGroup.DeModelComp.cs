@@ -134,6 +134,7 @@ namespace PrivoNia
 
             // The report is overwritten on each run (append is false), so a later run for the same
             // part or project replaces the earlier report.
+            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(sFile));
             System.IO.StreamWriter streamWriter = new System.IO.StreamWriter(sFile, false);
             streamWriter.WriteLine("====================================================================\n");
             streamWriter.WriteLine("                       脱模计算书\n");

@@ -82,6 +82,7 @@ namespace PrivoNia
             
             // The false argument overwrites any earlier report at the same path instead of
             // appending.
+            Directory.CreateDirectory(Path.GetDirectoryName(fileFullName));
             StreamWriter streamWriter = new StreamWriter(fileFullName, false);
 
             streamWriter.WriteLine("====================================================================\n");

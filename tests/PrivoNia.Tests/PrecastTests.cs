@@ -1,0 +1,170 @@
+using System;
+using System.IO;
+using System.Linq;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.UI;
+using Xunit;
+using static PrivoNia.Tests.AddinHost;
+
+namespace PrivoNia.Tests
+{
+    /// <summary>A storey 标高 1 → 标高 2 of 4 columns, 2 beams, a wall and a slab, 6 m × 6 m.</summary>
+    public static class PrecastModel
+    {
+        public static AddinHost Build(string view = "标高 2")
+        {
+            var host = new AddinHost();
+            Document doc = host.Doc;
+            Level[] lv = host.All<Level>().OrderBy(l => l.Elevation).ToArray();
+            string lib = PrivoNia.TGsGlobal.Application.FamilyLibDir;
+            using (var t = new Transaction(doc, "model"))
+            {
+                t.Start();
+                foreach (string f in new[] { "预制柱/GS-预制柱", "预制梁/GS-预制梁", "预制墙/GS-无洞口预制墙内墙板", "叠合底板/GS-叠合底板" })
+                    Symbol(doc, lib + "/装配/" + f + ".rfa");
+                FamilySymbol col = Symbol(doc, lib + "/柱/混凝土/GS-矩形柱-混凝土.rfa"), beam = Symbol(doc, lib + "/框架/混凝土/GS-矩形框架-混凝土.rfa");
+                foreach (var p in new[] { Mm(0, 0), Mm(6000, 0), Mm(0, 6000), Mm(6000, 6000) })
+                {
+                    FamilyInstance c = doc.Create.NewFamilyInstance(p, col, lv[0], StructuralType.Column);
+                    c.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(lv[1].Id);
+                }
+                doc.Create.NewFamilyInstance(Line.CreateBound(Mm(0, 0, 3000), Mm(6000, 0, 3000)), beam, lv[1], StructuralType.Beam);
+                doc.Create.NewFamilyInstance(Line.CreateBound(Mm(0, 6000, 3000), Mm(6000, 6000, 3000)), beam, lv[1], StructuralType.Beam);
+                Wall w = Wall.Create(doc, Line.CreateBound(Mm(6000, 0), Mm(6000, 6000)), host.All<WallType>().First().Id, lv[0].Id, 3000 / 304.8, 0, false, true);
+                w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(lv[1].Id);
+                w.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
+                var profile = new CurveArray();
+                XYZ[] q = { Mm(0, 0, 3000), Mm(6000, 0, 3000), Mm(6000, 6000, 3000), Mm(0, 6000, 3000) };
+                for (int i = 0; i < 4; i++) profile.Append(Line.CreateBound(q[i], q[(i + 1) % 4]));
+                doc.Create.NewSlab(profile, lv[1], null, 0, true);
+                t.Commit();
+            }
+            doc.ActiveView = host.All<View>().First(v => v.Name == view);
+            return host;
+        }
+
+        static FamilySymbol Symbol(Document doc, string path)
+        {
+            doc.LoadFamily(path, out Family f);
+            var s = (FamilySymbol)doc.GetElement(f.GetFamilySymbolIds().First());
+            s.Activate();
+            return s;
+        }
+    }
+
+    public class PrecastTests
+    {
+        // Ids in PrecastModel: columns 49-52, beams 53-54, wall 55, slab 56.
+        static AddinHost Split(params string[] commands)
+        {
+            AddinHost host = PrecastModel.Build("{三维}");
+            var ids = new System.Collections.Generic.Dictionary<string, int> { { "TElePartCol", 49 }, { "TElePartBeam", 53 }, { "TElePartWall", 55 } };
+            foreach (string c in commands) Assert.Equal(Result.Succeeded, host.Run(c, new ElementId(ids[c])));
+            return host;
+        }
+
+        static FamilyInstance[] Parts(AddinHost host) => host.All<FamilyInstance>().Where(f => f.Category.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel).ToArray();
+
+        /// <summary>Answers the next modal dialog of type name `type` (also the runtime's own MessageBox) by ticking `tick` and clicking `button`.</summary>
+        static void Press(AddinHost host, Type type, string button, string tick = null)
+        {
+            var answers = (System.Collections.IDictionary)typeof(AddinHost).GetField("m_answers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(host);
+            answers[type] = new Action<System.Windows.Forms.Form>(f =>
+            {
+                var all = f.Controls.Cast<System.Windows.Forms.Control>().ToList();
+                if (tick != null) all.OfType<System.Windows.Forms.CheckBox>().First(c => c.Text == tick).Checked = true;
+                all.OfType<System.Windows.Forms.Button>().First(b => b.Text == button).PerformClick();
+            });
+        }
+
+        static Type MessageBoxForm => typeof(System.Windows.Forms.MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic);
+
+        [Theory]
+        [InlineData("TElePartCol", "预制柱")]
+        [InlineData("TElePartBeam", "预制梁")]
+        [InlineData("TElePartWall", "预制墙")]
+        public void SplitPlacesThePrecastPart(string command, string family)
+        {
+            AddinHost host = Split(command);
+            Assert.Contains(Parts(host), f => f.Symbol.Family.Name.Contains(family));
+        }
+
+        [Fact]
+        public void SplitTwiceLeavesOnePart()
+        {
+            AddinHost host = Split("TElePartCol", "TElePartCol");
+            Assert.Single(Parts(host));
+        }
+
+        [Theory]
+        [InlineData("TEleModColYZ", 49, BuiltInCategory.OST_StructuralColumnTags)]
+        [InlineData("TEleModWallYZ", 55, BuiltInCategory.OST_WallTags)]
+        [InlineData("TEleModBeamDL", 53, BuiltInCategory.OST_StructuralFramingTags)]
+        [InlineData("TEleModSlabDB", 56, BuiltInCategory.OST_FloorTags)]
+        public void NumberingTagsThePickedMember(string command, int id, BuiltInCategory tags)
+        {
+            AddinHost host = PrecastModel.Build("{三维}");
+            Assert.Equal(Result.Succeeded, host.Run(command, new ElementId(id)));
+            Assert.Contains(host.All<IndependentTag>(), t => t.Category.Id.IntegerValue == (int)tags);
+        }
+
+        [Fact]
+        public void DelPrecastDeletesThePickedPart()
+        {
+            AddinHost host = Split("TElePartCol", "TElePartBeam");
+            Assert.Equal(Result.Succeeded, host.Run("TEleDelPrecast", Parts(host).First(f => f.Symbol.Family.Name.Contains("预制柱")).Id));
+            Assert.Equal(new[] { "预制梁" }, Parts(host).Select(f => f.Symbol.Family.Name.Contains("预制梁") ? "预制梁" : f.Name));
+        }
+
+        [Theory]
+        [InlineData("TEleDeModelComp", "renvevel_脱模计算书.txt", "脱模总荷载")]
+        [InlineData("TEleLiftComp", "renvevel_吊装计算书.txt", "吊装")]
+        public void PartReportIsWrittenUnderRenvevel(string command, string file, string text)
+        {
+            AddinHost host = Split("TElePartCol", "TElePartWall");
+            Assert.Equal(Result.Succeeded, host.Run(command, Parts(host).Select(f => f.Id).ToList()));
+            string report = File.ReadAllText(Path.Combine("C:", "renvevel", file));
+            Assert.Contains(text, report);
+            Assert.Contains("GS-无洞口预制墙内墙板", report);
+        }
+
+        [Theory]
+        [InlineData("TEleZPRatio", "renvevel_结构装配率.txt")]
+        [InlineData("TEleYZRatio", "renvevel_结构预制率.txt")]
+        public void RatioReportCoversTheTickedStoreys(string command, string file)
+        {
+            AddinHost host = Split("TElePartCol", "TElePartWall");
+            Press(host, typeof(FormLayerCopy), "确定", "全选");
+            Assert.Equal(Result.Succeeded, host.Run(command));
+            Assert.Contains("标高", File.ReadAllText(Path.Combine("C:", "renvevel", file)));
+        }
+
+        [Fact]
+        public void LayoutChartTagsThePartsInThePlan()
+        {
+            AddinHost host = Split("TElePartCol", "TElePartWall");
+            host.Doc.ActiveView = host.All<View>().First(v => v.Name == "标高 2");
+            Press(host, MessageBoxForm, "OK");
+            int before = host.All<IndependentTag>().Count();
+            Assert.Equal(Result.Succeeded, host.Run("TEleLayoutChart"));
+            Assert.True(host.All<IndependentTag>().Count() > before, string.Join("|", host.Shown));
+        }
+
+        [Theory]
+        [InlineData("TEleSteelCol")]
+        [InlineData("TEleSteelBeam")]
+        [InlineData("TEleSteelSlab")]
+        [InlineData("TEleSteelStair")]
+        [InlineData("TEleSteelBayWindow")]
+        [InlineData("TEleCrashSteel")]
+        public void RebarCommandsRefuseWithoutTheModule(string command)
+        {
+            AddinHost host = Split("TElePartCol");
+            string message = "";
+            Assert.Equal(Result.Failed, host.Run(command, ref message, Parts(host)[0].Id));
+            Assert.Contains("加工图模块", message);
+            Assert.Empty(host.All<Autodesk.Revit.DB.Structure.Rebar>());
+        }
+    }
+}
