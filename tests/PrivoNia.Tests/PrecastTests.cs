@@ -78,8 +78,6 @@ namespace PrivoNia.Tests
             });
         }
 
-        static Type MessageBoxForm => typeof(System.Windows.Forms.MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic);
-
         [Theory]
         [InlineData("TElePartCol", "预制柱")]
         [InlineData("TElePartBeam", "预制梁")]
@@ -141,14 +139,13 @@ namespace PrivoNia.Tests
         }
 
         [Fact]
-        public void LayoutChartTagsThePartsInThePlan()
+        public void InputPreLibCopiesTheLibrarysEmbeddedParts()
         {
-            AddinHost host = Split("TElePartCol", "TElePartWall");
-            host.Doc.ActiveView = host.All<View>().First(v => v.Name == "标高 2");
-            Press(host, MessageBoxForm, "OK");
-            int before = host.All<IndependentTag>().Count();
-            Assert.Equal(Result.Succeeded, host.Run("TEleLayoutChart"));
-            Assert.True(host.All<IndependentTag>().Count() > before, string.Join("|", host.Shown));
+            AddinHost host = Split("TElePartCol");
+            ElementId part = Parts(host)[0].Id;
+            Press(host, typeof(FormSelectPrecastParts), "确定");
+            Assert.Equal(Result.Succeeded, host.Run("TEleInputPreLib", part));
+            Assert.Contains(Parts(host), f => f.Symbol.Family.Name == "GS-灌浆套筒");
         }
 
         [Theory]

@@ -65,7 +65,7 @@ namespace Autodesk.Revit.DB
         FormatOptions m_units = new FormatOptions();
         public FormatOptions GetUnitsFormatOptions() => m_units;
         public void SetUnitsFormatOptions(FormatOptions o) => m_units = o;
-        public override string FamilyName => "Linear Dimension Style";
+        public override string FamilyName => "线性尺寸标注样式";   // as in the Chinese Revit the add-in reads (TCanvasWin.GetGsDimStyle)
     }
     public class Dimension : Element
     {

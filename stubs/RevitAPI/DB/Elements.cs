@@ -244,9 +244,20 @@ namespace Autodesk.Revit.DB
                 var c = e.Clone(); c.UniqueId = Guid.NewGuid().ToString();
                 if (t != null && c.Location is LocationPoint lp) c.Location = new LocationPoint(t.OfPoint(lp.Point)) { Rotation = lp.Rotation };
                 else if (t != null && c.Location is LocationCurve lc) c.Location = new LocationCurve(lc.Curve.CreateTransformed(t));
+                if (src != dst) { c.m_typeId = CopyType(src, dst, e.GetTypeId()); c.LevelId = dst.ElementsOf<Level>().FirstOrDefault(l => l.Name == src.GetElement(e.LevelId)?.Name)?.Id ?? ElementId.InvalidElementId; c.m_hostId = ElementId.InvalidElementId; }
                 r.Add(dst.Add(c).Id);
             }
             return r;
+        }
+        // Between documents a copy brings its type (a symbol with its family) unless one of that name is there.
+        static ElementId CopyType(Document src, Document dst, ElementId id)
+        {
+            if (!(src.GetElement(id) is ElementType et)) return ElementId.InvalidElementId;
+            var same = dst.ElementsOf<ElementType>().FirstOrDefault(x => x.GetType() == et.GetType() && x.Name == et.Name && x.FamilyName == et.FamilyName);
+            if (same != null) return same.Id;
+            var c = (ElementType)et.Clone(); c.UniqueId = Guid.NewGuid().ToString();
+            if (et is FamilySymbol s) ((FamilySymbol)c).m_familyId = (dst.ElementsOf<Family>().FirstOrDefault(f => f.Name == s.Family.Name) ?? dst.Add((Family)s.Family.Clone())).Id;
+            return dst.Add(c).Id;
         }
     }
     public class CopyPasteOptions { }
