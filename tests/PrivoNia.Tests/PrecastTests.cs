@@ -44,6 +44,10 @@ namespace PrivoNia.Tests
             return host;
         }
 
+        /// <summary>The model's first column ("柱"), beam ("梁"), wall ("墙") or slab ("板").</summary>
+        public static ElementId Member(AddinHost host, string kind) => new FilteredElementCollector(host.Doc).WhereElementIsNotElementType().First(e =>
+            kind == "墙" ? e is Wall : kind == "板" ? e is Floor : e.Category?.Id.IntegerValue == (int)(kind == "柱" ? BuiltInCategory.OST_StructuralColumns : BuiltInCategory.OST_StructuralFraming)).Id;
+
         static FamilySymbol Symbol(Document doc, string path)
         {
             doc.LoadFamily(path, out Family f);
@@ -55,12 +59,10 @@ namespace PrivoNia.Tests
 
     public class PrecastTests
     {
-        // Ids in PrecastModel: columns 49-52, beams 53-54, wall 55, slab 56.
         static AddinHost Split(params string[] commands)
         {
             AddinHost host = PrecastModel.Build("{三维}");
-            var ids = new System.Collections.Generic.Dictionary<string, int> { { "TElePartCol", 49 }, { "TElePartBeam", 53 }, { "TElePartWall", 55 } };
-            foreach (string c in commands) Assert.Equal(Result.Succeeded, host.Run(c, new ElementId(ids[c])));
+            foreach (string c in commands) Assert.Equal(Result.Succeeded, host.Run(c, PrecastModel.Member(host, c == "TElePartCol" ? "柱" : c == "TElePartBeam" ? "梁" : "墙")));
             return host;
         }
 
@@ -96,14 +98,14 @@ namespace PrivoNia.Tests
         }
 
         [Theory]
-        [InlineData("TEleModColYZ", 49, BuiltInCategory.OST_StructuralColumnTags)]
-        [InlineData("TEleModWallYZ", 55, BuiltInCategory.OST_WallTags)]
-        [InlineData("TEleModBeamDL", 53, BuiltInCategory.OST_StructuralFramingTags)]
-        [InlineData("TEleModSlabDB", 56, BuiltInCategory.OST_FloorTags)]
-        public void NumberingTagsThePickedMember(string command, int id, BuiltInCategory tags)
+        [InlineData("TEleModColYZ", "柱", BuiltInCategory.OST_StructuralColumnTags)]
+        [InlineData("TEleModWallYZ", "墙", BuiltInCategory.OST_WallTags)]
+        [InlineData("TEleModBeamDL", "梁", BuiltInCategory.OST_StructuralFramingTags)]
+        [InlineData("TEleModSlabDB", "板", BuiltInCategory.OST_FloorTags)]
+        public void NumberingTagsThePickedMember(string command, string kind, BuiltInCategory tags)
         {
             AddinHost host = PrecastModel.Build("{三维}");
-            Assert.Equal(Result.Succeeded, host.Run(command, new ElementId(id)));
+            Assert.Equal(Result.Succeeded, host.Run(command, PrecastModel.Member(host, kind)));
             Assert.Contains(host.All<IndependentTag>(), t => t.Category.Id.IntegerValue == (int)tags);
         }
 

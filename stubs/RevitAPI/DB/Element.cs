@@ -111,7 +111,8 @@ namespace Autodesk.Revit.DB
 
     public class ElementType : Element
     {
-        public virtual string FamilyName => Category?.Name ?? "";
+        internal string m_familyName;   // system families with no category of their own (箭头)
+        public virtual string FamilyName => m_familyName ?? Category?.Name ?? "";
         public virtual ElementType Duplicate(string name)
         {
             if (Document.ElementsOf<ElementType>().Any(t => t.GetType() == GetType() && t.Name == name)) throw new Exceptions.ArgumentException("The name " + name + " is already in use.");
