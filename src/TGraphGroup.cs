@@ -76,10 +76,10 @@ namespace PrivoNia
 
                 else if (ele.GetType() == typeof(Autodesk.Revit.DB.Wall))
                 {
-                    // A wall starts out excluded. It is included only when its base constraint
-                    // resolves to a Level with pLevel's Id, or when pLevel is null. A base
-                    // constraint that does not resolve to a Level keeps the wall out, which
-                    // differs from the floor, column and beam branches.
+                    // A wall starts out excluded. It is included only when its top constraint
+                    // (its level, as in IsLayerGraph) resolves to a Level with pLevel's Id, or when
+                    // pLevel is null. A top constraint that does not resolve to a Level keeps the
+                    // wall out, which differs from the floor, column and beam branches.
                     bhas = false ;
 
                     if (pLevel == null) bhas = true;
@@ -87,7 +87,7 @@ namespace PrivoNia
                     {
                         TGsBasic.CloseHandleInput() ;
 
-                        para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
+                        para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_HEIGHT_TYPE);
 
                         if (para != null)
                         {
@@ -173,7 +173,7 @@ namespace PrivoNia
                         {
                             TGsBasic.CloseHandleInput();
 
-                            para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.FAMILY_BASE_LEVEL_PARAM);
+                            para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.FAMILY_TOP_LEVEL_PARAM);
 
                             if (para != null)
                             {
