@@ -40,5 +40,14 @@ namespace PrivoNia.Tests
             BoundingBoxXYZ b = floor.get_BoundingBox(null);
             Assert.Equal(6000, (b.Max.X - b.Min.X) * 304.8, 0);
         }
+
+        [Fact]
+        public void CornerSlabMakesTheFloorOfThePickedCorners()
+        {
+            AddinHost host = Bay(6000, 4000);
+            Assert.Equal(Result.Succeeded, host.Run("TEleCornerSlab", AddinHost.Mm(0, 0, 3000), AddinHost.Mm(4000, 0, 3000), AddinHost.Mm(4000, 3000, 3000), AddinHost.Mm(0, 3000, 3000)));
+            BoundingBoxXYZ b = host.All<Floor>().Single().get_BoundingBox(null);
+            Assert.Equal(new[] { 4000.0, 3000, 3000 }, new[] { b.Max.X - b.Min.X, b.Max.Y - b.Min.Y, b.Max.Z }.Select(v => System.Math.Round(v * 304.8)));
+        }
     }
 }
