@@ -49,5 +49,18 @@ namespace PrivoNia.Tests
             BoundingBoxXYZ b = host.All<Floor>().Single().get_BoundingBox(null);
             Assert.Equal(new[] { 4000.0, 3000, 3000 }, new[] { b.Max.X - b.Min.X, b.Max.Y - b.Min.Y, b.Max.Z }.Select(v => System.Math.Round(v * 304.8)));
         }
+
+        [Fact]
+        public void MakeStairReplacesTheStairwellSlab()
+        {
+            AddinHost host = Bay(2700, 6000);
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            host.Run("TEleAutoSlab", AddinHost.Mm(1350, 3000));
+            ElementId well = host.All<Floor>().Single().Id;
+            Assert.Equal(Result.Succeeded, host.Run("TEleMakeStair", AddinHost.Mm(200, 200)));
+            Assert.DoesNotContain(well, host.All<Floor>().Select(f => f.Id));
+            Assert.Equal(1, host.All<Autodesk.Revit.DB.Architecture.StairsRun>().Count());
+            Assert.Equal(2, host.All<Autodesk.Revit.DB.Architecture.StairsLanding>().Count());
+        }
     }
 }

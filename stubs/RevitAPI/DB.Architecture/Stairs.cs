@@ -48,7 +48,7 @@ namespace Autodesk.Revit.DB
         public StairsEditScope(Document doc, string name) : base(doc, name) { m_doc = doc; }
         public ElementId Start(ElementId baseLevelId, ElementId topLevelId)
         {
-            m_trans.Start();
+            Begin();
             var s = m_doc.Add(new Architecture.Stairs { LevelId = baseLevelId, Category = m_doc.Settings.Categories.get_Item(BuiltInCategory.OST_Stairs) });
             s.get_Parameter(BuiltInParameter.STAIRS_BASE_LEVEL_PARAM).Set(baseLevelId); s.AddParameter(new InternalDefinition("top", ParameterType.Integer), StorageType.ElementId, topLevelId); return s.Id;
         }

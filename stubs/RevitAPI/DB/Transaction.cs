@@ -40,12 +40,24 @@ namespace Autodesk.Revit.DB
         public void Dispose() { if (m_status == TransactionStatus.Started) RollBack(); }
     }
 
+    /// <summary>An edit mode, like a transaction group: started outside transactions, the changes are made in transactions inside it.</summary>
     public class EditScope : IDisposable
     {
-        protected Transaction m_trans;
-        protected EditScope(Document doc, string name) { m_trans = new Transaction(doc, name); }
-        public TransactionStatus Commit(IFailuresPreprocessor p) { var o = m_trans.GetFailureHandlingOptions(); o.SetFailuresPreprocessor(p); return m_trans.Commit(); }
-        public void Dispose() => m_trans.Dispose();
+        readonly Document m_doc; readonly string m_name; Dictionary<int, Element> m_snapshot; int m_nextId;
+        protected EditScope(Document doc, string name) { m_doc = doc; m_name = name; }
+        public bool IsActive => m_snapshot != null;
+        protected void Begin()
+        {
+            if (m_doc.m_transaction != null) throw new Exceptions.ApplicationException("The edit scope cannot be started inside a transaction.");
+            m_snapshot = new Dictionary<int, Element>(m_doc.m_elements); m_nextId = m_doc.m_nextId;
+        }
+        public TransactionStatus Commit(IFailuresPreprocessor p)
+        {
+            if (!IsActive || m_doc.m_transaction != null) throw new Exceptions.ApplicationException("The edit scope is not active or a transaction is still open in it.");
+            if (p?.PreprocessFailures(new FailuresAccessor(m_name)) == FailureProcessingResult.ProceedWithRollBack) { Dispose(); return TransactionStatus.RolledBack; }
+            m_snapshot = null; return TransactionStatus.Committed;
+        }
+        public void Dispose() { if (IsActive) { m_doc.m_elements = m_snapshot; m_doc.m_nextId = m_nextId; m_snapshot = null; } }
     }
 
     public class FailureHandlingOptions
