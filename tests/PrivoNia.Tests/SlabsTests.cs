@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -30,15 +32,32 @@ namespace PrivoNia.Tests
             return host;
         }
 
-        [Fact]
-        public void AutoSlabFillsTheBayAroundThePoint()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void AutoSlabFillsTheBayThenAPickOnTheSlabSetsItsHeight(bool window)
         {
             AddinHost host = Bay(6000, 4000);
+            TSelectPointElement.m_selectMethod = window ? TSelectMethod.Rectangle : TSelectMethod.One;
+            object pick = window ? new Autodesk.Revit.UI.Selection.PickedBox(AddinHost.Mm(-500, -500), AddinHost.Mm(6500, 4500)) : (object)AddinHost.Mm(3000, 2000);
+            Assert.Equal(Result.Succeeded, host.Run("TEleAutoSlab", pick));
+            BoundingBoxXYZ b = host.All<Floor>().Single().get_BoundingBox(null);
+            Assert.Equal(new[] { 6000.0, 4000 }, new[] { b.Max.X - b.Min.X, b.Max.Y - b.Min.Y }.Select(v => System.Math.Round(v * 304.8)));
             TSelectPointElement.m_selectMethod = TSelectMethod.One;
-            Assert.Equal(Result.Succeeded, host.Run("TEleAutoSlab", AddinHost.Mm(3000, 2000)));
-            Floor floor = host.All<Floor>().Single();
-            BoundingBoxXYZ b = floor.get_BoundingBox(null);
-            Assert.Equal(6000, (b.Max.X - b.Min.X) * 304.8, 0);
+            System.Reflection.FieldInfo heigh = host.Addin.GetType("PrivoNia.TEleAutoSlab").GetField("m_fHeigh");
+            heigh.SetValue(null, -0.05f);
+            try { host.Run("TEleAutoSlab", AddinHost.Mm(3000, 2000)); }
+            finally { heigh.SetValue(null, 0f); }
+            Assert.Equal(-50, host.All<Floor>().Single().get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM).AsDouble() * 304.8, 3);
+        }
+
+        [Fact]
+        public void MakeStairOutsideAnySlabWarnsAndMakesNothing()
+        {
+            AddinHost host = Bay(2700, 6000);
+            Assert.Equal(Result.Succeeded, host.Run("TEleMakeStair", AddinHost.Mm(200, 200)));
+            Assert.Contains(host.Shown, s => s.StartsWith("MessageBoxForm"));
+            Assert.Empty(host.All<Autodesk.Revit.DB.Architecture.Stairs>());
         }
 
         [Fact]
@@ -59,8 +78,87 @@ namespace PrivoNia.Tests
             ElementId well = host.All<Floor>().Single().Id;
             Assert.Equal(Result.Succeeded, host.Run("TEleMakeStair", AddinHost.Mm(200, 200)));
             Assert.DoesNotContain(well, host.All<Floor>().Select(f => f.Id));
-            Assert.Equal(1, host.All<Autodesk.Revit.DB.Architecture.StairsRun>().Count());
+            Assert.Single(host.All<Autodesk.Revit.DB.Architecture.StairsRun>());
             Assert.Equal(2, host.All<Autodesk.Revit.DB.Architecture.StairsLanding>().Count());
+        }
+
+        static List<CFloat3DPoint> Room(float w, float h) => new List<CFloat3DPoint> { new CFloat3DPoint(0, 0, 0), new CFloat3DPoint(w, 0, 0), new CFloat3DPoint(w, h, 0), new CFloat3DPoint(0, h, 0) };
+
+        [Theory]
+        [InlineData(CStair.STAIR_TYPE_SINGLE, 6f, new[] { 3f }, new[] { 1.2f })]
+        [InlineData(CStair.STAIR_TYPE_SINGLE, 2.4f, new[] { 3f }, new[] { 0f })]
+        [InlineData(CStair.STAIR_TYPE_2, 6f, new[] { 1.5f, 1.5f }, new[] { 1.2f, 3.6f })]
+        public void StairInitSplitsTheFloorHeightIntoSpans(sbyte type, float edge, float[] heights, float[] starts)
+        {
+            var stair = new CStair { m_chType = type };
+            Assert.True(stair.Init(Room(edge, 2.7f), 0, false, 0.1f, 3f));
+            Assert.Equal(heights, stair.m_cStairSpans.Select(sp => sp.m_fHeight));
+            Assert.Equal(starts, stair.m_cStairSpans.Select(sp => (float)System.Math.Round(sp.m_fStartPos, 3)));
+        }
+
+        [Theory]
+        [InlineData(false, 0, 1, 3)]
+        [InlineData(false, 3, 0, 2)]
+        [InlineData(true, 0, 3, 1)]
+        [InlineData(true, 3, 2, 0)]
+        public void StairRoomCornersFollowTheWinding(bool clockWise, int no, int next, int prior)
+        {
+            var info = new SStairInfo { m_stairRoomCornerPts = Room(2.7f, 6f), m_bClockWise = clockWise };
+            Assert.Equal(next, info.GetNextNo(no));
+            Assert.Equal(prior, info.GetPriorNo(no));
+        }
+
+        [Theory]
+        [InlineData(false, CStair.STAIR_TYPE_SINGLE)]
+        [InlineData(true, CStair.STAIR_TYPE_2)]
+        public void StairInfoReadsBackWhatItWrites(bool clockWise, sbyte type)
+        {
+            var info = new SStairInfo { m_stairRoomCornerPts = Room(2.7f, 6f), m_bClockWise = clockWise, m_iStartNo = 2, m_fLayerHeigh = 3.6f };
+            info.m_gsStair.m_chType = type;
+            info.m_gsStair.Init(info.m_stairRoomCornerPts, 2, clockWise, 0.12f, 3.6f);
+            var back = new SStairInfo();
+            Assert.True(back.Read(new StreamReader(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(Text(info))))));
+            Assert.Equal(Text(info), Text(back));
+            Assert.Equal(info.m_gsStair.m_cStairSpans.Count, back.m_gsStair.m_cStairSpans.Count);
+            Assert.Equal(type, back.m_gsStair.m_chType);
+        }
+
+        static string Text(SStairInfo info)
+        {
+            var sw = new StreamWriter(new MemoryStream());
+            info.Write(sw); sw.Flush(); sw.BaseStream.Position = 0;
+            return new StreamReader(sw.BaseStream).ReadToEnd();
+        }
+
+        [Theory]
+        [InlineData(5f, 5f, 2.7f, true)]
+        [InlineData(0f, 0f, 3f, false)]
+        public void SameStairRoomMatchesAShiftedRoomOnly(float dx, float dy, float w, bool same)
+        {
+            var a = new SStairInfo { m_stairRoomCornerPts = Room(2.7f, 6f), m_iStartNo = 1 };
+            var b = new SStairInfo { m_stairRoomCornerPts = Room(w, 6f).Select(p => new CFloat3DPoint(p.x + dx, p.y + dy, 0)).ToList() };
+            int start = -1;
+            Assert.Equal(same, a.SameStairRoom(b, ref start));
+            if (same) Assert.Equal(1, start);
+        }
+
+        [Fact]
+        public void StairPolygonRules()
+        {
+            var stair = new CStair();
+            var pts = Room(2, 2);
+            pts.Insert(1, new CFloat3DPoint(1, 0, 0));
+            Assert.True(stair.CanFormSlab(ref pts));
+            Assert.Equal(4, pts.Count);
+            Assert.False(stair.PolygonClockWise(pts));
+            stair.PolygonChangeWise(ref pts);
+            Assert.True(stair.PolygonClockWise(pts));
+            var merged = new List<CFloat3DPoint>();
+            var right = Room(2, 2).Select(p => new CFloat3DPoint(p.x + 2, p.y, 0)).ToList();
+            Assert.True(stair.Merge2Slab(ref merged, Room(2, 2), right));
+            Assert.Equal(4, merged.Count);
+            Assert.Equal(16f, merged.Max(p => p.x) * merged.Max(p => p.y) * 2);
+            Assert.False(stair.Merge2Slab(ref merged, Room(2, 2), Room(2, 2).Select(p => new CFloat3DPoint(p.x + 5, p.y, 0)).ToList()));
         }
     }
 }
