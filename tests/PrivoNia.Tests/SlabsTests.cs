@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -10,7 +11,7 @@ namespace PrivoNia.Tests
     public class SlabsTests
     {
         /// <summary>A host with the view on 标高 2 and walls 标高 1 - 标高 2 round the bay (0,0)-(w,h) in mm.</summary>
-        static AddinHost Bay(double w, double h)
+        static AddinHost Bay(double w, double h, double split = 0)
         {
             var host = new AddinHost();
             Document doc = host.Doc;
@@ -24,6 +25,12 @@ namespace PrivoNia.Tests
                 for (int i = 0; i < 4; i++)
                 {
                     Wall wall = Wall.Create(doc, Line.CreateBound(pts[i], pts[(i + 1) % 4]), wt.Id, l1.Id, l2.Elevation - l1.Elevation, 0, false, true);
+                    wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l2.Id);
+                    wall.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
+                }
+                if (split > 0)
+                {
+                    Wall wall = Wall.Create(doc, Line.CreateBound(AddinHost.Mm(split, 0), AddinHost.Mm(split, h)), wt.Id, l1.Id, l2.Elevation - l1.Elevation, 0, false, true);
                     wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l2.Id);
                     wall.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
                 }
@@ -50,6 +57,18 @@ namespace PrivoNia.Tests
             finally { heigh.SetValue(null, 0f); }
             Assert.Equal(-50, host.All<Floor>().Single().get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM).AsDouble() * 304.8, 3);
         }
+
+        [Fact]
+        public void AutoSlabButtonFillsEveryBayOfTheStorey()
+        {
+            AddinHost host = Bay(6000, 4000, 2500);
+            Assert.Equal(Result.Succeeded, host.Run("TEleAutoSlab", (Action)(() => Click<FormParamSlab>("所有开间自动布现浇板"))));
+            Assert.Equal(new[] { 2500.0, 3500 }, host.All<Floor>().Select(f => f.get_BoundingBox(null)).Select(b => System.Math.Round((b.Max.X - b.Min.X) * 304.8)).OrderBy(v => v));
+        }
+
+        static void Click<T>(string text) where T : System.Windows.Forms.Form =>
+            System.Windows.Forms.Application.OpenForms.OfType<T>().Single().Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.Cast<System.Windows.Forms.Control>().Prepend(c))
+                .OfType<System.Windows.Forms.Button>().Single(b => b.Text == text).PerformClick();
 
         [Fact]
         public void MakeStairOutsideAnySlabWarnsAndMakesNothing()

@@ -21,10 +21,10 @@ namespace Autodesk.Revit.UI.Selection
         readonly Document m_doc; List<ElementId> m_ids = new List<ElementId>();
         internal Selection(Document doc) { m_doc = doc; }
         /// <summary>The user's next picks, filled by the host: an XYZ for a point, an ElementId, Element or Reference for an element,
-        /// a PickedBox for a box, an IList of ElementIds for several elements. An empty queue is the user pressing Esc.</summary>
+        /// a PickedBox for a box, an IList of ElementIds for several elements, an Action for the user working in a modeless window while the pick waits. An empty queue is the user pressing Esc.</summary>
         public static Queue<object> Picks { get; } = new Queue<object>();
         object Next() { if (Picks.Count == 0) throw new Exceptions.OperationCanceledException("The user aborted the pick operation."); return Picks.Dequeue(); }
-        T Next<T>(System.Func<object, T> conv) where T : class { while (true) { var r = conv(Next()); if (r != null) return r; } }
+        T Next<T>(System.Func<object, T> conv) where T : class { while (true) { var o = Next(); if (o is System.Action a) { a(); continue; } var r = conv(o); if (r != null) return r; } }
         Reference Ref(object o) => o is Reference r ? r : o is ElementId id ? new Reference(id) : o is Element e ? new Reference(e.Id) : null;
         bool Allowed(Reference r, ISelectionFilter f) { var e = m_doc.GetElement(r); return e != null && (f == null || f.AllowElement(e) && f.AllowReference(r, null)); }
 
