@@ -71,6 +71,47 @@ namespace PrivoNia.Tests
                 .OfType<System.Windows.Forms.Button>().Single(b => b.Text == text).PerformClick();
 
         [Fact]
+        public void MakeStairRepeatsOnTheSameModelFloorScaledByItsHeight()
+        {
+            AddinHost host = Bay(2700, 6000);
+            Document doc = host.Doc;
+            Level l2 = host.All<Level>().First(l => l.Name == "标高 2"), l3;
+            ViewPlan v3;
+            WallType wt = host.All<WallType>().First();
+            using (var t = new Transaction(doc, "storey 3"))
+            {
+                t.Start();
+                l3 = Level.Create(doc, 7500 / 304.8);
+                l3.Name = "标高 3";
+                v3 = ViewPlan.Create(doc, host.All<ViewFamilyType>().First(f => f.ViewFamily == ViewFamily.StructuralPlan).Id, l3.Id);
+                foreach (Wall w in host.All<Wall>().ToList())
+                {
+                    Wall wall = Wall.Create(doc, ((LocationCurve)w.Location).Curve, wt.Id, l2.Id, 4500 / 304.8, 0, false, true);
+                    wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l3.Id);
+                    wall.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
+                }
+                t.Commit();
+            }
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            View v2 = doc.ActiveView;
+            host.Run("TEleAutoSlab", AddinHost.Mm(1350, 3000));
+            doc.ActiveView = v3;
+            host.Run("TEleAutoSlab", AddinHost.Mm(1350, 3000));
+            using (var t = new Transaction(doc, "same model"))
+            {
+                t.Start();
+                l3.GetParameters("同时修改")[0].Set("是");
+                t.Commit();
+            }
+            doc.ActiveView = v2;
+            TElement.m_bMultiLayer = true;
+            try { Assert.Equal(Result.Succeeded, host.Run("TEleMakeStair", AddinHost.Mm(2500, 200))); }
+            finally { TElement.m_bMultiLayer = false; }
+            Assert.Empty(host.All<Floor>());
+            Assert.Equal(new[] { 300.0, 3000, 300, 4500 }, host.All<Autodesk.Revit.DB.Architecture.StairsLanding>().Select(l => Math.Round(l.BaseElevation * 304.8)));
+        }
+
+        [Fact]
         public void MakeStairOutsideAnySlabWarnsAndMakesNothing()
         {
             AddinHost host = Bay(2700, 6000);

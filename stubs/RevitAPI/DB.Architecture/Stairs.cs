@@ -34,8 +34,10 @@ namespace Autodesk.Revit.DB.Architecture
     public class StairsLanding : Element
     {
         internal CurveLoop m_loop;
+        /// <summary>Height of the landing's top above the stairs' base.</summary>
+        public double BaseElevation { get; set; }
         public static StairsLanding CreateSketchedLanding(Document doc, ElementId stairsId, CurveLoop loop, double baseElevation)
-            => doc.Add(new StairsLanding { m_hostId = stairsId, m_loop = loop });
+            => doc.Add(new StairsLanding { m_hostId = stairsId, m_loop = loop, BaseElevation = baseElevation });
         internal override BoundingBoxXYZ Extent() => BoundingBoxXYZ.Of(m_loop.SelectMany(c => c.Tessellate()));
     }
     public class Room : SpatialElement { }
