@@ -8,35 +8,36 @@ using Xunit;
 
 namespace PrivoNia.Tests
 {
-    public class SlabsTests
+    public class SlabsTests : IDisposable
     {
-        /// <summary>A host with the view on 标高 2 and walls 标高 1 - 标高 2 round the bay (0,0)-(w,h) in mm.</summary>
+        public void Dispose() => TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle;
+
+        /// <summary>A host with the view on 标高 2 and walls 标高 1 - 标高 2 round the bay (0,0)-(w,h) in mm, split at x = split.</summary>
         static AddinHost Bay(double w, double h, double split = 0)
         {
             var host = new AddinHost();
-            Document doc = host.Doc;
-            Level l1 = host.All<Level>().First(l => l.Name == "标高 1"), l2 = host.All<Level>().First(l => l.Name == "标高 2");
-            doc.ActiveView = host.All<ViewPlan>().First(v => v.GenLevel?.Id == l2.Id);
-            WallType wt = host.All<WallType>().First();
+            Level l2 = host.All<Level>().First(l => l.Name == "标高 2");
+            host.Doc.ActiveView = host.All<ViewPlan>().First(v => v.GenLevel?.Id == l2.Id);
             var pts = new[] { AddinHost.Mm(0, 0), AddinHost.Mm(w, 0), AddinHost.Mm(w, h), AddinHost.Mm(0, h) };
-            using (var t = new Transaction(doc, "bay"))
+            var lines = Enumerable.Range(0, 4).Select(i => (Curve)Line.CreateBound(pts[i], pts[(i + 1) % 4])).ToList();
+            if (split > 0) lines.Add(Line.CreateBound(AddinHost.Mm(split, 0), AddinHost.Mm(split, h)));
+            Walls(host, host.All<Level>().First(l => l.Name == "标高 1"), l2, lines);
+            return host;
+        }
+
+        static void Walls(AddinHost host, Level bottom, Level top, IEnumerable<Curve> lines)
+        {
+            using (var t = new Transaction(host.Doc, "walls"))
             {
                 t.Start();
-                for (int i = 0; i < 4; i++)
+                foreach (Curve c in lines)
                 {
-                    Wall wall = Wall.Create(doc, Line.CreateBound(pts[i], pts[(i + 1) % 4]), wt.Id, l1.Id, l2.Elevation - l1.Elevation, 0, false, true);
-                    wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l2.Id);
-                    wall.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
-                }
-                if (split > 0)
-                {
-                    Wall wall = Wall.Create(doc, Line.CreateBound(AddinHost.Mm(split, 0), AddinHost.Mm(split, h)), wt.Id, l1.Id, l2.Elevation - l1.Elevation, 0, false, true);
-                    wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l2.Id);
+                    Wall wall = Wall.Create(host.Doc, c, host.All<WallType>().First().Id, bottom.Id, top.Elevation - bottom.Elevation, 0, false, true);
+                    wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(top.Id);
                     wall.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
                 }
                 t.Commit();
             }
-            return host;
         }
 
         [Theory]
@@ -77,21 +78,15 @@ namespace PrivoNia.Tests
             Document doc = host.Doc;
             Level l2 = host.All<Level>().First(l => l.Name == "标高 2"), l3;
             ViewPlan v3;
-            WallType wt = host.All<WallType>().First();
             using (var t = new Transaction(doc, "storey 3"))
             {
                 t.Start();
                 l3 = Level.Create(doc, 7500 / 304.8);
                 l3.Name = "标高 3";
                 v3 = ViewPlan.Create(doc, host.All<ViewFamilyType>().First(f => f.ViewFamily == ViewFamily.StructuralPlan).Id, l3.Id);
-                foreach (Wall w in host.All<Wall>().ToList())
-                {
-                    Wall wall = Wall.Create(doc, ((LocationCurve)w.Location).Curve, wt.Id, l2.Id, 4500 / 304.8, 0, false, true);
-                    wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l3.Id);
-                    wall.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
-                }
                 t.Commit();
             }
+            Walls(host, l2, l3, host.All<Wall>().Select(w => ((LocationCurve)w.Location).Curve).ToList());
             TSelectPointElement.m_selectMethod = TSelectMethod.One;
             View v2 = doc.ActiveView;
             host.Run("TEleAutoSlab", AddinHost.Mm(1350, 3000));
@@ -217,7 +212,7 @@ namespace PrivoNia.Tests
             var right = Room(2, 2).Select(p => new CFloat3DPoint(p.x + 2, p.y, 0)).ToList();
             Assert.True(stair.Merge2Slab(ref merged, Room(2, 2), right));
             Assert.Equal(4, merged.Count);
-            Assert.Equal(16f, merged.Max(p => p.x) * merged.Max(p => p.y) * 2);
+            Assert.Equal(new[] { 0f, 4f, 0f, 2f }, new[] { merged.Min(p => p.x), merged.Max(p => p.x), merged.Min(p => p.y), merged.Max(p => p.y) });
             Assert.False(stair.Merge2Slab(ref merged, Room(2, 2), Room(2, 2).Select(p => new CFloat3DPoint(p.x + 5, p.y, 0)).ToList()));
         }
     }
