@@ -28,9 +28,13 @@ namespace Autodesk.Revit.UI
         /// <summary>The commands posted so far, in order.</summary>
         public static List<RevitCommandId> PostedCommands { get; } = new List<RevitCommandId>();
         public void PostCommand(RevitCommandId id) => PostedCommands.Add(id);
-        /// <summary>Revit's main window: a hidden form of this process, owner of the add-in's windows.</summary>
-        public IntPtr MainWindowHandle => MainWindow.Handle;
-        internal static readonly System.Windows.Forms.Form MainWindow = new System.Windows.Forms.Form { Text = "Autodesk Revit", ShowInTaskbar = false };
+        /// <summary>Revit's main window: a hidden form of this process, owner of the add-in's windows; none without a display.</summary>
+        public IntPtr MainWindowHandle => MainWindow;
+        static System.Windows.Forms.Form s_main;
+        internal static IntPtr MainWindow
+        {
+            get { try { return (s_main ?? (s_main = new System.Windows.Forms.Form { Text = "Autodesk Revit", ShowInTaskbar = false })).Handle; } catch (Exception) { return IntPtr.Zero; } }
+        }
     }
 
     public class RevitCommandId
