@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.UI;
+using Xunit;
+
+namespace PrivoNia.Tests
+{
+    public class GridsTests
+    {
+        static void SetText(Form f, string label, string value)
+        {
+            Control[] c = f.Controls.Cast<Control>().ToArray();
+            int i = Array.FindIndex(c, x => x is Label && x.Text == label);
+            c[i + 1].Text = value;
+        }
+
+        static void Ok(Form f) => f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "确定").PerformClick();
+
+        /// <summary>Types the path into the next file dialog and presses its Open button.</summary>
+        static void AnswerFile(AddinHost host, string path)
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            Type form = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic);
+            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", any).GetValue(host);
+            answers[form] = f =>
+            {
+                object d = form.GetField("owner", any).GetValue(f);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(d)).Text = path;
+                ((System.Windows.Forms.Button)typeof(FileDialog).GetField("openSaveButton", any).GetValue(d)).PerformClick();
+            };
+        }
+
+        [Fact]
+        public void ZJMakesNamedOrthogonalGrids()
+        {
+            var host = new AddinHost();
+            host.Answer<FormAxisInput>(f => { SetText(f, "开间(mm):", "2*6000"); SetText(f, "进深(mm):", "4500"); Ok(f); });
+            Assert.Equal(Result.Succeeded, host.Run("TEleZJ", AddinHost.Mm(1000, 2000)));
+            var grids = host.All<Grid>().ToDictionary(g => g.Name, g => ((Line)g.Curve));
+            Assert.Equal(new[] { "1", "2", "3", "A", "B" }, grids.Keys.OrderBy(n => n));
+            Assert.Equal(7000, grids["2"].GetEndPoint(0).X * 304.8, 1);
+            Assert.Equal(6500, grids["B"].GetEndPoint(0).Y * 304.8, 1);
+        }
+    
+
+        [Fact]
+        public void YHMakesRadialAndRingGrids()
+        {
+            var host = new AddinHost();
+            host.Answer<FormAxisInput>(f => { SetText(f, "进深(mm):", "2*3000"); SetText(f, "开间角度(度):", "2*45"); SetText(f, "起始角(度):", "30"); Ok(f); });
+            Assert.Equal(Result.Succeeded, host.Run("TEleYH", AddinHost.Mm(0, 0)));
+            var grids = host.All<Grid>().ToDictionary(g => g.Name, g => g.Curve);
+            Assert.Equal(new[] { "1", "2", "3", "A", "B", "C" }, grids.Keys.OrderBy(n => n));
+            XYZ p = grids["2"].GetEndPoint(0);
+            Assert.Equal(75, Math.Atan2(p.Y, p.X) * 180 / Math.PI, 1);
+            Assert.Equal(12000, ((Arc)grids["C"]).Radius * 304.8, 1);
+        }
+
+        [Fact]
+        public void GridFromTxtMakesOneGridPerLine()
+        {
+            var host = new AddinHost();
+            string file = Path.GetFullPath("axes.txt");
+            File.WriteAllText(file, "0,0,0,6,A\n6，0，6，6，B\nbad line\n0,0,12,0,\n1,1,9,9,A\n");
+            AnswerFile(host, file);
+            Assert.Equal(Result.Succeeded, host.Run("TEleGridFromTxt"));
+            var grids = host.All<Grid>().ToDictionary(g => g.Name, g => (Line)g.Curve);
+            Assert.Equal(new[] { "A", "B", "C" }, grids.Keys.OrderBy(n => n));
+            Assert.Equal(6000, grids["A"].GetEndPoint(0).Y * 304.8, 1);
+            Assert.Equal(12000, grids["C"].Length * 304.8, 1);
+            Assert.Equal(Result.Cancelled, host.Run("TEleGridFromTxt"));
+        }
+    }
+}
