@@ -35,6 +35,17 @@ namespace PrivoNia.Tests
             };
         }
 
+        /// <summary>Keeps the text of the next message box.</summary>
+        static List<string> Said(AddinHost host)
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            Type form = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+            var said = new List<string>();
+            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", any).GetValue(host);
+            answers[form] = f => said.Add((string)form.GetField("msgbox_text", any).GetValue(f));
+            return said;
+        }
+
         [Fact]
         public void ZJMakesNamedOrthogonalGrids()
         {
@@ -74,6 +85,31 @@ namespace PrivoNia.Tests
             Assert.Equal(6000, grids["A"].GetEndPoint(0).Y * 304.8, 1);
             Assert.Equal(12000, grids["C"].Length * 304.8, 1);
             Assert.Equal(Result.Cancelled, host.Run("TEleGridFromTxt"));
+        }
+    
+
+        /// <summary>A 2x1 bay orthogonal grid: lines 1,2,3 at x = 0, 6000, 12000 and A,B at y = 0, 6000.</summary>
+        static AddinHost Gridded()
+        {
+            var host = new AddinHost();
+            host.Answer<FormAxisInput>(f => { SetText(f, "开间(mm):", "2*6000"); SetText(f, "进深(mm):", "6000"); Ok(f); });
+            host.Run("TEleZJ", AddinHost.Mm(0, 0));
+            host.Shown.Clear();
+            host.Doc.ActiveView = host.All<ViewPlan>().First(v => v.Name == "标高 2");
+            return host;
+        }
+
+        [Fact]
+        public void AxisWallPlacesWallsAlongPickedAxes()
+        {
+            var host = Gridded();
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            string message = "";
+            var said = Said(host);
+            var r = host.Run("TEleAxisWall", ref message, AddinHost.Mm(3000, 0));
+            Assert.Equal("", message + string.Join(";", said));
+            Assert.Equal(Result.Succeeded, r);
+            Assert.Single(host.All<Wall>());
         }
     }
 }

@@ -70,6 +70,7 @@ namespace Autodesk.Revit.DB
     public class WallType : HostObjAttributes
     {
         public double Width => Thickness;
+        public override string FamilyName => "基本墙";
     }
     public class Wall : HostObject
     {
