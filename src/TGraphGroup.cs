@@ -76,8 +76,8 @@ namespace PrivoNia
 
                 else if (ele.GetType() == typeof(Autodesk.Revit.DB.Wall))
                 {
-                    // A wall starts out excluded. It is included only when its base constraint
-                    // resolves to a Level with pLevel's Id, or when pLevel is null. A base
+                    // A wall starts out excluded. It is included only when its top constraint
+                    // resolves to a Level with pLevel's Id, or when pLevel is null. A top
                     // constraint that does not resolve to a Level keeps the wall out, which
                     // differs from the floor, column and beam branches.
                     bhas = false ;
@@ -87,7 +87,7 @@ namespace PrivoNia
                     {
                         TGsBasic.CloseHandleInput() ;
 
-                        para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
+                        para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_HEIGHT_TYPE);
 
                         if (para != null)
                         {
@@ -173,7 +173,7 @@ namespace PrivoNia
                         {
                             TGsBasic.CloseHandleInput();
 
-                            para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.FAMILY_BASE_LEVEL_PARAM);
+                            para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.FAMILY_TOP_LEVEL_PARAM);
 
                             if (para != null)
                             {

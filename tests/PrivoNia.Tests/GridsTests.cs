@@ -46,6 +46,17 @@ namespace PrivoNia.Tests
             return said;
         }
 
+        /// <summary>Loads a family of the add-in's library into the document, as a project that already uses it.</summary>
+        static void LoadFamily(AddinHost host, string file)
+        {
+            using (var t = new Transaction(host.Doc, "载入族"))
+            {
+                t.Start();
+                host.Doc.LoadFamily(Path.Combine(Path.GetDirectoryName(host.Addin.Location), "FamilyLib", file));
+                t.Commit();
+            }
+        }
+
         [Fact]
         public void ZJMakesNamedOrthogonalGrids()
         {
@@ -110,6 +121,26 @@ namespace PrivoNia.Tests
             Assert.Equal("", message + string.Join(";", said));
             Assert.Equal(Result.Succeeded, r);
             Assert.Single(host.All<Wall>());
+        }
+    
+
+        [Fact]
+        public void ColumnsAtWindowedCrossingsThenBeamsBetweenThem()
+        {
+            var host = Gridded();
+            LoadFamily(host, "柱/混凝土/GS-矩形柱-混凝土.rfa");
+            LoadFamily(host, "框架/混凝土/GS-矩形框架-混凝土.rfa");
+            TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle;
+            var said = Said(host);
+            var row = new Autodesk.Revit.UI.Selection.PickedBox(AddinHost.Mm(-500, 5500), AddinHost.Mm(12500, 6500));
+            Assert.Equal(Result.Succeeded, host.Run("TEleRectColumn", row));
+            var cols = host.All<FamilyInstance>().Select(c => ((LocationPoint)c.Location).Point.X * 304.8).OrderBy(x => x);
+            Assert.Equal(new[] { 0.0, 6000, 12000 }, cols.Select(x => Math.Round(x)));
+            Assert.Equal(Result.Succeeded, host.Run("TEleAxisBeam", row));
+            var beams = host.All<FamilyInstance>().Where(b => b.Location is LocationCurve).Select(b => ((LocationCurve)b.Location).Curve)
+                .Select(c => Math.Round(c.GetEndPoint(0).X * 304.8) + "-" + Math.Round(c.GetEndPoint(1).X * 304.8) + "@" + Math.Round(c.GetEndPoint(0).Z * 304.8));
+            Assert.Equal(new[] { "0-6000@3000", "6000-12000@3000" }, beams.OrderBy(b => b));
+            Assert.Empty(said);
         }
     }
 }
