@@ -105,12 +105,13 @@ namespace PrivoNia
 
                     if (bhas)
                     { 
-                        // Only a WALL_KEY_REF_PARAM value of 1 produces a graph. Any other value,
-                        // or a missing parameter, leaves pGraph1 null and the wall is skipped.
+                        // Only a location line on the wall or core centreline (WALL_KEY_REF_PARAM 0
+                        // or 1) produces a graph. A face location line, or a missing parameter,
+                        // leaves pGraph1 null and the wall is skipped.
                         para = ((Autodesk.Revit.DB.Wall)ele).get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM);
                         if (para != null)
                         {
-                            if (para.AsInteger() == 1)
+                            if (para.AsInteger() <= 1)
                             {
                                 LocationCurve lc = ele.Location as LocationCurve;
                                 // A location curve that is a Line gives a straight wall. Any other

@@ -142,5 +142,27 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { "0-6000@3000", "6000-12000@3000" }, beams.OrderBy(b => b));
             Assert.Empty(said);
         }
+    
+
+        /// <summary>The grid with a 200 wall between 标高 1 and 标高 2 along A from 1 to 2.</summary>
+        static AddinHost Walled()
+        {
+            var host = Gridded();
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            host.Run("TEleAxisWall", AddinHost.Mm(3000, 0));
+            return host;
+        }
+
+        [Fact]
+        public void WallHoleOpensThePickedWall()
+        {
+            var host = Walled();
+            var said = Said(host);
+            Assert.Equal(Result.Succeeded, host.Run("TEleWallHole", AddinHost.Mm(2000, 0)));
+            Assert.Empty(said);
+            Opening o = host.All<Opening>().Single();
+            Assert.Equal(host.All<Wall>().Single().Id, o.Host.Id);
+            Assert.Equal("2500,0,500 3500,0,2500", string.Join(" ", o.BoundaryRect.Select(p => $"{p.X * 304.8:0},{p.Y * 304.8:0},{p.Z * 304.8:0}")));
+        }
     }
 }
