@@ -164,5 +164,20 @@ namespace PrivoNia.Tests
             Assert.Equal(host.All<Wall>().Single().Id, o.Host.Id);
             Assert.Equal("2500,0,500 3500,0,2500", string.Join(" ", o.BoundaryRect.Select(p => $"{p.X * 304.8:0},{p.Y * 304.8:0},{p.Z * 304.8:0}")));
         }
+    
+
+        [Fact]
+        public void LBeamSplitsTheWallAroundACouplingBeam()
+        {
+            var host = Walled();
+            var said = Said(host);
+            Assert.Equal(Result.Succeeded, host.Run("TEleLBeam", AddinHost.Mm(2000, 0)));
+            Assert.Empty(said);
+            Func<Curve, string> span = c => $"{c.GetEndPoint(0).X * 304.8:0}-{c.GetEndPoint(1).X * 304.8:0}";
+            Assert.Equal(new[] { "0-2500", "3500-6000" }, host.All<Wall>().Select(w => span(((LocationCurve)w.Location).Curve)).OrderBy(w => w));
+            FamilyInstance beam = host.All<FamilyInstance>().Single();
+            Assert.Equal("2500-3500", span(((LocationCurve)beam.Location).Curve));
+            Assert.Equal("200x2000", beam.Symbol.Name);
+        }
     }
 }
