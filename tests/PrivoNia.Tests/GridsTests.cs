@@ -179,5 +179,20 @@ namespace PrivoNia.Tests
             Assert.Equal("2500-3500", span(((LocationCurve)beam.Location).Curve));
             Assert.Equal("200x2000", beam.Symbol.Name);
         }
+    
+
+        [Theory]
+        [InlineData("TEleWall", "ID_StructuralWall")]
+        [InlineData("TEleBeam", "ID_Beam")]
+        [InlineData("TEleColumn", "ID_StructuralColumn")]
+        [InlineData("TEleSlab", "ID_StructuralFloor")]
+        [InlineData("TEleLine", "ID_ModelLine")]
+        [InlineData("TEleInsertDWG", "ID_32959")]
+        public void PostingCommandsPostTheHostTool(string button, string posted)
+        {
+            var host = new AddinHost();
+            Assert.Equal(Result.Succeeded, host.Run(button));
+            Assert.Equal(posted, UIApplication.PostedCommands.Single().Name);
+        }
     }
 }
