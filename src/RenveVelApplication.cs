@@ -60,6 +60,7 @@ namespace PrivoNia
         public Result OnStartup(UIControlledApplication application)
         {
             Assembly assembly = Assembly.GetExecutingAssembly();
+            m_hMainWnd = application.MainWindowHandle;
             TGsGlobal.Initialize(Path.GetDirectoryName(assembly.Location));
 
             application.CreateRibbonTab(m_sTabName);
@@ -84,12 +85,14 @@ namespace PrivoNia
             return Result.Succeeded;
         }
 
+        private static IntPtr m_hMainWnd = IntPtr.Zero;
+
         /// <summary>
         /// Revit主窗口句柄
         /// </summary>
         public static IntPtr GetRevitMainHandle()
         {
-            return Process.GetCurrentProcess().MainWindowHandle;
+            return m_hMainWnd;
         }
     }
 }

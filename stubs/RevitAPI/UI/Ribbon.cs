@@ -7,6 +7,7 @@ namespace Autodesk.Revit.UI
     {
         public UIControlledApplication(ApplicationServices.Application app) { ControlledApplication = app; }
         public ApplicationServices.Application ControlledApplication { get; }
+        public System.IntPtr MainWindowHandle => UIApplication.MainWindow.Handle;
         /// <summary>The ribbon: tab name to its panels, in the order made.</summary>
         public Dictionary<string, List<RibbonPanel>> Ribbon { get; } = new Dictionary<string, List<RibbonPanel>>();
         public void CreateRibbonTab(string name) { if (Ribbon.ContainsKey(name)) throw new Exceptions.ArgumentException("The tab " + name + " already exists."); Ribbon[name] = new List<RibbonPanel>(); }

@@ -28,6 +28,9 @@ namespace Autodesk.Revit.UI
         /// <summary>The commands posted so far, in order.</summary>
         public static List<RevitCommandId> PostedCommands { get; } = new List<RevitCommandId>();
         public void PostCommand(RevitCommandId id) => PostedCommands.Add(id);
+        /// <summary>Revit's main window: a hidden form of this process, owner of the add-in's windows.</summary>
+        public IntPtr MainWindowHandle => MainWindow.Handle;
+        internal static readonly System.Windows.Forms.Form MainWindow = new System.Windows.Forms.Form { Text = "Autodesk Revit", ShowInTaskbar = false };
     }
 
     public class RevitCommandId
