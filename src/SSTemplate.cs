@@ -626,9 +626,7 @@ namespace PrivoNia
                         // ".tpl" yields the name "Frame". The postfix length is taken from the
                         // field, so it must match the pattern used by GetFiles above.
                         string filename = fullname.Substring(0, fullname.Length - this.m_templateFilePostfix.Length);
-                        // Only a backslash is searched, so the name keeps any folder part if the
-                        // path uses forward slashes.
-                        int pos = filename.LastIndexOf('\\');
+                        int pos = filename.LastIndexOf(System.IO.Path.DirectorySeparatorChar);
                         if (pos >= 0)
                         {
                             filename = filename.Substring(pos + 1);

@@ -178,7 +178,11 @@ namespace Autodesk.Revit.DB
             m_doc = doc;
             foreach (BuiltInCategory b in Enum.GetValues(typeof(BuiltInCategory))) if (b != BuiltInCategory.INVALID) { var c = new Category(new ElementId(b), CategoryName(b)); m_byId[(int)b] = c; Insert(c.Name, c); }
         }
-        internal static string CategoryName(BuiltInCategory b) => System.Text.RegularExpressions.Regex.Replace(b.ToString().Substring(4), "(?<=[a-z])(?=[A-Z])", " ");
+        // the add-in finds its loaded families by the category names of the Chinese Revit
+        static readonly Dictionary<BuiltInCategory, string> s_zhNames = new Dictionary<BuiltInCategory, string> {
+            { BuiltInCategory.OST_StructuralFraming, "结构框架" }, { BuiltInCategory.OST_StructuralColumns, "结构柱" },
+            { BuiltInCategory.OST_GenericModel, "常规模型" }, { BuiltInCategory.OST_GenericAnnotation, "注释符号" } };
+        internal static string CategoryName(BuiltInCategory b) => s_zhNames.TryGetValue(b, out string n) ? n : System.Text.RegularExpressions.Regex.Replace(b.ToString().Substring(4), "(?<=[a-z])(?=[A-Z])", " ");
         public Category get_Item(BuiltInCategory b) => m_byId.TryGetValue((int)b, out Category c) ? c : null;
         [System.Runtime.CompilerServices.IndexerName("Items")] public Category this[BuiltInCategory b] => get_Item(b);
         public Category NewSubcategory(Category parent, string name)
