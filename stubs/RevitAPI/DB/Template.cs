@@ -20,7 +20,7 @@ namespace Autodesk.Revit.DB
             var tn = Type<TextNoteType>("3.5mm 仿宋", BuiltInCategory.OST_TextNotes); tn.get_Parameter(BuiltInParameter.TEXT_SIZE).Set(3.5 * mm); tn.get_Parameter(BuiltInParameter.TEXT_FONT).Set("仿宋");
             d.SetDefaultElementTypeId(ElementTypeGroup.TextNoteType, tn.Id);
             var ah = Type<ElementType>("对角线 3mm"); ah.m_familyName = "箭头";   // arrowhead, its style (TICK_MARK_STRIKE_THROUGH) shown as text
-            (ah.m_params["BIP:" + BuiltInParameter.TICK_MARK_STRIKE_THROUGH] = new Parameter(ah, new InternalDefinition(BuiltInParameter.TICK_MARK_STRIKE_THROUGH, UnitType.UT_Undefined), StorageType.String)).Set("对角线");
+            ah.get_Parameter(BuiltInParameter.TICK_MARK_STRIKE_THROUGH).Set("对角线");
             d.SetDefaultElementTypeId(ElementTypeGroup.LinearDimensionType, Type<DimensionType>("线性尺寸标注样式").Id);
             foreach (var s in new[] { "8 HPB300", "10 HRB400", "12 HRB400", "14 HRB400", "16 HRB400", "18 HRB400", "20 HRB400", "22 HRB400", "25 HRB400" })
                 Type<RebarBarType>(s, BuiltInCategory.OST_Rebar).BarDiameter = int.Parse(s.Split(' ')[0]) * mm;
