@@ -35,15 +35,30 @@ namespace PrivoNia.Tests
             };
         }
 
-        /// <summary>Keeps the text of the next message box.</summary>
+        static readonly Type s_msgBox = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+        static List<string> s_said;
+        static readonly HashSet<Form> s_seen = new HashSet<Form>();
+        static Timer s_timer;
+
+        static void Close(Form f)
+        {
+            if (s_seen.Add(f)) s_said.Add((string)s_msgBox.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+            f.DialogResult = DialogResult.Cancel;
+        }
+
+        /// <summary>Keeps the texts of the message boxes shown from now on and closes them, also inside another dialog's handlers.</summary>
         static List<string> Said(AddinHost host)
         {
-            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
-            Type form = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
-            var said = new List<string>();
-            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", any).GetValue(host);
-            answers[form] = f => said.Add((string)form.GetField("msgbox_text", any).GetValue(f));
-            return said;
+            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host);
+            Action<Form> close = null;
+            answers[s_msgBox] = close = f => { Close(f); answers[s_msgBox] = close; };
+            if (s_timer == null)
+            {
+                s_timer = new Timer { Interval = 50 };
+                s_timer.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType() == s_msgBox && f.Visible).ToList().ForEach(Close);
+                s_timer.Start();
+            }
+            return s_said = new List<string>();
         }
 
         /// <summary>Loads a family of the add-in's library into the document, as a project that already uses it.</summary>
@@ -193,6 +208,59 @@ namespace PrivoNia.Tests
             var host = new AddinHost();
             Assert.Equal(Result.Succeeded, host.Run(button));
             Assert.Equal(posted, UIApplication.PostedCommands.Single().Name);
+        }
+    
+
+        [Theory]
+        [InlineData("0")]
+        [InlineData("2*-6000")]
+        [InlineData("0*6000")]
+        [InlineData("6000m")]
+        public void AxisInputRefusesBadSpacings(string spacing)
+        {
+            var host = new AddinHost();
+            var said = Said(host);
+            host.Answer<FormAxisInput>(f => { SetText(f, "开间(mm):", spacing); Ok(f); });
+            Assert.Equal(Result.Succeeded, host.Run("TEleZJ", AddinHost.Mm(0, 0)));
+            Assert.Equal("轴线间距输入有误", said.Single());
+            Assert.Empty(host.All<Grid>());
+        }
+
+        [Theory]
+        [InlineData("A", "B")]
+        [InlineData("H", "J")]
+        [InlineData("1/A", "1/B")]
+        [InlineData("2/3", "2/4")]
+        [InlineData("9", "10")]
+        [InlineData("", null)]
+        public void NextAxisNoSkipsI(string no, string next) => Assert.Equal(next, new TZJMesh().GetNextAxisNo(no));
+
+        [Theory]
+        [InlineData("TEleAxisWall", "标高 1", "标高 1不能布置墙!")]
+        [InlineData("TEleAxisBeam", "标高 2", "当前截面尺寸表中没有截面，请先增加截面!")]
+        [InlineData("TEleRectColumn", "标高 2", "当前截面尺寸表中没有截面，请先增加截面!")]
+        public void PlacingRefusesWithoutStoreyOrSection(string button, string view, string refusal)
+        {
+            var host = Gridded();
+            host.Doc.ActiveView = host.All<ViewPlan>().First(v => v.Name == view);
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            var said = Said(host);
+            Assert.Equal(Result.Succeeded, host.Run(button, AddinHost.Mm(0, 0)));
+            Assert.Equal(refusal, said.Single());
+            Assert.Empty(host.All<Wall>());
+            Assert.Empty(host.All<FamilyInstance>());
+        }
+
+        [Fact]
+        public void PlanCommandIn3DAsksForTheStorey()
+        {
+            var host = Gridded();
+            host.Doc.ActiveView = host.All<View3D>().Single();
+            host.Answer<FormSelectJianLayer>(f => { f.Controls.OfType<ListBox>().Single().SelectedItem = "标高 2"; f.DialogResult = DialogResult.OK; });
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            Assert.Equal(Result.Succeeded, host.Run("TEleAxisWall", AddinHost.Mm(3000, 6000)));
+            Assert.Equal("标高 2", host.Doc.ActiveView.Name);
+            Assert.Equal(6000, ((LocationCurve)host.All<Wall>().Single().Location).Curve.GetEndPoint(0).Y * 304.8, 1);
         }
     }
 }
