@@ -10,7 +10,7 @@ using Xunit;
 
 namespace PrivoNia.Tests
 {
-    public class GridsTests
+    public class GridsTests : IDisposable
     {
         static void SetText(Form f, string label, string value)
         {
@@ -36,29 +36,28 @@ namespace PrivoNia.Tests
         }
 
         static readonly Type s_msgBox = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
-        static List<string> s_said;
-        static readonly HashSet<Form> s_seen = new HashSet<Form>();
-        static Timer s_timer;
+        readonly List<string> m_said = new List<string>();
+        readonly HashSet<Form> m_seen = new HashSet<Form>();
+        Timer m_timer;
 
-        static void Close(Form f)
+        public void Dispose() => m_timer?.Dispose();
+
+        void Close(Form f)
         {
-            if (s_seen.Add(f)) s_said.Add((string)s_msgBox.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+            if (m_seen.Add(f)) m_said.Add((string)s_msgBox.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
             f.DialogResult = DialogResult.Cancel;
         }
 
-        /// <summary>Keeps the texts of the message boxes shown from now on and closes them, also inside another dialog's handlers.</summary>
-        static List<string> Said(AddinHost host)
+        /// <summary>Keeps the texts of the message boxes shown and closes them, also inside another dialog's handlers.</summary>
+        List<string> Said(AddinHost host)
         {
             var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host);
             Action<Form> close = null;
             answers[s_msgBox] = close = f => { Close(f); answers[s_msgBox] = close; };
-            if (s_timer == null)
-            {
-                s_timer = new Timer { Interval = 50 };
-                s_timer.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType() == s_msgBox && f.Visible).ToList().ForEach(Close);
-                s_timer.Start();
-            }
-            return s_said = new List<string>();
+            m_timer = new Timer { Interval = 50 };
+            m_timer.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType() == s_msgBox && f.Visible).ToList().ForEach(Close);
+            m_timer.Start();
+            return m_said;
         }
 
         /// <summary>Loads a family of the add-in's library into the document, as a project that already uses it.</summary>
