@@ -261,5 +261,25 @@ namespace PrivoNia.Tests
             Assert.Equal("标高 2", host.Doc.ActiveView.Name);
             Assert.Equal(6000, ((LocationCurve)host.All<Wall>().Single().Location).Curve.GetEndPoint(0).Y * 304.8, 1);
         }
+    
+
+        [Fact]
+        public void AxisWallOnARingFollowsTheArcBetweenRadials()
+        {
+            var host = new AddinHost();
+            host.Answer<FormAxisInput>(f => { SetText(f, "进深(mm):", "3000"); SetText(f, "开间角度(度):", "2*45"); Ok(f); });
+            host.Run("TEleYH", AddinHost.Mm(0, 0));
+            host.Doc.ActiveView = host.All<ViewPlan>().First(v => v.Name == "标高 2");
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            var said = Said(host);
+            double c = Math.Cos(Math.PI / 8) * 6000, si = Math.Sin(Math.PI / 8) * 6000;
+            Assert.Equal(Result.Succeeded, host.Run("TEleAxisWall", AddinHost.Mm(c, si)));
+            Assert.Empty(said);
+            var arc = (Arc)((LocationCurve)host.All<Wall>().Single().Location).Curve;
+            host.Doc.SaveAs("/tmp/grids-arc.rvt");
+            Assert.Equal(6000, arc.Radius * 304.8, 1);
+            Assert.Equal(0, arc.GetEndPoint(0).Y * 304.8, 1);
+            Assert.Equal(6000 * Math.Sqrt(0.5), arc.GetEndPoint(1).X * 304.8, 1);
+        }
     }
 }
