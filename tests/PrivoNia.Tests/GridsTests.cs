@@ -281,5 +281,34 @@ namespace PrivoNia.Tests
             Assert.Equal(0, arc.GetEndPoint(0).Y * 304.8, 1);
             Assert.Equal(6000 * Math.Sqrt(0.5), arc.GetEndPoint(1).X * 304.8, 1);
         }
+    
+
+        [Fact]
+        public void MultiLayerRepeatsThePickOnStoreysOfTheSameModel()
+        {
+            var host = new AddinHost();
+            using (var t = new Transaction(host.Doc, "标高"))
+            {
+                t.Start();
+                Level l3 = Level.Create(host.Doc, 6000 / 304.8);
+                l3.Name = "标高 3";
+                ViewPlan.Create(host.Doc, host.All<ViewPlan>().First().GetTypeId(), l3.Id);
+                t.Commit();
+            }
+            host.Answer<FormAxisInput>(f => Ok(f));
+            host.Run("TEleZJ", AddinHost.Mm(0, 0));
+            using (var t = new Transaction(host.Doc, "同时修改"))
+            {
+                t.Start();
+                host.All<Level>().First(l => l.Name == "标高 3").LookupParameter("同时修改").Set("是");
+                t.Commit();
+            }
+            host.Doc.ActiveView = host.All<ViewPlan>().First(v => v.Name == "标高 2");
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            TElement.m_bMultiLayer = true;
+            try { Assert.Equal(Result.Succeeded, host.Run("TEleAxisWall", AddinHost.Mm(3000, 0))); }
+            finally { TElement.m_bMultiLayer = false; }
+            Assert.Equal(new[] { "标高 1", "标高 2" }, host.All<Wall>().Select(w => host.Doc.GetElement(w.LevelId).Name).OrderBy(n => n));
+        }
     }
 }
