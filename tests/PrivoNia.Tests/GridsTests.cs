@@ -310,5 +310,21 @@ namespace PrivoNia.Tests
             finally { TElement.m_bMultiLayer = false; }
             Assert.Equal(new[] { "标高 1", "标高 2" }, host.All<Wall>().Select(w => host.Doc.GetElement(w.LevelId).Name).OrderBy(n => n));
         }
+    
+
+        [Fact]
+        public void PointPicksPlaceAColumnWhereClickedAndABeamInTheClickedBay()
+        {
+            var host = Gridded();
+            LoadFamily(host, "柱/混凝土/GS-矩形柱-混凝土.rfa");
+            LoadFamily(host, "框架/混凝土/GS-矩形框架-混凝土.rfa");
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            Assert.Equal(Result.Succeeded, host.Run("TEleRectColumn", AddinHost.Mm(0, 6000), AddinHost.Mm(6000, 6000)));
+            Assert.Equal(Result.Succeeded, host.Run("TEleAxisBeam", AddinHost.Mm(3000, 6000), AddinHost.Mm(9000, 6000)));
+            var beams = host.All<FamilyInstance>().Where(b => b.Location is LocationCurve).Select(b => ((LocationCurve)b.Location).Curve)
+                .Select(c => $"{c.GetEndPoint(0).X * 304.8:0}-{c.GetEndPoint(1).X * 304.8:0}");
+            Assert.Equal(new[] { "0-6000", "6000-12000" }, beams.OrderBy(b => b));
+            Assert.Equal(2, host.All<FamilyInstance>().Count(c => c.Location is LocationPoint));
+        }
     }
 }
