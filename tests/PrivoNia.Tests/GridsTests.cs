@@ -167,12 +167,22 @@ namespace PrivoNia.Tests
             return host;
         }
 
-        [Fact]
-        public void WallHoleOpensThePickedWall()
+        /// <summary>The wall's pick: a point on it in plan, the wall itself in 3D.</summary>
+        static object PickWall(AddinHost host, bool in3D)
+        {
+            if (!in3D) return AddinHost.Mm(2000, 0);
+            host.Doc.ActiveView = host.All<View3D>().Single();
+            return host.All<Wall>().Single().Id;
+        }
+
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void WallHoleOpensThePickedWall(bool in3D)
         {
             var host = Walled();
             var said = Said(host);
-            Assert.Equal(Result.Succeeded, host.Run("TEleWallHole", AddinHost.Mm(2000, 0)));
+            Assert.Equal(Result.Succeeded, host.Run("TEleWallHole", PickWall(host, in3D)));
             Assert.Empty(said);
             Opening o = host.All<Opening>().Single();
             Assert.Equal(host.All<Wall>().Single().Id, o.Host.Id);
@@ -180,12 +190,14 @@ namespace PrivoNia.Tests
         }
     
 
-        [Fact]
-        public void LBeamSplitsTheWallAroundACouplingBeam()
+        [Theory]
+        [InlineData(false)]
+        [InlineData(true)]
+        public void LBeamSplitsTheWallAroundACouplingBeam(bool in3D)
         {
             var host = Walled();
             var said = Said(host);
-            Assert.Equal(Result.Succeeded, host.Run("TEleLBeam", AddinHost.Mm(2000, 0)));
+            Assert.Equal(Result.Succeeded, host.Run("TEleLBeam", PickWall(host, in3D)));
             Assert.Empty(said);
             Func<Curve, string> span = c => $"{c.GetEndPoint(0).X * 304.8:0}-{c.GetEndPoint(1).X * 304.8:0}";
             Assert.Equal(new[] { "0-2500", "3500-6000" }, host.All<Wall>().Select(w => span(((LocationCurve)w.Location).Curve)).OrderBy(w => w));
