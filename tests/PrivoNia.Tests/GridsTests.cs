@@ -338,5 +338,23 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { "0-6000", "6000-12000" }, beams.OrderBy(b => b));
             Assert.Equal(2, host.All<FamilyInstance>().Count(c => c.Location is LocationPoint));
         }
+    
+
+        [Fact]
+        public void AddedSectionIsPlacedByTheNextPick()
+        {
+            var host = Gridded();
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            var said = Said(host);
+            host.Answer<FormSectionInput2>(f => f.Controls.Find("btnOk", true).Cast<System.Windows.Forms.Button>().Single().PerformClick());
+            Action add = () => System.Windows.Forms.Application.OpenForms.OfType<FormParamTable>().Single().Controls.Cast<Control>()
+                .SelectMany(c => c.Controls.OfType<System.Windows.Forms.Button>()).First(b => b.Text == "增加").PerformClick();
+            Assert.Equal(Result.Succeeded, host.Run("TEleAxisBeam", add, AddinHost.Mm(3000, 6000)));
+            Assert.Empty(said);
+            Assert.Contains("FormSectionInput2:截面输入", host.Shown);
+            FamilyInstance beam = host.All<FamilyInstance>().Single();
+            Assert.Equal("GS-矩形框架-混凝土 200x500", beam.Symbol.Family.Name + " " + beam.Symbol.Name);
+            Assert.Equal(6000, ((LocationCurve)beam.Location).Curve.Length * 304.8, 1);
+        }
     }
 }
