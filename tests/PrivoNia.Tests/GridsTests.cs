@@ -12,11 +12,12 @@ namespace PrivoNia.Tests
 {
     public class GridsTests : IDisposable
     {
+        /// <summary>Types the value into the box beside the label.</summary>
         static void SetText(Form f, string label, string value)
         {
-            Control[] c = f.Controls.Cast<Control>().ToArray();
-            int i = Array.FindIndex(c, x => x is Label && x.Text == label);
-            c[i + 1].Text = value;
+            Label l = f.Controls.Cast<Control>().Concat(f.Controls.Cast<Control>().SelectMany(c => c.Controls.Cast<Control>()))
+                .OfType<Label>().First(x => x.Text == label);
+            l.Parent.Controls[l.Parent.Controls.GetChildIndex(l) + 1].Text = value;
         }
 
         static void Ok(Form f) => f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "确定").PerformClick();
@@ -355,6 +356,36 @@ namespace PrivoNia.Tests
             FamilyInstance beam = host.All<FamilyInstance>().Single();
             Assert.Equal("GS-矩形框架-混凝土 200x500", beam.Symbol.Family.Name + " " + beam.Symbol.Name);
             Assert.Equal(6000, ((LocationCurve)beam.Location).Curve.Length * 304.8, 1);
+        }
+    
+
+        /// <summary>The user typing a value into the row of the modeless parameter window while the pick waits.</summary>
+        static Action Type<T>(string label, string value) where T : Form => () => SetText(System.Windows.Forms.Application.OpenForms.OfType<T>().Single(), label, value);
+
+        [Theory]
+        [InlineData("偏心(mm)", "100", "100 0 0")]
+        [InlineData("墙底左(下)端标高差(mm)", "500", "0 250 0")]
+        [InlineData("墙顶右(上)端标高差(mm)", "-300", "0 0 -150")]
+        public void WallParametersInMmShiftTheWall(string label, string value, string yBaseTop)
+        {
+            var host = Gridded();
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            Assert.Equal(Result.Succeeded, host.Run("TEleAxisWall", Type<FormParamWall>(label, value), AddinHost.Mm(3000, 0), Type<FormParamWall>(label, "0")));
+            Wall w = host.All<Wall>().Single();
+            var c = ((LocationCurve)w.Location).Curve;
+            Assert.Equal(yBaseTop, $"{c.GetEndPoint(0).Y * 304.8:0} {w.get_Parameter(BuiltInParameter.WALL_BASE_OFFSET).AsDouble() * 304.8:0} {w.get_Parameter(BuiltInParameter.WALL_TOP_OFFSET).AsDouble() * 304.8:0}");
+        }
+    
+
+        [Fact]
+        public void ColumnOffsetInMmMovesTheColumn()
+        {
+            var host = Gridded();
+            LoadFamily(host, "柱/混凝土/GS-矩形柱-混凝土.rfa");
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            Assert.Equal(Result.Succeeded, host.Run("TEleRectColumn", Type<FormParamColumn>("X向偏心(mm)", "100"), AddinHost.Mm(6000, 0), Type<FormParamColumn>("X向偏心(mm)", "0")));
+            XYZ p = ((LocationPoint)host.All<FamilyInstance>().Single().Location).Point;
+            Assert.Equal("6100,0", $"{p.X * 304.8:0},{p.Y * 304.8:0}");
         }
     }
 }
