@@ -177,6 +177,66 @@ namespace PrivoNia
             return false;
         }
 
+        //按外包矩形布置叠合底板: 底板跨向为短边(bDirect时为长边), 两端各伸入支座fSupportWide, 板宽不超过族宽B, 板间距fPreDist;
+        //跨度超过族跨度H时不布置, 返回false(由另一方向再试)
+        public override bool PartPrecast(bool bDirect, float fSupportWide, float fPreDist, FamilySymbol familySymbol)
+        {
+            float fB = 0, fH = 0, fT = 0, fTw = 0;
+            if (m_pCornerpoint.Count < 3 || familySymbol == null || !TGsGlobal.States.GraphGroup.GetPreSlabSize(familySymbol, ref fB, ref fH, ref fT, ref fTw) || fB <= 0)
+                return false;
+            float x1 = float.MaxValue, y1 = float.MaxValue, x2 = float.MinValue, y2 = float.MinValue, z = float.MinValue;
+            foreach (TCoord3D c in m_pCornerpoint)
+            {
+                x1 = Math.Min(x1, c.x); y1 = Math.Min(y1, c.y); x2 = Math.Max(x2, c.x); y2 = Math.Max(y2, c.y); z = Math.Max(z, c.z);
+            }
+            bool bSpanX = (x2 - x1 < y2 - y1) != bDirect;    //跨向沿X
+            float fSpan = (bSpanX ? x2 - x1 : y2 - y1) + 2 * fSupportWide, fWide = bSpanX ? y2 - y1 : x2 - x1;
+            if (fSpan > fH + 0.001f)
+                return false;
+            int n = Math.Max(1, (int)Math.Ceiling((fWide + fPreDist) / (fB + fPreDist) - 0.001));
+            float fW = (fWide - (n - 1) * fPreDist) / n;
+            if (fW <= 0)
+                return false;
+            Level pLevel = GetEleLevel();
+            Document doc = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document;
+            Parameter pThick = m_ele == null ? null : m_ele.get_Parameter(BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM);
+            double dz = 0;
+            TGsGlobal.States.GraphGroup.UserToDevice(z + fT, ref dz);      //底板顶面 = 板底 + 底板厚
+            dz -= pLevel.Elevation + (pThick == null ? 0 : pThick.AsDouble());
+            FamilySymbol pSymbol = TElePartSlab.m_CanMovefamilySymbol ?? familySymbol;
+            bool bOk = false;
+            for (int i = 0; i < n; i++)
+            {
+                float f = (bSpanX ? y1 : x1) + i * (fW + fPreDist) + 0.5f * fW, x = bSpanX ? 0.5f * (x1 + x2) : f, y = bSpanX ? f : 0.5f * (y1 + y2);
+                if (!OnGraph(x, y))
+                    continue;
+                double dx = 0, dy = 0;
+                TGsGlobal.States.GraphGroup.UserToDevice(x, y, ref dx, ref dy);
+                FamilyInstance pPanel = doc.Create.NewFamilyInstance(new XYZ(dx, dy, 0), pSymbol, pLevel, Autodesk.Revit.DB.Structure.StructuralType.NonStructural);
+                if (pSymbol != familySymbol)
+                {
+                    TGsGlobal.States.GraphGroup.ModCanMovePrecastSlabParam(familySymbol, pPanel);
+                    TGsGlobal.States.GraphGroup.ModEleProperty(pPanel, "构件名称", familySymbol.Name);
+                    SetLength(pPanel, "B", fW);
+                    SetLength(pPanel, "H", fSpan);
+                }
+                Parameter pParam = pPanel.get_Parameter(BuiltInParameter.INSTANCE_ELEVATION_PARAM);
+                if (pParam != null)
+                    pParam.Set(dz);
+                if (bSpanX)      //族的跨向为局部Y
+                    ElementTransformUtils.RotateElement(doc, pPanel.Id, Line.CreateBound(new XYZ(dx, dy, 0), new XYZ(dx, dy, 1)), Math.PI / 2);
+                bOk = true;
+            }
+            return bOk;
+        }
+
+        private static void SetLength(Element pEle, string sName, float fm)
+        {
+            Parameter pParam = pEle.LookupParameter(sName);
+            if (pParam != null && !pParam.IsReadOnly)
+                pParam.Set(Utils.mToFeet(fm));
+        }
+
         #region 属性
         public override bool IsPropertySet(Element pEle)
         {

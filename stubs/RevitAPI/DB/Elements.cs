@@ -174,6 +174,7 @@ namespace Autodesk.Revit.DB
             var cat = s?.Category ?? s?.Family?.FamilyCategory;
             if (cat == null) cat = doc.Settings.Categories.get_Item(st == Structure.StructuralType.Column ? BuiltInCategory.OST_StructuralColumns : st == Structure.StructuralType.Beam ? BuiltInCategory.OST_StructuralFraming : view != null ? BuiltInCategory.OST_DetailComponents : BuiltInCategory.OST_GenericModel);
             var fi = doc.Add(new FamilyInstance { Location = loc, m_typeId = s?.Id ?? ElementId.InvalidElementId, StructuralType = st, Category = cat, Name = s?.Name ?? "" });
+            if (s?.Family != null) foreach (var kv in s.Family.m_params.Where(kv => kv.Value.m_get == null && !kv.Key.StartsWith("BIP:"))) fi.m_params[kv.Key] = kv.Value.CopyTo(fi);   // the family's instance parameters, at their defaults
             fi.LevelId = level?.Id ?? view?.GenLevel?.Id ?? ElementId.InvalidElementId; fi.OwnerViewId = view?.Id ?? ElementId.InvalidElementId; fi.m_hostId = host?.Id ?? ElementId.InvalidElementId;
             return fi;
         }
