@@ -184,10 +184,10 @@ namespace PrivoNia
             float fB = 0, fH = 0, fT = 0, fTw = 0;
             if (m_pCornerpoint.Count < 3 || familySymbol == null || !TGsGlobal.States.GraphGroup.GetPreSlabSize(familySymbol, ref fB, ref fH, ref fT, ref fTw) || fB <= 0)
                 return false;
-            float x1 = float.MaxValue, y1 = float.MaxValue, x2 = float.MinValue, y2 = float.MinValue, z = float.MinValue;
+            float x1 = float.MaxValue, y1 = float.MaxValue, x2 = float.MinValue, y2 = float.MinValue;
             foreach (TCoord3D c in m_pCornerpoint)
             {
-                x1 = Math.Min(x1, c.x); y1 = Math.Min(y1, c.y); x2 = Math.Max(x2, c.x); y2 = Math.Max(y2, c.y); z = Math.Max(z, c.z);
+                x1 = Math.Min(x1, c.x); y1 = Math.Min(y1, c.y); x2 = Math.Max(x2, c.x); y2 = Math.Max(y2, c.y);
             }
             bool bSpanX = (x2 - x1 < y2 - y1) != bDirect;    //跨向沿X
             float fSpan = (bSpanX ? x2 - x1 : y2 - y1) + 2 * fSupportWide, fWide = bSpanX ? y2 - y1 : x2 - x1;
@@ -199,10 +199,11 @@ namespace PrivoNia
                 return false;
             Level pLevel = GetEleLevel();
             Document doc = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document;
-            Parameter pThick = m_ele == null ? null : m_ele.get_Parameter(BuiltInParameter.FLOOR_ATTR_THICKNESS_PARAM);
-            double dz = 0;
-            TGsGlobal.States.GraphGroup.UserToDevice(z + fT, ref dz);      //底板顶面 = 板底 + 底板厚
-            dz -= pLevel.Elevation + (pThick == null ? 0 : pThick.AsDouble());
+            Floor pFloor = m_ele as Floor;
+            CompoundStructure pStruct = pFloor == null || pFloor.FloorType == null ? null : pFloor.FloorType.GetCompoundStructure();
+            Parameter pOffset = m_ele == null ? null : m_ele.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM);
+            //底板顶面(相对标高) = 板顶 - 板厚 + 底板厚
+            double dz = (pOffset == null ? 0 : pOffset.AsDouble()) - (pStruct == null ? 0 : pStruct.GetWidth()) + Utils.mToFeet(fT);
             FamilySymbol pSymbol = TElePartSlab.m_CanMovefamilySymbol ?? familySymbol;
             bool bOk = false;
             for (int i = 0; i < n; i++)

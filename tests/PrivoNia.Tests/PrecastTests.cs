@@ -4,6 +4,7 @@ using System.Linq;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
 using Xunit;
 using static PrivoNia.Tests.AddinHost;
 
@@ -90,6 +91,33 @@ namespace PrivoNia.Tests
             Assert.Contains(Parts(host), f => f.Symbol.Family.Name.Contains(family));
         }
 
+        /// <summary>TElePartSlab on the model's 6 m × 6 m slab and a 3 m × 4 m slab beside it: panels (GS-叠合底板 2.4 m wide, 5.6 m span)
+        /// span the short side unless split the other way, reach the support width onto the supports and share the width less the gaps.</summary>
+        [Theory]
+        [InlineData(false, 2, 1.85, 3.02)]
+        [InlineData(true, 2, 1.35, 4.02)]
+        public void PartSlabLaysBottomPanelsAcrossTheSlab(bool bDirect, int count, double width, double span)
+        {
+            AddinHost host = PrecastModel.Build();
+            using (var t = new Transaction(host.Doc, "slab"))
+            {
+                t.Start();
+                var profile = new CurveArray();
+                XYZ[] q = { Mm(10000, 0, 3000), Mm(13000, 0, 3000), Mm(13000, 4000, 3000), Mm(10000, 4000, 3000) };
+                for (int i = 0; i < 4; i++) profile.Append(Line.CreateBound(q[i], q[(i + 1) % 4]));
+                host.Doc.Create.NewSlab(profile, host.All<Level>().First(l => l.Name == "标高 2"), null, 0, true);
+                t.Commit();
+            }
+            var direct = typeof(TGraph).Assembly.GetType("PrivoNia.TElePartSlab").GetField("m_bDirect");
+            direct.SetValue(null, bDirect);
+            Assert.Equal(Result.Succeeded, host.Run("TElePartSlab", new PickedBox(Mm(-1000, -1000), Mm(14000, 7000))));
+            direct.SetValue(null, false);
+            FamilyInstance[] panels = Parts(host).Where(f => f.Symbol.Family.Name.Contains("叠合底板")).ToArray();
+            Assert.Equal(count, panels.Length);
+            Assert.All(panels, p => Assert.Equal(width, Utils.FeetTom(p.LookupParameter("B").AsDouble()), 3));
+            Assert.All(panels, p => Assert.Equal(span, Utils.FeetTom(p.LookupParameter("H").AsDouble()), 3));
+        }
+
         [Fact]
         public void SplitTwiceLeavesOnePart()
         {
@@ -127,6 +155,7 @@ namespace PrivoNia.Tests
             string report = File.ReadAllText(Path.Combine("C:", "renvevel", file));
             Assert.Contains(text, report);
             Assert.Contains("GS-无洞口预制墙内墙板", report);
+            Assert.DoesNotContain("Infinity", report);
         }
 
         [Theory]

@@ -49,6 +49,7 @@ namespace Autodesk.Revit.DB
     {
         List<CompoundStructureLayer> m_layers = new List<CompoundStructureLayer>();
         public IList<CompoundStructureLayer> GetLayers() => m_layers.Select(l => new CompoundStructureLayer(l.Width, l.Function, l.MaterialId)).ToList();
+        public double GetWidth() => m_layers.Sum(l => l.Width);
         public void SetLayers(IList<CompoundStructureLayer> l) => m_layers = l.Select(x => new CompoundStructureLayer(x.Width, x.Function, x.MaterialId)).ToList();
         public bool IsValid(Document doc, out IDictionary<int, CompoundStructureError> errs, out IDictionary<int, int> twoLayers)
         {
