@@ -67,6 +67,26 @@ namespace PrivoNia.Tests
             return host;
         }
 
+        /// <summary>The model with a 3 m × 4 m slab beside the other on 标高 2, both split by TElePartSlab (in a window, in plan 标高 2).</summary>
+        static AddinHost Panels(bool bDirect = false)
+        {
+            AddinHost host = PrecastModel.Build();
+            using (var t = new Transaction(host.Doc, "slab"))
+            {
+                t.Start();
+                var profile = new CurveArray();
+                XYZ[] q = { Mm(10000, 0, 3000), Mm(13000, 0, 3000), Mm(13000, 4000, 3000), Mm(10000, 4000, 3000) };
+                for (int i = 0; i < 4; i++) profile.Append(Line.CreateBound(q[i], q[(i + 1) % 4]));
+                host.Doc.Create.NewSlab(profile, host.All<Level>().First(l => l.Name == "标高 2"), null, 0, true);
+                t.Commit();
+            }
+            var direct = typeof(TGraph).Assembly.GetType("PrivoNia.TElePartSlab").GetField("m_bDirect");
+            direct.SetValue(null, bDirect);
+            Assert.Equal(Result.Succeeded, host.Run("TElePartSlab", new PickedBox(Mm(-1000, -1000), Mm(14000, 7000))));
+            direct.SetValue(null, false);
+            return host;
+        }
+
         static FamilyInstance[] Parts(AddinHost host) => host.All<FamilyInstance>().Where(f => f.Category.Id.IntegerValue == (int)BuiltInCategory.OST_GenericModel).ToArray();
 
         /// <summary>Answers the next modal dialog of type name `type` (also the runtime's own MessageBox) by ticking `tick` and clicking `button`.</summary>
@@ -98,24 +118,22 @@ namespace PrivoNia.Tests
         [InlineData(true, 2, 1.35, 4.02)]
         public void PartSlabLaysBottomPanelsAcrossTheSlab(bool bDirect, int count, double width, double span)
         {
-            AddinHost host = PrecastModel.Build();
-            using (var t = new Transaction(host.Doc, "slab"))
-            {
-                t.Start();
-                var profile = new CurveArray();
-                XYZ[] q = { Mm(10000, 0, 3000), Mm(13000, 0, 3000), Mm(13000, 4000, 3000), Mm(10000, 4000, 3000) };
-                for (int i = 0; i < 4; i++) profile.Append(Line.CreateBound(q[i], q[(i + 1) % 4]));
-                host.Doc.Create.NewSlab(profile, host.All<Level>().First(l => l.Name == "标高 2"), null, 0, true);
-                t.Commit();
-            }
-            var direct = typeof(TGraph).Assembly.GetType("PrivoNia.TElePartSlab").GetField("m_bDirect");
-            direct.SetValue(null, bDirect);
-            Assert.Equal(Result.Succeeded, host.Run("TElePartSlab", new PickedBox(Mm(-1000, -1000), Mm(14000, 7000))));
-            direct.SetValue(null, false);
+            AddinHost host = Panels(bDirect);
             FamilyInstance[] panels = Parts(host).Where(f => f.Symbol.Family.Name.Contains("叠合底板")).ToArray();
             Assert.Equal(count, panels.Length);
             Assert.All(panels, p => Assert.Equal(width, Utils.FeetTom(p.LookupParameter("B").AsDouble()), 3));
             Assert.All(panels, p => Assert.Equal(span, Utils.FeetTom(p.LookupParameter("H").AsDouble()), 3));
+        }
+
+        [Fact]
+        public void LayoutChartDrawsTheStoreysParts()
+        {
+            AddinHost host = Panels();
+            var answers = (System.Collections.IDictionary)typeof(AddinHost).GetField("m_answers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(host);
+            answers[typeof(System.Windows.Forms.MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic)] = new Action<System.Windows.Forms.Form>(f => f.DialogResult = System.Windows.Forms.DialogResult.OK);
+            Assert.Equal(Result.Succeeded, host.Run("TEleLayoutChart"));
+            Assert.NotEmpty(host.All<DetailLine>());
+            Assert.All(host.All<DetailLine>(), l => Assert.IsType<GraphicsStyle>(l.LineStyle));
         }
 
         [Fact]

@@ -155,7 +155,9 @@ namespace Autodesk.Revit.DB
         internal Dictionary<GraphicsStyleType, int> m_weights = new Dictionary<GraphicsStyleType, int>();
         internal Dictionary<GraphicsStyleType, GraphicsStyle> m_styles = new Dictionary<GraphicsStyleType, GraphicsStyle>();
         public void SetLineWeight(int w, GraphicsStyleType t) => m_weights[t] = w;
-        public GraphicsStyle GetGraphicsStyle(GraphicsStyleType t) { if (!m_styles.TryGetValue(t, out GraphicsStyle g)) m_styles[t] = g = new GraphicsStyle { GraphicsStyleCategory = this, GraphicsStyleType = t, Name = Name }; return g; }
+        internal Document m_doc;
+        // a category's styles are elements of its document, made when first asked
+        public GraphicsStyle GetGraphicsStyle(GraphicsStyleType t) { if (!m_styles.TryGetValue(t, out GraphicsStyle g)) m_styles[t] = g = m_doc.Add(new GraphicsStyle { GraphicsStyleCategory = this, GraphicsStyleType = t, Name = Name, Category = this }); return g; }
     }
 
     public class CategoryNameMap : IEnumerable
@@ -177,7 +179,7 @@ namespace Autodesk.Revit.DB
         internal Categories(Document doc)
         {
             m_doc = doc;
-            foreach (BuiltInCategory b in Enum.GetValues(typeof(BuiltInCategory))) if (b != BuiltInCategory.INVALID) { var c = new Category(new ElementId(b), CategoryName(b)); m_byId[(int)b] = c; Insert(c.Name, c); }
+            foreach (BuiltInCategory b in Enum.GetValues(typeof(BuiltInCategory))) if (b != BuiltInCategory.INVALID) { var c = new Category(new ElementId(b), CategoryName(b)) { m_doc = doc }; m_byId[(int)b] = c; Insert(c.Name, c); }
         }
         // the add-in finds its loaded families by the category names of the Chinese Revit
         static readonly Dictionary<BuiltInCategory, string> s_zhNames = new Dictionary<BuiltInCategory, string> {
@@ -189,7 +191,7 @@ namespace Autodesk.Revit.DB
         public Category NewSubcategory(Category parent, string name)
         {
             if (parent.SubCategories.Contains(name)) throw new Exceptions.ArgumentException("The name " + name + " is already in use.");
-            var c = new Category(new ElementId(--m_doc.m_nextSubCat), name, parent); parent.SubCategories.Insert(name, c); m_byId[c.Id.IntegerValue] = c; return c;
+            var c = new Category(new ElementId(--m_doc.m_nextSubCat), name, parent) { m_doc = m_doc }; parent.SubCategories.Insert(name, c); m_byId[c.Id.IntegerValue] = c; return c;
         }
     }
 

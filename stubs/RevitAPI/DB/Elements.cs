@@ -203,8 +203,12 @@ namespace Autodesk.Revit.DB
         public Curve GeometryCurve { get => ((LocationCurve)Location).Curve; set => ((LocationCurve)Location).Curve = value; }
         public SketchPlane SketchPlane { get; set; }
         public Element LineStyle { get => Document.GetElement(m_typeId); set => m_typeId = value?.Id ?? ElementId.InvalidElementId; }
+        // a new curve takes the style of the Lines category
         internal static T Make<T>(Document doc, Curve c, SketchPlane sp, View v) where T : CurveElement, new()
-            => doc.Add(new T { Location = new LocationCurve(c), SketchPlane = sp, OwnerViewId = v?.Id ?? ElementId.InvalidElementId, LevelId = v?.GenLevel?.Id ?? sp?.LevelId ?? ElementId.InvalidElementId, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Lines) });
+        {
+            var lines = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Lines);
+            return doc.Add(new T { Location = new LocationCurve(c), SketchPlane = sp, OwnerViewId = v?.Id ?? ElementId.InvalidElementId, LevelId = v?.GenLevel?.Id ?? sp?.LevelId ?? ElementId.InvalidElementId, Category = lines, m_typeId = lines.GetGraphicsStyle(GraphicsStyleType.Projection).Id });
+        }
     }
     public class DetailCurve : CurveElement { }
     public class DetailLine : DetailCurve { }
