@@ -82,6 +82,7 @@ namespace PrivoNia.Tests
             }
             var direct = typeof(TGraph).Assembly.GetType("PrivoNia.TElePartSlab").GetField("m_bDirect");
             direct.SetValue(null, bDirect);
+            TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle;
             Assert.Equal(Result.Succeeded, host.Run("TElePartSlab", new PickedBox(Mm(-1000, -1000), Mm(14000, 7000))));
             direct.SetValue(null, false);
             return host;
