@@ -25,23 +25,55 @@ namespace PrivoNia.Tests
         /// <summary>Runs a button's Click handler (buttons on hidden tab pages refuse PerformClick).</summary>
         static void Click(Form f, string button) => Call(f, button + "_Click", null, EventArgs.Empty);
 
+        /// <summary>
+        /// Runs a command whose dialogs open message boxes while loading: message boxes are confirmed first,
+        /// then each dialog named in answers gets its action posted to its own queue, so dialogs it opens are answered too.
+        /// </summary>
+        static Result RunAnswering(AddinHost host, string command, Dictionary<string, Action<Form>> answers, List<string> said)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                List<Form> open = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList();
+                foreach (Form f in open.Where(f => f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None))
+                {
+                    said.Add(f.Text + ":" + f.GetType().GetField("msgbox_text", Any).GetValue(f));
+                    f.DialogResult = DialogResult.OK;
+                }
+                if (open.Any(f => f.GetType().Name == "MessageBoxForm")) return;
+                foreach (Form f in open)
+                    if (answers.TryGetValue(f.GetType().Name, out Action<Form> a)) { answers.Remove(f.GetType().Name); f.BeginInvoke(a, f); }
+            };
+            timer.Start();
+            string message = "";
+            try { return ((IExternalCommand)Activator.CreateInstance(host.Addin.GetType("PrivoNia." + command), true)).Execute(new ExternalCommandData(host.UiApp), ref message, new ElementSet()); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
         static IDictionary<string, string> Stored(AddinHost host, string guid) =>
             host.Doc.ProjectInformation.GetEntity(Schema.Lookup(new Guid(guid))).Get<IDictionary<string, string>>("GsParameters");
 
-        [Fact(Skip = "hangs: the dialog is left unanswered under the test timer (being looked into)")]
-        public void GenInformOkStoresTheQuakeTabInTheProject()
+        [Fact]
+        public void GenInformOkStoresTheQuakeParametersOfThePlaceChosenInFormQuake2016()
         {
             var host = new AddinHost();
-            host.Answer<TorneNoSapInf>(f =>
+            // the add-in's folder here: its quake database and a wave library with no records
+            File.Copy(Path.Combine(TGsGlobal.Application.AddinDir, "EarthquakeMotionData.db"), "EarthquakeMotionData.db");
+            byte[] head = new byte[58];
+            System.Text.Encoding.Unicode.GetBytes("RENVEVEL WAVE INFO FILE").CopyTo(head, 0);
+            File.WriteAllBytes("EqWave3DU.dat", head);
+            TGsGlobal.Application.AddinDir = Environment.CurrentDirectory;
+            var said = new List<string>();
+            var answers = new Dictionary<string, Action<Form>>
             {
-                Get<ComboBox>(f, "cmbNaf").SelectedIndex = 3;
-                Get<ComboBox>(f, "cmbNer").SelectedIndex = 1;
-                Get<TextBox>(f, "tbxPeriod").Text = "0.4";
-                Click(f, "btnOk");
-            });
-            Assert.Equal(Result.Succeeded, host.Run("TEleGenInform"));
+                ["TorneNoSapInf"] = f => { Click(f, "btnQuake2016"); Click(f, "btnOk"); },
+                ["FormQuake2016"] = q => { Get<ComboBox>(q, "cmbCity").SelectedItem = "唐山市"; Click(q, "btnOk"); },
+            };
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
             IDictionary<string, string> quake = Stored(host, QuakeSchema);
-            Assert.Equal(new[] { "8", "2", "0.4" }, new[] { quake["NAf"], quake["NEr"], quake["Period"] });
+            // 唐山市 of the shipped data: intensity 8 at 0.20g, group 2; frequent level, site class 2
+            Assert.Equal(new[] { "8", "2", "0.16", "0.4" }, new[] { quake["NAf"], quake["NEr"], quake["HornQuakeMaxValue"], quake["Period"] });
+            Assert.Empty(said);
         }
 
         [Fact]
@@ -111,17 +143,18 @@ namespace PrivoNia.Tests
             Assert.Equal(4500, host.All<Level>().Single(l => l.Name == "标高 2").Elevation * 304.8, 1);
         }
 
-        [Fact(Skip = "hangs: the dialog is left unanswered under the test timer (being looked into)")]
+        [Fact]
         public void HabitSettingOkWritesTheHabitIniInWindir()
         {
             var host = new AddinHost();
             Environment.SetEnvironmentVariable("WINDIR", Environment.CurrentDirectory);
-            File.WriteAllText("splot.ini", "[SHOWFONT]\r\nBEAMNUMBER=0.005\r\n");
-            host.Answer<FormHabitSetting>(f => Click(f, "btnOk"));
-            Assert.Equal(Result.Succeeded, host.Run("TEleHabitSetting"));
+            File.WriteAllText("splot.ini", "[SHOWFONT]\r\nBEAMNUMBER=0.005\r\n[DDWIDTH]\r\nSECT=0.5\r\nWIDTH=0.4\r\n[CDWIDTH]\r\nSECT=0.5\r\nWIDTH=0.4\r\n");
+            var said = new List<string>();
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleHabitSetting", new Dictionary<string, Action<Form>> { ["FormHabitSetting"] = f => Click(f, "btnOk") }, said));
+            Assert.Empty(said);
             string ini = File.ReadAllText("splot.ini");
             Assert.Contains("BEAMNUMBER=0.005", ini);
-            Assert.Contains("[DDWIDTH]", ini);
+            Assert.Contains("NUMCELL=", ini);
         }
 
         [Fact]
