@@ -39,7 +39,7 @@ namespace PrivoNia
             m_dgView.Columns[0].FillWeight = 20;
             m_dgView.SelectionChanged += delegate
             {
-                if (m_dgView.CurrentRow != null)
+                if (m_dgView.CurrentRow != null && m_paramTable != null)
                 {
                     m_paramTable.CurDataIndex = m_dgView.CurrentRow.Index;
                 }
