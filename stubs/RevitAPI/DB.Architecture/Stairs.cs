@@ -34,8 +34,10 @@ namespace Autodesk.Revit.DB.Architecture
     public class StairsLanding : Element
     {
         internal CurveLoop m_loop;
+        /// <summary>Height of the landing's top above the stairs' base.</summary>
+        public double BaseElevation { get; set; }
         public static StairsLanding CreateSketchedLanding(Document doc, ElementId stairsId, CurveLoop loop, double baseElevation)
-            => doc.Add(new StairsLanding { m_hostId = stairsId, m_loop = loop });
+            => doc.Add(new StairsLanding { m_hostId = stairsId, m_loop = loop, BaseElevation = baseElevation });
         internal override BoundingBoxXYZ Extent() => BoundingBoxXYZ.Of(m_loop.SelectMany(c => c.Tessellate()));
     }
     public class Room : SpatialElement { }
@@ -48,7 +50,7 @@ namespace Autodesk.Revit.DB
         public StairsEditScope(Document doc, string name) : base(doc, name) { m_doc = doc; }
         public ElementId Start(ElementId baseLevelId, ElementId topLevelId)
         {
-            m_trans.Start();
+            Begin();
             var s = m_doc.Add(new Architecture.Stairs { LevelId = baseLevelId, Category = m_doc.Settings.Categories.get_Item(BuiltInCategory.OST_Stairs) });
             s.get_Parameter(BuiltInParameter.STAIRS_BASE_LEVEL_PARAM).Set(baseLevelId); s.AddParameter(new InternalDefinition("top", ParameterType.Integer), StorageType.ElementId, topLevelId); return s.Id;
         }
