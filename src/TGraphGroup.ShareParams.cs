@@ -93,7 +93,7 @@ namespace PrivoNia
             return AddShareParamsToCategories("GS-编号", m_structCategories, defNames);
         }
 
-        //添加荷载共享参数(荷载1~荷载9)，标记类别决定构件类别，其它类别加到全部结构构件
+        //添加荷载共享参数(荷载1~荷载9，板加导荷模式)，标记类别决定构件类别，其它类别加到全部结构构件
         public Autodesk.Revit.UI.Result AddLoadShareParams(BuiltInCategory tagCategory)
         {
             BuiltInCategory[] categories;
@@ -110,7 +110,13 @@ namespace PrivoNia
             {
                 defNames[i] = "荷载" + (i + 1).ToString();
             }
-            return AddShareParamsToCategories("GS-荷载", categories, defNames);
+            Autodesk.Revit.UI.Result res = AddShareParamsToCategories("GS-荷载", categories, defNames);
+            //板另有导荷模式(TEleInputLoadType 写，荷载标记读)
+            if (res == Autodesk.Revit.UI.Result.Succeeded && categories.Contains(BuiltInCategory.OST_Floors))
+            {
+                res = AddShareParamsToCategories("GS-荷载", new BuiltInCategory[] { BuiltInCategory.OST_Floors }, new string[] { "导荷模式" });
+            }
+            return res;
         }
 
         //添加梁钢筋施工图共享参数

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using Autodesk.Revit.DB;
@@ -8,11 +9,30 @@ using Xunit;
 
 namespace PrivoNia.Tests
 {
-    public class LoadsTests
+    public class LoadsTests : IDisposable
     {
+        public void Dispose()
+        {
+            TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle;
+            DelFlags(true, true, true, true, true);
+            Static("TEleInputLoadType", "m_cLoadTypeStr", "双向导荷");
+        }
+
+        static void Static(string cls, string field, object value) => typeof(TGsGlobal).Assembly.GetType("PrivoNia." + cls).GetField(field).SetValue(null, value);
+
+        static void DelFlags(params bool[] on)
+        {
+            string[] kinds = { "Col", "Beam", "Wall", "Brick", "Slab" };
+            for (int i = 0; i < 5; i++) Static("TEleDelLoad", "m_bDel" + kinds[i] + "Load", on[i]);
+        }
+
         static AddinHost Host()
         {
             var host = new AddinHost();
+            // A new document: no load tables, no tag family of an earlier document.
+            for (int i = 0; i < 5; i++) TGsGlobal.GetLoadTable(i).Clear();
+            foreach (string c in new[] { "BeamLoad", "ColLoad", "WallLoad", "BrickLoad", "SlabLoad", "SlabDeadLive", "InputLoadType" })
+                Static("TEle" + c, "m_familySymbol", null);
             host.Doc.ActiveView = host.All<View>().First(v => v.Name == "标高 2");
             return host;
         }
@@ -61,6 +81,24 @@ namespace PrivoNia.Tests
 
         static string Loads(Element e) => string.Join(",", Enumerable.Range(1, 9).Select(i => e.LookupParameter("荷载" + i)?.AsString()).Where(s => !string.IsNullOrEmpty(s)));
 
+        static readonly string[] s_commands = { "TEleColLoad", "TEleBeamLoad", "TEleWallLoad", "TEleBrickLoad", "TEleSlabLoad" };
+        static readonly string[] s_loads = { "活总体XQ20L1500", "恒q10", "恒q5边号3", "恒q7", "活q2.5" };
+        static readonly int[] s_tables = { 1, 0, 2, 4, 3 };
+
+        /// <summary>Each member of the model gets its load through its command.</summary>
+        static void LoadAll(AddinHost host)
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                TGsGlobal.AddLoadToLoadList(s_tables[i], "x", s_loads[i]);
+                host.Run(s_commands[i], Box(-500, -500, 6500, 4500));
+            }
+        }
+
+        static void Click<T>(string text) where T : System.Windows.Forms.Form =>
+            System.Windows.Forms.Application.OpenForms.OfType<T>().Single().Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.Cast<System.Windows.Forms.Control>().Prepend(c))
+                .OfType<System.Windows.Forms.Button>().Single(b => b.Text == text).PerformClick();
+
         [Theory]
         [InlineData("TEleBeamLoad", 0, 1, "恒q10")]
         [InlineData("TEleColLoad", 1, 0, "活总体XQ20L1500")]
@@ -74,6 +112,61 @@ namespace PrivoNia.Tests
             TGsGlobal.AddLoadToLoadList(table, "x", load);
             Assert.Equal(Result.Succeeded, host.Run(command, Box(-500, -500, 6500, 4500)));
             Assert.Equal(model.Select((e, i) => i == member ? load : ""), model.Select(Loads));
+        }
+    
+        [Theory]
+        [InlineData("point")]
+        [InlineData("window")]
+        [InlineData("button")]
+        public void SlabDeadLivePutsDeadAndLiveOnTheSlabAndListsThem(string how)
+        {
+            var host = Host();
+            Element[] model = Model(host);
+            object pick = how == "point" ? AddinHost.Mm(3000, 2000) : how == "window" ? Box(-500, -500, 6500, 4500)
+                : (object)(Action)(() => Click<FormParamSlabDeadLive>("修改所有楼板恒活"));
+            if (how == "point") TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSlabDeadLive", pick));
+            Assert.Equal("恒q1.5,活q2", Loads(model[4]));
+            if (how != "button") Assert.Equal(new[] { "恒q1.5", "活q2" }, TGsGlobal.GetLoadTable(3).Select(r => r.sParameter));
+            Assert.Single(host.All<IndependentTag>());
+        }
+
+        [Theory]
+        [InlineData(true, true, true, true, true, ",,,,")]
+        [InlineData(false, false, false, true, false, "col,beam,wall,,slab")]
+        [InlineData(false, false, true, false, false, "col,beam,,brick,slab")]
+        [InlineData(true, true, false, false, true, ",,wall,brick,")]
+        public void DelLoadClearsTheTickedKindsInTheWindow(bool col, bool beam, bool wall, bool brick, bool slab, string left)
+        {
+            var host = Host();
+            Element[] model = Model(host);
+            LoadAll(host);
+            DelFlags(col, beam, wall, brick, slab);
+            Assert.Equal(Result.Succeeded, host.Run("TEleDelLoad", Box(-500, -500, 6500, 4500)));
+            string[] names = { "col", "beam", "wall", "brick", "slab" };
+            Assert.Equal(left, string.Join(",", model.Select((e, i) => Loads(e) == "" ? "" : names[i])));
+        }
+
+        [Fact]
+        public void DelLoadAtAPointClearsTheColumnBeforeTheBeamThere()
+        {
+            var host = Host();
+            Element[] model = Model(host);
+            LoadAll(host);
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            host.Run("TEleDelLoad", AddinHost.Mm(0, 0));
+            Assert.Equal(new[] { "", "恒q10" }, model.Take(2).Select(Loads));
+        }
+
+        [Fact]
+        public void InputLoadTypeSetsTheSlabsTransferMode()
+        {
+            var host = Host();
+            Element[] model = Model(host);
+            Static("TEleInputLoadType", "m_cLoadTypeStr", "长边导荷");
+            Assert.Equal(Result.Succeeded, host.Run("TEleInputLoadType", Box(-500, -500, 6500, 4500)));
+            Assert.Equal("长边导荷", model[4].LookupParameter("导荷模式").AsString());
+            Assert.Single(host.All<IndependentTag>());
         }
     }
 }

@@ -4,7 +4,7 @@ namespace Autodesk.Revit.DB
     public enum BuiltInCategory
     {
         INVALID = -1,
-        OST_DetailComponents = -2000100, OST_FloorTags = -2000101, OST_Floors = -2000102, OST_GenericAnnotation = -2000103,
+        OST_DetailComponents = -2000100, OST_FloorTags = -2005026, OST_Floors = -2000102, OST_GenericAnnotation = -2000103,
         OST_GenericModel = -2000104, OST_GenericModelTags = -2000105, OST_IOSCloudCallout = -2000106, OST_IOSDetailGroups = -2000107,
         OST_Levels = -2000108, OST_Lines = -2000109, OST_Materials = -2000110, OST_MultiCategoryTags = -2000111, OST_NormalRebar = -2000112,
         OST_Rebar = -2000113, OST_RebarTags = -2000114, OST_Sections = -2000115, OST_Stairs = -2000116, OST_StructConnectionTags = -2000117,
