@@ -106,11 +106,29 @@ namespace PrivoNia
         public static void AddLoadToLoadList(int type, string sLoadTypeName, string sParameter)
         {
             AddLoadToLoadList(GetLoadTable(type), sLoadTypeName, sParameter);
+            SaveLoadTable(type);
         }
 
         public static void DeleteLoadFromLoadList(int type, string sLoadTypeName, string sParameter)
         {
             GetLoadTable(type).RemoveAll(r => r.sLoadTypeName == sLoadTypeName && r.sParameter == sParameter);
+            SaveLoadTable(type);
+        }
+
+        /// <summary>
+        /// 荷载表存入文档(项目信息的扩展存储)，须在事务中
+        /// </summary>
+        private static void SaveLoadTable(int type)
+        {
+            TGeneralInform inform = States.m_cGeneralInform;
+            switch (type)
+            {
+                case 1: inform.SetColLoadSchemaData(); break;
+                case 2: inform.SetWallLoadSchemaData(); break;
+                case 3: inform.SetSlabLoadSchemaData(); break;
+                case 4: inform.SetBrickLoadSchemaData(); break;
+                default: inform.SetBeamLoadSchemaData(); break;
+            }
         }
 
         private static BuiltInCategory GetLoadCategory(int type)

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Collections.Generic;
+using ComboBox = System.Windows.Forms.ComboBox;
+using TextBox = System.Windows.Forms.TextBox;
+using Button = System.Windows.Forms.Button;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
@@ -90,7 +94,7 @@ namespace PrivoNia.Tests
         {
             for (int i = 0; i < 5; i++)
             {
-                TGsGlobal.AddLoadToLoadList(s_tables[i], "x", s_loads[i]);
+                TGsGlobal.AddLoadToLoadList(TGsGlobal.GetLoadTable(s_tables[i]), "x", s_loads[i]);
                 host.Run(s_commands[i], Box(-500, -500, 6500, 4500));
             }
         }
@@ -109,7 +113,7 @@ namespace PrivoNia.Tests
         {
             var host = Host();
             Element[] model = Model(host);
-            TGsGlobal.AddLoadToLoadList(table, "x", load);
+            TGsGlobal.AddLoadToLoadList(TGsGlobal.GetLoadTable(table), "x", load);
             Assert.Equal(Result.Succeeded, host.Run(command, Box(-500, -500, 6500, 4500)));
             Assert.Equal(model.Select((e, i) => i == member ? load : ""), model.Select(Loads));
         }
@@ -167,6 +171,25 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run("TEleInputLoadType", Box(-500, -500, 6500, 4500)));
             Assert.Equal("长边导荷", model[4].LookupParameter("导荷模式").AsString());
             Assert.Single(host.All<IndependentTag>());
+        }
+    
+        [Fact]
+        public void SlabLoadAddedInTheTableIsPlacedAndKeptInTheDocument()
+        {
+            var host = Host();
+            Element[] model = Model(host);
+            host.Answer<FormLoadInputOfFloor>(f =>
+            {
+                ComboBox[] boxes = f.Controls.OfType<ComboBox>().ToArray();
+                boxes[1].SelectedIndex = 1;
+                f.Controls.OfType<TextBox>().First().Text = "3.5";
+                f.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+            });
+            Assert.Equal(Result.Succeeded, host.Run("TEleSlabLoad", (Action)(() => Click<FormParamTable>("增加")), Box(-500, -500, 6500, 4500)));
+            Assert.Equal("活q3.5", Loads(model[4]));
+            var schema = Autodesk.Revit.DB.ExtensibleStorage.Schema.Lookup(new Guid("84DCE9A3-2357-46C5-AE6B-39BB20BF4AE7"));  // GSSlabLoadInform
+            IDictionary<string, string> stored = host.Doc.ProjectInformation.GetEntity(schema).Get<IDictionary<string, string>>("GsParameters");
+            Assert.Equal(new[] { "面均布力", "活q3.5" }, new[] { stored["荷载类型"], stored["荷载名称"] });
         }
     }
 }
