@@ -191,5 +191,65 @@ namespace PrivoNia.Tests
             IDictionary<string, string> stored = host.Doc.ProjectInformation.GetEntity(schema).Get<IDictionary<string, string>>("GsParameters");
             Assert.Equal(new[] { "面均布力", "活q3.5" }, new[] { stored["荷载类型"], stored["荷载名称"] });
         }
+    
+        [Theory]
+        [InlineData("Beam", "恒q10", "CFemUniForce", "恒q10")]
+        [InlineData("Column", "活总体XQ20L1500", "CFemConForce", "活总体XQ20L1500")]
+        [InlineData("Beam", "恒局部2M5L800", "CFemConMoment", "恒局部2M5L800")]
+        [InlineData("Wall", "恒q5边号2", "CFemUniForce", "恒q5边号2")]
+        [InlineData("Wall", "恒q5", "CFemPlainUniForce", "恒q5")]
+        [InlineData("Brick", "恒q7", "CFemUniForce", "恒q7")]
+        [InlineData("Slab", "活q2.5", "CFemPlainUniForce", "活q2.5")]
+        [InlineData("Beam", "恒", null, null)]
+        [InlineData("Beam", "荷q10", null, null)]
+        [InlineData("Slab", "恒Q3L200", null, null)]
+        public void LoadStringParsesToItsClassAndFormatsBack(string member, string text, string cls, string back)
+        {
+            new AddinHost();
+            var list = new TLinkedList<CFemLoad>();
+            bool ok = (bool)typeof(TGraphGroup).GetMethod("Form" + member + "LoadFromStr").Invoke(TGsGlobal.States.GraphGroup,
+                member == "Wall" ? new object[] { text, list, (sbyte)1 } : new object[] { text, list });
+            Assert.Equal(cls != null, ok);
+            Assert.Equal(cls, list.First?.Value.GetType().Name);
+            Assert.Equal(back, list.First?.Value.GetFamilySymabolName());
+        }
+
+        [Theory]
+        [InlineData("活局部1q3", 2, 1, "局部1")]
+        [InlineData("恒总体Yq3", 1, 5, "总体Y")]
+        [InlineData("恒12面q3", 1, 2, "局部2")]
+        [InlineData("活q3", 2, 6, "")]
+        [InlineData("风q3", -1, 6, "")]
+        public void CaseAndDirectionComeFromTheLoadText(string text, int caseNo, int coord, string dir)
+        {
+            new AddinHost();
+            TGeneralInform inform = TGsGlobal.States.m_cGeneralInform;
+            Assert.Equal(caseNo, inform.GetCaseNo(text));
+            var load = new CFemUniForce { m_chCoord = inform.GetchCoord(text) };
+            Assert.Equal(coord, load.m_chCoord);
+            Assert.Equal(dir, load.GetDirStr());
+        }
+
+        [Theory]
+        [InlineData("q12.5e2", 12.5f, 2)]
+        [InlineData("Q8", 8f, 0)]
+        public void UniformForceTableString(string data, float f, int edge)
+        {
+            CFemUniForce load = CFemUniForce.GetLoadFromTableString(6, 1, data);
+            Assert.Equal(new[] { f, edge }, new[] { load.m_fF, load.m_chEdgeNo });
+        }
+
+        [Theory]
+        [InlineData("均布力？集中力", "恒q1？活Q2L300", 2)]
+        [InlineData("均布力", "恒q1？活Q2L300", 0)]
+        [InlineData("", "", 0)]
+        public void StoredLoadTableReadsBackPairByPosition(string types, string names, int count)
+        {
+            var inform = new TGeneralInform();
+            Assert.True(inform.GetBeamLoadData(new Dictionary<string, string> { { "荷载类型", types }, { "荷载名称", names } }));
+            Assert.Equal(count, inform.szBeamLoadList.Count);
+            Dictionary<string, string> saved = inform.SaveBeamLoadData();
+            Assert.Equal(count == 0 ? new[] { "", "" } : new[] { types, names }, new[] { saved["荷载类型"], saved["荷载名称"] });
+        }
     }
 }
