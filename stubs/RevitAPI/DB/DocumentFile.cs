@@ -42,6 +42,7 @@ namespace Autodesk.Revit.DB
                 case FamilySymbol s: return s.m_familyId.ToString();
                 case Family f: return f.FamilyCategory?.Id.ToString() ?? "";
                 case Wall w: return D(w.m_height);
+                case Floor fl: return fl.m_profile == null ? "" : string.Join("|", fl.m_profile.m_list.Select(c => Loc(new LocationCurve(c))));
                 case ViewSheet v: return v.SheetNumber;
                 case View v: return v.ViewType.ToString();
                 case ViewFamilyType t: return t.ViewFamily.ToString();
@@ -60,6 +61,7 @@ namespace Autodesk.Revit.DB
                 case FamilySymbol f: f.m_familyId = new ElementId(int.Parse(s)); break;
                 case Family f: f.FamilyCategory = e.Document.Settings.Categories.m_byId.TryGetValue(int.Parse(s), out Category c) ? c : null; break;
                 case Wall w: w.m_height = D(s); break;
+                case Floor fl: fl.m_profile = new CurveArray(); foreach (string sc in s.Split('|')) fl.m_profile.Append(((LocationCurve)Loc(sc)).Curve); break;
                 case ViewSheet v: v.SheetNumber = s; v.ViewType = ViewType.DrawingSheet; break;
                 case View v: v.ViewType = (ViewType)Enum.Parse(typeof(ViewType), s); break;
                 case ViewFamilyType t: t.ViewFamily = (ViewFamily)Enum.Parse(typeof(ViewFamily), s); break;
