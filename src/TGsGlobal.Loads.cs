@@ -116,6 +116,22 @@ namespace PrivoNia
         }
 
         /// <summary>
+        /// 文档中存有该类荷载表时读入(没有时保留当前表)
+        /// </summary>
+        public static void ReadLoadTable(int type)
+        {
+            TGeneralInform inform = States.m_cGeneralInform;
+            switch (type)
+            {
+                case 1: inform.GetColLoadData(inform.GetColLoadSchemaData()); break;
+                case 2: inform.GetWallLoadData(inform.GetWallLoadSchemaData()); break;
+                case 3: inform.GetSlabLoadData(inform.GetSlabLoadSchemaData()); break;
+                case 4: inform.GetBrickLoadData(inform.GetBrickLoadSchemaData()); break;
+                default: inform.GetBeamLoadData(inform.GetBeamLoadSchemaData()); break;
+            }
+        }
+
+        /// <summary>
         /// 荷载表存入文档(项目信息的扩展存储)，须在事务中
         /// </summary>
         private static void SaveLoadTable(int type)

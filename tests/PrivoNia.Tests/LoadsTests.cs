@@ -190,6 +190,9 @@ namespace PrivoNia.Tests
             var schema = Autodesk.Revit.DB.ExtensibleStorage.Schema.Lookup(new Guid("84DCE9A3-2357-46C5-AE6B-39BB20BF4AE7"));  // GSSlabLoadInform
             IDictionary<string, string> stored = host.Doc.ProjectInformation.GetEntity(schema).Get<IDictionary<string, string>>("GsParameters");
             Assert.Equal(new[] { "面均布力", "活q3.5" }, new[] { stored["荷载类型"], stored["荷载名称"] });
+            TGsGlobal.GetLoadTable(3).Clear();  // the table of a reopened document comes back from it
+            host.Run("TEleSlabLoad");
+            Assert.Equal("活q3.5", TGsGlobal.GetLoadTable(3).Single().sParameter);
         }
     
         [Theory]
