@@ -1,47 +1,41 @@
-using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace PrivoNia.Tests
 {
-    /// <summary>Portal frames and trusses: the template editors, the general info dialogs and the placing commands.</summary>
+    /// <summary>Portal frames and trusses: template editors, general info dialogs, placing commands and the template rules.</summary>
     public class FramesTests
     {
-        readonly ITestOutputHelper m_out;
-        public FramesTests(ITestOutputHelper o) { m_out = o; }
-
-        void Dump(AddinHost host)
-        {
-            foreach (Element e in new FilteredElementCollector(host.Doc).WhereElementIsNotElementType())
-                m_out.WriteLine(e.Id + " " + e.GetType().Name + " " + e.Category?.Name + " " + e.Name + " " +
-                    (e.Location is LocationCurve lc ? lc.Curve.GetEndPoint(0) * 304.8 + "-" + lc.Curve.GetEndPoint(1) * 304.8 : e.Location is LocationPoint lp ? (lp.Point * 304.8).ToString() : ""));
-            m_out.WriteLine(string.Join("; ", host.Shown));
-        }
-
         /// <summary>The add-in's template folder, emptied of the templates with the given postfix.</summary>
-        static string Templates(string postfix)
+        static SSTemplateManager Templates(string className, string postfix, params SSTemplate[] templates)
         {
             string dir = Path.Combine(TGsGlobal.Application.RenveVelDir, "Template");
             Directory.CreateDirectory(dir);
             foreach (string f in Directory.GetFiles(dir, "*" + postfix)) File.Delete(f);
-            return dir;
+            var man = new SSTemplateManager(className, dir, postfix);
+            foreach (SSTemplate t in templates) man.Add(t);
+            man.Save();
+            return man;
         }
 
         static void Click(Form f, string name) => ((System.Windows.Forms.Button)f.Controls.Find(name, true).Single()).PerformClick();
+
+        static string[] Members(AddinHost host, BuiltInCategory c) => host.All<FamilyInstance>().Where(e => e.Category.Id.IntegerValue == (int)c)
+            .Select(e => e.Name + " " + (e.Location is LocationCurve lc ? P(lc.Curve.GetEndPoint(0)) + "-" + P(lc.Curve.GetEndPoint(1)) : P(((LocationPoint)e.Location).Point))).ToArray();
+
+        static string P(XYZ p) => string.Format("({0:0},{1:0},{2:0})", p.X * 304.8, p.Y * 304.8, p.Z * 304.8);
 
         [Fact]
         public void GJTemplateOkSavesTheDefaultTemplate()
         {
             var host = new AddinHost();
-            string dir = Templates(".gjmb.xml");
+            SSTemplateManager man = Templates("PrivoNia.CGJTemplate", ".gjmb.xml");
             host.Answer<FormGJTemplate>(f => Click(f, "btnOk"));
             Assert.Equal(Result.Succeeded, host.Run("TEleGJTemplate"));
-            var man = new SSTemplateManager("PrivoNia.CGJTemplate", dir, ".gjmb.xml");
             man.Load();
             Assert.Equal(new[] { "刚架模板1" }, man.GetAllTemplatesName());
         }
@@ -50,53 +44,121 @@ namespace PrivoNia.Tests
         public void PlaneTrussTemplateOkSavesTheTemplatesLeft()
         {
             var host = new AddinHost();
-            var man = new SSTemplateManager("PrivoNia.CPmHjTemplate", Templates(".pmhjmb.xml"), ".pmhjmb.xml");
-            man.Add(new CPmHjTemplate { Name = "A" });
-            man.Add(new CPmHjTemplate { Name = "B" });
-            man.Save();
+            SSTemplateManager man = Templates("PrivoNia.CPmHjTemplate", ".pmhjmb.xml", new CPmHjTemplate { Name = "A" }, new CPmHjTemplate { Name = "B" });
             host.Answer<FormPlaneTrussTemplate>(f => { Click(f, "btnDelTemplate"); Click(f, "btn_Ok"); });
             Assert.Equal(Result.Succeeded, host.Run("TElePlaneTrussTemp"));
             man.Load();
             Assert.Equal(new[] { "B" }, man.GetAllTemplatesName());
         }
 
-        [Fact]
-        public void SetGJPlacesColumnsAndBeamsOfTheTemplate()
+        [Theory]
+        [InlineData("TEleFrameGenInfo", "FormGabledFrameInf"), InlineData("TElePlaneTrussGenInfo", "FormPlaneTrussInf"), InlineData("TEleSpaceTrussGenInfo", "FormSpaceTrussInf")]
+        public void GeneralInfoShowsItsDialog(string command, string form)
         {
             var host = new AddinHost();
-            var man = new SSTemplateManager("PrivoNia.CGJTemplate", Templates(".gjmb.xml"), ".gjmb.xml");
-            man.Add(new CGJTemplate());
-            man.Save();
-            Assert.Equal(Result.Succeeded, host.Run("TEleSetGJ", AddinHost.Mm(0, 0)));
-            Dump(host);
+            Assert.Equal(Result.Succeeded, host.Run(command));
+            Assert.StartsWith(form + ":", host.Shown.Single());
         }
 
         [Fact]
-        public void SetPMHJ()
+        public void SetGJPlacesTheFrameOfTheTemplateAtThePick()
         {
             var host = new AddinHost();
-            var man = new SSTemplateManager("PrivoNia.CPmHjTemplate", Templates(".pmhjmb.xml"), ".pmhjmb.xml");
-            var t = new CPmHjTemplate(); t.FormMemberInfo();
-            foreach (var b in t.m_cSteelBarInfos) m_out.WriteLine(b.m_sMemberName + " " + b.m_chMemberType + " " + b.m_sMemberSectLibName + " " + b.m_sMemberSectName + " " + b.m_cEnd1.x + "," + b.m_cEnd1.y + "," + b.m_cEnd1.z + " " + b.m_cEnd2.x + "," + b.m_cEnd2.y + "," + b.m_cEnd2.z + " only" + b.m_chMemberOnlyShow);
-            t = new CPmHjTemplate { m_sUpBarSectLibName = "焊接变截面H型钢梁", m_sUpBarSectName = "H300x180x6x8", m_sDownBarSectLibName = "焊接变截面H型钢梁", m_sDownBarSectName = "H300x180x6x8",
-                m_sMidBarSectLibName = "焊接变截面H型钢梁", m_sMidBarSectName = "H200x100x6x8" };
-            man.Add(t);
-            man.Save();
-            string msg = "";
-            m_out.WriteLine(host.Run("TEleSetPMHJ", ref msg, AddinHost.Mm(0, 0)) + msg);
-            Dump(host);
+            Templates("PrivoNia.CGJTemplate", ".gjmb.xml", new CGJTemplate());
+            TEleSetGJ.m_param.m_fAngle = 90;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetGJ", AddinHost.Mm(6000, 0)));
+            Assert.Equal(new[] { "H400-800x200x6x10 (6000,0,0)", "H400-800x200x6x10 (6000,24000,0)" }, Members(host, BuiltInCategory.OST_StructuralColumns));
+            string[] beams = Members(host, BuiltInCategory.OST_StructuralFraming);
+            Assert.Equal(6, beams.Length);
+            Assert.Contains("H300-450x180x6x8左垂地面坡比0.1 (6000,0,6000)-(6000,2400,6240)", beams);
+            Assert.Contains("H300-450x180x6x8右垂地面坡比0.1 (6000,9600,6960)-(6000,12000,7200)", beams);
+        }
+
+        [Fact]
+        public void SetPMHJPlacesTheTrussOfTheTemplate()
+        {
+            var host = new AddinHost();
+            const string lib = "焊接变截面H型钢梁";
+            Templates("PrivoNia.CPmHjTemplate", ".pmhjmb.xml", new CPmHjTemplate { m_sUpBarSectLibName = lib, m_sUpBarSectName = "H300x180x6x8",
+                m_sDownBarSectLibName = lib, m_sDownBarSectName = "H300x180x6x8", m_sMidBarSectLibName = lib, m_sMidBarSectName = "H200x100x6x8" });
+            TEleSetPMHJ.m_param.m_fAngle = 0;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetPMHJ", AddinHost.Mm(0, 5000)));
+            string[] beams = Members(host, BuiltInCategory.OST_StructuralFraming);
+            Assert.Equal(new[] { "H300x180x6x8 (-9000,5000,0)-(0,5000,900)", "H300x180x6x8 (0,5000,900)-(9000,5000,0)", "H300x180x6x8 (-9000,5000,0)-(9000,5000,0)" },
+                beams.Where(b => b.StartsWith("H300")));
+            Assert.Equal(8, beams.Count(b => b.StartsWith("H200")));
+        }
+
+        [Fact]
+        public void SetGJWithoutTemplatesWarnsAndPlacesNothing()
+        {
+            var host = new AddinHost();
+            Templates("PrivoNia.CGJTemplate", ".gjmb.xml");
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetGJ", AddinHost.Mm(0, 0)));
+            Assert.Empty(host.All<FamilyInstance>());
+            Assert.Contains("MessageBoxForm:", host.Shown);
+        }
+
+        [Fact]
+        public void RoofSupportPlacesNothing()
+        {
+            var host = new AddinHost();
+            int n = new FilteredElementCollector(host.Doc).WhereElementIsNotElementType().ToElements().Count;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetRoofSupport", AddinHost.Mm(0, 0), AddinHost.Mm(6000, 0)));
+            Assert.Equal(n, new FilteredElementCollector(host.Doc).WhereElementIsNotElementType().ToElements().Count);
         }
 
         [Theory]
-        [InlineData("TEleFrameGenInfo"), InlineData("TElePlaneTrussGenInfo"),
-         InlineData("TEleSpaceTrussGenInfo"), InlineData("TEleSetRoofSupport"), InlineData("TEleSetColSupport"), InlineData("TEleSetWallPurlin"), InlineData("TEleSetWindowDoor")]
-        public void Explore(string cmd)
+        [InlineData("TEleSetColSupport"), InlineData("TEleSetWallPurlin"), InlineData("TEleSetWindowDoor")]
+        public void SectionCommandsNeedAGridPickedInPlan(string command)
         {
             var host = new AddinHost();
-            string msg = "";
-            var r = host.Run(cmd, ref msg, AddinHost.Mm(0, 0));
-            m_out.WriteLine(r + " " + msg);
-            Dump(host);
+            string message = "";
+            Assert.Equal(Result.Cancelled, host.Run(command, ref message, AddinHost.Mm(0, 0)));
+            Assert.Equal("请在平面图上操作本命令", message);
+        }
+
+        [Fact]
+        public void GJTemplateXmlRoundTrip()
+        {
+            var t = new CGJTemplate { Name = "双跨" };
+            t.GetSpanInfos()[0].m_dSpanLength = 18;
+            var span2 = new CGJSpanInfo(t) { m_sNo = "跨号2", m_dSpanLength = 12, m_dLeftColumnHeight = 8, m_dLeftSlopeRatio = 0.05, m_bHasParapetWallColumn = true };
+            t.GetSpanInfos().Add(span2);
+            SSTemplateManager man = Templates("PrivoNia.CGJTemplate", ".gjmb.xml", t);
+            man.Load();
+            var r = (CGJTemplate)man.GetTemplate("双跨");
+            Assert.Equal(new[] { "跨号1", "跨号2" }, r.GetSpanInfos().Select(s => s.m_sNo));
+            CGJSpanInfo s2 = r.GetSpanInfos()[1];
+            Assert.Equal(new object[] { 18.0, 12.0, 8.0, 0.05, true },
+                new object[] { r.GetSpanInfos()[0].m_dSpanLength, s2.m_dSpanLength, s2.m_dLeftColumnHeight, s2.m_dLeftSlopeRatio, s2.m_bHasParapetWallColumn });
+        }
+
+        [Theory]
+        [InlineData(24, 6, 0.1, 7.2)]
+        [InlineData(18, 8, 0.05, 8.45)]
+        public void GJFrameRisesToTheRidgeBySlope(double span, double height, double slope, double ridge)
+        {
+            var t = new CGJTemplate();
+            CGJSpanInfo s = t.GetSpanInfos()[0];
+            s.m_dSpanLength = span; s.m_dLeftColumnHeight = s.m_dRightColumnHeight = height; s.m_dLeftSlopeRatio = s.m_dRightSlopeRatio = slope;
+            t.FormMemberInfo();
+            var cols = t.m_cSteelBarInfos.Where(b => b.m_chMemberType == 1).ToList();
+            Assert.Equal(new[] { 0.0, span }, cols.Select(c => System.Math.Round(c.m_cEnd1.x, 3)));
+            Assert.All(cols, c => Assert.Equal(height, c.m_cEnd2.z, 3));
+            Assert.Equal(ridge, t.m_cSteelBarInfos.Where(b => b.m_chMemberType == 2).Max(b => System.Math.Max(b.m_cEnd1.z, b.m_cEnd2.z)), 3);
+            t.GetRange(out GsNetTools.CDouble3DPoint min, out GsNetTools.CDouble3DPoint max);
+            Assert.Equal(span, max.x, 3);
+        }
+
+        [Fact]
+        public void PlaneTrussXmlRoundTrip()
+        {
+            var t = new CPmHjTemplate { Name = "梯形", m_chStructType = 0, m_fSpan = 24, m_fLeftHeight = 1.5f, m_sUpBarSectName = "L63x5" };
+            SSTemplateManager man = Templates("PrivoNia.CPmHjTemplate", ".pmhjmb.xml", t);
+            man.Load();
+            var r = (CPmHjTemplate)man.GetTemplate("梯形");
+            Assert.Equal(new object[] { (sbyte)0, 24f, 1.5f, "L63x5" }, new object[] { r.m_chStructType, r.m_fSpan, r.m_fLeftHeight, r.m_sUpBarSectName });
         }
     }
 }
