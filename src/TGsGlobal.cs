@@ -57,7 +57,7 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// 提交当前事务并重新开始；返回是否由本函数新开了事务
+        /// 提交当前事务并重新开始，无事务时新开一个；返回原先是否有事务在进行（交给Commit/RollbackTransaction）
         /// </summary>
         public static bool RestartTransaction(string sName)
         {
@@ -66,13 +66,13 @@ namespace PrivoNia
             {
                 trans.Commit();
                 trans.Start(sName);
-                return false;
+                return true;
             }
             Document doc = GetDocument();
             if (doc == null || doc.IsModifiable) return false;
             States.m_ptransAction = new Transaction(doc, sName);
             States.m_ptransAction.Start();
-            return true;
+            return false;
         }
 
         public static void CommitTransaction(bool bStarted)
@@ -80,8 +80,8 @@ namespace PrivoNia
             Transaction trans = States.m_ptransAction;
             if (trans == null || trans.GetStatus() != TransactionStatus.Started) return;
             trans.Commit();
-            if (bStarted) States.m_ptransAction = null;
-            else trans.Start();
+            // The transaction that was going before is started again; otherwise it stays closed (a view may be switched then).
+            if (bStarted) trans.Start();
         }
 
         public static void RollbackTransaction(bool bStarted)
@@ -89,8 +89,8 @@ namespace PrivoNia
             Transaction trans = States.m_ptransAction;
             if (trans == null || trans.GetStatus() != TransactionStatus.Started) return;
             trans.RollBack();
-            if (bStarted) States.m_ptransAction = null;
-            else trans.Start();
+            // The transaction that was going before is started again; otherwise it stays closed (a view may be switched then).
+            if (bStarted) trans.Start();
         }
 
         public static void ActiveViewRedrawWindow()
