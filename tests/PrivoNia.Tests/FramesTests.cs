@@ -108,10 +108,52 @@ namespace PrivoNia.Tests
             Assert.Equal(n, new FilteredElementCollector(host.Doc).WhereElementIsNotElementType().ToElements().Count);
         }
 
-        [Theory]
-        [InlineData("TEleSetColSupport"), InlineData("TEleSetWallPurlin"), InlineData("TEleSetWindowDoor")]
-        public void SectionCommandsNeedAGridPickedInPlan(string command)
+        /// <summary>Two default frames 6 m apart, across grid A (y = 0).</summary>
+        static (AddinHost, Grid) TwoFrames()
         {
+            var host = new AddinHost();
+            Templates("PrivoNia.CGJTemplate", ".gjmb.xml", new CGJTemplate());
+            TEleSetGJ.m_param.m_fAngle = 90;
+            host.Run("TEleSetGJ", AddinHost.Mm(0, 0), AddinHost.Mm(6000, 0));
+            using (var t = new Transaction(host.Doc, "grid"))
+            {
+                t.Start();
+                Grid g = Grid.Create(host.Doc, Line.CreateBound(AddinHost.Mm(-2000, 0), AddinHost.Mm(8000, 0)));
+                g.Name = "A";
+                t.Commit();
+                return (host, g);
+            }
+        }
+
+        [Fact]
+        public void ColSupportCrossesTheBayInTheSectionOfThePickedGrid()
+        {
+            var (host, g) = TwoFrames();
+            TEleSetColSupport.m_chColSupport = 0;
+            TEleSetColSupport.m_cSetColSupport0Param.sSupportSectLibName = "焊接变截面H型钢梁";
+            TEleSetColSupport.m_cSetColSupport0Param.sSupportSectName = "H200x100x6x8";
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetColSupport", g.Id, AddinHost.Mm(3000, 0, 3000)));
+            Assert.Equal("剖面图-A轴", host.Doc.ActiveView.Name);
+            Assert.Equal(new[] { "H200x100x6x8 (0,0,0)-(6000,0,6000)", "H200x100x6x8 (6000,0,0)-(3000,0,3000)", "H200x100x6x8 (3000,0,3000)-(0,0,6000)" },
+                Members(host, BuiltInCategory.OST_StructuralFraming).Where(m => m.StartsWith("H200")));
+        }
+
+        [Fact]
+        public void WallPurlinsRunUpTheBayByTheirSpacings()
+        {
+            var (host, g) = TwoFrames();
+            TEleSetWallPurlin.m_cSetWallPurlinParam.sWallPurlinSectLibName = "焊接变截面H型钢梁";
+            TEleSetWallPurlin.m_cSetWallPurlinParam.sWallPurlinSectName = "H160x60x6x8";
+            TEleSetWallPurlin.m_cSetKneeBracingParam.bSetKneeBracing = false;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetWallPurlin", g.Id, AddinHost.Mm(3000, 0, 3000)));
+            Assert.Equal(Enumerable.Range(1, 6).Select(i => string.Format("H160x60x6x8 (6200,0,{0})-(-200,0,{0})", i * 1000)),
+                Members(host, BuiltInCategory.OST_StructuralFraming).Where(m => m.StartsWith("H160")));
+        }
+
+        [Fact]
+        public void WindowDoorNeedsAGridPickedInPlan()
+        {
+            const string command = "TEleSetWindowDoor";
             var host = new AddinHost();
             string message = "";
             Assert.Equal(Result.Cancelled, host.Run(command, ref message, AddinHost.Mm(0, 0)));
