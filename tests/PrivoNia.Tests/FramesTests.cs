@@ -151,6 +151,18 @@ namespace PrivoNia.Tests
         }
 
         [Fact]
+        public void DoorPostsStandInTheMiddleOfTheBay()
+        {
+            var (host, g) = TwoFrames();
+            CSetWindowDoorParam p = TEleSetWindowDoor.m_cSetWindowDoorParam;
+            p.sDoorSectLibName = "焊接变截面H型钢柱"; p.sDoorSectName = "H80x40x6x8";
+            p.sWallPurlinSectLibName = "焊接变截面H型钢梁"; p.sWallPurlinSectName = "H80x40x6x8";
+            TEleSetWindowDoor.m_bIsDoor = true;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetWindowDoor", g.Id, AddinHost.Mm(3000, 0, 1000)));
+            Assert.Equal(new[] { "H80x40x6x8 (4500,0,0)", "H80x40x6x8 (1500,0,0)" }, Members(host, BuiltInCategory.OST_StructuralColumns).Where(m => m.StartsWith("H80")));
+        }
+
+        [Fact]
         public void WindowDoorNeedsAGridPickedInPlan()
         {
             const string command = "TEleSetWindowDoor";
