@@ -1,6 +1,9 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
@@ -15,7 +18,7 @@ namespace PrivoNia.Tests
     {
         static readonly string s_lib = Path.Combine(Path.GetDirectoryName(typeof(ModifyTests).Assembly.Location), "FamilyLib");
 
-        /// <summary>Storey 标高 1-标高 2, its plan active (200-wide column at (6000,3000), beam (0,9000)-(6000,9000)): a wall (0,0)-(6000,0), a 400x400 column at (0,3000), a beam (0,6000)-(6000,6000), a floor (0,0)-(6000,6000).</summary>
+        /// <summary>Storey 标高 1-标高 2, its plan active (other types used by a column at (6000,3000), beam (0,9000)-(6000,9000), wall (9000,0)-(9000,6000), floor (7000,7000)-(8000,8000)): a wall (0,0)-(6000,0), a 400x400 column at (0,3000), a beam (0,6000)-(6000,6000), a floor (0,0)-(6000,6000).</summary>
         static AddinHost Model(out Wall wall, out FamilyInstance col, out FamilyInstance beam, out Floor floor)
         {
             var host = new AddinHost();
@@ -24,9 +27,9 @@ namespace PrivoNia.Tests
             using (var t = new Transaction(doc, "model"))
             {
                 t.Start();
-                wall = Wall.Create(doc, Line.CreateBound(Mm(0, 0), Mm(6000, 0)), host.All<WallType>().First().Id, l1.Id, 3000 / 304.8, 0, false, true);
-                wall.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
-                wall.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l2.Id);
+                WallType wt = host.All<WallType>().First();
+                wall = MakeWall(doc, Mm(0, 0), Mm(6000, 0), wt.Duplicate("GS-200").Id, l1, l2);
+                MakeWall(doc, Mm(9000, 0), Mm(9000, 6000), wt.Duplicate("GS-100").Id, l1, l2);
                 FamilySymbol[] c = Symbols(doc, "柱\\混凝土\\GS-矩形柱-混凝土.rfa"), b = Symbols(doc, "框架\\混凝土\\GS-矩形框架-混凝土.rfa");
                 col = doc.Create.NewFamilyInstance(Mm(0, 3000), c[0], l1, StructuralType.Column);
                 doc.Create.NewFamilyInstance(Mm(6000, 3000), c[1], l1, StructuralType.Column).get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(l2.Id);
@@ -37,10 +40,36 @@ namespace PrivoNia.Tests
                 XYZ[] p = { Mm(0, 0, 3000), Mm(6000, 0, 3000), Mm(6000, 6000, 3000), Mm(0, 6000, 3000) };
                 for (int i = 0; i < 4; i++) profile.Append(Line.CreateBound(p[i], p[(i + 1) % 4]));
                 floor = doc.Create.NewSlab(profile, l2, null, 0, true);
+                floor.FloorType = (FloorType)floor.FloorType.Duplicate("GS-150");
+                profile = new CurveArray();
+                p = new[] { Mm(7000, 7000, 3000), Mm(8000, 7000, 3000), Mm(8000, 8000, 3000), Mm(7000, 8000, 3000) };
+                for (int i = 0; i < 4; i++) profile.Append(Line.CreateBound(p[i], p[(i + 1) % 4]));
+                doc.Create.NewSlab(profile, l2, null, 0, true).FloorType = (FloorType)floor.FloorType.Duplicate("GS-120");
                 t.Commit();
             }
             doc.ActiveView = host.All<ViewPlan>().First(v => v.Name == "标高 2");
             return host;
+        }
+
+        static Wall MakeWall(Document doc, XYZ a, XYZ b, ElementId type, Level l1, Level l2)
+        {
+            Wall w = Wall.Create(doc, Line.CreateBound(a, b), type, l1.Id, 3000 / 304.8, 0, false, true);
+            w.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
+            w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l2.Id);
+            return w;
+        }
+
+        /// <summary>Keeps the texts of the message boxes the next commands show.</summary>
+        static List<string> Said(AddinHost host)
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            Type form = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+            var said = new List<string>();
+            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", any).GetValue(host);
+            Action<Form> a = null;
+            a = f => { said.Add((string)form.GetField("msgbox_text", any).GetValue(f)); answers[form] = a; };
+            answers[form] = a;
+            return said;
         }
 
         /// <summary>The family's own type and a 200-wide copy (the add-in drops types no member uses).</summary>
@@ -53,13 +82,17 @@ namespace PrivoNia.Tests
             return new[] { s, s2 };
         }
 
-        [Fact]
-        public void ModColChangesTheColumnType()
+        /// <summary>A window over one member gives it the size table's first type (column, beam, wall, slab).</summary>
+        [Theory]
+        [InlineData("TEleModCol", -200, 2800, 200, 3200, "200x400|300x600|GS-200|GS-150")]
+        [InlineData("TEleModBeam", -200, 5800, 6200, 6200, "400x400|200x600|GS-200|GS-150")]
+        [InlineData("TEleModWall", -200, -200, 6200, 200, "400x400|300x600|GS-100|GS-150")]
+        [InlineData("TEleModSlab", -200, -200, 6200, 6200, "400x400|300x600|GS-200|GS-120")]
+        public void ModSectionTakesTheTablesType(string button, double x1, double y1, double x2, double y2, string types)
         {
-            var host = Model(out _, out FamilyInstance col, out _, out _);
-            Assert.Equal(Result.Succeeded, host.Run("TEleModCol", new PickedBox(Mm(-200, 2800), Mm(200, 3200))));
-            Assert.Equal("", string.Join("|", host.Shown));
-            Assert.Equal("200x400", col.Symbol.Name);
+            var host = Model(out Wall wall, out FamilyInstance col, out FamilyInstance beam, out Floor floor);
+            Assert.Equal(Result.Succeeded, host.Run(button, new PickedBox(Mm(x1, y1), Mm(x2, y2))));
+            Assert.Equal(types, string.Join("|", col.Symbol.Name, beam.Symbol.Name, wall.WallType.Name, floor.FloorType.Name));
         }
 
         [Fact]

@@ -100,7 +100,7 @@ namespace Autodesk.Revit.DB
     }
 
     public class CeilingAndFloor : HostObject { }
-    public class FloorType : HostObjAttributes { }
+    public class FloorType : HostObjAttributes { public override string FamilyName => "楼板"; }
     public class Floor : CeilingAndFloor
     {
         internal CurveArray m_profile;
