@@ -95,6 +95,37 @@ namespace PrivoNia.Tests
             Assert.Equal(types, string.Join("|", col.Symbol.Name, beam.Symbol.Name, wall.WallType.Name, floor.FloorType.Name));
         }
 
+        static string Counts(AddinHost host) => string.Join("|", host.All<Wall>().Count(),
+            host.All<FamilyInstance>().Count(f => f.StructuralType == StructuralType.Column), host.All<FamilyInstance>().Count(f => f.StructuralType == StructuralType.Beam), host.All<Floor>().Count());
+
+        [Fact]
+        public void ChangeWallDirReversesThePickedWall()
+        {
+            var host = Model(out _, out _, out _, out _);
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            try { Assert.Equal(Result.Succeeded, host.Run("TEleChangeWallDir", Mm(3000, 0))); }
+            finally { TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle; }
+            Line l = (Line)((LocationCurve)host.All<Wall>().Single(w => w.WallType.Name == "GS-200").Location).Curve;
+            Assert.Equal(6000, l.GetEndPoint(0).X * 304.8, 3);
+            Assert.Equal(0, l.GetEndPoint(1).X * 304.8, 3);
+            Assert.Equal("2|2|2|2", Counts(host));
+        }
+
+        /// <summary>Walls | columns | beams | floors left after deleting the kinds ticked in a window over the storey.</summary>
+        [Theory]
+        [InlineData(true, false, false, false, "2|0|2|2")]
+        [InlineData(false, true, true, true, "0|2|0|0")]
+        public void DelGraphDeletesTheTickedKinds(bool col, bool wall, bool beam, bool slab, string left)
+        {
+            var host = Model(out _, out _, out _, out _);
+            Type t = host.Addin.GetType("PrivoNia.TEleDelGraph");
+            void Set(bool c, bool w, bool b, bool s) { t.GetField("m_bDelCol").SetValue(null, c); t.GetField("m_bDelWall").SetValue(null, w); t.GetField("m_bDelBeam").SetValue(null, b); t.GetField("m_bDelSlab").SetValue(null, s); }
+            Set(col, wall, beam, slab);
+            try { Assert.Equal(Result.Succeeded, host.Run("TEleDelGraph", new PickedBox(Mm(-500, -500), Mm(10000, 10000)))); }
+            finally { Set(true, true, true, true); }
+            Assert.Equal(left, Counts(host));
+        }
+
         [Fact]
         public void SaveModel()
         {
