@@ -39,6 +39,29 @@ namespace PrivoNia
             x2 = m_End2.x; y2 = m_End2.y;
         }
 
+        //轴线与经过(xx,yy)、方向fDirAn的构件边线平行且穿过构件时, 求把该边移到轴线外侧fDist处的移动量
+        public override void FindThroughAxisLine(TGraph pGraph, float xx, float yy, float fDirAn, float fDist, ref bool bRet, ref float fDeltx, ref float fDelty)
+        {
+            bRet = false;
+            float dx = m_End2.x - m_End1.x, dy = m_End2.y - m_End1.y, len = (float)Math.Sqrt(dx * dx + dy * dy);
+            if (len < 1e-5f) return;
+            dx /= len; dy /= len;
+            double a = fDirAn * Math.PI / 180;
+            if (Math.Abs(dx * Math.Sin(a) - dy * Math.Cos(a)) > 0.01) return;
+            // 构件中心: 柱取上端点, 其它取两端中点; 半径取柱截面的大边或墙厚之半
+            float cx = 0, cy = 0, x2 = 0, y2 = 0, r;
+            TO pCol = pGraph as TO;
+            if (pCol != null) { cx = pCol.m_UpCoord.x; cy = pCol.m_UpCoord.y; float b = 0, h = 0; pCol.GetBH(ref b, ref h); r = 0.5f * Math.Max(b, h); }
+            else { pGraph.GetTwoEnd(ref cx, ref cy, ref x2, ref y2); cx = 0.5f * (cx + x2); cy = 0.5f * (cy + y2); r = pGraph is TWall ? 0.5f * ((TWall)pGraph).GetB() : 0; }
+            float nx = -dy, ny = dx;
+            float fCen = (cx - m_End1.x) * nx + (cy - m_End1.y) * ny, t = (cx - m_End1.x) * dx + (cy - m_End1.y) * dy;
+            if (Math.Abs(fCen) > r + fDist + 0.001f || t < -r || t > len + r) return;
+            float fPt = (xx - m_End1.x) * nx + (yy - m_End1.y) * ny, fSide = fPt - fCen;
+            float fMove = (Math.Abs(fSide) < 1e-4f ? 0 : Math.Sign(fSide) * fDist) - fPt;
+            fDeltx = fMove * nx; fDelty = fMove * ny;
+            bRet = true;
+        }
+
         //点到线段的距离小于0.1
         public override bool OnGraph(float x, float y)
         {

@@ -126,6 +126,18 @@ namespace PrivoNia.Tests
             Assert.Equal(left, Counts(host));
         }
 
+        /// <summary>Bottom-flush (type 6, 0.1 m) moves the column so its bottom edge lies 100 below the grid line y=2700.</summary>
+        [Fact]
+        public void PSMovesTheColumnFlushWithTheGrid()
+        {
+            var host = Model(out _, out FamilyInstance col, out _, out _);
+            using (var t = new Transaction(host.Doc, "grid")) { t.Start(); Grid.Create(host.Doc, Line.CreateBound(Mm(-1000, 2700), Mm(10000, 2700))); t.Commit(); }
+            Assert.Equal(Result.Succeeded, host.Run("TElePS", new PickedBox(Mm(-300, 2700), Mm(300, 3300))));
+            XYZ p = ((LocationPoint)col.Location).Point;
+            Assert.Equal(0, p.X * 304.8, 2);
+            Assert.Equal(2800, p.Y * 304.8, 2);
+        }
+
         [Fact]
         public void SaveModel()
         {
