@@ -138,6 +138,21 @@ namespace PrivoNia.Tests
             Assert.Equal(2800, p.Y * 304.8, 2);
         }
 
+        /// <summary>With one reference point at its default -0.05 m, the column's top or bottom offset becomes -50.</summary>
+        [Theory]
+        [InlineData(true, BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM)]
+        [InlineData(false, BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM)]
+        public void ModHSetsTheTopOrBottom(bool top, BuiltInParameter changed)
+        {
+            var host = Model(out _, out FamilyInstance col, out _, out _);
+            FieldInfo f = host.Addin.GetType("PrivoNia.TEleModH").GetField("m_bTopH");
+            f.SetValue(null, top);
+            try { Assert.Equal(Result.Succeeded, host.Run("TEleModH", new PickedBox(Mm(-300, 2700), Mm(300, 3300)))); }
+            finally { f.SetValue(null, true); }
+            Assert.Equal(-50, col.get_Parameter(changed).AsDouble() * 304.8, 3);
+            Assert.Equal(0, col.get_Parameter(top ? BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM : BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM).AsDouble(), 6);
+        }
+
         [Fact]
         public void SaveModel()
         {
