@@ -26,7 +26,8 @@ namespace Autodesk.Revit.UI.Selection
         object Next() { if (Picks.Count == 0) throw new Exceptions.OperationCanceledException("The user aborted the pick operation."); return Picks.Dequeue(); }
         T Next<T>(System.Func<object, T> conv) where T : class { while (true) { var o = Next(); if (o is System.Action a) { a(); continue; } var r = conv(o); if (r != null) return r; } }
         Reference Ref(object o) => o is Reference r ? r : o is ElementId id ? new Reference(id) : o is Element e ? new Reference(e.Id) : null;
-        bool Allowed(Reference r, ISelectionFilter f) { var e = m_doc.GetElement(r); return e != null && (f == null || f.AllowElement(e) && f.AllowReference(r, null)); }
+        // a whole-element pick asks the filter about the element only; AllowReference is for picks of faces, edges and points
+        bool Allowed(Reference r, ISelectionFilter f, ObjectType t = ObjectType.Element) { var e = m_doc.GetElement(r); return e != null && (f == null || f.AllowElement(e) && (t == ObjectType.Element || f.AllowReference(r, null))); }
 
         public XYZ PickPoint() => Next(o => o as XYZ);
         public XYZ PickPoint(string prompt) => PickPoint();
@@ -37,7 +38,7 @@ namespace Autodesk.Revit.UI.Selection
         public Reference PickObject(ObjectType t) => PickObject(t, null, null);
         public Reference PickObject(ObjectType t, string prompt) => PickObject(t, null, prompt);
         public Reference PickObject(ObjectType t, ISelectionFilter f) => PickObject(t, f, null);
-        public Reference PickObject(ObjectType t, ISelectionFilter f, string prompt) => Next(o => { var r = Ref(o); return r != null && Allowed(r, f) ? r : null; });
+        public Reference PickObject(ObjectType t, ISelectionFilter f, string prompt) => Next(o => { var r = Ref(o); return r != null && Allowed(r, f, t) ? r : null; });
         IList<Reference> Many(ISelectionFilter f) => Next(o => o is System.Collections.IEnumerable l && !(o is string) ? l.Cast<object>().Select(Ref).Where(r => r != null && Allowed(r, f)).ToList() : Ref(o) is Reference r && Allowed(r, f) ? new List<Reference> { r } : null);
         public IList<Reference> PickObjects(ObjectType t) => Many(null);
         public IList<Reference> PickObjects(ObjectType t, string prompt) => Many(null);
