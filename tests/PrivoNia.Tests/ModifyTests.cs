@@ -72,6 +72,13 @@ namespace PrivoNia.Tests
             return said;
         }
 
+        /// <summary>Answers the next message box with the given button.</summary>
+        static void AnswerBox(AddinHost host, DialogResult r)
+        {
+            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host);
+            answers[typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)] = f => f.DialogResult = r;
+        }
+
         /// <summary>The family's own type and a 200-wide copy (the add-in drops types no member uses).</summary>
         static FamilySymbol[] Symbols(Document doc, string file)
         {
@@ -151,6 +158,27 @@ namespace PrivoNia.Tests
             finally { f.SetValue(null, true); }
             Assert.Equal(-50, col.get_Parameter(changed).AsDouble() * 304.8, 3);
             Assert.Equal(0, col.get_Parameter(top ? BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM : BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM).AsDouble(), 6);
+        }
+
+        /// <summary>After OK the openings cut earlier in architectural walls go; those in structural walls stay.</summary>
+        [Theory]
+        [InlineData(DialogResult.OK, 1)]
+        [InlineData(DialogResult.Cancel, 2)]
+        public void CutArchWallDeletesOldCutHoles(DialogResult answer, int left)
+        {
+            var host = Model(out Wall wall, out _, out _, out _);
+            using (var t = new Transaction(host.Doc, "holes"))
+            {
+                t.Start();
+                Wall arch = Wall.Create(host.Doc, Line.CreateBound(Mm(0, 12000), Mm(6000, 12000)), wall.WallType.Id, wall.LevelId, 3000 / 304.8, 0, false, false);
+                host.Doc.Create.NewOpening(arch, Mm(1000, 12000, 0), Mm(2000, 12000, 2000));
+                host.Doc.Create.NewOpening(wall, Mm(1000, 0, 0), Mm(2000, 0, 2000));
+                t.Commit();
+            }
+            AnswerBox(host, answer);
+            host.Run("TEleCutArchWall");
+            Assert.Equal(left, host.All<Opening>().Count());
+            Assert.Contains(host.All<Opening>(), o => o.Host.Id == wall.Id);
         }
 
         [Fact]
