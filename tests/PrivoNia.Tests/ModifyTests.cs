@@ -182,6 +182,25 @@ namespace PrivoNia.Tests
         }
 
         [Fact]
+        public void LayerCopyCopiesTheStoreyUp()
+        {
+            var host = Model(out _, out _, out _, out _);
+            Level l3;
+            using (var t = new Transaction(host.Doc, "level")) { t.Start(); l3 = Level.Create(host.Doc, 6000 / 304.8); l3.Name = "标高 3"; t.Commit(); }
+            host.Answer<FormLayerCopy>(f =>
+            {
+                var list = f.Controls.OfType<CheckedListBox>().Single();
+                list.SetItemChecked(list.Items.IndexOf("标高 3"), true);
+                f.DialogResult = DialogResult.OK;
+            });
+            Assert.Equal(Result.Succeeded, host.Run("TEleLayerCopy"));
+            Assert.Equal("4|4|4|4", Counts(host));
+            Assert.Equal(2, host.All<Wall>().Count(w => w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).AsElementId() == l3.Id));
+            Assert.Equal(2, host.All<FamilyInstance>().Count(c => c.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM)?.AsElementId() == l3.Id));
+            Assert.Equal(4, host.All<Element>().Count(e => (e is Floor || e is FamilyInstance i && i.StructuralType == StructuralType.Beam) && e.LevelId == l3.Id));
+        }
+
+        [Fact]
         public void SaveModel()
         {
             var host = Model(out _, out _, out _, out _);
