@@ -655,6 +655,13 @@ namespace PrivoNia
             m_lstValue = lstValue;
         }
 
+        public override void ValueToDisplayString(ref string sValue, object __value)
+        {
+            // 表中的值显示对应文字, 其它值显示数字
+            int i = __value is T ? Array.IndexOf(m_lstValue, (T)__value) : -1;
+            sValue = i >= 0 && i < m_lstDisplay.Length ? m_lstDisplay[i] : Convert.ToString(__value);
+        }
+
         public override bool DisplayStringToValue(string sValue, ref Object __value)
         {
             for (int i = 0; i < m_lstDisplay.Length && i < m_lstValue.Length; i++)

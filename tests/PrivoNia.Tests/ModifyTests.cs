@@ -200,6 +200,29 @@ namespace PrivoNia.Tests
             Assert.Equal(4, host.All<Element>().Count(e => (e is Floor || e is FamilyInstance i && i.StructuralType == StructuralType.Beam) && e.LevelId == l3.Id));
         }
 
+        /// <summary>Show the first column's properties, switch to modify, set 柱设计类型 to 框架柱 and window the second column (a list value shows as its text).</summary>
+        [Fact]
+        public void PropertySetsTheSelectedPropertyOnWindowedColumns()
+        {
+            var host = Model(out _, out FamilyInstance col, out _, out _);
+            FamilyInstance col2 = host.All<FamilyInstance>().Single(c => c.Symbol.Name == "200x400");
+            host.Run("TEleAxisNo");
+            using (var t = new Transaction(host.Doc, "params")) { t.Start(); TGsGlobal.States.GraphGroup.AddDesignShareParams(); t.Commit(); }
+            Action modify = () =>
+            {
+                var grid = Application.OpenForms.OfType<GsNetTools.TorneNoProperty>().Single().GetPropertyGrid();
+                ((CPropertyManager)grid.SelectedObject).Get("DesignType").Value = "框架柱";
+                GridItem root = grid.SelectedGridItem;
+                while (root.Parent != null) root = root.Parent;
+                grid.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(g => g.GridItems.Cast<GridItem>()).Single(g => g.Label == "柱设计类型");
+                host.Addin.GetType("PrivoNia.TEleProperty").GetField("m_bChangingSelectMethod1").SetValue(null, true);
+                throw new Autodesk.Revit.Exceptions.OperationCanceledException("修改属性");
+            };
+            Assert.Equal(Result.Succeeded, host.Run("TEleProperty", col.Id, modify, new PickedBox(Mm(5700, 2700), Mm(6300, 3300))));
+            Assert.Equal("框架柱", col2.LookupParameter("柱设计类型").AsString());
+            Assert.Equal("框架柱", col.LookupParameter("柱设计类型").AsString()); // the shown column takes the edit at once
+        }
+
         [Fact]
         public void SaveModel()
         {
