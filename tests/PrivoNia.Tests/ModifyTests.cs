@@ -223,6 +223,23 @@ namespace PrivoNia.Tests
             Assert.Equal("框架柱", col.LookupParameter("柱设计类型").AsString()); // the shown column takes the edit at once
         }
 
+        /// <summary>A beam crossing 100 beyond the wall's end (within wall thickness plus half the beam) stretches the wall to its axis.</summary>
+        [Fact]
+        public void BeamModWallLenStretchesTheWallToTheCrossingBeam()
+        {
+            var host = Model(out _, out _, out FamilyInstance beam, out _);
+            using (var t = new Transaction(host.Doc, "beam"))
+            {
+                t.Start();
+                host.Doc.Create.NewFamilyInstance(Line.CreateBound(Mm(8000, 6100, 3000), Mm(10000, 6100, 3000)), beam.Symbol, host.Doc.GetElement(beam.LevelId) as Level, StructuralType.Beam);
+                t.Commit();
+            }
+            Assert.Equal(Result.Succeeded, host.Run("TEleBeamModWallLen", new PickedBox(Mm(8800, -200), Mm(9200, 6200))));
+            Line l = (Line)((LocationCurve)host.All<Wall>().Single(w => w.WallType.Name == "GS-100").Location).Curve;
+            Assert.Equal(0, l.GetEndPoint(0).Y * 304.8, 2);
+            Assert.Equal(6100, l.GetEndPoint(1).Y * 304.8, 2);
+        }
+
         [Fact]
         public void SaveModel()
         {
