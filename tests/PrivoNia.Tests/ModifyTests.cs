@@ -240,6 +240,25 @@ namespace PrivoNia.Tests
             Assert.Equal(6100, l.GetEndPoint(1).Y * 304.8, 2);
         }
 
+        /// <summary>Reference: the wall at y=0 (200 thick), side point below it; the 400 column at (3000,1000) moves so its bottom edge lies on the face y=-100.</summary>
+        [Fact]
+        public void PXDQAlignsTheColumnEdgeWithTheWallFace()
+        {
+            var host = Model(out Wall wall, out FamilyInstance col, out _, out _);
+            FamilyInstance c2;
+            using (var t = new Transaction(host.Doc, "col"))
+            {
+                t.Start();
+                c2 = host.Doc.Create.NewFamilyInstance(Mm(3000, 1000), col.Symbol, host.Doc.GetElement(col.LevelId) as Level, StructuralType.Column);
+                c2.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(col.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).AsElementId());
+                t.Commit();
+            }
+            Assert.Equal(Result.Succeeded, host.Run("TElePXDQ", wall.Id, Mm(3000, -300), new PickedBox(Mm(2700, 700), Mm(3300, 1300))));
+            XYZ p = ((LocationPoint)c2.Location).Point;
+            Assert.Equal(3000, p.X * 304.8, 2);
+            Assert.Equal(100, p.Y * 304.8, 2);
+        }
+
         [Fact]
         public void SaveModel()
         {
