@@ -105,16 +105,19 @@ namespace PrivoNia.Tests
         static string Counts(AddinHost host) => string.Join("|", host.All<Wall>().Count(),
             host.All<FamilyInstance>().Count(f => f.StructuralType == StructuralType.Column), host.All<FamilyInstance>().Count(f => f.StructuralType == StructuralType.Beam), host.All<Floor>().Count());
 
-        [Fact]
-        public void ChangeWallDirReversesThePickedWall()
+        /// <summary>A point on a straight wall reverses it; a window only shows local axes.</summary>
+        [Theory]
+        [InlineData(true, 6000)]
+        [InlineData(false, 0)]
+        public void ChangeWallDirReversesThePickedWall(bool point, double startX)
         {
             var host = Model(out _, out _, out _, out _);
-            TSelectPointElement.m_selectMethod = TSelectMethod.One;
-            try { Assert.Equal(Result.Succeeded, host.Run("TEleChangeWallDir", Mm(3000, 0))); }
+            TSelectPointElement.m_selectMethod = point ? TSelectMethod.One : TSelectMethod.Rectangle;
+            try { Assert.Equal(Result.Succeeded, host.Run("TEleChangeWallDir", point ? (object)Mm(3000, 0) : new PickedBox(Mm(-200, -200), Mm(6200, 200)))); }
             finally { TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle; }
             Line l = (Line)((LocationCurve)host.All<Wall>().Single(w => w.WallType.Name == "GS-200").Location).Curve;
-            Assert.Equal(6000, l.GetEndPoint(0).X * 304.8, 3);
-            Assert.Equal(0, l.GetEndPoint(1).X * 304.8, 3);
+            Assert.Equal(startX, l.GetEndPoint(0).X * 304.8, 3);
+            Assert.Equal(6000 - startX, l.GetEndPoint(1).X * 304.8, 3);
             Assert.Equal("2|2|2|2", Counts(host));
         }
 
@@ -133,16 +136,19 @@ namespace PrivoNia.Tests
             Assert.Equal(left, Counts(host));
         }
 
-        /// <summary>Bottom-flush (type 6, 0.1 m) moves the column so its bottom edge lies 100 below the grid line y=2700.</summary>
-        [Fact]
-        public void PSMovesTheColumnFlushWithTheGrid()
+        /// <summary>Bottom-flush (type 6, 0.1 m): a grid through the column puts its bottom edge 100 below the grid; a grid away from it does nothing.</summary>
+        [Theory]
+        [InlineData(2700, 2800)]
+        [InlineData(3100, 3200)]
+        [InlineData(2000, 3000)]
+        public void PSMovesTheColumnFlushWithTheGrid(double gridY, double colY)
         {
             var host = Model(out _, out FamilyInstance col, out _, out _);
-            using (var t = new Transaction(host.Doc, "grid")) { t.Start(); Grid.Create(host.Doc, Line.CreateBound(Mm(-1000, 2700), Mm(10000, 2700))); t.Commit(); }
+            using (var t = new Transaction(host.Doc, "grid")) { t.Start(); Grid.Create(host.Doc, Line.CreateBound(Mm(-1000, gridY), Mm(10000, gridY))); t.Commit(); }
             Assert.Equal(Result.Succeeded, host.Run("TElePS", new PickedBox(Mm(-300, 2700), Mm(300, 3300))));
             XYZ p = ((LocationPoint)col.Location).Point;
             Assert.Equal(0, p.X * 304.8, 2);
-            Assert.Equal(2800, p.Y * 304.8, 2);
+            Assert.Equal(colY, p.Y * 304.8, 2);
         }
 
         /// <summary>With one reference point at its default -0.05 m, the column's top or bottom offset becomes -50.</summary>
