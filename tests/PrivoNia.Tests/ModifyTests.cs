@@ -22,6 +22,7 @@ namespace PrivoNia.Tests
         static AddinHost Model(out Wall wall, out FamilyInstance col, out FamilyInstance beam, out Floor floor)
         {
             var host = new AddinHost();
+            TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle;
             Document doc = host.Doc;
             Level l1 = host.All<Level>().First(l => l.Name == "标高 1"), l2 = host.All<Level>().First(l => l.Name == "标高 2");
             using (var t = new Transaction(doc, "model"))
@@ -265,11 +266,5 @@ namespace PrivoNia.Tests
             Assert.Equal(100, p.Y * 304.8, 2);
         }
 
-        [Fact]
-        public void SaveModel()
-        {
-            var host = Model(out _, out _, out _, out _);
-            host.Doc.SaveAs("/tmp/modify-model.rvt");
-        }
     }
 }
