@@ -265,6 +265,5 @@ namespace PrivoNia.Tests
             Assert.Equal(3000, p.X * 304.8, 2);
             Assert.Equal(100, p.Y * 304.8, 2);
         }
-
     }
 }
