@@ -49,7 +49,6 @@ namespace Autodesk.Revit.DB
                 case TextElement t: return t.Text.Replace('\t', ' ').Replace('\n', '\u0003');
                 case FamilyInstance fi: return fi.StructuralType.ToString();
                 case HostObjAttributes h: return D(h.Thickness);
-                case Floor fl: return fl.m_profile == null ? "" : string.Join("|", fl.m_profile.Cast<Curve>().Select(c => Loc(new LocationCurve(c))));
                 default: return "";
             }
         }
@@ -69,7 +68,6 @@ namespace Autodesk.Revit.DB
                 case TextElement t: t.Text = s.Replace('\u0003', '\n'); break;
                 case FamilyInstance fi: fi.StructuralType = (Structure.StructuralType)Enum.Parse(typeof(Structure.StructuralType), s); break;
                 case HostObjAttributes h: h.m_structure = CompoundStructure.CreateSingleLayerCompoundStructure(MaterialFunctionAssignment.Structure, D(s), ElementId.InvalidElementId); break;
-                case Floor fl: fl.m_profile = new CurveArray(); foreach (var x in s.Split('|')) fl.m_profile.Append(((LocationCurve)Loc(x)).Curve); break;
             }
         }
         // entity: schema guid \t schema name \t fields (name,container,key type,value type;...) \t values (name \u0001 value; maps as k \u0004 v \u0005 ...) joined by \u0002
