@@ -61,7 +61,7 @@ namespace Autodesk.Revit.DB
                 case FamilySymbol f: f.m_familyId = new ElementId(int.Parse(s)); break;
                 case Family f: f.FamilyCategory = e.Document.Settings.Categories.m_byId.TryGetValue(int.Parse(s), out Category c) ? c : null; break;
                 case Wall w: w.m_height = D(s); break;
-                case Floor fl: fl.m_profile = new CurveArray(); foreach (string sc in s.Split('|')) fl.m_profile.Append(((LocationCurve)Loc(sc)).Curve); break;
+                case Floor fl: fl.m_profile = new CurveArray(); foreach (string lc in s.Split('|')) fl.m_profile.Append(((LocationCurve)Loc(lc)).Curve); break;
                 case ViewSheet v: v.SheetNumber = s; v.ViewType = ViewType.DrawingSheet; break;
                 case View v: v.ViewType = (ViewType)Enum.Parse(typeof(ViewType), s); break;
                 case ViewFamilyType t: t.ViewFamily = (ViewFamily)Enum.Parse(typeof(ViewFamily), s); break;
