@@ -64,6 +64,7 @@ namespace PrivoNia
                     m_paramTable = new PrecastParameterTable(type, sFamilyFilePath, sFamilyDirectory, datas, m_dgView);
                     break;
                 default:
+                    TGsGlobal.ReadLoadTable(type);
                     m_paramTable = new LoadParameterTable(type, sFamilyFilePath, sFamilyDirectory, datas, m_dgView);
                     break;
             }

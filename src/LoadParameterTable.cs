@@ -42,7 +42,6 @@ namespace PrivoNia
             else if (m_type == EParameterTableType.BrickLoad)
                 type = 4;
 
-            TGsGlobal.ReadLoadTable(type);
             List<TLoadRecord> table = TGsGlobal.GetLoadTable(type);
             // A null table leaves the grid empty rather than failing.
             if (table != null)

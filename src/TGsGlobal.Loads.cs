@@ -118,16 +118,16 @@ namespace PrivoNia
         /// <summary>
         /// 文档中存有该类荷载表时读入(没有时保留当前表)
         /// </summary>
-        public static void ReadLoadTable(int type)
+        public static void ReadLoadTable(EParameterTableType type)
         {
             TGeneralInform inform = States.m_cGeneralInform;
             switch (type)
             {
-                case 1: inform.GetColLoadData(inform.GetColLoadSchemaData()); break;
-                case 2: inform.GetWallLoadData(inform.GetWallLoadSchemaData()); break;
-                case 3: inform.GetSlabLoadData(inform.GetSlabLoadSchemaData()); break;
-                case 4: inform.GetBrickLoadData(inform.GetBrickLoadSchemaData()); break;
-                default: inform.GetBeamLoadData(inform.GetBeamLoadSchemaData()); break;
+                case EParameterTableType.BeamLoad: inform.GetBeamLoadData(inform.GetBeamLoadSchemaData()); break;
+                case EParameterTableType.ColumnLoad: inform.GetColLoadData(inform.GetColLoadSchemaData()); break;
+                case EParameterTableType.WallLoad: inform.GetWallLoadData(inform.GetWallLoadSchemaData()); break;
+                case EParameterTableType.SlabLoad: inform.GetSlabLoadData(inform.GetSlabLoadSchemaData()); break;
+                case EParameterTableType.BrickLoad: inform.GetBrickLoadData(inform.GetBrickLoadSchemaData()); break;
             }
         }
 
