@@ -10,7 +10,7 @@ using Xunit;
 
 namespace PrivoNia.Tests
 {
-    public class GridsTests : IDisposable
+    public partial class GridsTests : IDisposable
     {
         /// <summary>Types the value into the box beside the label.</summary>
         static void SetText(Form f, string label, string value)

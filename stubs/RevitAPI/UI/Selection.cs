@@ -23,8 +23,11 @@ namespace Autodesk.Revit.UI.Selection
         /// <summary>The user's next picks, filled by the host: an XYZ for a point, an ElementId, Element or Reference for an element,
         /// a PickedBox for a box, an IList of ElementIds for several elements, an Action for the user working in a modeless window while the pick waits. An empty queue is the user pressing Esc.</summary>
         public static Queue<object> Picks { get; } = new Queue<object>();
-        object Next() { if (Picks.Count == 0) throw new Exceptions.OperationCanceledException("The user aborted the pick operation."); return Picks.Dequeue(); }
-        T Next<T>(System.Func<object, T> conv) where T : class { while (true) { var o = Next(); if (o is System.Action a) { a(); continue; } var r = conv(o); if (r != null) return r; } }
+        /// <summary>Set when Esc reaches Revit's main window: the pick waiting then is cancelled.</summary>
+        internal static bool Escaped;
+        object Next() { if (Picks.Count == 0 || Escaped) { Escaped = false; throw new Exceptions.OperationCanceledException("The user aborted the pick operation."); } return Picks.Dequeue(); }
+        // a waiting pick keeps the message loop going, so messages posted by the user's work in a window arrive meanwhile
+        T Next<T>(System.Func<object, T> conv) where T : class { Escaped = false; while (true) { var o = Next(); if (o is System.Action a) { a(); System.Windows.Forms.Application.DoEvents(); continue; } var r = conv(o); if (r != null) return r; } }
         Reference Ref(object o) => o is Reference r ? r : o is ElementId id ? new Reference(id) : o is Element e ? new Reference(e.Id) : null;
         // a whole-element pick asks the filter about the element only; AllowReference is for picks of faces, edges and points
         bool Allowed(Reference r, ISelectionFilter f, ObjectType t = ObjectType.Element) { var e = m_doc.GetElement(r); return e != null && (f == null || f.AllowElement(e) && (t == ObjectType.Element || f.AllowReference(r, null))); }
@@ -49,7 +52,7 @@ namespace Autodesk.Revit.UI.Selection
         public IList<Element> PickElementsByRectangle(ISelectionFilter f) => PickElementsByRectangle(f, null);
         public IList<Element> PickElementsByRectangle(ISelectionFilter f, string prompt)
         {
-            var o = Next();
+            Escaped = false; var o = Next();
             if (o is PickedBox b)
             {
                 var min = new XYZ(System.Math.Min(b.Min.X, b.Max.X), System.Math.Min(b.Min.Y, b.Max.Y), -1e9); var max = new XYZ(System.Math.Max(b.Min.X, b.Max.X), System.Math.Max(b.Min.Y, b.Max.Y), 1e9);

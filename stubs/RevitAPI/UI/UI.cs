@@ -33,7 +33,16 @@ namespace Autodesk.Revit.UI
         static System.Windows.Forms.Form s_main;
         internal static IntPtr MainWindow
         {
-            get { try { return (s_main ?? (s_main = new System.Windows.Forms.Form { Text = "Autodesk Revit", ShowInTaskbar = false })).Handle; } catch (Exception) { return IntPtr.Zero; } }
+            get { try { return (s_main ?? (s_main = new MainForm { Text = "Autodesk Revit", ShowInTaskbar = false })).Handle; } catch (Exception) { return IntPtr.Zero; } }
+        }
+        /// <summary>Esc (WM_KEYDOWN 27) reaching the main window cancels the pick in progress.</summary>
+        class MainForm : System.Windows.Forms.Form
+        {
+            protected override void WndProc(ref System.Windows.Forms.Message m)
+            {
+                if (m.Msg == 0x100 && (int)m.WParam == 27) Selection.Selection.Escaped = true;
+                base.WndProc(ref m);
+            }
         }
     }
 
