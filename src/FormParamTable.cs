@@ -14,6 +14,7 @@ namespace PrivoNia
     {
         private ParameterTable m_paramTable;
         private DataGridView m_dgView;
+        private int m_nLoadTable = -1;                              // 荷载表号（梁 0、柱 1、墙 2、板 3、砖墙 4），尺寸表为 -1
 
         public FormParamTable(EParameterTableType type, string sTitle, string sFamilyFilePath, string sFamilyDirectory, List<ParameterData> datas = null)
         {
@@ -65,6 +66,8 @@ namespace PrivoNia
                     break;
                 default:
                     TGsGlobal.ReadLoadTable(type);
+                    m_nLoadTable = Math.Max(0, Array.IndexOf(new[] { EParameterTableType.BeamLoad, EParameterTableType.ColumnLoad,
+                        EParameterTableType.WallLoad, EParameterTableType.SlabLoad, EParameterTableType.BrickLoad }, type));
                     m_paramTable = new LoadParameterTable(type, sFamilyFilePath, sFamilyDirectory, datas, m_dgView);
                     break;
             }
@@ -74,7 +77,7 @@ namespace PrivoNia
             buttons.Dock = DockStyle.Bottom;
             buttons.AutoSize = true;
             AddButton(buttons, "增加", delegate { m_paramTable.AddRecord(); });
-            AddButton(buttons, "修改", delegate { m_paramTable.ModifyRecord(); });
+            AddButton(buttons, "修改", delegate { if (m_paramTable.ModifyRecord() && m_nLoadTable >= 0) SaveLoadRows(); });
             AddButton(buttons, "删除", delegate { m_paramTable.DeleteRecord(); });
             AddButton(buttons, "清理", delegate { m_paramTable.ClearNoUsedRecord(); });
             AddButton(buttons, "显示", delegate { m_paramTable.DisplayRecord(); });
@@ -89,6 +92,19 @@ namespace PrivoNia
             bt.Width = 56;
             bt.Click += onClick;
             panel.Controls.Add(bt);
+        }
+
+        /// <summary>
+        /// 修改后的荷载行（新荷载类型与荷载）写回荷载表并存入文档，作为“修改荷载”一步
+        /// </summary>
+        private void SaveLoadRows()
+        {
+            List<TLoadRecord> records = new List<TLoadRecord>();
+            foreach (DataGridViewRow row in m_dgView.Rows)
+                records.Add(new TLoadRecord { sLoadTypeName = (string)row.Cells[1].Value, sParameter = (string)row.Cells[2].Value });
+            bool isc = TGsGlobal.RestartTransaction("修改荷载");
+            TGsGlobal.SetLoadList(m_nLoadTable, records);
+            TGsGlobal.CommitTransaction(isc);
         }
 
         protected override void OnLoad(EventArgs e)

@@ -109,6 +109,17 @@ namespace PrivoNia
             SaveLoadTable(type);
         }
 
+        /// <summary>
+        /// 荷载表改为 records（荷载表窗口中的各行）并存入文档
+        /// </summary>
+        public static void SetLoadList(int type, List<TLoadRecord> records)
+        {
+            List<TLoadRecord> list = GetLoadTable(type);
+            list.Clear();
+            foreach (TLoadRecord r in records) AddLoadToLoadList(list, r.sLoadTypeName, r.sParameter);
+            SaveLoadTable(type);
+        }
+
         public static void DeleteLoadFromLoadList(int type, string sLoadTypeName, string sParameter)
         {
             GetLoadTable(type).RemoveAll(r => r.sLoadTypeName == sLoadTypeName && r.sParameter == sParameter);
@@ -169,12 +180,13 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// 该类构件中荷载参数含 sLoad 的构件
+        /// 该类构件中荷载参数含 sLoad 的构件（墙表不含砖墙，砖墙表只含类型名含“砖墙”的墙）
         /// </summary>
         public static List<Element> GetElementsOwnedSameLoad(int type, string sLoad)
         {
             return new FilteredElementCollector(GetDocument()).OfCategory(GetLoadCategory(type)).WhereElementIsNotElementType().ToElements()
-                .Where(e => GetLoadParameters(e).Any(p => p.AsString() == sLoad)).ToList();
+                .Where(e => (type != 2 && type != 4 || ((e as Wall)?.WallType.Name.Contains("砖墙") == true) == (type == 4))
+                    && GetLoadParameters(e).Any(p => p.AsString() == sLoad)).ToList();
         }
 
         public static bool LoadIsUsedInElements(int type, string sLoad)

@@ -187,14 +187,41 @@ namespace PrivoNia.Tests
             });
             Assert.Equal(Result.Succeeded, host.Run("TEleSlabLoad", (Action)(() => Click<FormParamTable>("增加")), Box(-500, -500, 6500, 4500)));
             Assert.Equal("活q3.5", Loads(model[4]));
-            var schema = Autodesk.Revit.DB.ExtensibleStorage.Schema.Lookup(new Guid("84DCE9A3-2357-46C5-AE6B-39BB20BF4AE7"));  // GSSlabLoadInform
-            IDictionary<string, string> stored = host.Doc.ProjectInformation.GetEntity(schema).Get<IDictionary<string, string>>("GsParameters");
+            IDictionary<string, string> stored = Stored(host, "84DCE9A3-2357-46C5-AE6B-39BB20BF4AE7");  // GSSlabLoadInform
             Assert.Equal(new[] { "面均布力", "活q3.5" }, new[] { stored["荷载类型"], stored["荷载名称"] });
             TGsGlobal.GetLoadTable(3).Clear();  // the table of a reopened document comes back from it
             host.Run("TEleSlabLoad");
             Assert.Equal("活q3.5", TGsGlobal.GetLoadTable(3).Single().sParameter);
         }
     
+        static IDictionary<string, string> Stored(AddinHost host, string guid) =>
+            host.Doc.ProjectInformation.GetEntity(Autodesk.Revit.DB.ExtensibleStorage.Schema.Lookup(new Guid(guid))).Get<IDictionary<string, string>>("GsParameters");
+
+        [Fact]
+        public void ModifiedTableRowReplacesTheLoadOnItsMembersAndInTheStoredTable()
+        {
+            var host = Host();
+            Element[] model = Model(host);
+            TGsGlobal.AddLoadToLoadList(TGsGlobal.GetLoadTable(0), "均布力", "恒q10");
+            host.Run("TEleBeamLoad", Box(-500, -500, 6500, 4500));
+            host.Answer<FormLoadInput>(f =>
+            {
+                f.Controls.OfType<ComboBox>().First().SelectedIndex = 1;  // 集中力
+                TextBox[] paras = f.Controls.OfType<TextBox>().ToArray();
+                paras[0].Text = "20";
+                paras[1].Text = "1500";
+                f.Controls.OfType<Button>().Single(b => b.Text == "确定").PerformClick();
+            });
+            host.Run("TEleBeamLoad", (Action)(() => Click<FormParamTable>("修改")));
+            Assert.Equal("恒Q20L1500", Loads(model[1]));
+            IDictionary<string, string> stored = Stored(host, "5B6FA583-0459-49E0-A71A-0DE412F85A86");  // GSBeamLoadInform
+            Assert.Equal(new[] { "集中力", "恒Q20L1500" }, new[] { stored["荷载类型"], stored["荷载名称"] });
+            TGsGlobal.GetLoadTable(0).Clear();
+            host.Run("TEleBeamLoad");
+            TLoadRecord row = TGsGlobal.GetLoadTable(0).Single();
+            Assert.Equal(new[] { "集中力", "恒Q20L1500" }, new[] { row.sLoadTypeName, row.sParameter });
+        }
+
         [Theory]
         [InlineData("Beam", "恒q10", "CFemUniForce", "恒q10")]
         [InlineData("Column", "活总体XQ20L1500", "CFemConForce", "活总体XQ20L1500")]
