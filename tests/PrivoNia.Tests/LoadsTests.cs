@@ -223,6 +223,26 @@ namespace PrivoNia.Tests
         }
 
         [Theory]
+        [InlineData("TEleWallLoad", 2, ",恒q7")]
+        [InlineData("TEleBrickLoad", 4, "恒q7,")]
+        public void DeletingATableLoadClearsItOnlyOnTheTablesWallKind(string command, int table, string left)
+        {
+            var host = Host();
+            Element[] walls = Model(host).Skip(2).Take(2).ToArray();
+            TGsGlobal.AddLoadToLoadList(TGsGlobal.GetLoadTable(table), "均布力", "恒q7");
+            host.Run(command);  // binds the load parameters
+            using (var t = new Transaction(host.Doc, "loads"))
+            {
+                t.Start();
+                foreach (Element w in walls) w.LookupParameter("荷载1").Set("恒q7");
+                t.Commit();
+            }
+            host.Answer<FormDeleteRecord>(f => f.DialogResult = System.Windows.Forms.DialogResult.OK);  // only from the members
+            host.Run(command, (Action)(() => Click<FormParamTable>("删除")));
+            Assert.Equal(left, string.Join(",", walls.Select(Loads)));
+        }
+
+        [Theory]
         [InlineData("Beam", "恒q10", "CFemUniForce", "恒q10")]
         [InlineData("Column", "活总体XQ20L1500", "CFemConForce", "活总体XQ20L1500")]
         [InlineData("Beam", "恒局部2M5L800", "CFemConMoment", "恒局部2M5L800")]
