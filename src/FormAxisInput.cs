@@ -9,7 +9,7 @@ namespace PrivoNia
     /// <summary>
     /// 轴网输入: 0 正交轴网, 1 圆弧轴网. Spacings are typed in mm (angles in degrees) as "3*6000 4500".
     /// </summary>
-    public class FormAxisInput : Form
+    public class FormAxisInput : FormDialog
     {
         public float m_fAngle;
         public float m_fDistance;
@@ -22,12 +22,10 @@ namespace PrivoNia
         private TextBox m_tbxX, m_tbxY, m_tbxAngle, m_tbxDistance, m_tbxXNo, m_tbxYNo, m_tbxOffX, m_tbxOffY;
 
         public FormAxisInput(int nType)
+            : base(nType == 1 ? "圆弧轴网" : "正交轴网")
         {
             m_nType = nType;
             bool bArc = nType == 1;
-            Text = bArc ? "圆弧轴网" : "正交轴网";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterScreen;
             int y = 10;
             m_tbxX = AddRow(bArc ? "进深(mm):" : "开间(mm):", bArc ? "3*6000" : "3*6000", ref y);
@@ -42,21 +40,12 @@ namespace PrivoNia
             Label lbl = new Label { Text = "格式: 3*6000 4500", Location = new Point(10, y), AutoSize = true };
             Controls.Add(lbl);
             y += 26;
-            Button btnOk = new Button { Text = "确定", Location = new Point(110, y), Size = new Size(75, 25) };
-            Button btnCancel = new Button { Text = "取消", Location = new Point(195, y), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
-            btnOk.Click += btnOk_Click;
-            Controls.Add(btnOk);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(290, y + 35);
+            AddOkCancel(110, y, new Size(290, y + 35), btnOk_Click);
         }
 
         private TextBox AddRow(string sLabel, string sValue, ref int y)
         {
-            Controls.Add(new Label { Text = sLabel, Location = new Point(10, y + 3), AutoSize = true });
-            TextBox tbx = new TextBox { Text = sValue, Location = new Point(110, y), Width = 160 };
-            Controls.Add(tbx);
+            TextBox tbx = AddTextRow(sLabel, sValue, 110, y, 160);
             y += 28;
             return tbx;
         }

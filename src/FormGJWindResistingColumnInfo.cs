@@ -9,7 +9,7 @@ namespace PrivoNia
     /// <summary>
     /// 钢结构模板抗风柱信息窗口. Intervals and offset are kept in m and shown in mm.
     /// </summary>
-    public class FormGJWindResistingColumnInfo : Form
+    public class FormGJWindResistingColumnInfo : FormDialog
     {
         public FormGJTemplate m_formGJTemplate = null;
         public CGJWindResistingColumnInfo m_cWindResistingColumnInfo = new CGJWindResistingColumnInfo();
@@ -17,30 +17,20 @@ namespace PrivoNia
         private CheckBox cbxTransferVerticalForce;
 
         public FormGJWindResistingColumnInfo(FormGJTemplate form)
+            : base("抗风柱信息")
         {
             m_formGJTemplate = form;
             m_cWindResistingColumnInfo.Copy(form.GetCurSpanInfo().m_cWindResistingColumnInfo);
-            Text = "抗风柱信息";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
             ShowInTaskbar = false;
-            StartPosition = FormStartPosition.CenterParent;
             List<string> sIntervals = new List<string>();
             foreach (double dValue in m_cWindResistingColumnInfo.m_dIntervals)
                 sIntervals.Add((dValue * 1000).ToString("0.###", CultureInfo.InvariantCulture));
             Controls.Add(new Label { Text = "当前跨跨度(mm)  " + (form.GetCurSpanInfo().m_dSpanLength * 1000).ToString("0.###", CultureInfo.InvariantCulture), Location = new Point(12, 12), AutoSize = true });
-            Controls.Add(new Label { Text = "柱间距d1,..,dn(mm)", Location = new Point(12, 40), AutoSize = true });
-            Controls.Add(new Label { Text = "偏心(mm)", Location = new Point(12, 70), AutoSize = true });
-            tbxIntervals = new TextBox { Location = new Point(130, 37), Width = 150, Text = string.Join(",", sIntervals) };
-            tbxOffset = new TextBox { Location = new Point(130, 67), Width = 150, Text = (m_cWindResistingColumnInfo.m_dOffset * 1000).ToString("0.###", CultureInfo.InvariantCulture) };
+            tbxIntervals = AddTextRow("柱间距d1,..,dn(mm)", string.Join(",", sIntervals), 130, 37, 150);
+            tbxOffset = AddTextRow("偏心(mm)", (m_cWindResistingColumnInfo.m_dOffset * 1000).ToString("0.###", CultureInfo.InvariantCulture), 130, 67, 150);
             cbxTransferVerticalForce = new CheckBox { Text = "抗风柱承受竖向力", Location = new Point(12, 97), AutoSize = true, Checked = m_cWindResistingColumnInfo.m_bTransferVerticalForce };
-            Button btnOk = new Button { Text = "确定", Location = new Point(70, 130), Size = new Size(75, 25) };
-            Button btnCancel = new Button { Text = "取消", Location = new Point(155, 130), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
-            btnOk.Click += btnOk_Click;
-            Controls.AddRange(new Control[] { tbxIntervals, tbxOffset, cbxTransferVerticalForce, btnOk, btnCancel });
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(300, 165);
+            Controls.Add(cbxTransferVerticalForce);
+            AddOkCancel(70, 130, new Size(300, 165), btnOk_Click);
         }
 
         private void btnOk_Click(object sender, EventArgs e)

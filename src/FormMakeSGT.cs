@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Globalization;
 using System.Windows.Forms;
 
 namespace PrivoNia
@@ -9,21 +8,16 @@ namespace PrivoNia
     /// <summary>
     /// 生成施工图: edits the drawing choices of the command (read when shown, written back on OK).
     /// </summary>
-    public class FormMakeSGT : Form
+    public class FormMakeSGT : FormDialog
     {
         private TEleFormWorkDraw m_cmd;
         private List<CheckBox> m_cbxs = new List<CheckBox>();
         private List<Action<bool>> m_boolSetters = new List<Action<bool>>();
-        private List<TextBox> m_tbxs = new List<TextBox>();
-        private List<Action<float>> m_floatSetters = new List<Action<float>>();
 
         public FormMakeSGT(TEleFormWorkDraw cmd)
+            : base("生成施工图")
         {
             m_cmd = cmd;
-            Text = "生成施工图";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
             Load += FormMakeSGT_Load;
         }
 
@@ -34,15 +28,6 @@ namespace PrivoNia
             Controls.Add(cbx);
             m_cbxs.Add(cbx);
             m_boolSetters.Add(setter);
-        }
-
-        private void AddFloat(string sText, float fValue, Action<float> setter, int y)
-        {
-            Controls.Add(new Label { Text = sText, Location = new Point(12, y + 3), AutoSize = true });
-            TextBox tbx = new TextBox { Text = fValue.ToString(CultureInfo.InvariantCulture), Location = new Point(150, y), Width = 80 };
-            Controls.Add(tbx);
-            m_tbxs.Add(tbx);
-            m_floatSetters.Add(setter);
         }
 
         private void FormMakeSGT_Load(object sender, EventArgs e)
@@ -65,36 +50,19 @@ namespace PrivoNia
             AddCheck("自动截取柱和墙", c.m_bAutoMarkColWall, v => c.m_bAutoMarkColWall = v);
             AddCheck("自动移动柱墙注写", c.m_bAutoMoveColWallStr, v => c.m_bAutoMoveColWallStr = v);
             int y = 12 + 26 * ((m_cbxs.Count + 1) / 2) + 6;
-            AddFloat("梁归并系数", c.m_fGbmajor, v => c.m_fGbmajor = v, y);
-            AddFloat("柱归并系数", c.m_fGbcol, v => c.m_fGbcol = v, y + 28);
-            AddFloat("暗柱合并距离(m)", c.m_fAColDist, v => c.m_fAColDist = v, y + 56);
+            AddFloatRow("梁归并系数", c.m_fGbmajor, v => c.m_fGbmajor = v, 150, y, 80);
+            AddFloatRow("柱归并系数", c.m_fGbcol, v => c.m_fGbcol = v, 150, y + 28, 80);
+            AddFloatRow("暗柱合并距离(m)", c.m_fAColDist, v => c.m_fAColDist = v, 150, y + 56, 80);
             y += 92;
-            Button btnOk = new Button { Text = "确定", Location = new Point(200, y), Size = new Size(75, 25) };
-            Button btnCancel = new Button { Text = "取消", Location = new Point(281, y), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
-            btnOk.Click += btnOk_Click;
-            Controls.Add(btnOk);
-            Controls.Add(btnCancel);
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(370, y + 37);
+            AddOkCancel(200, y, new Size(370, y + 37), btnOk_Click);
         }
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            float[] fValues = new float[m_tbxs.Count];
-            for (int i = 0; i < m_tbxs.Count; i++)
-            {
-                if (!float.TryParse(m_tbxs[i].Text.Trim(), NumberStyles.Float, CultureInfo.InvariantCulture, out fValues[i]) || fValues[i] < 0)
-                {
-                    MessageBox.Show("请输入不小于0的数值");
-                    m_tbxs[i].Focus();
-                    return;
-                }
-            }
+            if (!ApplyFloats())
+                return;
             for (int i = 0; i < m_cbxs.Count; i++)
                 m_boolSetters[i](m_cbxs[i].Checked);
-            for (int i = 0; i < fValues.Length; i++)
-                m_floatSetters[i](fValues[i]);
             DialogResult = DialogResult.OK;
         }
     }
