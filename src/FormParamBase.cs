@@ -170,6 +170,22 @@ namespace PrivoNia
             return cb;
         }
 
+        /// <summary>
+        /// The template the command places: the one chosen here, the first one until another is chosen.
+        /// </summary>
+        protected ComboBox AddTemplateChoice(string sLabel, SSTemplateManager templateManager, string sCurrent, Action<string> setter)
+        {
+            List<string> sNames = templateManager.GetAllTemplatesName();
+            int nSel = Math.Max(0, sNames.IndexOf(sCurrent));
+            setter(sNames.Count > 0 ? sNames[nSel] : "");
+            return AddChoice(sLabel, sNames.ToArray(), nSel, n => setter(sNames[n]));
+        }
+
+        protected ComboBox AddHolePosition(sbyte chPosType, Action<sbyte> setter)
+        {
+            return AddChoice("洞口位置", new string[] { "距左(下)端", "距右(上)端", "居中" }, chPosType, n => setter((sbyte)n));
+        }
+
         protected Button AddButton(string sText, EventHandler onClick)
         {
             Button bt = new Button();

@@ -8,7 +8,7 @@ namespace PrivoNia
             : base(formParamTable, "连梁开洞")
         {
             AddSelectMethod();
-            AddChoice("洞口位置", new string[] { "距左(下)端", "距右(上)端", "居中" }, C.m_chHolePosType, n => C.m_chHolePosType = (sbyte)n);
+            AddHolePosition(C.m_chHolePosType, n => C.m_chHolePosType = n);
             AddFloat("洞口距端部距离(m)", C.m_fDistToEnd, f => C.m_fDistToEnd = f);
             AddFloat("洞口宽(m)", C.m_fL, f => C.m_fL = f);
             AddFloat("洞口高(m)", C.m_fH, f => C.m_fH = f);

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using C = PrivoNia.TEleSetPMHJ;
 
 namespace PrivoNia
@@ -8,11 +7,7 @@ namespace PrivoNia
         public FormParamPmHj(SSTemplateManager templateManager)
             : base(null, "布置平面桁架")
         {
-            // The truss placed is the template chosen here; the first one until another is chosen.
-            List<string> sNames = templateManager.GetAllTemplatesName();
-            int nSel = System.Math.Max(0, sNames.IndexOf(C.m_param.m_sTemplateName));
-            C.m_param.m_sTemplateName = sNames.Count > 0 ? sNames[nSel] : "";
-            AddChoice("桁架模板", sNames.ToArray(), nSel, n => C.m_param.m_sTemplateName = sNames[n]);
+            AddTemplateChoice("桁架模板", templateManager, C.m_param.m_sTemplateName, s => C.m_param.m_sTemplateName = s);
             AddFloat("桁架间距(m)", C.m_param.m_fInterval, f => C.m_param.m_fInterval = f);
             AddFloat("桁架角度(度)", C.m_param.m_fAngle, f => C.m_param.m_fAngle = f);
             AddFloat("梁外伸长度(m)", C.m_param.m_fBeamOutCompLength, f => C.m_param.m_fBeamOutCompLength = f);

@@ -8,7 +8,7 @@ namespace PrivoNia
             : base(formParamTable, "墙上开洞")
         {
             AddSelectMethod();
-            AddChoice("洞口位置", new string[] { "距左(下)端", "距右(上)端", "居中" }, C.m_chHolePosType, n => C.m_chHolePosType = (sbyte)n);
+            AddHolePosition(C.m_chHolePosType, n => C.m_chHolePosType = n);
             AddFloat("洞口距端部距离(m)", C.m_fDistToEnd, f => C.m_fDistToEnd = f);
             AddFloat("洞底距墙底距离(m)", C.m_fDistToBottom, f => C.m_fDistToBottom = f);
             AddFloat("洞口宽(m)", C.m_fB, f => C.m_fB = f);

@@ -88,6 +88,42 @@ namespace PrivoNia
                 || TGsGlobal.States.GraphGroup.IsParamSet(pEle, SWallDesign.m_cMatSharedParamsNames);
         }
 
+        public bool GetParamFromElement(Element pEle)
+        {
+            if (pEle == null)
+            {
+                return false;
+            }
+            GetDesignParam(pEle, TGsGlobal.States.GraphGroup, DesignParamsNames);
+            GetCommonParam(pEle);
+            return true;
+        }
+
+        public void SetParamToElement(Element pEle)
+        {
+            if (pEle == null)
+            {
+                return;
+            }
+            SetDesignParam(pEle, TGsGlobal.States.GraphGroup, DesignParamsNames);
+            SetCommonParam(pEle);
+        }
+
+        // 钢材牌号(读自GS数据, 空为"-1")与全部参数写到构件
+        protected void SetParamToElement(sbyte[] chSteelMark, Element pEle)
+        {
+            m_szMark = TGsGlobal.ConertANSIDataToUnicodeString(chSteelMark);
+            if (m_szMark == null || m_szMark.Length <= 0)
+            {
+                m_szMark = "-1";
+            }
+            SetParamToElement(pEle);
+        }
+
+        // 设计参数(DesignParamsNames按下标)的读写
+        protected abstract void GetDesignParam(Element pEle, TGraphGroup gg, string[] s);
+        protected abstract void SetDesignParam(Element pEle, TGraphGroup gg, string[] s);
+
         // 从构件读取公共参数与材料参数
         protected void GetCommonParam(Element pEle)
         {
@@ -249,14 +285,8 @@ namespace PrivoNia
             }
         }
 
-        public bool GetParamFromElement(Element pEle)
+        protected override void GetDesignParam(Element pEle, TGraphGroup gg, string[] s)
         {
-            if (pEle == null)
-            {
-                return false;
-            }
-            TGraphGroup gg = TGsGlobal.States.GraphGroup;
-            string[] s = m_SharedParamsNames;
             gg.GetValueFromString(pEle, s[0], m_DesignTypeStringArray, m_DesignTypeValueArray, ref m_chDesignType);
             gg.GetValueFromString(pEle, s[1], m_XBLStringArray, m_XBLValueArray, ref m_chXBL);
             gg.GetValueFromString(pEle, s[2], m_SupportBeamStringArray, m_SupportBeamValueArray, ref m_chSupportBeam);
@@ -271,18 +301,10 @@ namespace PrivoNia
             gg.GetValueFromString(pEle, s[11], -1.0f, ref m_fArcLen, true);
             gg.GetValueFromString(pEle, s[12], (sbyte)-1, ref m_chDensityType);
             gg.GetValueFromString(pEle, s[13], (sbyte)-1, ref m_chHornSplitNum);
-            GetCommonParam(pEle);
-            return true;
         }
 
-        public void SetParamToElement(Element pEle)
+        protected override void SetDesignParam(Element pEle, TGraphGroup gg, string[] s)
         {
-            if (pEle == null)
-            {
-                return;
-            }
-            TGraphGroup gg = TGsGlobal.States.GraphGroup;
-            string[] s = m_SharedParamsNames;
             gg.SetValueToString(pEle, s[0], m_DesignTypeStringArray, m_DesignTypeValueArray, m_chDesignType);
             gg.SetValueToString(pEle, s[1], m_XBLStringArray, m_XBLValueArray, m_chXBL);
             gg.SetValueToString(pEle, s[2], m_SupportBeamStringArray, m_SupportBeamValueArray, m_chSupportBeam);
@@ -297,7 +319,6 @@ namespace PrivoNia
             gg.SetValueToString(pEle, s[11], -1.0f, m_fArcLen, true);
             gg.SetValueToString(pEle, s[12], (sbyte)-1, m_chDensityType);
             gg.SetValueToString(pEle, s[13], (sbyte)-1, m_chHornSplitNum);
-            SetCommonParam(pEle);
         }
 
         // 读取GS数据写到构件
@@ -312,12 +333,7 @@ namespace PrivoNia
                 ref m_chConcreteClass, ref m_fMainSteel, ref m_fHoopSteel, ref m_fProtectThick, ref m_fConcreteRou,
                 ref m_fConcreteThermalDilatation, ref chSteelMark[0], ref m_fNetSectionScale, ref m_fSteelRou,
                 ref m_fSteelThermalDilatation, ref m_chBrickType, ref m_fBrickClass, ref m_fMortarClass, ref m_fHollowRat, ref m_fMu);
-            m_szMark = TGsGlobal.ConertANSIDataToUnicodeString(chSteelMark);
-            if (m_szMark == null || m_szMark.Length <= 0)
-            {
-                m_szMark = "-1";
-            }
-            SetParamToElement(pEle);
+            SetParamToElement(chSteelMark, pEle);
         }
     }
 
@@ -380,14 +396,8 @@ namespace PrivoNia
             }
         }
 
-        public bool GetParamFromElement(Element pEle)
+        protected override void GetDesignParam(Element pEle, TGraphGroup gg, string[] s)
         {
-            if (pEle == null)
-            {
-                return false;
-            }
-            TGraphGroup gg = TGsGlobal.States.GraphGroup;
-            string[] s = m_SharedParamsNames;
             gg.GetValueFromString(pEle, s[0], m_DesignTypeStringArray, m_DesignTypeValueArray, ref m_chDesignType);
             gg.GetValueFromString(pEle, s[1], m_SupportColStringArray, m_SupportColValueArray, ref m_chSupportCol);
             gg.GetValueFromString(pEle, s[2], m_ColPosStringArray, m_ColPosValueArray, ref m_chColPos);
@@ -400,18 +410,10 @@ namespace PrivoNia
                 gg.GetValueFromString(pEle, s[7 + i], SWallDesign.m_DownCondStringArray, SWallDesign.m_DownCondValueArray, ref m_chDownCond[i]);
                 gg.GetValueFromString(pEle, s[13 + i], 0.0f, ref m_fDownDisp[i], i < 3);
             }
-            GetCommonParam(pEle);
-            return true;
         }
 
-        public void SetParamToElement(Element pEle)
+        protected override void SetDesignParam(Element pEle, TGraphGroup gg, string[] s)
         {
-            if (pEle == null)
-            {
-                return;
-            }
-            TGraphGroup gg = TGsGlobal.States.GraphGroup;
-            string[] s = m_SharedParamsNames;
             gg.SetValueToString(pEle, s[0], m_DesignTypeStringArray, m_DesignTypeValueArray, m_chDesignType);
             gg.SetValueToString(pEle, s[1], m_SupportColStringArray, m_SupportColValueArray, m_chSupportCol);
             gg.SetValueToString(pEle, s[2], m_ColPosStringArray, m_ColPosValueArray, m_chColPos);
@@ -424,7 +426,6 @@ namespace PrivoNia
                 gg.SetValueToString(pEle, s[7 + i], SWallDesign.m_DownCondStringArray, SWallDesign.m_DownCondValueArray, m_chDownCond[i]);
                 gg.SetValueToString(pEle, s[13 + i], 0.0f, m_fDownDisp[i], i < 3);
             }
-            SetCommonParam(pEle);
         }
 
         // 读取GS数据写到构件
@@ -438,12 +439,7 @@ namespace PrivoNia
                 ref m_chConcreteClass, ref m_fMainSteel, ref m_fHoopSteel, ref m_fProtectThick, ref m_fConcreteRou,
                 ref m_fConcreteThermalDilatation, ref chSteelMark[0], ref m_fNetSectionScale, ref m_fSteelRou,
                 ref m_fSteelThermalDilatation, ref m_chBrickType, ref m_fBrickClass, ref m_fMortarClass, ref m_fHollowRat, ref m_fMu);
-            m_szMark = TGsGlobal.ConertANSIDataToUnicodeString(chSteelMark);
-            if (m_szMark == null || m_szMark.Length <= 0)
-            {
-                m_szMark = "-1";
-            }
-            SetParamToElement(pEle);
+            SetParamToElement(chSteelMark, pEle);
         }
     }
 }
