@@ -61,12 +61,14 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// OK at x, y and Cancel beside it; the client area is sized to clientSize.
+        /// OK at x, y and Cancel beside it; the client area is sized to clientSize. Without onOk, OK just closes.
         /// </summary>
         protected void AddOkCancel(int x, int y, Size clientSize, EventHandler onOk)
         {
             Button btnOk = new Button { Text = "确定", Location = new Point(x, y), Size = new Size(75, 25) };
             Button btnCancel = new Button { Text = "取消", Location = new Point(x + 81, y), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
+            if (onOk == null)
+                btnOk.DialogResult = DialogResult.OK;
             btnOk.Click += onOk;
             Controls.Add(btnOk);
             Controls.Add(btnCancel);

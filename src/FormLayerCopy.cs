@@ -8,16 +8,13 @@ namespace PrivoNia
     /// <summary>
     /// 选择建筑层: a checked list of the storeys of TGsGlobal.States.m_pLayerInformHead.
     /// </summary>
-    public class FormLayerCopy : Form
+    public class FormLayerCopy : FormDialog
     {
         private CheckedListBox m_clbLayers;
 
         public FormLayerCopy(string sPrompt, string sTitle)
+            : base(sTitle)
         {
-            Text = sTitle;
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
             Controls.Add(new Label { Text = sPrompt, Location = new Point(12, 10), AutoSize = true });
             m_clbLayers = new CheckedListBox { Location = new Point(12, 32), Size = new Size(220, 220), CheckOnClick = true };
             if (TGsGlobal.States.m_pLayerInformHead != null)
@@ -31,12 +28,8 @@ namespace PrivoNia
                 for (int i = 0; i < m_clbLayers.Items.Count; i++)
                     m_clbLayers.SetItemChecked(i, cbxAll.Checked);
             };
-            Button btnOk = new Button { Text = "确定", Location = new Point(76, 290), Size = new Size(75, 25), DialogResult = DialogResult.OK };
-            Button btnCancel = new Button { Text = "取消", Location = new Point(157, 290), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
-            Controls.AddRange(new Control[] { m_clbLayers, cbxAll, btnOk, btnCancel });
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(245, 325);
+            Controls.AddRange(new Control[] { m_clbLayers, cbxAll });
+            AddOkCancel(76, 290, new Size(245, 325), null);
         }
 
         /// <summary>

@@ -8,27 +8,19 @@ namespace PrivoNia
     /// <summary>
     /// 批量命名建筑层名: names are prefix + number + suffix, numbered upward from the start number.
     /// </summary>
-    public class FormNamedArchiLayerName : Form
+    public class FormNamedArchiLayerName : FormDialog
     {
         private int m_nLayerCount;
         private TextBox m_tbxPrefix, m_tbxStart, m_tbxSuffix;
 
         public FormNamedArchiLayerName(int nLayerCount)
+            : base("批量命名建筑层名")
         {
             m_nLayerCount = nLayerCount;
-            Text = "批量命名建筑层名";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
-            Controls.Add(new Label { Text = "前缀:", Location = new Point(12, 15), AutoSize = true });
-            Controls.Add(new Label { Text = "起始层号:", Location = new Point(12, 45), AutoSize = true });
-            Controls.Add(new Label { Text = "后缀:", Location = new Point(12, 75), AutoSize = true });
-            m_tbxPrefix = new TextBox { Text = "F", Location = new Point(90, 12), Width = 120 };
-            m_tbxStart = new TextBox { Text = "0", Location = new Point(90, 42), Width = 120 };
-            m_tbxSuffix = new TextBox { Text = "", Location = new Point(90, 72), Width = 120 };
-            Button btnOk = new Button { Text = "确定", Location = new Point(54, 108), Size = new Size(75, 25) };
-            Button btnCancel = new Button { Text = "取消", Location = new Point(135, 108), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
-            btnOk.Click += delegate
+            m_tbxPrefix = AddTextRow("前缀:", "F", 90, 12, 120);
+            m_tbxStart = AddTextRow("起始层号:", "0", 90, 42, 120);
+            m_tbxSuffix = AddTextRow("后缀:", "", 90, 72, 120);
+            AddOkCancel(54, 108, new Size(225, 145), delegate
             {
                 int nStart;
                 if (!int.TryParse(m_tbxStart.Text.Trim(), out nStart))
@@ -37,11 +29,7 @@ namespace PrivoNia
                     return;
                 }
                 DialogResult = DialogResult.OK;
-            };
-            Controls.AddRange(new Control[] { m_tbxPrefix, m_tbxStart, m_tbxSuffix, btnOk, btnCancel });
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(225, 145);
+            });
         }
 
         /// <summary>

@@ -7,17 +7,14 @@ namespace PrivoNia
     /// <summary>
     /// 选择建筑层平面: lists the storeys of TGsGlobal.States.m_pLayerInformHead by level name.
     /// </summary>
-    public class FormSelectJianLayer : Form
+    public class FormSelectJianLayer : FormDialog
     {
         private ListBox m_lbxLayers;
 
         /// <param name="sCurJianName">storey selected at first; null selects the first one</param>
         public FormSelectJianLayer(string sCurJianName)
+            : base("选择建筑层")
         {
-            Text = "选择建筑层";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
             Controls.Add(new Label { Text = "当前视图不是建筑层平面, 请选择建筑层:", Location = new Point(12, 10), AutoSize = true });
             m_lbxLayers = new ListBox { Location = new Point(12, 32), Size = new Size(240, 200) };
             if (TGsGlobal.States.m_pLayerInformHead != null)
@@ -29,13 +26,9 @@ namespace PrivoNia
             if (index < 0 && m_lbxLayers.Items.Count > 0)
                 index = 0;
             m_lbxLayers.SelectedIndex = index;
-            Button btnOk = new Button { Text = "确定", Location = new Point(96, 242), Size = new Size(75, 25), DialogResult = DialogResult.OK };
-            Button btnCancel = new Button { Text = "取消", Location = new Point(177, 242), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
             m_lbxLayers.DoubleClick += delegate { if (m_lbxLayers.SelectedIndex >= 0) DialogResult = DialogResult.OK; };
-            Controls.AddRange(new Control[] { m_lbxLayers, btnOk, btnCancel });
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(265, 278);
+            Controls.Add(m_lbxLayers);
+            AddOkCancel(96, 242, new Size(265, 278), null);
         }
 
         /// <summary>

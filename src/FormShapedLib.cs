@@ -10,7 +10,7 @@ namespace PrivoNia
     /// 型钢库: picks a section library (the files RenveVelDir\sectionlib\???_库名.prn that have a
     /// column or beam family) and a section of it (the first item of each line of the file).
     /// </summary>
-    public class FormShapedLib : Form
+    public class FormShapedLib : FormDialog
     {
         public string CurLibName = "";
         public string CurSizeName = "";
@@ -19,18 +19,14 @@ namespace PrivoNia
 
         /// <param name="bAtPoint">place the window at (x, y) of the parent's client area</param>
         public FormShapedLib(bool bIsColumn, Form parent, bool bAtPoint, int x, int y)
+            : base("型钢库")
         {
-            Text = "型钢库";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
             ShowInTaskbar = false;
             if (bAtPoint && parent != null)
             {
                 StartPosition = FormStartPosition.Manual;
                 Location = parent.PointToScreen(new Point(x, y));
             }
-            else
-                StartPosition = FormStartPosition.CenterParent;
             lbxLibs = new ListBox { Location = new Point(12, 12), Size = new Size(200, 250) };
             lbxSizes = new ListBox { Location = new Point(220, 12), Size = new Size(150, 250) };
             m_sSectionPath = TGsGlobal.Application.RenveVelDir + "\\sectionlib";
@@ -46,9 +42,8 @@ namespace PrivoNia
                 }
             }
             lbxLibs.SelectedIndexChanged += delegate { FillSizes(); };
-            Button btnOk = new Button { Text = "确定", Location = new Point(214, 272), Size = new Size(75, 25) };
-            Button btnCancel = new Button { Text = "取消", Location = new Point(295, 272), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
-            btnOk.Click += delegate
+            Controls.AddRange(new Control[] { lbxLibs, lbxSizes });
+            AddOkCancel(214, 272, new Size(385, 308), delegate
             {
                 if (lbxLibs.SelectedIndex < 0 || lbxSizes.SelectedIndex < 0)
                 {
@@ -58,11 +53,7 @@ namespace PrivoNia
                 CurLibName = (string)lbxLibs.SelectedItem;
                 CurSizeName = (string)lbxSizes.SelectedItem;
                 DialogResult = DialogResult.OK;
-            };
-            Controls.AddRange(new Control[] { lbxLibs, lbxSizes, btnOk, btnCancel });
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(385, 308);
+            });
             if (lbxLibs.Items.Count > 0)
                 lbxLibs.SelectedIndex = 0;
         }

@@ -11,30 +11,22 @@ namespace PrivoNia
     /// <summary>
     /// 钢筋加工尺寸表: picks one of the given bar schedules; m_curIndex is its index in the list.
     /// </summary>
-    public class FormSteelSize : Form
+    public class FormSteelSize : FormDialog
     {
         public int m_curIndex = -1;
         private ListBox lbxTables;
 
         public FormSteelSize(List<ViewSchedule> sizeTables)
+            : base("钢筋加工尺寸表")
         {
-            Text = "钢筋加工尺寸表";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
-            StartPosition = FormStartPosition.CenterParent;
             Controls.Add(new Label { Text = "选择要填写尺寸的钢筋表:", Location = new Point(12, 10), AutoSize = true });
             lbxTables = new ListBox { Location = new Point(12, 32), Size = new Size(260, 200) };
             foreach (ViewSchedule table in sizeTables)
                 lbxTables.Items.Add(table.Name);
             if (lbxTables.Items.Count > 0)
                 lbxTables.SelectedIndex = 0;
-            Button btnOk = new Button { Text = "确定", Location = new Point(116, 242), Size = new Size(75, 25), DialogResult = DialogResult.OK };
-            Button btnCancel = new Button { Text = "取消", Location = new Point(197, 242), Size = new Size(75, 25), DialogResult = DialogResult.Cancel };
-            btnOk.Click += delegate { m_curIndex = lbxTables.SelectedIndex; };
-            Controls.AddRange(new Control[] { lbxTables, btnOk, btnCancel });
-            AcceptButton = btnOk;
-            CancelButton = btnCancel;
-            ClientSize = new Size(285, 278);
+            Controls.Add(lbxTables);
+            AddOkCancel(116, 242, new Size(285, 278), delegate { m_curIndex = lbxTables.SelectedIndex; DialogResult = DialogResult.OK; });
         }
     }
 }
