@@ -12,20 +12,16 @@ namespace PrivoNia
     /// named by the user, then the project is converted into Revit. The hand-off file
     /// c:\renvevel\renvevel.pat holds the project path and the "PKPM" parameter line.
     /// </summary>
-    public class FormReadPKPM : Form
+    public class FormReadPKPM : FormDialog
     {
         private TextBox tbxPkpmDir, tbxGsPrj;
 
         public FormReadPKPM()
+            : base("读取PKPM数据")
         {
-            Text = "读取PKPM数据";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterScreen;
-            Controls.Add(new Label { Text = "PKPM工程路径", Location = new Point(12, 15), AutoSize = true });
-            Controls.Add(new Label { Text = "广厦工程名称", Location = new Point(12, 47), AutoSize = true });
-            tbxPkpmDir = new TextBox { Location = new Point(100, 12), Width = 220 };
-            tbxGsPrj = new TextBox { Location = new Point(100, 44), Width = 220 };
+            tbxPkpmDir = AddTextRow("PKPM工程路径", "", 100, 12, 220);
+            tbxGsPrj = AddTextRow("广厦工程名称", "", 100, 44, 220);
             Button btnBrowse = new Button { Text = "...", Location = new Point(326, 11), Size = new Size(30, 23) };
             btnBrowse.Click += delegate
             {
@@ -36,7 +32,7 @@ namespace PrivoNia
             Button btnOneKey = new Button { Text = "一键导入Revit", Location = new Point(100, 82), Size = new Size(120, 25) };
             Button btnExit = new Button { Text = "退出", Location = new Point(236, 82), Size = new Size(84, 25), DialogResult = DialogResult.OK };
             btnOneKey.Click += btnOneKey_Click;
-            Controls.AddRange(new Control[] { tbxPkpmDir, tbxGsPrj, btnBrowse, btnOneKey, btnExit });
+            Controls.AddRange(new Control[] { btnBrowse, btnOneKey, btnExit });
             CancelButton = btnExit;
             ClientSize = new Size(370, 120);
         }

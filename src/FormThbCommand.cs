@@ -10,13 +10,11 @@ namespace PrivoNia
     /// <summary>
     /// THB命令窗口: shows the document and view the command runs on.
     /// </summary>
-    public class FormThbCommand : Form
+    public class FormThbCommand : FormDialog
     {
         public FormThbCommand(ExternalCommandData commandData)
+            : base("THB")
         {
-            Text = "THB";
-            FormBorderStyle = FormBorderStyle.FixedDialog;
-            MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterScreen;
             UIDocument uiDoc = commandData.Application.ActiveUIDocument;
             string sDocument = uiDoc != null ? uiDoc.Document.Title : "";
