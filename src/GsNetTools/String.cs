@@ -65,7 +65,7 @@ namespace GsNetTools
             if (nValue >= 10000)
             {
                 int nRest = nValue % 10000;
-                return GetCHNNumberString(nValue / 10000) + "万" + (nRest == 0 ? "" : (nRest < 1000 ? "零" : "") + GetCHNNumberString(nRest));
+                return GetCHNNumberString(nValue / 10000) + "万" + (nRest == 0 ? "" : (nRest < 1000 ? "零" : "") + (nRest >= 10 && nRest < 20 ? "一" : "") + GetCHNNumberString(nRest));
             }
             if (nValue < 10)
                 return k_sCHNDigits[nValue].ToString();

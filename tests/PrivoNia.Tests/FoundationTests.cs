@@ -56,14 +56,15 @@ namespace PrivoNia.Tests
         }
 
         [Theory]
-        [InlineData("3*2.5,1", 5, "2.5,2.5,2.5,1,-1")]
-        [InlineData("2*4,3*1", 4, "4,4,1,1,-1")]
-        [InlineData("7,,8", 5, "7,8,-1,-1,-1")]
-        public void SimplyStringExpandsRunLengthsUpToCount(string sText, int nCount, string sExpect)
+        [InlineData("3*2.5,1", 5, "2.5,2.5,2.5,1,-1", "3*2.5,1,-1")]
+        [InlineData("2*4,3*1", 4, "4,4,1,1,-1", "2*4,2*1,-1")]
+        [InlineData("7,,8", 5, "7,8,-1,-1,-1", "7,8,3*-1")]
+        public void SimplyStringExpandsRunLengthsUpToCount(string sText, int nCount, string sExpect, string sSimply)
         {
             float[] fValues = Enumerable.Repeat(-1f, 5).ToArray();
             PrivoNia.CyriLin.String.SimplyStringToFloatArray(sText, nCount, ref fValues, ",");
             Assert.Equal(sExpect, string.Join(",", fValues));
+            Assert.Equal(sSimply, PrivoNia.CyriLin.String.FloatArrayToSimplyString(5, fValues, 1e-4, ","));
         }
 
         [Theory]
@@ -86,6 +87,7 @@ namespace PrivoNia.Tests
         [InlineData(1010, "一千零一十")]
         [InlineData(12345, "一万二千三百四十五")]
         [InlineData(20008, "二万零八")]
+        [InlineData(100015, "十万零一十五")]
         public void ChineseNumbersRoundTrip(int nValue, string sCHN)
         {
             Assert.Equal(sCHN, PrivoNia.CyriLin.String.GetCHNNumberString(nValue));
