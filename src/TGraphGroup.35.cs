@@ -38,9 +38,9 @@ namespace PrivoNia
             for (int i = 0; i < fileList.Count; i++)
             {
                 String sPath = fileList[i].FullName;
-                // Drops the four characters of ".prn", then everything up to the last backslash.
+                // Drops the four characters of ".prn", then everything up to the last separator.
                 String fileName = sPath.Substring(0, sPath.Length - 4);
-                int index = fileName.LastIndexOf('\\');
+                int index = fileName.LastIndexOf(Path.DirectorySeparatorChar);
                 fileName = fileName.Substring(index + 1);
                 sSectionFileNames.Add(fileName);
             }

@@ -78,15 +78,16 @@ namespace PrivoNia.Tests
         public void SetPMHJPlacesTheTrussOfTheTemplate()
         {
             var host = new AddinHost();
-            const string lib = "焊接变截面H型钢梁";
-            Templates("PrivoNia.CPmHjTemplate", ".pmhjmb.xml", new CPmHjTemplate { m_sUpBarSectLibName = lib, m_sUpBarSectName = "H300x180x6x8",
-                m_sDownBarSectLibName = lib, m_sDownBarSectName = "H300x180x6x8", m_sMidBarSectLibName = lib, m_sMidBarSectName = "H200x100x6x8" });
+            Templates("PrivoNia.CPmHjTemplate", ".pmhjmb.xml", new CPmHjTemplate());
             TEleSetPMHJ.m_param.m_fAngle = 0;
             Assert.Equal(Result.Succeeded, host.Run("TEleSetPMHJ", AddinHost.Mm(0, 5000)));
-            string[] beams = Members(host, BuiltInCategory.OST_StructuralFraming);
-            Assert.Equal(new[] { "H300x180x6x8 (-9000,5000,0)-(0,5000,900)", "H300x180x6x8 (0,5000,900)-(9000,5000,0)", "H300x180x6x8 (-9000,5000,0)-(9000,5000,0)" },
-                beams.Where(b => b.StartsWith("H300")));
-            Assert.Equal(8, beams.Count(b => b.StartsWith("H200")));
+            Assert.Equal(new[] { "L20x3 (-9000,5000,0)-(0,5000,900)", "L20x3 (0,5000,900)-(9000,5000,0)", "L20x3 (-9000,5000,0)-(9000,5000,0)" },
+                Members(host, BuiltInCategory.OST_StructuralFraming).Take(3));
+            Assert.Equal(new[] { "L20x3 (0,5000,0)", "L20x3 (-6000,5000,0)", "L20x3 (-3000,5000,0)", "L20x3 (3000,5000,0)", "L20x3 (6000,5000,0)" },
+                Members(host, BuiltInCategory.OST_StructuralColumns));
+            FamilySymbol post = host.All<FamilyInstance>().First(e => e.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Column).Symbol;
+            Assert.Equal("GS-热轧角钢柱", post.FamilyName);
+            Assert.Equal(3, post.LookupParameter("t").AsDouble() * 304.8, 6);
         }
 
         [Fact]
