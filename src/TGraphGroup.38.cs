@@ -536,7 +536,7 @@ namespace PrivoNia
                     // The fixed size of 100 caps how many door and window columns one bay may
                     // hold.
                     FamilyInstance[] DoorWinCol = new FamilyInstance[100];
-                    GetDoorWinCol(pDownLevel, pUpLevel, x, y, fAn, TLeftBottom, TLeftTop, TRightBottom, TRightTop, ref iDoorWinColNum, ref DoorWinCol, collectorCol);
+                    GetDoorWinCol(pDownLevel, pUpLevel, x, y, fAn, TLeftBottom, TLeftTop, TRightBottom, TRightTop, ref iDoorWinColNum, ref DoorWinCol, new FilteredElementCollector(m_activeUIDocument.Document).OfClass(typeof(FamilyInstance)).OfCategory(BuiltInCategory.OST_StructuralColumns));
 
 
                     // Door and window columns must be in left-to-right order along the wall before

@@ -136,7 +136,7 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// 左柱、排好序的门窗柱、右柱之间逐段布置墙檩及斜撑. 两门窗柱之间(成对的洞口)不布置洞口高度范围内的墙檩;
+        /// 左柱、排好序的门窗柱、右柱之间逐段布置墙檩及斜撑. 两门窗柱之间(成对的洞口)不布置洞口高度范围内的墙檩, 洞顶及窗台(高于柱底时)各布一道;
         /// 墙端外伸 fLeftOutDist/fRightOutDist, 其余端部缩进 fLeftShortDist/fRightShortDist.
         /// </summary>
         public void FormPurlinForInterval(Level pUpLevel, float x, float y, float fAn, float fOffset, bool bLeftRight, bool bLeftEnd, bool bRightEnd,
@@ -181,13 +181,22 @@ namespace PrivoNia
                 // 门窗柱按左右成对, 第1、2根之间为洞口
                 bool bOpening = i > 0 && i < iLast && (i % 2) == 1;
                 float fLastZ = fBaseZ, fPrevZ = fBaseZ, z = fBaseZ;
+                List<float> pZ = new List<float>();
                 foreach (double dInterval in cSetWallPurlinParam.dWallPurlinIntervals)
+                    pZ.Add(z += (float)dInterval);
+                if (bOpening)
                 {
-                    z += (float)dInterval;
+                    pZ.RemoveAll(h => h > pBottom[i] - 0.001f && h < pTop[i] + 0.001f);
+                    pZ.Add(pTop[i]);
+                    if (pBottom[i] > fBaseZ + 0.001f)
+                        pZ.Add(pBottom[i]);
+                    pZ.Sort();
+                }
+                foreach (float zz in pZ)
+                {
+                    z = zz;
                     if (z > fTopZ + 0.001f)
                         break;
-                    if (bOpening && z > pBottom[i] - 0.001f && z < pTop[i] + 0.001f)
-                        continue;
                     FormABeam(new TCoord3D(x + xs * fCos + fOx, y + xs * fSin + fOy, z), new TCoord3D(x + xe * fCos + fOx, y + xe * fSin + fOy, z),
                               270f, pUpLevel, cSetWallPurlinParam.sWallPurlinSectLibName, cSetWallPurlinParam.sWallPurlinSectName, collectorCol, fShort1, fShort2, 2);
                     fPrevZ = fLastZ;

@@ -152,15 +152,30 @@ namespace PrivoNia.Tests
         }
 
         [Fact]
-        public void DoorPostsStandInTheMiddleOfTheBay()
+        public void DoorPostsStandInTheMiddleOfTheBayAndWallPurlinsFrameTheOpening()
         {
             var (host, g) = TwoFrames();
-            CSetWindowDoorParam p = TEleSetWindowDoor.m_cSetWindowDoorParam;
-            p.sDoorSectLibName = "焊接变截面H型钢柱"; p.sDoorSectName = "H80x40x6x8";
-            p.sWallPurlinSectLibName = "焊接变截面H型钢梁"; p.sWallPurlinSectName = "H80x40x6x8";
+            TEleSetWindowDoor.m_cSetWindowDoorParam = new CSetWindowDoorParam { fDoorH = 4.5f };
             TEleSetWindowDoor.m_bIsDoor = true;
             Assert.Equal(Result.Succeeded, host.Run("TEleSetWindowDoor", g.Id, AddinHost.Mm(3000, 0, 1000)));
-            Assert.Equal(new[] { "H80x40x6x8 (4500,0,0)", "H80x40x6x8 (1500,0,0)" }, Members(host, BuiltInCategory.OST_StructuralColumns).Where(m => m.StartsWith("H80")));
+            Assert.Equal(new[] { "C80x40x15x2.0 (4500,0,0)", "C80x40x15x2.0 (1500,0,0)" }, Members(host, BuiltInCategory.OST_StructuralColumns).Where(m => m.StartsWith("C80")));
+            TEleSetWallPurlin.m_cSetKneeBracingParam.bSetKneeBracing = false;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetWallPurlin", g.Id, AddinHost.Mm(3000, 0, 3000)));
+            Assert.Equal(new[] { "(4500,0,4500)-(1500,0,4500)", "(4500,0,5000)-(1500,0,5000)", "(4500,0,6000)-(1500,0,6000)" },
+                Members(host, BuiltInCategory.OST_StructuralFraming).Where(m => m.StartsWith("C160")).Select(m => m.Substring(15)).Where(m => m.StartsWith("(4500,0,")));
+        }
+
+        [Theory]
+        [InlineData("热轧等边角钢", "L63x6", "GS-热轧角钢框架", "t", 6)]
+        [InlineData("薄壁卷边槽钢", "C160x60x20x2.5", "GS-薄壁卷边槽钢框架", "H", 160)]
+        [InlineData("圆钢", "D20", "GS-圆形框架-钢", "b", 20)]
+        [InlineData("热轧无缝钢管", "P89x4", "GS-薄壁圆形钢管框架", "D", 89)]
+        public void StockSectionsLoadTheirFamilyWithTheTableSizes(string lib, string sect, string family, string param, double mm)
+        {
+            new AddinHost();
+            FamilySymbol s = TGsGlobal.States.GraphGroup.GetSteelBeamFamilySymbol(lib, sect);
+            Assert.Equal(family, s.FamilyName);
+            Assert.Equal(mm, s.LookupParameter(param).AsDouble() * 304.8, 6);
         }
 
         [Fact]

@@ -68,6 +68,8 @@ namespace Autodesk.Revit.DB
             {
                 case BuiltInParameter.LEVEL_PARAM: case BuiltInParameter.FAMILY_LEVEL_PARAM: case BuiltInParameter.FAMILY_BASE_LEVEL_PARAM: case BuiltInParameter.WALL_BASE_CONSTRAINT: case BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM: case BuiltInParameter.SCHEDULE_LEVEL_PARAM: case BuiltInParameter.SCHEDULE_BASE_LEVEL_PARAM: case BuiltInParameter.STAIRS_BASE_LEVEL_PARAM:
                     r.m_get = () => e.LevelId; r.m_set = v => e.LevelId = (ElementId)v; break;
+                case BuiltInParameter.SCHEDULE_TOP_LEVEL_PARAM:
+                    r.m_get = () => e.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).AsElementId(); r.m_set = v => e.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set((ElementId)v); break;
                 case BuiltInParameter.VIEW_NAME: case BuiltInParameter.SYMBOL_NAME_PARAM:
                     r.m_get = () => e.Name; r.m_set = v => e.Name = (string)v; break;
                 case BuiltInParameter.SYMBOL_FAMILY_NAME_PARAM: case BuiltInParameter.ALL_MODEL_FAMILY_NAME:
