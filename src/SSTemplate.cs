@@ -327,11 +327,11 @@ namespace PrivoNia
             CDouble3DPoint end1 = new CDouble3DPoint(m_cEnd1.x, m_cEnd1.y, m_cEnd1.z);
 
             // Each end is rotated about the Z axis through the template base point first, then
-            // shifted by basePoint. Reversing the order would rotate the offset as well. For
-            // example, with base (0,0,0) and 90 degrees, end (1,0,0) becomes (0,1,0); adding
-            // basePoint (5,0,0) then gives (5,1,0).
+            // shifted so that the template base point lands on basePoint. For example, with base
+            // (-1,0,0) and 90 degrees, end (0,0,0) becomes (-1,1,0); basePoint (5,0,0) then gives
+            // (5,1,0).
             end1.RotateBy(rotateAngle, _TemplatebasePoint, CVectDouble3D.BasisZ);
-            end1 += basePoint;
+            end1 += basePoint - _TemplatebasePoint;
 
             // The results are narrowed back to float, so repeated transforms build up rounding
             // error in the stored ends.
@@ -341,7 +341,7 @@ namespace PrivoNia
             //求第二个点的旋转坐标
             CDouble3DPoint end2 = new CDouble3DPoint(m_cEnd2.x, m_cEnd2.y, m_cEnd2.z);
             end2.RotateBy(rotateAngle, _TemplatebasePoint, CVectDouble3D.BasisZ);
-            end2 += basePoint;
+            end2 += basePoint - _TemplatebasePoint;
 
             m_cEnd2.x = (float)end2.x;
             m_cEnd2.y = (float)end2.y;

@@ -75,15 +75,15 @@ namespace PrivoNia.Tests
         }
 
         [Fact]
-        public void SetPMHJPlacesTheTrussOfTheTemplate()
+        public void SetPMHJPlacesTheTrussOfTheTemplateWithItsBasePointAtThePick()
         {
             var host = new AddinHost();
             Templates("PrivoNia.CPmHjTemplate", ".pmhjmb.xml", new CPmHjTemplate());
-            TEleSetPMHJ.m_param.m_fAngle = 0;
+            TEleSetPMHJ.m_param.m_fAngle = 90;
             Assert.Equal(Result.Succeeded, host.Run("TEleSetPMHJ", AddinHost.Mm(0, 5000)));
-            Assert.Equal(new[] { "L20x3 (-9000,5000,0)-(0,5000,900)", "L20x3 (0,5000,900)-(9000,5000,0)", "L20x3 (-9000,5000,0)-(9000,5000,0)" },
+            Assert.Equal(new[] { "L20x3 (0,5000,0)-(0,14000,900)", "L20x3 (0,14000,900)-(0,23000,0)", "L20x3 (0,5000,0)-(0,23000,0)" },
                 Members(host, BuiltInCategory.OST_StructuralFraming).Take(3));
-            Assert.Equal(new[] { "L20x3 (0,5000,0)", "L20x3 (-6000,5000,0)", "L20x3 (-3000,5000,0)", "L20x3 (3000,5000,0)", "L20x3 (6000,5000,0)" },
+            Assert.Equal(new[] { "L20x3 (0,14000,0)", "L20x3 (0,8000,0)", "L20x3 (0,11000,0)", "L20x3 (0,17000,0)", "L20x3 (0,20000,0)" },
                 Members(host, BuiltInCategory.OST_StructuralColumns));
             FamilySymbol post = host.All<FamilyInstance>().First(e => e.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Column).Symbol;
             Assert.Equal("GS-热轧角钢柱", post.FamilyName);
