@@ -642,7 +642,7 @@ namespace PrivoNia
                 double t = pReturn[1];
                 // Area in mm² from the diameter and thickness columns; the weight follows from it
                 // at 78.5 kN/m³.
-                double A = Math.PI * (d * d - (d - t) * (d - t)) * 0.25;
+                double A = Math.PI * (d * d - (d - 2 * t) * (d - 2 * t)) * 0.25;
                 double W = 78.5 * A * 1e-6;
                 AddParamRelative(pFamilyParamStr, pValue, "D", d);
                 AddParamRelative(pFamilyParamStr, pValue, "t", t);
