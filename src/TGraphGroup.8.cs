@@ -856,7 +856,7 @@ namespace PrivoNia
                 {
                     // Only the first type returned by GetFamilySymbolIds is used as the template,
                     // so the sizes must come from SetParamsOfFamilySym2, not from the template.
-                    newFamilyType = symbol.Duplicate(newFamilyTypeName);
+                    newFamilyType = symbol.Name == newFamilyTypeName ? symbol : symbol.Duplicate(newFamilyTypeName);
                     break;
                 }
             }

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.UI;
+using Xunit;
+
+namespace PrivoNia.Tests
+{
+    public class ExchangeTests
+    {
+        // The GS project chosen in GS: MONO_IOMAP=all opens c:\renvevel\renvevel.pat as <working folder>/c:/renvevel/renvevel.pat (File.Exists does not map it)
+        internal static string Prj(string prj)
+        {
+            Directory.CreateDirectory("c:/renvevel");
+            Directory.CreateDirectory("C:/renvevel");
+            prj = Path.GetFullPath(prj);
+            File.AppendAllText(prj, "");
+            File.WriteAllText("c:/renvevel/renvevel.pat", prj + "\r\n", Encoding.Default);
+            return prj;
+        }
+
+        // Clicked from the form's message loop, not the host's answering timer, so the dialogs the click opens get answered too.
+        internal static void Click(Form f, string button) => f.BeginInvoke((Action)(() => ((System.Windows.Forms.Button)f.Controls.Find(button, true)[0]).PerformClick()));
+
+        static FamilySymbol Symbol(Document doc, string file)
+        {
+            doc.LoadFamily(Path.Combine(Path.GetDirectoryName(typeof(ExchangeTests).Assembly.Location), "FamilyLib", file), out Family fam);
+            return (FamilySymbol)doc.GetElement(fam.GetFamilySymbolIds().First());
+        }
+
+        /// <summary>4 columns and 4 beams round a 6000x4000 bay, 2 walls on its long sides and the floor over it, storey 标高 1.</summary>
+        internal static void Model(Document doc)
+        {
+            var t = new Transaction(doc, "model"); t.Start();
+            Level[] lv = new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToArray();
+            FamilySymbol col = Symbol(doc, @"柱/混凝土/GS-矩形柱-混凝土.rfa"), beam = Symbol(doc, @"框架/混凝土/GS-矩形框架-混凝土.rfa");
+            XYZ[] p = { AddinHost.Mm(0, 0), AddinHost.Mm(6000, 0), AddinHost.Mm(6000, 4000), AddinHost.Mm(0, 4000) };
+            var profile = new CurveArray();
+            for (int i = 0; i < 4; i++)
+            {
+                FamilyInstance c = doc.Create.NewFamilyInstance(p[i], col, lv[0], StructuralType.Column);
+                c.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(lv[1].Id);
+                XYZ a = p[i] + XYZ.BasisZ * lv[1].Elevation, b = p[(i + 1) % 4] + XYZ.BasisZ * lv[1].Elevation;
+                doc.Create.NewFamilyInstance(Line.CreateBound(a, b), beam, lv[1], StructuralType.Beam);
+                profile.Append(Line.CreateBound(a, b));
+                if (i % 2 == 0)
+                    Wall.Create(doc, Line.CreateBound(p[i], p[i + 1]), new FilteredElementCollector(doc).OfClass(typeof(WallType)).First().Id,
+                        lv[0].Id, lv[1].Elevation, 0, false, true).get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(lv[1].Id);
+            }
+            doc.Create.NewSlab(profile, lv[1], null, 0, true);
+            t.Commit();
+        }
+
+        [Fact]
+        public void GssapOutThenWriteToRevitGivesTheModelBack()
+        {
+            var host = new AddinHost();
+            string prj = Prj("model.prj");
+            Model(host.Doc);
+            host.Answer<FormWriteRENVEVEL>(f => Click(f, "btn_OK"));
+            string msg = "";
+            Result r = host.Run("TEleGssapOut", ref msg);
+            Assert.True(r == Result.Succeeded, msg + string.Join("|", host.Shown));
+            Assert.Equal(prj, File.ReadAllText("c:/renvevel/renvevel.pat"));
+            Assert.True(File.Exists("model.gsd"));
+
+            var back = new AddinHost();
+            Environment.CurrentDirectory = Path.GetDirectoryName(prj);
+            back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
+            r = back.Run("Command_WriteToRevit", ref msg);
+            Assert.True(r == Result.Succeeded, msg + string.Join("|", back.Shown));
+            Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Column));
+            Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Beam));
+            Assert.Equal(2, back.All<Wall>().Count());
+            Assert.Single(back.All<Floor>());
+        }
+    }
+}
