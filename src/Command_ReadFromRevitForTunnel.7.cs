@@ -31,8 +31,8 @@ namespace PrivoNia
             foreach (Floor slab in collectorSlab)
             {
                 float floorThickness = (float)Utils.FeetTom(slab.get_Parameter(BuiltInParameter.STRUCTURAL_FLOOR_CORE_THICKNESS).AsDouble());
-                Parameter topLevel = slab.get_Parameter(BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP);
-                Parameter offset = slab.get_Parameter(BuiltInParameter.STRUCTURAL_ELEVATION_AT_BOTTOM);
+                Parameter topLevel = slab.get_Parameter(BuiltInParameter.LEVEL_PARAM);
+                Parameter offset = slab.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM);
                 Parameter height = slab.get_Parameter(BuiltInParameter.FLOOR_HEIGHTABOVELEVEL_PARAM);
                 if (topLevel != null && offset != null && height != null)
                 {

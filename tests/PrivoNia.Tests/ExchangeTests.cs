@@ -62,17 +62,14 @@ namespace PrivoNia.Tests
             string prj = Prj("model.prj");
             Model(host.Doc);
             host.Answer<FormWriteRENVEVEL>(f => Click(f, "btn_OK"));
-            string msg = "";
-            Result r = host.Run("TEleGssapOut", ref msg);
-            Assert.True(r == Result.Succeeded, msg + string.Join("|", host.Shown));
+            Assert.Equal(Result.Succeeded, host.Run("TEleGssapOut"));
             Assert.Equal(prj, File.ReadAllText("c:/renvevel/renvevel.pat"));
             Assert.True(File.Exists("model.gsd"));
 
             var back = new AddinHost();
             Environment.CurrentDirectory = Path.GetDirectoryName(prj);
             back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
-            r = back.Run("Command_WriteToRevit", ref msg);
-            Assert.True(r == Result.Succeeded, msg + string.Join("|", back.Shown));
+            Assert.Equal(Result.Succeeded, back.Run("Command_WriteToRevit"));
             Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Column));
             Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Beam));
             Assert.Equal(2, back.All<Wall>().Count());

@@ -70,6 +70,7 @@ namespace Autodesk.Revit.DB
     public class WallType : HostObjAttributes
     {
         public double Width => Thickness;
+        public override string FamilyName => "基本墙"; // the system family of the basic walls, as a Chinese Revit names it
     }
     public class Wall : HostObject
     {
@@ -99,7 +100,7 @@ namespace Autodesk.Revit.DB
     }
 
     public class CeilingAndFloor : HostObject { }
-    public class FloorType : HostObjAttributes { }
+    public class FloorType : HostObjAttributes { public override string FamilyName => "楼板"; }
     public class Floor : CeilingAndFloor
     {
         internal CurveArray m_profile;
