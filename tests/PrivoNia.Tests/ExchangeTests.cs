@@ -55,25 +55,67 @@ namespace PrivoNia.Tests
             t.Commit();
         }
 
-        [Fact]
-        public void GssapOutThenWriteToRevitGivesTheModelBack()
+        internal static string Export(AddinHost host, string command = "TEleGssapOut")
         {
-            var host = new AddinHost();
             string prj = Prj("model.prj");
             Model(host.Doc);
             host.Answer<FormWriteRENVEVEL>(f => Click(f, "btn_OK"));
-            Assert.Equal(Result.Succeeded, host.Run("TEleGssapOut"));
-            Assert.Equal(prj, File.ReadAllText("c:/renvevel/renvevel.pat"));
-            Assert.True(File.Exists("model.gsd"));
+            Assert.Equal(Result.Succeeded, host.Run(command));
+            return prj;
+        }
 
+        // TEleFromDWG and TEleFromETABS hide Execute with new, so Revit runs the GS import of their base
+        [Theory]
+        [InlineData("Command_WriteToRevit")]
+        [InlineData("TEleFromDWG")]
+        [InlineData("TEleFromETABS")]
+        public void GssapOutThenImportGivesTheModelBack(string import)
+        {
+            string prj = Export(new AddinHost());
+            Assert.Equal(prj, File.ReadAllText("c:/renvevel/renvevel.pat"));
             var back = new AddinHost();
             Environment.CurrentDirectory = Path.GetDirectoryName(prj);
             back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
-            Assert.Equal(Result.Succeeded, back.Run("Command_WriteToRevit"));
+            Assert.Equal(Result.Succeeded, back.Run(import));
             Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Column));
             Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Beam));
             Assert.Equal(2, back.All<Wall>().Count());
             Assert.Single(back.All<Floor>());
+        }
+
+        // The same export with the engine's mode in the hand-off file while its programs run; the file is left with the path alone
+        [Theory]
+        [InlineData("TEleCalc")]
+        [InlineData("TEleYjkOut")]
+        [InlineData("TEleShenTuOut")]
+        public void ExportsWriteTheModelForTheEngine(string command)
+        {
+            string prj = Export(new AddinHost(), command);
+            Assert.Equal(prj, File.ReadAllText("c:/renvevel/renvevel.pat"));
+            Assert.True(new FileInfo("model.gsd").Length > 0);
+        }
+
+        [Fact]
+        public void PfSteelRunsTheEngineProgram() => Assert.Equal(Result.Succeeded, new AddinHost().Run("TElePfSteel"));
+
+        [Fact]
+        public void WebGLOutWritesThePageBesideTheProject()
+        {
+            var host = new AddinHost();
+            string prj = Prj("model.prj");
+            Model(host.Doc);
+            Assert.Equal(Result.Succeeded, host.Run("TEleWebGLOut"));
+            string html = Directory.GetFiles(Path.GetDirectoryName(prj), "*.html").Single();
+            Assert.Contains("THREE.", File.ReadAllText(html));
+        }
+
+        [Fact]
+        public void ThbCommandShowsTheDocument()
+        {
+            var host = new AddinHost();
+            host.Answer<FormThbCommand>(f => f.DialogResult = DialogResult.OK);
+            Assert.Equal(Result.Succeeded, host.Run("THBCommand"));
+            Assert.Contains(host.Shown, s => s.StartsWith("FormThbCommand:"));
         }
     }
 }
