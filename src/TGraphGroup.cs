@@ -76,8 +76,8 @@ namespace PrivoNia
 
                 else if (ele.GetType() == typeof(Autodesk.Revit.DB.Wall))
                 {
-                    // A wall starts out excluded. It is included only when its base constraint
-                    // resolves to a Level with pLevel's Id, or when pLevel is null. A base
+                    // A wall starts out excluded. It is included only when its top constraint
+                    // resolves to a Level with pLevel's Id, or when pLevel is null. A top
                     // constraint that does not resolve to a Level keeps the wall out, which
                     // differs from the floor, column and beam branches.
                     bhas = false ;
@@ -87,7 +87,7 @@ namespace PrivoNia
                     {
                         TGsBasic.CloseHandleInput() ;
 
-                        para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_BASE_CONSTRAINT);
+                        para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_HEIGHT_TYPE);
 
                         if (para != null)
                         {
@@ -105,12 +105,13 @@ namespace PrivoNia
 
                     if (bhas)
                     { 
-                        // Only a WALL_KEY_REF_PARAM value of 1 produces a graph. Any other value,
-                        // or a missing parameter, leaves pGraph1 null and the wall is skipped.
+                        // Only a location line on the wall or core centreline (WALL_KEY_REF_PARAM 0
+                        // or 1) produces a graph. A face location line, or a missing parameter,
+                        // leaves pGraph1 null and the wall is skipped.
                         para = ((Autodesk.Revit.DB.Wall)ele).get_Parameter(Autodesk.Revit.DB.BuiltInParameter.WALL_KEY_REF_PARAM);
                         if (para != null)
                         {
-                            if (para.AsInteger() == 1)
+                            if (para.AsInteger() <= 1)
                             {
                                 LocationCurve lc = ele.Location as LocationCurve;
                                 // A location curve that is a Line gives a straight wall. Any other
@@ -173,7 +174,7 @@ namespace PrivoNia
                         {
                             TGsBasic.CloseHandleInput();
 
-                            para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.FAMILY_BASE_LEVEL_PARAM);
+                            para = ele.get_Parameter(Autodesk.Revit.DB.BuiltInParameter.FAMILY_TOP_LEVEL_PARAM);
 
                             if (para != null)
                             {
