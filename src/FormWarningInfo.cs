@@ -63,6 +63,8 @@ namespace PrivoNia
 
 		private void FormWarningInfo_Shown(object sender, EventArgs e)
 		{
+			// Docks beside the table when there is one (the warning commands pass none)
+			if (this.m_formParamTable != null) {
 			CyriLin.WinAPI.RECT rECT = default(CyriLin.WinAPI.RECT);
 			CyriLin.WinAPI.GetWindowRect(this.m_formParamTable.Handle, ref rECT);
 			// Docks this window at the table's right edge, top-aligned, keeping its size. E.g. a
@@ -77,6 +79,7 @@ namespace PrivoNia
 			this.m_windowRect.Top = top;
 			this.m_windowRect.Right = this.m_windowRect.Left + num;
 			this.m_windowRect.Bottom = this.m_windowRect.Top + num2;
+			}
 			// Rows follow message order, so a list index equals the position in m_sMessages.
 			this.lbxWarn.Items.Clear();
 			for (int i = 0; i < this.m_mess.m_sMessages.Count; i++)

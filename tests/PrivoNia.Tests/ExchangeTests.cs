@@ -19,7 +19,7 @@ namespace PrivoNia.Tests
             Directory.CreateDirectory("C:/renvevel");
             prj = Path.GetFullPath(prj);
             File.AppendAllText(prj, "");
-            File.WriteAllText("c:/renvevel/renvevel.pat", prj + "\r\n", Encoding.Default);
+            File.WriteAllText("c:/renvevel/renvevel.pat", prj, Encoding.Default);
             return prj;
         }
 
