@@ -129,7 +129,7 @@ namespace PrivoNia
             //截面匹配
             Place(this.groupBox2 = new GroupBox(), this.截面匹配, "groupBox2", 16, 16, 180, 468, "Revit族类型");
             Place(this.treeView1 = new TreeView(), this.groupBox2, "treeView1", 5, 20, 171, 448);
-            this.treeView1.Nodes.AddRange(new TreeNode[] { new TreeNode("梁"), new TreeNode("柱") });
+            this.treeView1.Nodes.AddRange(new TreeNode[] { new TreeNode("梁") { Name = "梁" }, new TreeNode("柱") { Name = "柱" } });
             this.treeView1.BeforeSelect += this.treeView1_BeforeSelect;
             this.treeView1.AfterSelect += this.treeView1_AfterSelect;
             Place(this.groupBox4 = new GroupBox(), this.截面匹配, "groupBox4", 202, 16, 187, 291, "Revit族参数");

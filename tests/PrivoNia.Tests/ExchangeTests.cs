@@ -117,5 +117,55 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run("THBCommand"));
             Assert.Contains(host.Shown, s => s.StartsWith("FormThbCommand:"));
         }
+    
+
+        [Fact]
+        public void TunnelExportWritesTheModelForTheEngine()
+        {
+            var host = new AddinHost();
+            Prj("tunnel.prj");
+            Model(host.Doc);
+            host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
+            Assert.True(new FileInfo("tunnel.gsd").Length > 0);
+        }
+
+        // One key: the GS project in the other program's folder goes into the hand-off file with the mode while sscad runs, then the GS import runs
+        [Fact]
+        public void FromPkpmRunsTheEngineThenTheImport()
+        {
+            var host = new AddinHost();
+            Directory.CreateDirectory("pk");
+            File.WriteAllText("pk/a.jws", "");
+            host.Answer<FormReadPKPM>(f =>
+            {
+                TextBox[] t = f.Controls.OfType<TextBox>().ToArray();
+                t[0].Text = Path.GetFullPath("pk");
+                t[1].Text = "gs";
+                f.BeginInvoke((Action)(() => f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "一键导入Revit").PerformClick()));
+            });
+            Directory.CreateDirectory("c:/renvevel");
+            Assert.Equal(Result.Succeeded, host.Run("TEleFromPKPM"));
+            Assert.Equal(Path.GetFullPath("pk") + "\\gs.prj\r\n\r\n", File.ReadAllText("c:/renvevel/renvevel.pat"));
+            Assert.Equal("MessageBoxForm:", host.Shown.Last()); // the import finds no GS project, as the stand-in sscad makes none
+        }
+
+        [Fact]
+        public void FromYjkRunsTheEngineThenTheImport()
+        {
+            var host = new AddinHost();
+            Directory.CreateDirectory("yjk");
+            File.WriteAllText("yjk/a.yjk", "");
+            host.Answer<FormReadYJK>(f =>
+            {
+                f.Controls.Find("cmbPkpm", true)[0].Text = Path.GetFullPath("yjk");
+                f.Controls.Find("tbxGsPrj", true)[0].Text = "gs";
+                Click(f, "btnOneKeytoRevit");
+            });
+            Directory.CreateDirectory("c:/renvevel");
+            Assert.Equal(Result.Succeeded, host.Run("TEleFromYJK"));
+            Assert.Equal(Path.GetFullPath("yjk") + "\\gs.prj\r\n\r\n", File.ReadAllText("c:/renvevel/renvevel.pat"));
+            Assert.Equal("MessageBoxForm:", host.Shown.Last()); // the import finds no GS project, as the stand-in sscad makes none
+        }
     }
 }
