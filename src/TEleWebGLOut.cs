@@ -10,7 +10,8 @@ namespace PrivoNia
     {
         public Result Execute(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
-            // The export works on the global graph group; this command adds no checks of its own.
+            // The export works on the global graph group and the document set here.
+            TGsGlobal.Application.SetDocument(commandData.Application.ActiveUIDocument.Document);
             TGsGlobal.States.GraphGroup.WebGLOut();
             return Result.Succeeded;
         }
