@@ -106,11 +106,56 @@ namespace PrivoNia
         public static void AddLoadToLoadList(int type, string sLoadTypeName, string sParameter)
         {
             AddLoadToLoadList(GetLoadTable(type), sLoadTypeName, sParameter);
+            SaveLoadTable(type);
+        }
+
+        /// <summary>
+        /// 荷载表改为 records（荷载表窗口中的各行）并存入文档
+        /// </summary>
+        public static void SetLoadList(int type, List<TLoadRecord> records)
+        {
+            List<TLoadRecord> list = GetLoadTable(type);
+            list.Clear();
+            foreach (TLoadRecord r in records) AddLoadToLoadList(list, r.sLoadTypeName, r.sParameter);
+            SaveLoadTable(type);
         }
 
         public static void DeleteLoadFromLoadList(int type, string sLoadTypeName, string sParameter)
         {
             GetLoadTable(type).RemoveAll(r => r.sLoadTypeName == sLoadTypeName && r.sParameter == sParameter);
+            SaveLoadTable(type);
+        }
+
+        /// <summary>
+        /// 文档中存有该类荷载表时读入(没有时保留当前表)
+        /// </summary>
+        public static void ReadLoadTable(EParameterTableType type)
+        {
+            TGeneralInform inform = States.m_cGeneralInform;
+            switch (type)
+            {
+                case EParameterTableType.BeamLoad: inform.GetBeamLoadData(inform.GetBeamLoadSchemaData()); break;
+                case EParameterTableType.ColumnLoad: inform.GetColLoadData(inform.GetColLoadSchemaData()); break;
+                case EParameterTableType.WallLoad: inform.GetWallLoadData(inform.GetWallLoadSchemaData()); break;
+                case EParameterTableType.SlabLoad: inform.GetSlabLoadData(inform.GetSlabLoadSchemaData()); break;
+                case EParameterTableType.BrickLoad: inform.GetBrickLoadData(inform.GetBrickLoadSchemaData()); break;
+            }
+        }
+
+        /// <summary>
+        /// 荷载表存入文档(项目信息的扩展存储)，须在事务中
+        /// </summary>
+        private static void SaveLoadTable(int type)
+        {
+            TGeneralInform inform = States.m_cGeneralInform;
+            switch (type)
+            {
+                case 1: inform.SetColLoadSchemaData(); break;
+                case 2: inform.SetWallLoadSchemaData(); break;
+                case 3: inform.SetSlabLoadSchemaData(); break;
+                case 4: inform.SetBrickLoadSchemaData(); break;
+                default: inform.SetBeamLoadSchemaData(); break;
+            }
         }
 
         private static BuiltInCategory GetLoadCategory(int type)
@@ -135,12 +180,13 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// 该类构件中荷载参数含 sLoad 的构件
+        /// 该类构件中荷载参数含 sLoad 的构件（墙表不含砖墙，砖墙表只含类型名含“砖墙”的墙）
         /// </summary>
         public static List<Element> GetElementsOwnedSameLoad(int type, string sLoad)
         {
             return new FilteredElementCollector(GetDocument()).OfCategory(GetLoadCategory(type)).WhereElementIsNotElementType().ToElements()
-                .Where(e => GetLoadParameters(e).Any(p => p.AsString() == sLoad)).ToList();
+                .Where(e => (type != 2 && type != 4 || ((e as Wall)?.WallType.Name.Contains("砖墙") == true) == (type == 4))
+                    && GetLoadParameters(e).Any(p => p.AsString() == sLoad)).ToList();
         }
 
         public static bool LoadIsUsedInElements(int type, string sLoad)
