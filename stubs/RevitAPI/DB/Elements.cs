@@ -49,6 +49,7 @@ namespace Autodesk.Revit.DB
     {
         List<CompoundStructureLayer> m_layers = new List<CompoundStructureLayer>();
         public IList<CompoundStructureLayer> GetLayers() => m_layers.Select(l => new CompoundStructureLayer(l.Width, l.Function, l.MaterialId)).ToList();
+        public double GetWidth() => m_layers.Sum(l => l.Width);
         public void SetLayers(IList<CompoundStructureLayer> l) => m_layers = l.Select(x => new CompoundStructureLayer(x.Width, x.Function, x.MaterialId)).ToList();
         public bool IsValid(Document doc, out IDictionary<int, CompoundStructureError> errs, out IDictionary<int, int> twoLayers)
         {
@@ -70,6 +71,7 @@ namespace Autodesk.Revit.DB
     public class WallType : HostObjAttributes
     {
         public double Width => Thickness;
+        public override string FamilyName => "基本墙";
     }
     public class Wall : HostObject
     {
@@ -99,7 +101,7 @@ namespace Autodesk.Revit.DB
     }
 
     public class CeilingAndFloor : HostObject { }
-    public class FloorType : HostObjAttributes { }
+    public class FloorType : HostObjAttributes { public override string FamilyName => "楼板"; }
     public class Floor : CeilingAndFloor
     {
         internal CurveArray m_profile;
@@ -173,6 +175,7 @@ namespace Autodesk.Revit.DB
             var cat = s?.Category ?? s?.Family?.FamilyCategory;
             if (cat == null) cat = doc.Settings.Categories.get_Item(st == Structure.StructuralType.Column ? BuiltInCategory.OST_StructuralColumns : st == Structure.StructuralType.Beam ? BuiltInCategory.OST_StructuralFraming : view != null ? BuiltInCategory.OST_DetailComponents : BuiltInCategory.OST_GenericModel);
             var fi = doc.Add(new FamilyInstance { Location = loc, m_typeId = s?.Id ?? ElementId.InvalidElementId, StructuralType = st, Category = cat, Name = s?.Name ?? "" });
+            if (s?.Family != null) foreach (var kv in s.Family.m_params.Where(kv => kv.Value.m_get == null && !kv.Key.StartsWith("BIP:"))) fi.m_params[kv.Key] = kv.Value.CopyTo(fi);   // the family's instance parameters, at their defaults
             fi.LevelId = level?.Id ?? view?.GenLevel?.Id ?? ElementId.InvalidElementId; fi.OwnerViewId = view?.Id ?? ElementId.InvalidElementId; fi.m_hostId = host?.Id ?? ElementId.InvalidElementId;
             return fi;
         }
@@ -244,9 +247,20 @@ namespace Autodesk.Revit.DB
                 var c = e.Clone(); c.UniqueId = Guid.NewGuid().ToString();
                 if (t != null && c.Location is LocationPoint lp) c.Location = new LocationPoint(t.OfPoint(lp.Point)) { Rotation = lp.Rotation };
                 else if (t != null && c.Location is LocationCurve lc) c.Location = new LocationCurve(lc.Curve.CreateTransformed(t));
+                if (src != dst) { c.m_typeId = CopyType(src, dst, e.GetTypeId()); c.LevelId = dst.ElementsOf<Level>().FirstOrDefault(l => l.Name == src.GetElement(e.LevelId)?.Name)?.Id ?? ElementId.InvalidElementId; c.m_hostId = ElementId.InvalidElementId; }
                 r.Add(dst.Add(c).Id);
             }
             return r;
+        }
+        // Between documents a copy brings its type (a symbol with its family) unless one of that name is there.
+        static ElementId CopyType(Document src, Document dst, ElementId id)
+        {
+            if (!(src.GetElement(id) is ElementType et)) return ElementId.InvalidElementId;
+            var same = dst.ElementsOf<ElementType>().FirstOrDefault(x => x.GetType() == et.GetType() && x.Name == et.Name && x.FamilyName == et.FamilyName);
+            if (same != null) return same.Id;
+            var c = (ElementType)et.Clone(); c.UniqueId = Guid.NewGuid().ToString();
+            if (et is FamilySymbol s) ((FamilySymbol)c).m_familyId = (dst.ElementsOf<Family>().FirstOrDefault(f => f.Name == s.Family.Name) ?? dst.Add((Family)s.Family.Clone())).Id;
+            return dst.Add(c).Id;
         }
     }
     public class CopyPasteOptions { }

@@ -58,8 +58,8 @@ namespace Autodesk.Revit.DB
         internal static Parameter BuiltIn(Element e, BuiltInParameter p)
         {
             string n = p.ToString(); StorageType st = StorageType.Double; UnitType ut = UnitType.UT_Length;
-            if (n.EndsWith("LEVEL_PARAM") || n.EndsWith("BASELEVEL") || n.EndsWith("TOPLEVEL") || n == "WALL_BASE_CONSTRAINT" || n == "WALL_HEIGHT_TYPE" || n.EndsWith("_ID_PARAM") || n == "DIM_LINE_TICK" || n == "TICK_MARK" || n == "LEADER_LINE" || n == "DIM_LEADER_TAIL_TICK" || n == "ELEM_PARTITION_PARAM" || n == "VIEWER_VOLUME_OF_INTEREST_CROP" || n == "DIM_LINE_STYLE" || n == "DIM_NOTE_LINE_STYLE" || n == "STAIRS_BASE_LEVEL_PARAM" || n == "VIEWPORT_ATTR_LABEL_TAG") st = StorageType.ElementId;
-            else if (n.Contains("NAME") || n.Contains("NUMBER") && n != "STAIRS_RISER_NUMBER" || n == "VIEW_DESCRIPTION" || n == "TEXT_FONT" || n.Contains("REFERENCING") || n.EndsWith("_TEXT") || n == "VIEWER_TITLE") st = StorageType.String;
+            if (n.EndsWith("LEVEL_PARAM") && n != "FLOOR_HEIGHTABOVELEVEL_PARAM" || n.EndsWith("BASELEVEL") || n.EndsWith("TOPLEVEL") || n == "WALL_BASE_CONSTRAINT" || n == "WALL_HEIGHT_TYPE" || n.EndsWith("_ID_PARAM") || n == "DIM_LINE_TICK" || n == "TICK_MARK" || n == "LEADER_LINE" || n == "DIM_LEADER_TAIL_TICK" || n == "ELEM_PARTITION_PARAM" || n == "VIEWER_VOLUME_OF_INTEREST_CROP" || n == "DIM_LINE_STYLE" || n == "DIM_NOTE_LINE_STYLE" || n == "STAIRS_BASE_LEVEL_PARAM" || n == "VIEWPORT_ATTR_LABEL_TAG") st = StorageType.ElementId;
+            else if (n.Contains("NAME") || n.Contains("NUMBER") && n != "STAIRS_RISER_NUMBER" || n == "VIEW_DESCRIPTION" || n == "TEXT_FONT" || n.Contains("REFERENCING") || n.EndsWith("_TEXT") || n == "VIEWER_TITLE" || n == "TICK_MARK_STRIKE_THROUGH") st = StorageType.String;
             else if (n.StartsWith("TEXT_STYLE") || n.StartsWith("DIM_") || n.StartsWith("VIEW") || n == "LINE_PEN" || n == "Z_JUSTIFICATION" || n == "WALL_KEY_REF_PARAM" || n.Contains("ROLE") || n.Contains("JUST") || n.Contains("LOCATION_LINE") || n == "STAIRS_RISER_NUMBER" || n == "WALL_STRUCTURAL_SIGNIFICANT" || n == "TEXT_COLOR_1" || n.EndsWith("_COLOR_PARAM") || n.EndsWith("FOREGROUND_PARAM") || n.EndsWith("DECISION_METHOD") || n == "MODEL_GRAPHICS_STYLE" || n.Contains("TICK_MARK") || n.EndsWith("ABOVE_TOP_LEVEL") || n == "TEXT_BACKGROUND" || n == "STRUCTURAL_BEAM_END_EXTENSION_TRIM" || n == "SECTION_PARTIAL_VIEW_BUNDLING_NUMBER") st = StorageType.Integer;
             if (n.Contains("VOLUME")) ut = UnitType.UT_Volume; else if (n.Contains("AREA")) ut = UnitType.UT_Area; else if (n.Contains("ANGLE") || n.Contains("ROTATION")) ut = UnitType.UT_Angle;
             if (n == "VIEWER_BOUND_OFFSET_FAR" || n == "DIM_TEXT_CRAWL_AMOUNT_BELOW") st = StorageType.Double;
@@ -68,6 +68,8 @@ namespace Autodesk.Revit.DB
             {
                 case BuiltInParameter.LEVEL_PARAM: case BuiltInParameter.FAMILY_LEVEL_PARAM: case BuiltInParameter.FAMILY_BASE_LEVEL_PARAM: case BuiltInParameter.WALL_BASE_CONSTRAINT: case BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM: case BuiltInParameter.SCHEDULE_LEVEL_PARAM: case BuiltInParameter.SCHEDULE_BASE_LEVEL_PARAM: case BuiltInParameter.STAIRS_BASE_LEVEL_PARAM:
                     r.m_get = () => e.LevelId; r.m_set = v => e.LevelId = (ElementId)v; break;
+                case BuiltInParameter.SCHEDULE_TOP_LEVEL_PARAM:
+                    r.m_get = () => e.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).AsElementId(); r.m_set = v => e.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set((ElementId)v); break;
                 case BuiltInParameter.VIEW_NAME: case BuiltInParameter.SYMBOL_NAME_PARAM:
                     r.m_get = () => e.Name; r.m_set = v => e.Name = (string)v; break;
                 case BuiltInParameter.SYMBOL_FAMILY_NAME_PARAM: case BuiltInParameter.ALL_MODEL_FAMILY_NAME:

@@ -28,6 +28,22 @@ namespace Autodesk.Revit.UI
         /// <summary>The commands posted so far, in order.</summary>
         public static List<RevitCommandId> PostedCommands { get; } = new List<RevitCommandId>();
         public void PostCommand(RevitCommandId id) => PostedCommands.Add(id);
+        /// <summary>Revit's main window: a hidden form of this process, owner of the add-in's windows; none without a display.</summary>
+        public IntPtr MainWindowHandle => MainWindow;
+        static System.Windows.Forms.Form s_main;
+        internal static IntPtr MainWindow
+        {
+            get { try { return (s_main ?? (s_main = new MainForm { Text = "Autodesk Revit", ShowInTaskbar = false })).Handle; } catch (Exception) { return IntPtr.Zero; } }
+        }
+        /// <summary>Esc (WM_KEYDOWN 27) reaching the main window cancels the pick in progress.</summary>
+        class MainForm : System.Windows.Forms.Form
+        {
+            protected override void WndProc(ref System.Windows.Forms.Message m)
+            {
+                if (m.Msg == 0x100 && (int)m.WParam == 27) Selection.Selection.Escaped = true;
+                base.WndProc(ref m);
+            }
+        }
     }
 
     public class RevitCommandId
