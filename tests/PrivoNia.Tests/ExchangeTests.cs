@@ -1,0 +1,191 @@
+using System;
+using System.IO;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.UI;
+using Xunit;
+
+namespace PrivoNia.Tests
+{
+    public class ExchangeTests
+    {
+        // The GS project chosen in GS: MONO_IOMAP=all opens c:\renvevel\renvevel.pat as <working folder>/c:/renvevel/renvevel.pat (File.Exists does not map it)
+        internal static string Prj(string prj)
+        {
+            Directory.CreateDirectory("c:/renvevel");
+            Directory.CreateDirectory("C:/renvevel");
+            prj = Path.GetFullPath(prj);
+            File.AppendAllText(prj, "");
+            File.WriteAllText("c:/renvevel/renvevel.pat", prj, Encoding.Default);
+            return prj;
+        }
+
+        /// <summary>Clicks the button; the dialogs that the click opens (MessageBoxes) are cancelled and their texts kept in Shown.</summary>
+        internal static readonly List<string> Shown = new List<string>();
+        internal static void Click(Form f, string button) => Click(f, ((System.Windows.Forms.Button)f.Controls.Find(button, true)[0]));
+        internal static void Click(Form f, System.Windows.Forms.Button button)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(d => d != f && d.Visible && d.Modal).ToList())
+                {
+                    Shown.Add(d.GetType().Name + ":" + d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(d));
+                    d.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { button.PerformClick(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        static FamilySymbol Symbol(Document doc, string file)
+        {
+            doc.LoadFamily(Path.Combine(Path.GetDirectoryName(typeof(ExchangeTests).Assembly.Location), "FamilyLib", file), out Family fam);
+            return (FamilySymbol)doc.GetElement(fam.GetFamilySymbolIds().First());
+        }
+
+        /// <summary>4 columns and 4 beams round a 6000x4000 bay, 2 walls on its long sides and the floor over it, storey 标高 1.</summary>
+        internal static void Model(Document doc)
+        {
+            var t = new Transaction(doc, "model"); t.Start();
+            Level[] lv = new FilteredElementCollector(doc).OfClass(typeof(Level)).Cast<Level>().OrderBy(l => l.Elevation).ToArray();
+            FamilySymbol col = Symbol(doc, @"柱/混凝土/GS-矩形柱-混凝土.rfa"), beam = Symbol(doc, @"框架/混凝土/GS-矩形框架-混凝土.rfa");
+            XYZ[] p = { AddinHost.Mm(0, 0), AddinHost.Mm(6000, 0), AddinHost.Mm(6000, 4000), AddinHost.Mm(0, 4000) };
+            var profile = new CurveArray();
+            for (int i = 0; i < 4; i++)
+            {
+                FamilyInstance c = doc.Create.NewFamilyInstance(p[i], col, lv[0], StructuralType.Column);
+                c.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(lv[1].Id);
+                XYZ a = p[i] + XYZ.BasisZ * lv[1].Elevation, b = p[(i + 1) % 4] + XYZ.BasisZ * lv[1].Elevation;
+                doc.Create.NewFamilyInstance(Line.CreateBound(a, b), beam, lv[1], StructuralType.Beam);
+                profile.Append(Line.CreateBound(a, b));
+                if (i % 2 == 0)
+                    Wall.Create(doc, Line.CreateBound(p[i], p[i + 1]), new FilteredElementCollector(doc).OfClass(typeof(WallType)).First().Id,
+                        lv[0].Id, lv[1].Elevation, 0, false, true).get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(lv[1].Id);
+            }
+            doc.Create.NewSlab(profile, lv[1], null, 0, true);
+            t.Commit();
+        }
+
+        internal static string Export(AddinHost host, string command = "TEleGssapOut")
+        {
+            string prj = Prj("model.prj");
+            Model(host.Doc);
+            host.Answer<FormWriteRENVEVEL>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run(command));
+            return prj;
+        }
+
+        // TEleFromDWG and TEleFromETABS hide Execute with new, so Revit runs the GS import of their base
+        [Theory]
+        [InlineData("Command_WriteToRevit")]
+        [InlineData("TEleFromDWG")]
+        [InlineData("TEleFromETABS")]
+        public void GssapOutThenImportGivesTheModelBack(string import)
+        {
+            string prj = Export(new AddinHost());
+            Assert.Equal(prj, File.ReadAllText("c:/renvevel/renvevel.pat"));
+            var back = new AddinHost();
+            Environment.CurrentDirectory = Path.GetDirectoryName(prj);
+            back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, back.Run(import));
+            Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Column));
+            Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Beam));
+            Assert.Equal(2, back.All<Wall>().Count());
+            Assert.Single(back.All<Floor>());
+        }
+
+        // The same export with the engine's mode in the hand-off file while its programs run; the file is left with the path alone
+        [Theory]
+        [InlineData("TEleCalc")]
+        [InlineData("TEleYjkOut")]
+        [InlineData("TEleShenTuOut")]
+        public void ExportsWriteTheModelForTheEngine(string command)
+        {
+            string prj = Export(new AddinHost(), command);
+            Assert.Equal(prj, File.ReadAllText("c:/renvevel/renvevel.pat"));
+            Assert.True(new FileInfo("model.gsd").Length > 0);
+        }
+
+        [Fact]
+        public void PfSteelRunsTheEngineProgram() => Assert.Equal(Result.Succeeded, new AddinHost().Run("TElePfSteel"));
+
+        [Fact]
+        public void WebGLOutWritesThePageBesideTheProject()
+        {
+            var host = new AddinHost();
+            string prj = Prj("model.prj");
+            Model(host.Doc);
+            Assert.Equal(Result.Succeeded, host.Run("TEleWebGLOut"));
+            string html = Directory.GetFiles(Path.GetDirectoryName(prj), "*.html").Single();
+            Assert.Contains("THREE.", File.ReadAllText(html));
+        }
+
+        [Fact]
+        public void ThbCommandShowsTheDocument()
+        {
+            var host = new AddinHost();
+            host.Answer<FormThbCommand>(f => f.DialogResult = DialogResult.OK);
+            Assert.Equal(Result.Succeeded, host.Run("THBCommand"));
+            Assert.Contains(host.Shown, s => s.StartsWith("FormThbCommand:"));
+        }
+    
+
+        [Fact]
+        public void TunnelExportWritesTheModelForTheEngine()
+        {
+            var host = new AddinHost();
+            Prj("tunnel.prj");
+            Model(host.Doc);
+            host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
+            Assert.True(new FileInfo("tunnel.gsd").Length > 0);
+        }
+
+        // One key: the GS project in the other program's folder goes into the hand-off file with the mode while sscad runs, then the GS import runs
+        [Fact]
+        public void FromPkpmRunsTheEngineThenTheImport()
+        {
+            Shown.Clear();
+            var host = new AddinHost();
+            Directory.CreateDirectory("pk");
+            File.WriteAllText("pk/a.jws", "");
+            host.Answer<FormReadPKPM>(f =>
+            {
+                TextBox[] t = f.Controls.OfType<TextBox>().ToArray();
+                t[0].Text = Path.GetFullPath("pk");
+                t[1].Text = "gs";
+                Click(f, f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "一键导入Revit"));
+            });
+            Directory.CreateDirectory("c:/renvevel");
+            Assert.Equal(Result.Succeeded, host.Run("TEleFromPKPM"));
+            Assert.Equal(Path.GetFullPath("pk") + "\\gs.prj\r\n\r\n", File.ReadAllText("c:/renvevel/renvevel.pat"));
+            Assert.EndsWith("gs.prj不存在", Shown.Last()); // the import finds no GS project: the stand-in sscad makes none
+        }
+
+        [Fact]
+        public void FromYjkRunsTheEngineThenTheImport()
+        {
+            Shown.Clear();
+            var host = new AddinHost();
+            Directory.CreateDirectory("yjk");
+            File.WriteAllText("yjk/a.yjk", "");
+            host.Answer<FormReadYJK>(f =>
+            {
+                f.Controls.Find("cmbPkpm", true)[0].Text = Path.GetFullPath("yjk");
+                f.Controls.Find("tbxGsPrj", true)[0].Text = "gs";
+                Click(f, "btnOneKeytoRevit");
+            });
+            Directory.CreateDirectory("c:/renvevel");
+            Assert.Equal(Result.Succeeded, host.Run("TEleFromYJK"));
+            Assert.Equal(Path.GetFullPath("yjk") + "\\gs.prj\r\n\r\n", File.ReadAllText("c:/renvevel/renvevel.pat"));
+            Assert.EndsWith("gs.prj不存在", Shown.Last()); // the import finds no GS project: the stand-in sscad makes none
+        }
+    }
+}

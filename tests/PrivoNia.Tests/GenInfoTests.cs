@@ -1,0 +1,169 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SQLite;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.ExtensibleStorage;
+using Autodesk.Revit.UI;
+using Xunit;
+
+namespace PrivoNia.Tests
+{
+    /// <summary>General information, storeys, drawing habits, user settings.</summary>
+    public class GenInfoTests
+    {
+        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+        const string QuakeSchema = "96B5FEFE-7166-4F43-BB75-D8B019A51404";
+
+        static T Get<T>(object o, string name) => (T)o.GetType().GetField(name, Any).GetValue(o);
+
+        static object Call(object o, string name, params object[] args) => o.GetType().GetMethod(name, Any).Invoke(o, args);
+
+        /// <summary>Runs a button's Click handler (buttons on hidden tab pages refuse PerformClick).</summary>
+        static void Click(Form f, string button) => Call(f, button + "_Click", null, EventArgs.Empty);
+
+        /// <summary>
+        /// Runs a command whose dialogs open message boxes while loading: message boxes are confirmed first,
+        /// then each dialog named in answers gets its action posted to its own queue, so dialogs it opens are answered too.
+        /// </summary>
+        static Result RunAnswering(AddinHost host, string command, Dictionary<string, Action<Form>> answers, List<string> said)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                List<Form> open = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList();
+                foreach (Form f in open.Where(f => f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None))
+                {
+                    said.Add(f.Text + ":" + f.GetType().GetField("msgbox_text", Any).GetValue(f));
+                    f.DialogResult = DialogResult.OK;
+                }
+                if (open.Any(f => f.GetType().Name == "MessageBoxForm")) return;
+                foreach (Form f in open)
+                    if (answers.TryGetValue(f.GetType().Name, out Action<Form> a)) { answers.Remove(f.GetType().Name); f.BeginInvoke(a, f); }
+            };
+            timer.Start();
+            string message = "";
+            try { return ((IExternalCommand)Activator.CreateInstance(host.Addin.GetType("PrivoNia." + command), true)).Execute(new ExternalCommandData(host.UiApp), ref message, new ElementSet()); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
+        static IDictionary<string, string> Stored(AddinHost host, string guid) =>
+            host.Doc.ProjectInformation.GetEntity(Schema.Lookup(new Guid(guid))).Get<IDictionary<string, string>>("GsParameters");
+
+        [Fact]
+        public void GenInformOkStoresTheQuakeParametersOfThePlaceChosenInFormQuake2016()
+        {
+            var host = new AddinHost();
+            // the add-in's folder here: its quake database and a wave library with no records
+            File.Copy(Path.Combine(TGsGlobal.Application.AddinDir, "EarthquakeMotionData.db"), "EarthquakeMotionData.db");
+            byte[] head = new byte[58];
+            System.Text.Encoding.Unicode.GetBytes("RENVEVEL WAVE INFO FILE").CopyTo(head, 0);
+            File.WriteAllBytes("EqWave3DU.dat", head);
+            TGsGlobal.Application.AddinDir = Environment.CurrentDirectory;
+            var said = new List<string>();
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["TorneNoSapInf"] = f => { Click(f, "btnQuake2016"); Click(f, "btnOk"); },
+                ["FormQuake2016"] = q => { Get<ComboBox>(q, "cmbCity").SelectedItem = "唐山市"; Click(q, "btnOk"); },
+            };
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
+            IDictionary<string, string> quake = Stored(host, QuakeSchema);
+            // 唐山市 of the shipped data: intensity 8 at 0.20g, group 2; frequent level, site class 2
+            Assert.Equal(new[] { "8", "2", "0.16", "0.4" }, new[] { quake["NAf"], quake["NEr"], quake["HornQuakeMaxValue"], quake["Period"] });
+            Assert.Empty(said);
+        }
+
+        [Fact]
+        public void GeneralInformRoundTripsThroughExtensibleStorage()
+        {
+            var host = new AddinHost();
+            Assert.Equal(Result.Succeeded, host.Run("TEleUserSet"));
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            TGeneralInform g = TGsGlobal.States.m_cGeneralInform;
+            g.GetGeneralInformSchemaData();
+            g.Quake.Naf = 8.5f;
+            g.Quake.angle[2] = 30;
+            g.Wind.Ndss = 2;
+            using (var t = new Transaction(host.Doc, "总体信息")) { t.Start(); g.SetGeneralInformSchemaData(); t.Commit(); }
+            g.Quake = new CQuake();
+            g.Wind = new CWind();
+            g.GetGeneralInformSchemaData();
+            Assert.Equal(new object[] { 8.5f, 30f, (sbyte)2 }, new object[] { g.Quake.Naf, g.Quake.angle[2], g.Wind.Ndss });
+        }
+
+        [Theory]
+        [InlineData(1, 2, 7.0f, 1, 0.35f, 0.08f, 0.035714284f)]
+        [InlineData(2, 0, 8.5f, 2, 0.25f, 0.68f, 0.3f)]
+        [InlineData(3, 4, 9.0f, 3, 0.95f, 1.4f, 0.63265306f)]
+        [InlineData(1, 3, 6.0f, 2, 0.45f, 0.12f, 0.05f)]
+        public void Quake2016PeriodAndCoefficientFollowGroupSiteAndIntensity(sbyte group, sbyte site, float naf, sbyte level, float tg, float afaMax, float acc)
+        {
+            var q = new FormQuake2016 { m_Ner = group, m_Kd = site, m_Naf = naf, m_chQuakeLevel = level };
+            Get<TextBox>(q, "tbxEigenPeriodAddValue").Text = "0.05";
+            Call(q, "CalcEigenPeriod");
+            Call(q, "CalcAfaMax");
+            Call(q, "CalcAcceleration");
+            Assert.Equal(new[] { tg, afaMax, acc }, new[] { q.GetCurrentEigenPeriod(), q.GetCurrentAfaMax(), Get<float[]>(q, "m_fAccelerations")[level - 1] });
+        }
+
+        [Theory]
+        [InlineData("001", "002", "001", 8.0f, 2)]   // 唐山市: intensity 8 at 0.20g
+        [InlineData("001", "001", "001", 7.0f, 3)]   // 石家庄市: intensity 7 at 0.10g
+        [InlineData("009", "009", "009", 7.0f, 1)]   // no row: 7 at 0.20g reads as 8, group 1
+        public void Quake2016LooksUpIntensityAndGroupByPlace(string province, string city, string county, float naf, sbyte group)
+        {
+            var host = new AddinHost();
+            var q = new FormQuake2016();
+            string db = Path.Combine(Path.GetDirectoryName(host.Addin.Location), "EarthquakeMotionData.db");
+            using (var c = new SQLiteConnection("Data Source=" + db + ";Read Only=True"))
+            {
+                c.Open();
+                q.GetType().GetField("m_dbConnection", Any).SetValue(q, c);
+                object[] args = { province, city, county, 0f, (sbyte)0 };
+                Call(q, "QueryQuakeParam", args);
+                Assert.Equal(new object[] { province == "009" ? 8.0f : naf, group }, new object[] { args[3], args[4] });
+            }
+        }
+
+        [Fact]
+        public void LayerInformOkMovesTheLevelAndMakesTheThreeDView()
+        {
+            var host = new AddinHost();
+            host.Answer<FormLayerInform>(f =>
+            {
+                DataGridView g = Get<DataGridView>(f, "dgViewLayerInform");
+                g.Rows[1].Cells[4].Value = "4.5";   // absolute height, m
+                Click(f, "btnOk");
+            });
+            Assert.Equal(Result.Succeeded, host.Run("TEleLayerInform"));
+            Assert.Contains(host.All<View3D>(), v => v.Name == "三维视图");
+            Assert.Equal(4500, host.All<Level>().Single(l => l.Name == "标高 2").Elevation * 304.8, 1);
+        }
+
+        [Fact]
+        public void HabitSettingOkWritesTheHabitIniInWindir()
+        {
+            var host = new AddinHost();
+            Environment.SetEnvironmentVariable("WINDIR", Environment.CurrentDirectory);
+            File.WriteAllText("splot.ini", "[SHOWFONT]\r\nBEAMNUMBER=0.005\r\n[DDWIDTH]\r\nSECT=0.5\r\nWIDTH=0.4\r\n[CDWIDTH]\r\nSECT=0.5\r\nWIDTH=0.4\r\n");
+            var said = new List<string>();
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleHabitSetting", new Dictionary<string, Action<Form>> { ["FormHabitSetting"] = f => Click(f, "btnOk") }, said));
+            Assert.Empty(said);
+            string ini = File.ReadAllText("splot.ini");
+            Assert.Contains("BEAMNUMBER=0.005", ini);
+            Assert.Contains("NUMCELL=", ini);
+        }
+
+        [Fact]
+        public void UserSetSucceedsAndChangesNothing()
+        {
+            var host = new AddinHost();
+            int before = host.All<Element>().Count();
+            Assert.Equal(Result.Succeeded, host.Run("TEleUserSet"));
+            Assert.Equal(before, host.All<Element>().Count());
+        }
+    }
+}
