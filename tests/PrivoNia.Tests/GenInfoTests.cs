@@ -57,16 +57,12 @@ namespace PrivoNia.Tests
         public void GenInformOkStoresTheQuakeParametersOfThePlaceChosenInFormQuake2016()
         {
             var host = new AddinHost();
-            // the add-in's folder here: its quake database and a wave library with no records
-            File.Copy(Path.Combine(TGsGlobal.Application.AddinDir, "EarthquakeMotionData.db"), "EarthquakeMotionData.db");
-            byte[] head = new byte[58];
-            System.Text.Encoding.Unicode.GetBytes("RENVEVEL WAVE INFO FILE").CopyTo(head, 0);
-            File.WriteAllBytes("EqWave3DU.dat", head);
-            TGsGlobal.Application.AddinDir = Environment.CurrentDirectory;
+            UseAddinFilesCopy();
             var said = new List<string>();
+            string peak = null;
             var answers = new Dictionary<string, Action<Form>>
             {
-                ["TorneNoSapInf"] = f => { Click(f, "btnQuake2016"); Click(f, "btnOk"); },
+                ["TorneNoSapInf"] = f => { peak = Get<TextBox>(f, "tbxMain").Text; Click(f, "btnSelectAll"); Click(f, "btnQuake2016"); Click(f, "btnOk"); },
                 ["FormQuake2016"] = q => { Get<ComboBox>(q, "cmbCity").SelectedItem = "唐山市"; Click(q, "btnOk"); },
             };
             Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
@@ -74,6 +70,66 @@ namespace PrivoNia.Tests
             // 唐山市 of the shipped data: intensity 8 at 0.20g, group 2; frequent level, site class 2
             Assert.Equal(new[] { "8", "2", "0.16", "0.4" }, new[] { quake["NAf"], quake["NEr"], quake["HornQuakeMaxValue"], quake["Period"] });
             Assert.Empty(said);
+            // the 0.20 s waves of the first shipped library (2020.01), listed when the dialog opens
+            CDyn dyn = TGsGlobal.States.m_cGeneralInform.Dyn;
+            Assert.Equal(new[] { "人工波1-TG020", "天然波1-TG020", "29.132" }, new[] { dyn.WaveName[0], dyn.WaveName[1], peak });
+        }
+
+        /// <summary>
+        /// The add-in's data the general-information dialogs read (quake database, wave libraries), copied into the
+        /// test's working folder, which becomes AddinDir: rows the dialogs insert never reach the shipped database.
+        /// </summary>
+        static string UseAddinFilesCopy()
+        {
+            string dir = TGsGlobal.Application.AddinDir;
+            foreach (string f in Directory.GetFiles(dir, "EqWave3DU*.dat").Append(Path.Combine(dir, "EarthquakeMotionData.db")))
+                File.Copy(f, Path.GetFileName(f));
+            TGsGlobal.Application.AddinDir = Environment.CurrentDirectory;
+            return Path.Combine(dir, "EarthquakeMotionData.db");
+        }
+
+        [Fact]
+        public void ZonationMapSearchFindsAShippedSubdistrictAndGenInformStoresItsParameters()
+        {
+            var host = new AddinHost();
+            UseAddinFilesCopy();
+            var said = new List<string>();
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["TorneNoSapInf"] = f => { Click(f, "btnZonationMap"); Click(f, "btnOk"); },
+                ["FormZonationMap"] = z => { Get<TextBox>(z, "tbxSearch").Text = "乔屯"; Click(z, "btnSearch"); Click(z, "btnOk"); },
+                ["FormSearchAddressForQuakeDlg"] = s => { Get<DataGridView>(s, "dgvResult").Rows[0].Selected = true; Click(s, "btnOk"); },
+            };
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
+            IDictionary<string, string> quake = Stored(host, QuakeSchema);
+            // 唐山市路北区乔屯街道: 0.20g, 0.40 s, read as intensity 8, group 2
+            Assert.Equal(new[] { "8", "2" }, new[] { quake["NAf"], quake["NEr"] });
+            Assert.Empty(said);
+        }
+
+        [Fact]
+        public void ZonationMapInsertsASubdistrictNotInTheDatabaseIntoTheCopyOnly()
+        {
+            var host = new AddinHost();
+            string shipped = UseAddinFilesCopy();
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["TorneNoSapInf"] = f => { Click(f, "btnZonationMap"); Click(f, "btnCancel"); },
+                ["FormZonationMap"] = z =>
+                {
+                    ComboBox c = Get<ComboBox>(z, "cmbSubdistrict");
+                    c.SelectedIndex = c.Items.Add("新建街道");
+                    Click(z, "btnCancel");
+                },
+            };
+            RunAnswering(host, "TEleGenInform", answers, new List<string>());
+            Func<string, long> count = db =>
+            {
+                using (var c = new SQLiteConnection("Data Source=" + db + ";Read Only=True"))
+                using (var q = new SQLiteCommand("select count(*) from Subdistrict where SubdistrictName='新建街道'", c.OpenAndReturn()))
+                    return (long)q.ExecuteScalar();
+            };
+            Assert.Equal(new[] { 1L, 0L }, new[] { count("EarthquakeMotionData.db"), count(shipped) });
         }
 
         [Fact]
