@@ -5,6 +5,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using System;
 using System.Data;
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Newtonsoft.Json.Linq;
 using Application = Autodesk.Revit.ApplicationServices.Application;

@@ -1,3 +1,4 @@
+using Autodesk.Revit.UI.Events;
 
 namespace PrivoNia
 {

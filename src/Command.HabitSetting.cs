@@ -9,6 +9,7 @@ namespace PrivoNia
     using Autodesk.Revit.DB;
     using Autodesk.Revit.DB.Structure;
     using Autodesk.Revit.UI;
+    using Autodesk.Revit.UI.Events;
     using Autodesk.Revit.UI.Selection;
     using PrivoNiaTools;
     using Newtonsoft.Json;

@@ -3,6 +3,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Events;
+using Autodesk.Revit.UI.Events;
 
 namespace PrivoNia
 {

@@ -1,5 +1,6 @@
 using GsNetObjects;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Structure;
 using System;
 using System.Collections.Generic;

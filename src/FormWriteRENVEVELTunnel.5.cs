@@ -9,6 +9,7 @@ using Autodesk.Revit;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.UI;
 using PrivoNia;
 

@@ -7,6 +7,8 @@ using Newtonsoft.Json.Linq;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.IFC;
+using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.UI;

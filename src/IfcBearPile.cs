@@ -8,6 +8,7 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Events;
 using PrivoNiaTools;
 using System.Data.SQLite;
+using Autodesk.Revit.UI.Events;
 using System.Linq.Expressions;
 using Autodesk.Revit.DB.Structure;
 namespace PrivoNia

@@ -7,6 +7,7 @@ using System.Windows.Controls;
 using Color = System.Windows.Media.Color;
 using System.Windows.Media;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Mechanical;
 
 namespace PrivoNia
 {

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using System.Data.SQLite;//要加载System.Data.SQLite.dll
 
 using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;

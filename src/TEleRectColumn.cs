@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;

@@ -8,6 +8,7 @@ using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Analysis;
 using System.Windows.Forms;
 using CyriLin;
 using PrivoNiaTools;

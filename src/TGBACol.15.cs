@@ -7,6 +7,7 @@ using GsNetTools;
 using System.Windows.Forms;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI.Selection;
+using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.DB.Events;
 
 namespace PrivoNia

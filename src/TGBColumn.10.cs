@@ -4,6 +4,7 @@ using GsNetTools;
 using GsNetObjects;
 using PrivoNiaTools;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.IFC;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.UI;
 using Newtonsoft.Json;

@@ -7,6 +7,7 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 using Autodesk.Revit;
 using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.Attributes;

@@ -6,6 +6,7 @@ using System.Data.SQLite;
 using System.Data.Odbc;
 using HtmlAgilityPack;
 
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.UI;
@@ -14,6 +15,7 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.Attributes;
+using Autodesk.Revit.DB.Visual;
 
 using System.Windows;
 using Autodesk.Revit;

@@ -12,6 +12,7 @@ using Autodesk.Revit.UI.Selection;
 
 using View = Autodesk.Revit.DB.View;
 
+using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.Structure;
 using System.Drawing.Printing;
 

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Controls;
 
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.IFC;
 using Autodesk.Revit.UI;
 
 

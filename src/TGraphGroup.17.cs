@@ -7,6 +7,7 @@ using Autodesk.Revit.UI;
 using Newtonsoft.Json;
 using Autodesk.Revit.Exceptions;
 using Autodesk.Revit.UI.Selection;
+using Autodesk.Revit.DB.IFC;
 using GsNetObjects;
 using GsNetTools;
 using System.IO;

@@ -6,6 +6,7 @@ using Autodesk.Revit.UI;
 using System.Windows.Forms;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.Creation;
 using System.Collections.Concurrent;
 using System.Collections;

@@ -6,6 +6,7 @@ using Autodesk.Revit;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.DB.Structure;
 
 namespace PrivoNia

@@ -9,10 +9,14 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.DB.Electrical;
+using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using GsNetObjects;
+using Autodesk.Revit.DB.IFC;
 
 using Newtonsoft.Json;
+using Autodesk.Revit.DB.Plumbing;
 
 namespace PrivoNia
 {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Analysis;
 using View = Autodesk.Revit.DB.View;
 using Autodesk.Revit.UI;
 using System.Windows.Forms;

@@ -3,6 +3,7 @@ using Floor = Autodesk.Revit.DB.Floor;
 using View = Autodesk.Revit.DB.View;
 using Line = Autodesk.Revit.DB.Line;
 using Autodesk.Revit.UI;
+using Autodesk.Revit.DB.Plumbing;
 
 
 using GsNetTools;

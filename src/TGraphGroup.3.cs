@@ -6,6 +6,7 @@ using Autodesk.Revit;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
+using Autodesk.Revit.DB.IFC;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Architecture;
 using GsNetTools;

@@ -10,6 +10,7 @@ using System.Windows.Media.Animation;
 
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.DB.Structure;

@@ -9,6 +9,8 @@ using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.IFC;
+using Autodesk.Revit.DB.Analysis;
 using PrivoNiaTools;
 
 namespace PrivoNia

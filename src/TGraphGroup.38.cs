@@ -5,6 +5,7 @@ using System.ComponentModel.Design;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
 using System.Linq;

@@ -1,8 +1,10 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Steel;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Attributes;
 using System.Linq;

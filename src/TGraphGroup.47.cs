@@ -6,6 +6,7 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
 using PrivoNiaTools;
 using System.Windows;
+using Autodesk.Revit.DB.IFC;
 
 namespace PrivoNia
 {

@@ -1,5 +1,6 @@
 using System;
 using Autodesk.Revit.DB;
+using Autodesk.Revit.DB.Analysis;
 using HtmlAgilityPack;
 using GsNetTools;
 using PrivoNiaTools;

@@ -10,6 +10,7 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
+using Autodesk.Revit.UI.Events;
 
 using PrivoNia;
 

@@ -15,6 +15,7 @@ using Autodesk.Revit.DB.ExtensibleStorage;//拓展存储
 
 using PrivoNia.DimensionRebar;
 
+using Autodesk.Revit.DB.Plumbing;
 
 namespace PrivoNia
 {

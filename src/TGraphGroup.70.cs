@@ -11,6 +11,7 @@ using Newtonsoft.Json;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.Attributes;
 
 

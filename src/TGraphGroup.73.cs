@@ -3,7 +3,9 @@ using System.Xml.Linq;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Events;
 using Microsoft.Win32;
 
 namespace PrivoNia

@@ -8,8 +8,10 @@ using Autodesk.Revit;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Structure.Visitors;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
+using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.ApplicationServices;
 using Autodesk.Revit.Attributes;
 

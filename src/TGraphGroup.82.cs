@@ -7,6 +7,7 @@ using System.Collections;
 
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Plumbing;
 
 using GsNetObjects;
 using GsNetTools;

@@ -5,6 +5,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Architecture;
 using Autodesk.Revit.ApplicationServices;
+using Autodesk.Revit.UI.Events;
 
 namespace PrivoNia
 {

@@ -5,9 +5,11 @@ using Xml = System.Xml;
 using PrivoNia;
 using Autodesk.Revit.DB.Structure;
 using HtmlAgilityPack;
+using Autodesk.Revit.UI.Events;
 using Autodesk.Revit.DB.Events;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using System.Security.Cryptography;
+using Autodesk.Revit.DB.Analysis;
 
 namespace PrivoNia
 {

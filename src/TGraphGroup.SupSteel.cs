@@ -4,6 +4,8 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
+using Autodesk.Revit.DB.Macros;
+using Autodesk.Revit.DB.Visual;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Architecture;
 using System.Runtime;

@@ -1,6 +1,7 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.ExtensibleStorage;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.UI.Events;
 using PrivoNia.Tools;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,7 @@
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Mechanical;
 namespace PrivoNia
 {
     public partial class TGraphGroup : TGraph

@@ -4,7 +4,9 @@ using System.Linq;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Mechanical;
 using Autodesk.Revit.UI;
+using Autodesk.Revit.DB.IFC;
 namespace PrivoNia
 {
 	public partial class TGraphGroup : TGraph

@@ -1,12 +1,15 @@
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.Creation;
+using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.DB.Architecture;
 using System.Collections.Generic;
 using System.Linq;
 
 
 using System.Windows.Forms;
+using Autodesk.Revit.DB.Mechanical;
+using Autodesk.Revit.DB.Analysis;
 using Autodesk.Revit.UI.Selection;
 using System.Net.Mail;
 using HtmlAgilityPack;

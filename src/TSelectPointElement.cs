@@ -11,8 +11,12 @@ using System.Diagnostics;
 using System.Xml.Serialization;
 using System.Data.SQLite;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.IFC;
 
 using System.Drawing;
+using Autodesk.Revit.DB.Mechanical;
+using Autodesk.Revit.DB.Electrical;
+using Autodesk.Revit.DB.Plumbing;
 using Autodesk.Revit.Exceptions;
 using PrivoNiaTools;
 using Point = Autodesk.Revit.DB.XYZ;

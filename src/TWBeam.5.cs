@@ -5,6 +5,7 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.DB.Architecture;
+using Autodesk.Revit.DB.IFC;
 
 
 namespace PrivoNia

@@ -4,6 +4,7 @@ using Newtonsoft.Json;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB.Structure;
+using Autodesk.Revit.DB.Analysis;
 
 
 namespace PrivoNia
