@@ -641,7 +641,7 @@ namespace PrivoNia
     }
 
     /// <summary>
-    /// Only input is converted. Display text is left to the base, which keeps it unchanged.
+    /// Converts input, and shows a listed value as its text (other values as the number).
     /// </summary>
     public class IntListPropertyValueChecker<T> : PropertyValueConvertAndChecker
     {
