@@ -28,14 +28,8 @@ namespace PrivoNia.Tests
         public readonly UIControlledApplication Ctrl;
         public readonly Assembly Addin;
         public readonly Result StartResult;
-        const BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Instance;
-        static readonly FieldInfo s_boxText = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic).GetField("msgbox_text", Any);
-        readonly Dictionary<string, Action<Form>> m_answers = new Dictionary<string, Action<Form>>();
-        readonly HashSet<Form> m_busy = new HashSet<Form>();
-        /// <summary>The modal dialogs shown (type name:title) and the texts of the message boxes among them.</summary>
-        public readonly List<string> Shown = new List<string>(), Said = new List<string>();
-        /// <summary>What unanswered message boxes get; other unanswered modal dialogs are cancelled.</summary>
-        public DialogResult BoxResult = DialogResult.Cancel;
+        readonly Dictionary<Type, Action<Form>> m_answers = new Dictionary<Type, Action<Form>>();
+        public readonly List<string> Shown = new List<string>();
 
         public AddinHost()
         {
@@ -54,18 +48,7 @@ namespace PrivoNia.Tests
         public IEnumerable<PushButton> Buttons => Ctrl.Ribbon.Values.SelectMany(p => p).SelectMany(p => p.Items).OfType<PushButton>();
 
         /// <summary>Answers the next modal dialog of type T with the given action.</summary>
-        public void Answer<T>(Action<T> action) where T : Form => Answer(typeof(T).Name, f => action((T)f));
-
-        /// <summary>Answers the next modal dialog of the type name or the next message box of the text (an action may queue further answers).</summary>
-        public void Answer(string name, Action<Form> action) => m_answers[name] = action;
-
-        /// <summary>Types the path into the next file dialog and presses its Open/Save button.</summary>
-        public void AnswerFile(string path) => Answer("DialogForm", f =>
-        {
-            object d = f.GetType().GetField("owner", Any).GetValue(f);
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(d)).Text = path;
-            ((System.Windows.Forms.Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(d)).PerformClick();
-        });
+        public void Answer<T>(Action<T> action) where T : Form => m_answers[typeof(T)] = f => action((T)f);
 
         /// <summary>Runs the ribbon button's command with the picks queued (XYZ, ElementId, PickedBox).</summary>
         public Result Run(string button, params object[] picks)
@@ -81,37 +64,22 @@ namespace PrivoNia.Tests
             foreach (object p in picks)
                 Selection.Picks.Enqueue(p);
             var command = (IExternalCommand)Activator.CreateInstance(Addin.GetType(b.ClassName), true);
-            string m = message;
-            try { return Answering(() => command.Execute(new ExternalCommandData(UiApp), ref m, new ElementSet())); }
-            finally { message = m; }
-        }
-
-        /// <summary>Runs the code while a timer answers its modal dialogs, also those opened from inside an answer.</summary>
-        public T Answering<T>(Func<T> run)
-        {
             var timer = new Timer { Interval = 50 };
-            timer.Tick += (s, e) => AnswerDialog();
+            timer.Tick += (s, e) => AnswerDialogs();
             timer.Start();
-            try { return run(); }
-            finally { timer.Dispose(); CloseModeless(); }
+            try { return command.Execute(new ExternalCommandData(UiApp), ref message, new ElementSet()); }
+            finally { timer.Stop(); timer.Dispose(); CloseModeless(); }
         }
 
-        // The answer is posted, not run in the tick, so the timer ticks on in the modal loops it opens
-        void AnswerDialog()
+        void AnswerDialogs()
         {
-            Form f = System.Windows.Forms.Application.OpenForms.Cast<Form>().LastOrDefault(x => x.Visible && x.Modal);
-            if (f == null || f.DialogResult != DialogResult.None || !m_busy.Add(f)) return;
-            string text = f.GetType() == s_boxText.DeclaringType ? (string)s_boxText.GetValue(f) : null;
-            Shown.Add(f.GetType().Name + ":" + f.Text);
-            if (text != null) Said.Add(text);
-            string key = text != null && m_answers.ContainsKey(text) ? text : f.GetType().Name;
-            if (m_answers.TryGetValue(key, out Action<Form> a)) m_answers.Remove(key);
-            f.BeginInvoke((Action)(() =>
+            foreach (Form f in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
             {
-                a?.Invoke(f);
-                if (f.Visible && f.DialogResult == DialogResult.None) f.DialogResult = text != null ? BoxResult : DialogResult.Cancel;
-                m_busy.Remove(f);
-            }));
+                if (!f.Visible || !f.Modal) continue;
+                Shown.Add(f.GetType().Name + ":" + f.Text);
+                if (m_answers.TryGetValue(f.GetType(), out Action<Form> a)) { m_answers.Remove(f.GetType()); a(f); }
+                if (f.Visible && f.DialogResult == DialogResult.None) f.DialogResult = DialogResult.Cancel;
+            }
         }
 
         static void CloseModeless()

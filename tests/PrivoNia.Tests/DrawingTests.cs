@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Xunit;
@@ -27,9 +29,20 @@ namespace PrivoNia.Tests
             TGsGlobal.States.GraphGroup.m_commandData = TGsGlobal.WStates.GraphGroup.m_commandData = data;
             TGsGlobal.Application.SetDocument(host.Doc);
             string message = "";
-            Assert.Equal(Result.Succeeded, host.Answering(() => new TEleFormWorkDraw().Do(data, ref message, new ElementSet())));
-            Assert.Equal("工程路径:" + Path.GetFullPath("model.PFD") + "不存在,请在平法配筋生成施工图", host.Said.Single());
-            Assert.StartsWith("MessageBoxForm:", host.Shown.Single());
+            var shown = new List<string>();
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList())
+                {
+                    shown.Add(f.GetType().Name + ":" + f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(f));
+                    f.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { Assert.Equal(Result.Succeeded, new TEleFormWorkDraw().Do(data, ref message, new ElementSet())); }
+            finally { timer.Stop(); }
+            Assert.Equal("MessageBoxForm:工程路径:" + Path.GetFullPath("model.PFD") + "不存在,请在平法配筋生成施工图", shown.Single());
         }
 
         [Fact]

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
@@ -23,7 +25,24 @@ namespace PrivoNia.Tests
             return prj;
         }
 
-        internal static void Click(Form f, string button) => ((System.Windows.Forms.Button)f.Controls.Find(button, true)[0]).PerformClick();
+        /// <summary>Clicks the button; the dialogs that the click opens (MessageBoxes) are cancelled and their texts kept in Shown.</summary>
+        internal static readonly List<string> Shown = new List<string>();
+        internal static void Click(Form f, string button) => Click(f, ((System.Windows.Forms.Button)f.Controls.Find(button, true)[0]));
+        internal static void Click(Form f, System.Windows.Forms.Button button)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form d in Application.OpenForms.Cast<Form>().Where(d => d != f && d.Visible && d.Modal).ToList())
+                {
+                    Shown.Add(d.GetType().Name + ":" + d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(d));
+                    d.DialogResult = DialogResult.Cancel;
+                }
+            };
+            timer.Start();
+            try { button.PerformClick(); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
 
         static FamilySymbol Symbol(Document doc, string file)
         {
@@ -133,6 +152,7 @@ namespace PrivoNia.Tests
         [Fact]
         public void FromPkpmRunsTheEngineThenTheImport()
         {
+            Shown.Clear();
             var host = new AddinHost();
             Directory.CreateDirectory("pk");
             File.WriteAllText("pk/a.jws", "");
@@ -141,17 +161,18 @@ namespace PrivoNia.Tests
                 TextBox[] t = f.Controls.OfType<TextBox>().ToArray();
                 t[0].Text = Path.GetFullPath("pk");
                 t[1].Text = "gs";
-                f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "一键导入Revit").PerformClick();
+                Click(f, f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "一键导入Revit"));
             });
             Directory.CreateDirectory("c:/renvevel");
             Assert.Equal(Result.Succeeded, host.Run("TEleFromPKPM"));
             Assert.Equal(Path.GetFullPath("pk") + "\\gs.prj\r\n\r\n", File.ReadAllText("c:/renvevel/renvevel.pat"));
-            Assert.EndsWith("gs.prj不存在", host.Said.Last()); // the import finds no GS project: the stand-in sscad makes none
+            Assert.EndsWith("gs.prj不存在", Shown.Last()); // the import finds no GS project: the stand-in sscad makes none
         }
 
         [Fact]
         public void FromYjkRunsTheEngineThenTheImport()
         {
+            Shown.Clear();
             var host = new AddinHost();
             Directory.CreateDirectory("yjk");
             File.WriteAllText("yjk/a.yjk", "");
@@ -164,7 +185,7 @@ namespace PrivoNia.Tests
             Directory.CreateDirectory("c:/renvevel");
             Assert.Equal(Result.Succeeded, host.Run("TEleFromYJK"));
             Assert.Equal(Path.GetFullPath("yjk") + "\\gs.prj\r\n\r\n", File.ReadAllText("c:/renvevel/renvevel.pat"));
-            Assert.EndsWith("gs.prj不存在", host.Said.Last()); // the import finds no GS project: the stand-in sscad makes none
+            Assert.EndsWith("gs.prj不存在", Shown.Last()); // the import finds no GS project: the stand-in sscad makes none
         }
     }
 }

@@ -25,22 +25,51 @@ namespace PrivoNia.Tests
         /// <summary>Runs a button's Click handler (buttons on hidden tab pages refuse PerformClick).</summary>
         static void Click(Form f, string button) => Call(f, button + "_Click", null, EventArgs.Empty);
 
+        /// <summary>
+        /// Runs a command whose dialogs open message boxes while loading: message boxes are confirmed first,
+        /// then each dialog named in answers gets its action posted to its own queue, so dialogs it opens are answered too.
+        /// </summary>
+        static Result RunAnswering(AddinHost host, string command, Dictionary<string, Action<Form>> answers, List<string> said)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                List<Form> open = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal).ToList();
+                foreach (Form f in open.Where(f => f.GetType().Name == "MessageBoxForm" && f.DialogResult == DialogResult.None))
+                {
+                    said.Add(f.Text + ":" + f.GetType().GetField("msgbox_text", Any).GetValue(f));
+                    f.DialogResult = DialogResult.OK;
+                }
+                if (open.Any(f => f.GetType().Name == "MessageBoxForm")) return;
+                foreach (Form f in open)
+                    if (answers.TryGetValue(f.GetType().Name, out Action<Form> a)) { answers.Remove(f.GetType().Name); f.BeginInvoke(a, f); }
+            };
+            timer.Start();
+            string message = "";
+            try { return ((IExternalCommand)Activator.CreateInstance(host.Addin.GetType("PrivoNia." + command), true)).Execute(new ExternalCommandData(host.UiApp), ref message, new ElementSet()); }
+            finally { timer.Stop(); timer.Dispose(); }
+        }
+
         static IDictionary<string, string> Stored(AddinHost host, string guid) =>
             host.Doc.ProjectInformation.GetEntity(Schema.Lookup(new Guid(guid))).Get<IDictionary<string, string>>("GsParameters");
 
         [Fact]
         public void GenInformOkStoresTheQuakeParametersOfThePlaceChosenInFormQuake2016()
         {
-            var host = new AddinHost { BoxResult = DialogResult.OK }; // the dialogs show message boxes while loading
+            var host = new AddinHost();
             UseAddinFilesCopy();
+            var said = new List<string>();
             string peak = null;
-            host.Answer<TorneNoSapInf>(f => { peak = Get<TextBox>(f, "tbxMain").Text; Click(f, "btnSelectAll"); Click(f, "btnQuake2016"); Click(f, "btnOk"); });
-            host.Answer<FormQuake2016>(q => { Get<ComboBox>(q, "cmbCity").SelectedItem = "唐山市"; Click(q, "btnOk"); });
-            Assert.Equal(Result.Succeeded, host.Run("TEleGenInform"));
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["TorneNoSapInf"] = f => { peak = Get<TextBox>(f, "tbxMain").Text; Click(f, "btnSelectAll"); Click(f, "btnQuake2016"); Click(f, "btnOk"); },
+                ["FormQuake2016"] = q => { Get<ComboBox>(q, "cmbCity").SelectedItem = "唐山市"; Click(q, "btnOk"); },
+            };
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
             IDictionary<string, string> quake = Stored(host, QuakeSchema);
             // 唐山市 of the shipped data: intensity 8 at 0.20g, group 2; frequent level, site class 2
             Assert.Equal(new[] { "8", "2", "0.16", "0.4" }, new[] { quake["NAf"], quake["NEr"], quake["HornQuakeMaxValue"], quake["Period"] });
-            Assert.Empty(host.Said);
+            Assert.Empty(said);
             // the 0.20 s waves of the first shipped library (2020.01), listed when the dialog opens
             CDyn dyn = TGsGlobal.States.m_cGeneralInform.Dyn;
             Assert.Equal(new[] { "人工波1-TG020", "天然波1-TG020", "29.132" }, new[] { dyn.WaveName[0], dyn.WaveName[1], peak });
@@ -62,31 +91,38 @@ namespace PrivoNia.Tests
         [Fact]
         public void ZonationMapSearchFindsAShippedSubdistrictAndGenInformStoresItsParameters()
         {
-            var host = new AddinHost { BoxResult = DialogResult.OK }; // the dialogs show message boxes while loading
+            var host = new AddinHost();
             UseAddinFilesCopy();
-            host.Answer<TorneNoSapInf>(f => { Click(f, "btnZonationMap"); Click(f, "btnOk"); });
-            host.Answer<FormZonationMap>(z => { Get<TextBox>(z, "tbxSearch").Text = "乔屯"; Click(z, "btnSearch"); Click(z, "btnOk"); });
-            host.Answer<FormSearchAddressForQuakeDlg>(s => { Get<DataGridView>(s, "dgvResult").Rows[0].Selected = true; Click(s, "btnOk"); });
-            Assert.Equal(Result.Succeeded, host.Run("TEleGenInform"));
+            var said = new List<string>();
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["TorneNoSapInf"] = f => { Click(f, "btnZonationMap"); Click(f, "btnOk"); },
+                ["FormZonationMap"] = z => { Get<TextBox>(z, "tbxSearch").Text = "乔屯"; Click(z, "btnSearch"); Click(z, "btnOk"); },
+                ["FormSearchAddressForQuakeDlg"] = s => { Get<DataGridView>(s, "dgvResult").Rows[0].Selected = true; Click(s, "btnOk"); },
+            };
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
             IDictionary<string, string> quake = Stored(host, QuakeSchema);
             // 唐山市路北区乔屯街道: 0.20g, 0.40 s, read as intensity 8, group 2
             Assert.Equal(new[] { "8", "2" }, new[] { quake["NAf"], quake["NEr"] });
-            Assert.Empty(host.Said);
+            Assert.Empty(said);
         }
 
         [Fact]
         public void ZonationMapInsertsASubdistrictNotInTheDatabaseIntoTheCopyOnly()
         {
-            var host = new AddinHost { BoxResult = DialogResult.OK }; // the dialogs show message boxes while loading
+            var host = new AddinHost();
             string shipped = UseAddinFilesCopy();
-            host.Answer<TorneNoSapInf>(f => { Click(f, "btnZonationMap"); Click(f, "btnCancel"); });
-            host.Answer<FormZonationMap>(z =>
+            var answers = new Dictionary<string, Action<Form>>
             {
-                ComboBox c = Get<ComboBox>(z, "cmbSubdistrict");
-                c.SelectedIndex = c.Items.Add("新建街道");
-                Click(z, "btnCancel");
-            });
-            host.Run("TEleGenInform");
+                ["TorneNoSapInf"] = f => { Click(f, "btnZonationMap"); Click(f, "btnCancel"); },
+                ["FormZonationMap"] = z =>
+                {
+                    ComboBox c = Get<ComboBox>(z, "cmbSubdistrict");
+                    c.SelectedIndex = c.Items.Add("新建街道");
+                    Click(z, "btnCancel");
+                },
+            };
+            RunAnswering(host, "TEleGenInform", answers, new List<string>());
             Func<string, long> count = db =>
             {
                 using (var c = new SQLiteConnection("Data Source=" + db + ";Read Only=True"))
@@ -169,10 +205,9 @@ namespace PrivoNia.Tests
             var host = new AddinHost();
             Environment.SetEnvironmentVariable("WINDIR", Environment.CurrentDirectory);
             File.WriteAllText("splot.ini", "[SHOWFONT]\r\nBEAMNUMBER=0.005\r\n[DDWIDTH]\r\nSECT=0.5\r\nWIDTH=0.4\r\n[CDWIDTH]\r\nSECT=0.5\r\nWIDTH=0.4\r\n");
-            host.BoxResult = DialogResult.OK;
-            host.Answer<FormHabitSetting>(f => Click(f, "btnOk"));
-            Assert.Equal(Result.Succeeded, host.Run("TEleHabitSetting"));
-            Assert.Empty(host.Said);
+            var said = new List<string>();
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleHabitSetting", new Dictionary<string, Action<Form>> { ["FormHabitSetting"] = f => Click(f, "btnOk") }, said));
+            Assert.Empty(said);
             string ini = File.ReadAllText("splot.ini");
             Assert.Contains("BEAMNUMBER=0.005", ini);
             Assert.Contains("NUMCELL=", ini);

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
@@ -9,7 +10,7 @@ using Xunit;
 
 namespace PrivoNia.Tests
 {
-    public partial class GridsTests
+    public partial class GridsTests : IDisposable
     {
         /// <summary>Types the value into the box beside the label.</summary>
         static void SetText(Form f, string label, string value)
@@ -21,8 +22,44 @@ namespace PrivoNia.Tests
 
         static void Ok(Form f) => f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "确定").PerformClick();
 
-        /// <summary>The texts of the message boxes shown from now on.</summary>
-        static List<string> Said(AddinHost host) { host.Said.Clear(); return host.Said; }
+        /// <summary>Types the path into the next file dialog and presses its Open button.</summary>
+        static void AnswerFile(AddinHost host, string path)
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            Type form = typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic);
+            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", any).GetValue(host);
+            answers[form] = f =>
+            {
+                object d = form.GetField("owner", any).GetValue(f);
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(d)).Text = path;
+                ((System.Windows.Forms.Button)typeof(FileDialog).GetField("openSaveButton", any).GetValue(d)).PerformClick();
+            };
+        }
+
+        static readonly Type s_msgBox = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+        readonly List<string> m_said = new List<string>();
+        readonly HashSet<Form> m_seen = new HashSet<Form>();
+        Timer m_timer;
+
+        public void Dispose() => m_timer?.Dispose();
+
+        void Close(Form f)
+        {
+            if (m_seen.Add(f)) m_said.Add((string)s_msgBox.GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(f));
+            f.DialogResult = DialogResult.Cancel;
+        }
+
+        /// <summary>Keeps the texts of the message boxes shown and closes them, also inside another dialog's handlers.</summary>
+        List<string> Said(AddinHost host)
+        {
+            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host);
+            Action<Form> close = null;
+            answers[s_msgBox] = close = f => { Close(f); answers[s_msgBox] = close; };
+            m_timer = new Timer { Interval = 50 };
+            m_timer.Tick += (s, e) => System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.GetType() == s_msgBox && f.Visible).ToList().ForEach(Close);
+            m_timer.Start();
+            return m_said;
+        }
 
         /// <summary>Loads a family of the add-in's library into the document, as a project that already uses it.</summary>
         static void LoadFamily(AddinHost host, string file)
@@ -67,7 +104,7 @@ namespace PrivoNia.Tests
             var host = new AddinHost();
             string file = Path.GetFullPath("axes.txt");
             File.WriteAllText(file, "0,0,0,6,A\n6，0，6，6，B\nbad line\n0,0,12,0,\n1,1,9,9,A\n");
-            host.AnswerFile(file);
+            AnswerFile(host, file);
             Assert.Equal(Result.Succeeded, host.Run("TEleGridFromTxt"));
             var grids = host.All<Grid>().ToDictionary(g => g.Name, g => (Line)g.Curve);
             Assert.Equal(new[] { "A", "B", "C" }, grids.Keys.OrderBy(n => n));

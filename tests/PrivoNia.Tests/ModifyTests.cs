@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -57,6 +58,26 @@ namespace PrivoNia.Tests
             w.get_Parameter(BuiltInParameter.WALL_KEY_REF_PARAM).Set(1);
             w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l2.Id);
             return w;
+        }
+
+        /// <summary>Keeps the texts of the message boxes the next commands show.</summary>
+        static List<string> Said(AddinHost host)
+        {
+            const BindingFlags any = BindingFlags.NonPublic | BindingFlags.Instance;
+            Type form = typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic);
+            var said = new List<string>();
+            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", any).GetValue(host);
+            Action<Form> a = null;
+            a = f => { said.Add((string)form.GetField("msgbox_text", any).GetValue(f)); answers[form] = a; };
+            answers[form] = a;
+            return said;
+        }
+
+        /// <summary>Answers the next message box with the given button.</summary>
+        static void AnswerBox(AddinHost host, DialogResult r)
+        {
+            var answers = (Dictionary<Type, Action<Form>>)typeof(AddinHost).GetField("m_answers", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(host);
+            answers[typeof(MessageBox).GetNestedType("MessageBoxForm", BindingFlags.NonPublic)] = f => f.DialogResult = r;
         }
 
         /// <summary>The family's own type and a 200-wide copy (the add-in drops types no member uses).</summary>
@@ -161,7 +182,7 @@ namespace PrivoNia.Tests
                 host.Doc.Create.NewOpening(wall, Mm(1000, 0, 0), Mm(2000, 0, 2000));
                 t.Commit();
             }
-            host.Answer("MessageBoxForm", f => f.DialogResult = answer);
+            AnswerBox(host, answer);
             host.Run("TEleCutArchWall");
             Assert.Equal(left, host.All<Opening>().Count());
             Assert.Contains(host.All<Opening>(), o => o.Host.Id == wall.Id);

@@ -93,7 +93,8 @@ namespace PrivoNia.Tests
         /// <summary>Answers the next modal dialog of type name `type` (also the runtime's own MessageBox) by ticking `tick` and clicking `button`.</summary>
         static void Press(AddinHost host, Type type, string button, string tick = null)
         {
-            host.Answer(type.Name, f =>
+            var answers = (System.Collections.IDictionary)typeof(AddinHost).GetField("m_answers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(host);
+            answers[type] = new Action<System.Windows.Forms.Form>(f =>
             {
                 var all = f.Controls.Cast<System.Windows.Forms.Control>().ToList();
                 if (tick != null) all.OfType<System.Windows.Forms.CheckBox>().First(c => c.Text == tick).Checked = true;
@@ -129,7 +130,8 @@ namespace PrivoNia.Tests
         public void LayoutChartDrawsTheStoreysParts()
         {
             AddinHost host = Panels();
-            host.Answer("MessageBoxForm", f => f.DialogResult = System.Windows.Forms.DialogResult.OK);
+            var answers = (System.Collections.IDictionary)typeof(AddinHost).GetField("m_answers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(host);
+            answers[typeof(System.Windows.Forms.MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic)] = new Action<System.Windows.Forms.Form>(f => f.DialogResult = System.Windows.Forms.DialogResult.OK);
             Assert.Equal(Result.Succeeded, host.Run("TEleLayoutChart"));
             Assert.NotEmpty(host.All<DetailLine>());
             Assert.All(host.All<DetailLine>(), l => Assert.IsType<GraphicsStyle>(l.LineStyle));
