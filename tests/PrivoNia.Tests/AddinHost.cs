@@ -10,11 +10,19 @@ using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.UI.Selection;
 using Xunit;
+using Xunit.Abstractions;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("PrivoNia.Tests.ByName", "PrivoNia.Tests")]
 
 namespace PrivoNia.Tests
 {
+    /// <summary>The test classes share the add-in's static state: one fixed order for every build.</summary>
+    public sealed class ByName : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> c) => c.OrderByDescending(x => x.DisplayName);
+    }
+
     /// <summary>
     /// Revit's part in a test: a new document, the add-in started through PrivoNia.addin, and its
     /// ribbon commands run with picks; modal dialogs are answered by the test's own actions.
