@@ -26,7 +26,7 @@ namespace PrivoNia
             if (lbxTables.Items.Count > 0)
                 lbxTables.SelectedIndex = 0;
             Controls.Add(lbxTables);
-            AddOkCancel(116, 242, new Size(285, 278), delegate { m_curIndex = lbxTables.SelectedIndex; DialogResult = DialogResult.OK; });
+            AddOkCancel(116, 242, new Size(285, 278), delegate { m_curIndex = lbxTables.SelectedIndex; DialogResult = m_curIndex < 0 ? DialogResult.Cancel : DialogResult.OK; });
         }
     }
 }

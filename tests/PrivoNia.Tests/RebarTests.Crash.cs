@@ -62,22 +62,42 @@ namespace PrivoNia.Tests
         {
             var host = new AddinHost();
             Bars(host, new[] { Mm(0, 0, 500), Mm(1000, 0, 500), Mm(1000, 0, 1300) });
-            using (var t = new Transaction(host.Doc, "schedule"))
-            {
-                t.Start();
-                ViewSchedule s = ViewSchedule.CreateSchedule(host.Doc, new ElementId(BuiltInCategory.OST_Rebar), ElementId.InvalidElementId);
-                s.Name = "柱钢筋表";
-                foreach (string f in new[] { "注释", "类型", "钢筋直径", "钢筋长度", "数量" })
-                    s.Definition.AddField(s.Definition.GetSchedulableFields().First(x => x.GetName(host.Doc) == f));
-                t.Commit();
-            }
-            List<string> listed = null;
-            host.Answer<FormSteelSize>(f => { listed = f.Controls.OfType<ListBox>().Single().Items.Cast<string>().ToList(); f.m_curIndex = 0; f.DialogResult = DialogResult.OK; });
-            Assert.Equal(Result.Succeeded, host.Run("TEleSteelSize"));
-            Assert.Equal(new[] { "柱钢筋表" }, listed);
+            Assert.Equal(new[] { "柱钢筋表" }, RunSteelSize(host, "柱钢筋表", "钢筋明细"));
             ViewDrafting v = host.All<ViewDrafting>().Single(x => x.Name == "钢筋加工尺寸表");
             List<string> texts = host.All<TextNote>().Where(n => n.OwnerViewId == v.Id).Select(n => n.Text).ToList();
             Assert.Subset(new HashSet<string>(texts), new HashSet<string> { "注释", "1", "20 HRB400", "1800", "钢筋加工尺寸", "1000", "800" });
+        }
+
+        /// <summary>Without a schedule named "…筋表" the list is empty and 确定 leaves the document as it was.</summary>
+        [Fact]
+        public void SteelSizeWithoutARebarScheduleDrawsNothing()
+        {
+            var host = new AddinHost();
+            Bars(host, new[] { Mm(0, 0, 500), Mm(1000, 0, 500) });
+            Assert.Empty(RunSteelSize(host, "钢筋明细"));
+            Assert.DoesNotContain(host.All<ViewDrafting>(), v => v.Name == "钢筋加工尺寸表");
+        }
+
+        /// <summary>Makes rebar schedules with the columns of the add-in's own bar tables, runs TEleSteelSize and clicks 确定 on the first
+        /// listed schedule; returns the listed names.</summary>
+        static List<string> RunSteelSize(AddinHost host, params string[] schedules)
+        {
+            using (var t = new Transaction(host.Doc, "schedule"))
+            {
+                t.Start();
+                foreach (string name in schedules)
+                {
+                    ViewSchedule s = ViewSchedule.CreateSchedule(host.Doc, new ElementId(BuiltInCategory.OST_Rebar), ElementId.InvalidElementId);
+                    s.Name = name;
+                    foreach (string f in new[] { "注释", "类型", "钢筋直径", "钢筋长度", "数量" })
+                        s.Definition.AddField(s.Definition.GetSchedulableFields().First(x => x.GetName(host.Doc) == f));
+                }
+                t.Commit();
+            }
+            List<string> listed = null;
+            host.Answer<FormSteelSize>(f => { listed = f.Controls.OfType<ListBox>().Single().Items.Cast<string>().ToList(); f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "确定").PerformClick(); });
+            Assert.Equal(Result.Succeeded, host.Run("TEleSteelSize"));
+            return listed;
         }
     }
 }
