@@ -87,7 +87,7 @@ namespace PrivoNia
                 TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
 
             //标记
-            TGsGlobal.States.GraphGroup.GetTagFamilySymbol(BuiltInCategory.OST_GenericModelTags,
+            TGsGlobal.States.GraphGroup.GetTagFamilySymbol(BuiltInCategory.OST_MultiCategoryTags,
                 @"\装配", "GS-多类别类型名称标记", null);
             TGsGlobal.States.GraphGroup.GetTagFamilySymbol(BuiltInCategory.OST_RebarTags,
                 @"\装配", "GS-钢筋编号", null);

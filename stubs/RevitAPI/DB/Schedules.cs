@@ -26,14 +26,14 @@ namespace Autodesk.Revit.DB
             var d = Definition; var fields = d.m_fields.Where(f => !f.IsHidden).ToList();
             var elems = new FilteredElementCollector(Document).OfCategoryId(d.CategoryId).WhereElementIsNotElementType().ToElements()
                 .Where(e => d.m_filters.All(f => f.Pass(e))).ToList();
-            Func<Element, ScheduleField, string> val = (e, f) => f.m_name == ScheduleDefinition.CountName ? "1" : e.LookupParameter(f.m_name)?.AsValueString() ?? "";
+            Func<Element, ScheduleField, string> val = (e, f) => f.m_name == ScheduleDefinition.CountName ? "1" : ScheduleDefinition.Value(e, f.m_name);
             IEnumerable<Element> ordered = elems;
             foreach (var s in d.m_sorts.AsEnumerable().Reverse()) { var f = d.GetField(s.FieldId); ordered = ordered.OrderBy(e => val(e, f), StringComparer.Ordinal); }
             var rows = new List<string[]> { fields.Select(f => f.ColumnHeading).ToArray() };
             if (d.IsItemized) rows.AddRange(ordered.Select(e => fields.Select(f => val(e, f)).ToArray()));
             else
                 foreach (var g in ordered.GroupBy(e => string.Join("\u0001", d.m_sorts.Select(s => val(e, d.GetField(s.FieldId))))))
-                    rows.Add(fields.Select(f => f.m_name == ScheduleDefinition.CountName ? g.Count().ToString() : f.DisplayType == ScheduleFieldDisplayType.Totals ? g.Sum(e => e.LookupParameter(f.m_name)?.AsDouble() ?? 0).ToString("0.###", CultureInfo.InvariantCulture) : val(g.First(), f)).ToArray());
+                    rows.Add(fields.Select(f => f.m_name == ScheduleDefinition.CountName ? g.Count().ToString() : f.DisplayType == ScheduleFieldDisplayType.Totals ? g.Sum(e => ScheduleDefinition.Param(e, f.m_name)?.AsDouble() ?? 0).ToString("0.###", CultureInfo.InvariantCulture) : val(g.First(), f)).ToArray());
             if (d.ShowGrandTotal) rows.Add(fields.Select((f, i) => i == 0 && d.ShowGrandTotalTitle ? d.GrandTotalTitle + (d.ShowGrandTotalCount ? ": " + elems.Count : "") : "").ToArray());
             return rows;
         }
@@ -73,7 +73,7 @@ namespace Autodesk.Revit.DB
         internal ScheduleFilterType FilterType { get; }
         internal bool Pass(Element e)
         {
-            var p = e.LookupParameter(m_def.GetField(FieldId).m_name); string s = p == null ? "" : p.AsValueString() ?? "";
+            string s = ScheduleDefinition.Value(e, m_def.GetField(FieldId).m_name);
             bool num = double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out double a) & double.TryParse(m_value, NumberStyles.Float, CultureInfo.InvariantCulture, out double b);
             switch (FilterType)
             {
@@ -92,7 +92,10 @@ namespace Autodesk.Revit.DB
     }
     public class ScheduleDefinition
     {
-        internal const string CountName = "数量";
+        internal const string CountName = "数量", TypeName = "类型";
+        // an element's value of a field: its type's name, its own parameter, else its type's (family type parameters)
+        internal static Parameter Param(Element e, string name) => e.LookupParameter(name) ?? e.Document?.GetElement(e.GetTypeId())?.LookupParameter(name);
+        internal static string Value(Element e, string name) => name == TypeName ? e.Document?.GetElement(e.GetTypeId())?.Name ?? "" : Param(e, name)?.AsValueString() ?? "";
         readonly ViewSchedule m_view; internal List<ScheduleField> m_fields = new List<ScheduleField>(); internal List<ScheduleFilter> m_filters = new List<ScheduleFilter>(); internal List<ScheduleSortGroupField> m_sorts = new List<ScheduleSortGroupField>(); int m_next;
         internal ScheduleDefinition(ViewSchedule v, ElementId cat) { m_view = v; CategoryId = cat; }
         internal ElementId CategoryId { get; }
@@ -105,7 +108,7 @@ namespace Autodesk.Revit.DB
         internal ScheduleField GetField(ScheduleFieldId id) => m_fields.First(f => f.FieldId.Equals(id));
         public IList<SchedulableField> GetSchedulableFields()
         {
-            var doc = m_view.Document; var names = new List<string> { CountName };
+            var doc = m_view.Document; var names = new List<string> { CountName, TypeName };
             foreach (var e in new FilteredElementCollector(doc).OfCategoryId(CategoryId).ToElements()) foreach (var p in e.AllParameters()) if (!names.Contains(p.Definition.Name)) names.Add(p.Definition.Name);
             foreach (var kv in doc.ParameterBindings.m_list) if (kv.Value is ElementBinding b && b.Categories.m_list.Any(c => c.Id == CategoryId) && !names.Contains(kv.Key.Name)) names.Add(kv.Key.Name);
             return names.Select(n => new SchedulableField(n)).ToList();
