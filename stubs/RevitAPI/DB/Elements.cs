@@ -176,6 +176,7 @@ namespace Autodesk.Revit.DB
             if (cat == null) cat = doc.Settings.Categories.get_Item(st == Structure.StructuralType.Column ? BuiltInCategory.OST_StructuralColumns : st == Structure.StructuralType.Beam ? BuiltInCategory.OST_StructuralFraming : view != null ? BuiltInCategory.OST_DetailComponents : BuiltInCategory.OST_GenericModel);
             var fi = doc.Add(new FamilyInstance { Location = loc, m_typeId = s?.Id ?? ElementId.InvalidElementId, StructuralType = st, Category = cat, Name = s?.Name ?? "" });
             if (s?.Family != null) foreach (var kv in s.Family.m_params.Where(kv => kv.Value.m_get == null && !kv.Key.StartsWith("BIP:"))) fi.m_params[kv.Key] = kv.Value.CopyTo(fi);   // the family's instance parameters, at their defaults
+            foreach (string n in new[] { "注释", "标记" }) fi.AddParameter(new InternalDefinition(n, ParameterType.Text), StorageType.String, "");   // instance comments and mark, by the names a Chinese Revit shows
             fi.LevelId = level?.Id ?? view?.GenLevel?.Id ?? ElementId.InvalidElementId; fi.OwnerViewId = view?.Id ?? ElementId.InvalidElementId; fi.m_hostId = host?.Id ?? ElementId.InvalidElementId;
             return fi;
         }

@@ -92,9 +92,9 @@ namespace Autodesk.Revit.DB
     }
     public class ScheduleDefinition
     {
-        internal const string CountName = "数量", TypeName = "类型";
-        // an element's value of a field: its type's name, its own parameter, else its type's (family type parameters)
-        internal static Parameter Param(Element e, string name) => e.LookupParameter(name) ?? e.Document?.GetElement(e.GetTypeId())?.LookupParameter(name);
+        internal const string CountName = "合计", TypeName = "类型", VolumeName = "体积";
+        // an element's value of a field: its type's name, its own parameter, else its type's (family type parameters); 体积 is the built-in computed volume
+        internal static Parameter Param(Element e, string name) => name == VolumeName ? e.get_Parameter(BuiltInParameter.HOST_VOLUME_COMPUTED) : e.LookupParameter(name) ?? e.Document?.GetElement(e.GetTypeId())?.LookupParameter(name);
         internal static string Value(Element e, string name) => name == TypeName ? e.Document?.GetElement(e.GetTypeId())?.Name ?? "" : Param(e, name)?.AsValueString() ?? "";
         readonly ViewSchedule m_view; internal List<ScheduleField> m_fields = new List<ScheduleField>(); internal List<ScheduleFilter> m_filters = new List<ScheduleFilter>(); internal List<ScheduleSortGroupField> m_sorts = new List<ScheduleSortGroupField>(); int m_next;
         internal ScheduleDefinition(ViewSchedule v, ElementId cat) { m_view = v; CategoryId = cat; }
@@ -108,7 +108,7 @@ namespace Autodesk.Revit.DB
         internal ScheduleField GetField(ScheduleFieldId id) => m_fields.First(f => f.FieldId.Equals(id));
         public IList<SchedulableField> GetSchedulableFields()
         {
-            var doc = m_view.Document; var names = new List<string> { CountName, TypeName };
+            var doc = m_view.Document; var names = new List<string> { CountName, TypeName, VolumeName };
             foreach (var e in new FilteredElementCollector(doc).OfCategoryId(CategoryId).ToElements()) foreach (var p in e.AllParameters()) if (!names.Contains(p.Definition.Name)) names.Add(p.Definition.Name);
             foreach (var kv in doc.ParameterBindings.m_list) if (kv.Value is ElementBinding b && b.Categories.m_list.Any(c => c.Id == CategoryId) && !names.Contains(kv.Key.Name)) names.Add(kv.Key.Name);
             return names.Select(n => new SchedulableField(n)).ToList();
