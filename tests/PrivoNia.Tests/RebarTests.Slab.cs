@@ -1,8 +1,10 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
+using Autodesk.Revit.UI.Selection;
 using Xunit;
 using static PrivoNia.Tests.AddinHost;
 
@@ -10,10 +12,10 @@ namespace PrivoNia.Tests
 {
     public partial class RebarTests
     {
-        /// <summary>A 3 m × 4 m slab on 标高 2 beside the precast model, split by TElePartSlab (a window in plan 标高 2) into two GS-叠合底板 panels.</summary>
-        static AddinHost SlabPanels()
+        /// <summary>The precast model with a 3 m × 4 m slab beside it on 标高 2 (x 10–13 m), split by TElePartSlab in plan 标高 2
+        /// into two GS-叠合底板可拖动 panels (1.85 m × 3.02 m); returns them.</summary>
+        static List<Element> SlabPanels(AddinHost host)
         {
-            AddinHost host = PrecastModel.Build();
             using (var t = new Transaction(host.Doc, "slab"))
             {
                 t.Start();
@@ -24,23 +26,53 @@ namespace PrivoNia.Tests
                 t.Commit();
             }
             TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle;
-            Assert.Equal(Result.Succeeded, host.Run("TElePartSlab", new Autodesk.Revit.UI.Selection.PickedBox(Mm(9000, -1000), Mm(14000, 5000))));
-            return host;
+            Assert.Equal(Result.Succeeded, host.Run("TElePartSlab", new PickedBox(Mm(9000, -1000), Mm(14000, 5000))));
+            return host.All<FamilyInstance>().Where(f => f.Symbol.Family.Name.Contains("叠合底板")).Cast<Element>().ToList();
         }
 
-        static List<Element> Panels(AddinHost host) => host.All<FamilyInstance>().Where(f => f.Symbol.Family.Name.Contains("叠合底板")).Cast<Element>().ToList();
-
+        /// <summary>TEleSteelSlab's work behind the purchase check on both panels (default settings &amp;8@200 both ways, trusses every
+        /// 0.6 m): each panel gets its Ø8 bottom bars (marks 1, 2, 2a, 2b) and truss bars (A80: Ø8 chords, Ø6 webs), and the
+        /// form-work drawing its views, schedules and sheet.</summary>
         [Fact]
         public void SteelSlabReinforcesTheCompositePanels()
         {
-            AddinHost host = SlabPanels();
-            List<Element> panels = Panels(host);
+            AddinHost host = PrecastModel.Build();
+            List<Element> panels = SlabPanels(host);
             Assert.Equal(2, panels.Count);
-            typeof(TGraph).Assembly.GetType("PrivoNia.TEleSteelSlab").GetField("m_bAutoFormWorkDraw").SetValue(null, System.Environment.GetEnvironmentVariable("RSLAB_NOFW") == null);
             Behind(host, "TEleSteelSlab", panels, BuiltInCategory.OST_MultiCategoryTags, BuiltInCategory.OST_RebarTags);
-            Rebar[] bars = host.All<Rebar>().ToArray();
-            foreach (var g in bars.GroupBy(b => b.Name + " host " + b.GetHostId().IntegerValue + " " + b.LookupParameter("注释")?.AsString())) System.Console.WriteLine(g.Key + " x" + g.Count());
-            Assert.NotEmpty(bars);
+            foreach (Element p in panels)
+            {
+                List<Rebar> bars = host.All<Rebar>().Where(r => r.GetHostId() == p.Id).ToList();
+                Assert.Equal("6×6 8×42", Count(bars.Select(r => (int)System.Math.Round(r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).AsDouble() * 304.8)).OrderBy(d => d)));
+                Assert.Equal("1×8 2×15 2a×2 2b×8 A80×15", Count(bars.Select(r => r.LookupParameter("注释").AsString()).OrderBy(n => n, System.StringComparer.Ordinal)));
+            }
+            Assert.Equal(84 + 12, host.All<Rebar>().Count());
+            Assert.Subset(new HashSet<string>(host.All<View>().Select(v => v.Name)), new HashSet<string> { "底板参数表", "底板配筋表", "桁架配筋表", "叠合底板加工图" });
+        }
+
+        /// <summary>The plan-view path (SingleProcess / RectProcess in 标高 2, points in m): a point reinforces the one panel under it,
+        /// a window the panels wholly inside it, a crossing window the panels it touches, a point off the panels none.</summary>
+        [Theory]
+        [InlineData(11.5, 1, 0, 0, false, 1)]
+        [InlineData(9, -1, 14, 5, false, 2)]
+        [InlineData(9, -1, 11, 5, false, 0)]
+        [InlineData(9, -1, 11, 1, true, 1)]
+        [InlineData(8, 1, 0, 0, false, 0)]
+        public void SteelSlabInPlanTakesThePickedPanels(float x1, float y1, float x2, float y2, bool cross, int reinforced)
+        {
+            AddinHost host = PrecastModel.Build();
+            List<Element> panels = SlabPanels(host);
+            Behind(host, "TEleSteelSlab", new List<Element>(), BuiltInCategory.OST_MultiCategoryTags, BuiltInCategory.OST_RebarTags);
+            Level[] lv = host.All<Level>().OrderBy(l => l.Elevation).ToArray();
+            object cmd = host.Addin.CreateInstance("PrivoNia.TEleSteelSlab", false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
+            TGsGlobal.States.m_ptransAction = new Transaction(host.Doc);
+            TGsGlobal.States.Start("TEleSteelSlab", false);
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            if (x2 == 0) cmd.GetType().GetMethod("SingleProcess", flags).Invoke(cmd, new object[] { x1, y1, lv[0], lv[1] });
+            else cmd.GetType().GetMethod("RectProcess", flags).Invoke(cmd, new object[] { x1, y1, x2, y2, lv[0], lv[1], cross });
+            TGsGlobal.States.m_ptransAction.Commit();
+            TGsGlobal.States.m_ptransAction = null;
+            Assert.Equal(reinforced, host.All<Rebar>().Select(r => r.GetHostId()).Distinct().Count());
         }
     }
 }
