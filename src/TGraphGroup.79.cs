@@ -106,7 +106,7 @@ namespace PrivoNia
             #region 符号
             // Each surface symbol gets exactly one of the four direction flags set true; the flag
             // chosen must point the symbol at the face it is placed beside.
-            FamilySymbol pSym = TGsGlobal.States.GraphGroup.GetTagFamilySymbol(BuiltInCategory.OST_DetailComponents, "\\装配", "TELSALIA-部品特殊面符号", "TELSALIA-光面符号");
+            FamilySymbol pSym = TGsGlobal.States.GraphGroup.GetTagFamilySymbol(BuiltInCategory.OST_DetailComponents, "\\装配", "GS-部品特殊面符号", "GS-光面符号");
             // Symbol placed 0.07 outside the -Y face at mid height, so it points inward with the
             // -90 degree flag.
             UserToDevice(fX, -0.5f * fWide - 0.07f, out ddX, out ddY);
@@ -137,7 +137,7 @@ namespace PrivoNia
             TGsGlobal.States.GraphGroup.ModEleProperty(pMarkIns, "0度方向", true);
             TGsGlobal.States.GraphGroup.ModEleProperty(pMarkIns, "-90度方向", false);
 
-            pSym = TGsGlobal.States.GraphGroup.GetTagFamilySymbol(BuiltInCategory.OST_DetailComponents, "\\装配", "TELSALIA-部品特殊面符号", "TELSALIA-粗面符号");
+            pSym = TGsGlobal.States.GraphGroup.GetTagFamilySymbol(BuiltInCategory.OST_DetailComponents, "\\装配", "GS-部品特殊面符号", "GS-粗面符号");
             // Rough-face symbol sits 0.07 outside the +Y face at mid height, facing it with the 90
             // degree flag.
             UserToDevice(0, 0.5f * fWide + 0.07f, out ddX, out ddY);
@@ -153,7 +153,7 @@ namespace PrivoNia
             TGsGlobal.States.GraphGroup.ModEleProperty(pMarkIns, "0度方向", false);
             TGsGlobal.States.GraphGroup.ModEleProperty(pMarkIns, "-90度方向", false);
 
-            pSym = TGsGlobal.States.GraphGroup.GetTagFamilySymbol(BuiltInCategory.OST_DetailComponents, "\\装配", "TELSALIA-部品特殊面符号", "TELSALIA-压光面符号");
+            pSym = TGsGlobal.States.GraphGroup.GetTagFamilySymbol(BuiltInCategory.OST_DetailComponents, "\\装配", "GS-部品特殊面符号", "GS-压光面符号");
             UserToDevice(0, 0, out ddX, out ddY);
             // Troweled-face symbol sits 0.07 above the top face, using the 180 degree flag.
             UserToDevice(fHeigth + 0.07f, out ddZ);

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Autodesk.Revit.DB;
@@ -16,15 +17,12 @@ namespace PrivoNia.Tests
         /// into two GS-叠合底板可拖动 panels (1.85 m × 3.02 m); returns them.</summary>
         static List<Element> SlabPanels(AddinHost host)
         {
-            using (var t = new Transaction(host.Doc, "slab"))
-            {
-                t.Start();
-                var profile = new CurveArray();
-                XYZ[] q = { Mm(10000, 0, 3000), Mm(13000, 0, 3000), Mm(13000, 4000, 3000), Mm(10000, 4000, 3000) };
-                for (int i = 0; i < 4; i++) profile.Append(Line.CreateBound(q[i], q[(i + 1) % 4]));
-                host.Doc.Create.NewSlab(profile, host.All<Level>().First(l => l.Name == "标高 2"), null, 0, true);
-                t.Commit();
-            }
+            var t = new Transaction(host.Doc, "slab"); t.Start();
+            var profile = new CurveArray();
+            XYZ[] q = { Mm(10000, 0, 3000), Mm(13000, 0, 3000), Mm(13000, 4000, 3000), Mm(10000, 4000, 3000) };
+            for (int i = 0; i < 4; i++) profile.Append(Line.CreateBound(q[i], q[(i + 1) % 4]));
+            host.Doc.Create.NewSlab(profile, host.All<Level>().First(l => l.Name == "标高 2"), null, 0, true);
+            t.Commit();
             TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle;
             Assert.Equal(Result.Succeeded, host.Run("TElePartSlab", new PickedBox(Mm(9000, -1000), Mm(14000, 5000))));
             return host.All<FamilyInstance>().Where(f => f.Symbol.Family.Name.Contains("叠合底板")).Cast<Element>().ToList();
@@ -38,7 +36,6 @@ namespace PrivoNia.Tests
         {
             AddinHost host = PrecastModel.Build();
             List<Element> panels = SlabPanels(host);
-            Assert.Equal(2, panels.Count);
             Behind(host, "TEleSteelSlab", panels, BuiltInCategory.OST_MultiCategoryTags, BuiltInCategory.OST_RebarTags);
             foreach (Element p in panels)
             {
@@ -46,7 +43,7 @@ namespace PrivoNia.Tests
                 Assert.Equal("6×6 8×42", Count(bars.Select(r => (int)System.Math.Round(r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).AsDouble() * 304.8)).OrderBy(d => d)));
                 Assert.Equal("1×8 2×15 2a×2 2b×8 A80×15", Count(bars.Select(r => r.LookupParameter("注释").AsString()).OrderBy(n => n, System.StringComparer.Ordinal)));
             }
-            Assert.Equal(84 + 12, host.All<Rebar>().Count());
+            Assert.Equal(2 * 48, host.All<Rebar>().Count());
             Assert.Subset(new HashSet<string>(host.All<View>().Select(v => v.Name)), new HashSet<string> { "底板参数表", "底板配筋表", "桁架配筋表", "叠合底板加工图" });
         }
 
@@ -61,18 +58,35 @@ namespace PrivoNia.Tests
         public void SteelSlabInPlanTakesThePickedPanels(float x1, float y1, float x2, float y2, bool cross, int reinforced)
         {
             AddinHost host = PrecastModel.Build();
-            List<Element> panels = SlabPanels(host);
+            SlabPanels(host);
             Behind(host, "TEleSteelSlab", new List<Element>(), BuiltInCategory.OST_MultiCategoryTags, BuiltInCategory.OST_RebarTags);
             Level[] lv = host.All<Level>().OrderBy(l => l.Elevation).ToArray();
             object cmd = host.Addin.CreateInstance("PrivoNia.TEleSteelSlab", false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
             TGsGlobal.States.m_ptransAction = new Transaction(host.Doc);
             TGsGlobal.States.Start("TEleSteelSlab", false);
-            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
-            if (x2 == 0) cmd.GetType().GetMethod("SingleProcess", flags).Invoke(cmd, new object[] { x1, y1, lv[0], lv[1] });
-            else cmd.GetType().GetMethod("RectProcess", flags).Invoke(cmd, new object[] { x1, y1, x2, y2, lv[0], lv[1], cross });
+            cmd.GetType().GetMethod(x2 == 0 ? "SingleProcess" : "RectProcess", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cmd, x2 == 0 ? new object[] { x1, y1, lv[0], lv[1] } : new object[] { x1, y1, x2, y2, lv[0], lv[1], cross });
             TGsGlobal.States.m_ptransAction.Commit();
             TGsGlobal.States.m_ptransAction = null;
             Assert.Equal(reinforced, host.All<Rebar>().Select(r => r.GetHostId()).Distinct().Count());
+        }
+
+        /// <summary>An air-conditioner slab (a GS-预制空调板 family of the user's library, here 1.2 m × 0.8 m × 0.1 m) gets its Ø8 bars
+        /// (marks 1, 2), two lifting rings MJ1 (GS-吊环-1) and four installation parts MJ2 (GS-安装预埋件), and its drawing's schedules.</summary>
+        [Fact]
+        public void SteelSlabReinforcesAnAirConditionerSlab()
+        {
+            AddinHost host = PrecastModel.Build();
+            string file = Path.Combine(Path.GetTempPath(), "GS-预制空调板.rfa"), ft = "\t{0}=Double:{1}";
+            File.WriteAllText(file, "# RevitAPI stand-in document 1\nACTIVEVIEW\t-1\n1\tAutodesk.Revit.DB.Family\t\tGS-预制空调板\t-1\t-1\t-1\t-1\t-\t-2000104\n2\tAutodesk.Revit.DB.FamilySymbol\t-2000104\tGS-预制空调板\t-1\t-1\t-1\t-1\t-\t1"
+                + string.Format(ft, "b", 1.2 / 0.3048) + string.Format(ft, "h", 0.8 / 0.3048) + string.Format(ft, "T", 0.1 / 0.3048) + "\n");
+            var t = new Transaction(host.Doc, "ctb"); t.Start();
+            host.Doc.LoadFamily(file, out Family family);
+            FamilyInstance slab = host.Doc.Create.NewFamilyInstance(Mm(20000, 0, 3000), (FamilySymbol)host.Doc.GetElement(family.GetFamilySymbolIds().First()), host.All<Level>().First(l => l.Name == "标高 2"), StructuralType.NonStructural);
+            t.Commit();
+            Behind(host, "TEleSteelSlab", new List<Element> { slab }, BuiltInCategory.OST_MultiCategoryTags, BuiltInCategory.OST_RebarTags);
+            Assert.Equal("8 HRB400/1×7 8 HRB400/2×5", Count(host.All<Rebar>().Where(r => r.GetHostId() == slab.Id).Select(r => r.Name + "/" + r.LookupParameter("注释").AsString()).OrderBy(n => n)));
+            Assert.Equal("MJ1×2 MJ2×4", Count(host.All<FamilyInstance>().Where(f => f.Name.StartsWith("MJ")).Select(f => f.Name).OrderBy(n => n)));
+            Assert.Subset(new HashSet<string>(host.All<View>().Select(v => v.Name)), new HashSet<string> { "空调板配筋表", "预埋配件明细表", "预制空调板加工图" });
         }
     }
 }
