@@ -508,7 +508,7 @@ namespace PrivoNia
             opts.TypeId = TGsGlobal.WStates.GraphGroup.m_activeUIDocument.Document.GetDefaultElementTypeId(ElementTypeGroup.TextNoteType);
 
             TextNote note = TextNote.Create(TGsGlobal.WStates.GraphGroup.m_activeUIDocument.Document, m_pView.Id, vect, str, opts);
-            if ( note.TextNoteType.Id != m_pTextNoteType.Id )
+            if ( m_pTextNoteType != null && note.TextNoteType.Id != m_pTextNoteType.Id )
             {
                 note.TextNoteType = m_pTextNoteType;
             }

@@ -50,6 +50,11 @@ namespace Autodesk.Revit.DB.Structure
             var r = doc.Add(new Rebar { m_typeId = typeId, m_hostId = host.Id, m_normal = normal, m_curves = curves.ToList(), LevelId = host.LevelId, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Rebar) });
             r.Name = doc.GetElement(typeId)?.Name ?? ""; r.get_Parameter(BuiltInParameter.REBAR_SHAPE_PARAM_OVERALL_LENGTH).m_get = () => r.Length;
             r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).m_get = () => (doc.GetElement(r.m_typeId) as RebarBarType)?.BarDiameter ?? 0.0;
+            // the Chinese-named instance parameters schedules and numbering use: 注释 (comments, the bar number), 钢筋直径/长度/体积
+            r.AddParameter(new InternalDefinition("注释", ParameterType.Text), StorageType.String, "");
+            r.AddParameter(new InternalDefinition("钢筋直径", ParameterType.Number), StorageType.Double).m_get = () => r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).AsDouble();
+            r.AddParameter(new InternalDefinition("钢筋长度", ParameterType.Number), StorageType.Double).m_get = () => r.Length;
+            r.AddParameter(new InternalDefinition("钢筋体积", ParameterType.Number), StorageType.Double).m_get = () => Math.PI / 4 * Math.Pow(r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).AsDouble(), 2) * r.Length;
             return r;
         }
         public static Rebar CreateFromCurves(Document doc, RebarStyle style, RebarBarType barType, RebarHookType startHook, RebarHookType endHook, Element host, XYZ normal, IList<Curve> curves, RebarHookOrientation startOrient, RebarHookOrientation endOrient, bool useExistingShape, bool createNewShape)

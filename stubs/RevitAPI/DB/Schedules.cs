@@ -26,14 +26,14 @@ namespace Autodesk.Revit.DB
             var d = Definition; var fields = d.m_fields.Where(f => !f.IsHidden).ToList();
             var elems = new FilteredElementCollector(Document).OfCategoryId(d.CategoryId).WhereElementIsNotElementType().ToElements()
                 .Where(e => d.m_filters.All(f => f.Pass(e))).ToList();
-            Func<Element, ScheduleField, string> val = (e, f) => f.m_name == ScheduleDefinition.CountName ? "1" : e.LookupParameter(f.m_name)?.AsValueString() ?? "";
+            Func<Element, ScheduleField, string> val = (e, f) => ScheduleDefinition.IsCount(f) ? "1" : f.m_name == ScheduleDefinition.TypeName ? Document.GetElement(e.GetTypeId())?.Name ?? "" : e.LookupParameter(f.m_name)?.AsValueString() ?? "";
             IEnumerable<Element> ordered = elems;
             foreach (var s in d.m_sorts.AsEnumerable().Reverse()) { var f = d.GetField(s.FieldId); ordered = ordered.OrderBy(e => val(e, f), StringComparer.Ordinal); }
             var rows = new List<string[]> { fields.Select(f => f.ColumnHeading).ToArray() };
             if (d.IsItemized) rows.AddRange(ordered.Select(e => fields.Select(f => val(e, f)).ToArray()));
             else
                 foreach (var g in ordered.GroupBy(e => string.Join("\u0001", d.m_sorts.Select(s => val(e, d.GetField(s.FieldId))))))
-                    rows.Add(fields.Select(f => f.m_name == ScheduleDefinition.CountName ? g.Count().ToString() : f.DisplayType == ScheduleFieldDisplayType.Totals ? g.Sum(e => e.LookupParameter(f.m_name)?.AsDouble() ?? 0).ToString("0.###", CultureInfo.InvariantCulture) : val(g.First(), f)).ToArray());
+                    rows.Add(fields.Select(f => ScheduleDefinition.IsCount(f) ? g.Count().ToString() : f.DisplayType == ScheduleFieldDisplayType.Totals ? g.Sum(e => e.LookupParameter(f.m_name)?.AsDouble() ?? 0).ToString("0.###", CultureInfo.InvariantCulture) : val(g.First(), f)).ToArray());
             if (d.ShowGrandTotal) rows.Add(fields.Select((f, i) => i == 0 && d.ShowGrandTotalTitle ? d.GrandTotalTitle + (d.ShowGrandTotalCount ? ": " + elems.Count : "") : "").ToArray());
             return rows;
         }
@@ -93,6 +93,9 @@ namespace Autodesk.Revit.DB
     public class ScheduleDefinition
     {
         internal const string CountName = "数量";
+        // fields every model schedule has: the count (合计) and the type's name (类型)
+        internal const string TotalName = "合计", TypeName = "类型";
+        internal static bool IsCount(ScheduleField f) => f.m_name == CountName || f.m_name == TotalName;
         readonly ViewSchedule m_view; internal List<ScheduleField> m_fields = new List<ScheduleField>(); internal List<ScheduleFilter> m_filters = new List<ScheduleFilter>(); internal List<ScheduleSortGroupField> m_sorts = new List<ScheduleSortGroupField>(); int m_next;
         internal ScheduleDefinition(ViewSchedule v, ElementId cat) { m_view = v; CategoryId = cat; }
         internal ElementId CategoryId { get; }
@@ -108,6 +111,7 @@ namespace Autodesk.Revit.DB
             var doc = m_view.Document; var names = new List<string> { CountName };
             foreach (var e in new FilteredElementCollector(doc).OfCategoryId(CategoryId).ToElements()) foreach (var p in e.AllParameters()) if (!names.Contains(p.Definition.Name)) names.Add(p.Definition.Name);
             foreach (var kv in doc.ParameterBindings.m_list) if (kv.Value is ElementBinding b && b.Categories.m_list.Any(c => c.Id == CategoryId) && !names.Contains(kv.Key.Name)) names.Add(kv.Key.Name);
+            foreach (var n in new[] { TotalName, TypeName }) if (!names.Contains(n)) names.Add(n);
             return names.Select(n => new SchedulableField(n)).ToList();
         }
         public ScheduleField AddField(SchedulableField f) { var r = new ScheduleField(f.m_name, m_next++); m_fields.Add(r); return r; }

@@ -24,6 +24,7 @@ namespace Autodesk.Revit.DB
             d.SetDefaultElementTypeId(ElementTypeGroup.LinearDimensionType, Type<DimensionType>("线性尺寸标注样式").Id);
             foreach (var s in new[] { "8 HPB300", "10 HRB400", "12 HRB400", "14 HRB400", "16 HRB400", "18 HRB400", "20 HRB400", "22 HRB400", "25 HRB400" })
                 Type<RebarBarType>(s, BuiltInCategory.OST_Rebar).BarDiameter = int.Parse(s.Split(' ')[0]) * mm;
+            Type<RebarBarType>("8 HRB400", BuiltInCategory.OST_Rebar).BarDiameter = 8 * mm;
             Type<RebarHookType>("标准 - 90 度", BuiltInCategory.OST_Rebar); Type<RebarHookType>("标准 - 135 度", BuiltInCategory.OST_Rebar).HookAngle = System.Math.PI * 0.75;
             Type<RebarCoverType>("内部"); Type<AreaLoadType>("面荷载1");
             var st = Type<Architecture.StairsType>("整体浇筑楼梯", BuiltInCategory.OST_Stairs);
