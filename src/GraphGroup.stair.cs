@@ -969,7 +969,7 @@ namespace PrivoNia
                     TEleSteelStair.m_pSteels[8] = rebar;
                 // Flights of 2 m or less get two bars per side instead of three. The break comes
                 // after the second bar has been drawn.
-                if (height <= 2f && idx == 2)
+                if (height <= 2f && idx == 1)
                     break;
             }
             //右
@@ -985,7 +985,7 @@ namespace PrivoNia
                             pEle, m_activeUIDocument.Document, barType,
                             "吊点加强筋", "9");
                 lks.Clear();
-                if (height <= 2f && idx == 2)
+                if (height <= 2f && idx == 1)
                     break;
             }
 
@@ -1034,7 +1034,7 @@ namespace PrivoNia
                             pEle, m_activeUIDocument.Document, barType,
                             "吊点加强筋", "9");
                 lks.Clear();
-                if (height <= 2f && idx == 2)
+                if (height <= 2f && idx == 1)
                     break;
             }
             //右
@@ -1050,7 +1050,7 @@ namespace PrivoNia
                             pEle, m_activeUIDocument.Document, barType,
                             "吊点加强筋", "9");
                 lks.Clear();
-                if (height <= 2f && idx == 2)
+                if (height <= 2f && idx == 1)
                     break;
             }
             barType = GetRebarBarType(typeDiaConstraint, 10);
