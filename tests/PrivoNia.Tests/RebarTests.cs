@@ -12,7 +12,7 @@ namespace PrivoNia.Tests
     {
         /// <summary>Runs a rebar command from just behind its purchase check: what its BeforeSelect does after the check
         /// (cover zeroed, the tag families, the rebar shared parameters), then its ProcessFor3D on the elements, in one transaction.</summary>
-        public static void Behind(AddinHost host, string command, IList<Element> elements, params BuiltInCategory[] tags)
+        internal static void Behind(AddinHost host, string command, IList<Element> elements, params BuiltInCategory[] tags)
         {
             TGraphGroup gg = TGsGlobal.States.GraphGroup;
             gg.m_commandData = new ExternalCommandData(host.UiApp);
