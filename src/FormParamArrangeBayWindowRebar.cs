@@ -13,10 +13,10 @@ namespace PrivoNia
             AddText("转角钢筋", C.m_sHornSteel, s => C.m_sHornSteel = s);
             AddText("底板上部钢筋", C.m_sUpSteelForBottom, s => C.m_sUpSteelForBottom = s);
             AddText("底板下部钢筋", C.m_sDownSteelForBottom, s => C.m_sDownSteelForBottom = s);
-            AddText("底板转角钢筋", C.m_sHornSteelForBottom, s => C.m_sHornSteelForBottom = s);
+            AddText("底板分布筋", C.m_sHornSteelForBottom, s => C.m_sHornSteelForBottom = s);
             AddText("顶板上部钢筋", C.m_sUpSteelForTop, s => C.m_sUpSteelForTop = s);
             AddText("顶板下部钢筋", C.m_sDownSteelForTop, s => C.m_sDownSteelForTop = s);
-            AddText("顶板转角钢筋", C.m_sHornSteelForTop, s => C.m_sHornSteelForTop = s);
+            AddText("顶板分布筋", C.m_sHornSteelForTop, s => C.m_sHornSteelForTop = s);
             AddText("侧板水平钢筋", C.m_sHornSteelForLateral, s => C.m_sHornSteelForLateral = s);
             AddText("侧板竖向钢筋", C.m_sVertSteelForLateral, s => C.m_sVertSteelForLateral = s);
             AddText("吊装构件族", C.m_bHangerFamilyName, s => C.m_bHangerFamilyName = s);
