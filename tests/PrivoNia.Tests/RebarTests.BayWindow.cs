@@ -44,7 +44,7 @@ namespace PrivoNia.Tests
             Assert.NotEmpty(host.All<IndependentTag>());
         }
 
-        /// <summary>Without the drawings, picked in 3D or in plan 标高 1 by a point / window in metres (SingleProcess/RectProcess; the
+        /// <summary>Without the drawings, on the element or picked in plan 标高 1 by a point / window in metres (SingleProcess/RectProcess; the
         /// stand-in's body of the family is a 1 ft box round its point). The bottom part's upper bars follow m_sUpSteelForBottom
         /// ("&amp;d@s" centred between the side panels, 0.1 clear each end; other text keeps Ø8 @200); no lifting part without a type name.</summary>
         [Theory]
