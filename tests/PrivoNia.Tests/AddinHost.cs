@@ -72,10 +72,20 @@ namespace PrivoNia.Tests
             foreach (object p in picks)
                 Selection.Picks.Enqueue(p);
             var command = (IExternalCommand)Activator.CreateInstance(Addin.GetType(b.ClassName), true);
+            string said = message;
+            Result result = Result.Failed;
+            Answering(() => result = command.Execute(new ExternalCommandData(UiApp), ref said, new ElementSet()));
+            message = said;
+            return result;
+        }
+
+        /// <summary>Runs the work with the modal dialogs it opens answered (unanswered ones cancelled), then hides modeless ones.</summary>
+        public void Answering(Action work)
+        {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) => AnswerDialogs();
             timer.Start();
-            try { return command.Execute(new ExternalCommandData(UiApp), ref message, new ElementSet()); }
+            try { work(); }
             finally { timer.Stop(); timer.Dispose(); CloseModeless(); }
         }
 
