@@ -12,17 +12,7 @@ namespace PrivoNia.Tests
         /// <summary>No command makes a precast bay window: the GS-预制凸窗 family of FamilyLib (2400 long, 2900 high, 200 thick, hole
         /// 1600 × 1800 at 600, 525 projection, 200 side panels) placed on 标高 1 at the origin.</summary>
         static FamilyInstance BayWindow(AddinHost host)
-        {
-            using (var t = new Transaction(host.Doc, "bay window"))
-            {
-                t.Start();
-                host.Doc.LoadFamily(TGsGlobal.Application.FamilyLibDir + "/装配/预制凸窗/GS-预制凸窗.rfa", out Family f);
-                var s = (FamilySymbol)host.Doc.GetElement(f.GetFamilySymbolIds().First());
-                FamilyInstance fi = host.Doc.Create.NewFamilyInstance(Mm(0, 0), s, host.All<Level>().OrderBy(l => l.Elevation).First(), StructuralType.NonStructural);
-                t.Commit();
-                return fi;
-            }
-        }
+            => Place(host, TGsGlobal.Application.FamilyLibDir + "/装配/预制凸窗/GS-预制凸窗.rfa", Mm(0, 0), host.All<Level>().OrderBy(l => l.Elevation).First());
 
         static FieldInfo BayField(string name) => typeof(TGraph).Assembly.GetType("PrivoNia.TEleSteelBayWindow").GetField(name);
 
@@ -66,16 +56,9 @@ namespace PrivoNia.Tests
             {
                 Behind(host, "TEleSteelBayWindow", pick == null ? new Element[] { bay } : new Element[0]);
                 if (pick != null)
-                {
-                    object cmd = host.Addin.CreateInstance("PrivoNia.TEleSteelBayWindow", false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
-                    object[] args = pick.Cast<object>().Concat(new object[] { null, bay.Document.GetElement(bay.LevelId) }).Concat(pick.Length > 2 ? new object[] { false } : new object[0]).ToArray();
-                    TGsGlobal.States.m_ptransAction = new Transaction(host.Doc);
-                    TGsGlobal.States.Start("TEleSteelBayWindow", false);
-                    cmd.GetType().GetMethod(pick.Length > 2 ? "RectProcess" : "SingleProcess", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cmd, args);
-                    TGsGlobal.States.m_ptransAction.Commit();
-                }
+                    InPlan(host, "TEleSteelBayWindow", pick, null, bay.Document.GetElement(bay.LevelId) as Level);
             }
-            finally { TGsGlobal.States.m_ptransAction = null; BayField("m_bAutoFormWorkDraw").SetValue(null, true); BayField("m_sUpSteelForBottom").SetValue(null, "&10@200"); BayField("m_bHangerName").SetValue(null, "MJ2"); }
+            finally { BayField("m_bAutoFormWorkDraw").SetValue(null, true); BayField("m_sUpSteelForBottom").SetValue(null, "&10@200"); BayField("m_bHangerName").SetValue(null, "MJ2"); }
             Assert.Equal((bars, parts), (Bars(host, "1", diameter), Parts(host, "GS-临时支撑预埋螺母")));
         }
     }

@@ -46,11 +46,8 @@ namespace PrivoNia.Tests
             t.GetField("m_ogsLightColor", st).SetValue(null, new OverrideGraphicSettings().SetProjectionLineColor(red).SetCutLineColor(red));
             t.GetField("m_ogsDefaultDisplayColorBackup", st).SetValue(null, new OverrideGraphicSettings());
             t.GetMethod("SetDefaultDisplayColorBackup").Invoke(null, null);
-            object cmd = Activator.CreateInstance(t, true);
-            t.GetField("m_commandData", inst).SetValue(cmd, new ExternalCommandData(host.UiApp));
             TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
-            using (var tr = new Transaction(host.Doc, "钢筋碰撞"))
-            { tr.Start(); t.GetMethod("ProcessFor3D", inst).Invoke(cmd, new object[] { bars }); tr.Commit(); }
+            InCommand(host, "TEleCrashSteel", cmd => { t.GetField("m_commandData", inst).SetValue(cmd, new ExternalCommandData(host.UiApp)); Call(cmd, "ProcessFor3D", bars); });
             bool[] isRed = bars.Select(b => RevitColor.RevitColorIsEqual(host.Doc.ActiveView.GetElementOverrides(b.Id).CutLineColor, RevitColor.RED)).ToArray();
             Assert.Equal(new[] { true, true, false }, isRed);
         }

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI;
@@ -61,12 +60,7 @@ namespace PrivoNia.Tests
             SlabPanels(host);
             Behind(host, "TEleSteelSlab", new List<Element>(), BuiltInCategory.OST_MultiCategoryTags, BuiltInCategory.OST_RebarTags);
             Level[] lv = host.All<Level>().OrderBy(l => l.Elevation).ToArray();
-            object cmd = host.Addin.CreateInstance("PrivoNia.TEleSteelSlab", false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
-            TGsGlobal.States.m_ptransAction = new Transaction(host.Doc);
-            TGsGlobal.States.Start("TEleSteelSlab", false);
-            cmd.GetType().GetMethod(x2 == 0 ? "SingleProcess" : "RectProcess", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cmd, x2 == 0 ? new object[] { x1, y1, lv[0], lv[1] } : new object[] { x1, y1, x2, y2, lv[0], lv[1], cross });
-            TGsGlobal.States.m_ptransAction.Commit();
-            TGsGlobal.States.m_ptransAction = null;
+            InPlan(host, "TEleSteelSlab", x2 == 0 ? new[] { x1, y1 } : new[] { x1, y1, x2, y2 }, lv[0], lv[1], cross);
             Assert.Equal(reinforced, host.All<Rebar>().Select(r => r.GetHostId()).Distinct().Count());
         }
 
@@ -79,10 +73,7 @@ namespace PrivoNia.Tests
             string file = Path.Combine(Path.GetTempPath(), "GS-预制空调板.rfa"), ft = "\t{0}=Double:{1}";
             File.WriteAllText(file, "# RevitAPI stand-in document 1\nACTIVEVIEW\t-1\n1\tAutodesk.Revit.DB.Family\t\tGS-预制空调板\t-1\t-1\t-1\t-1\t-\t-2000104\n2\tAutodesk.Revit.DB.FamilySymbol\t-2000104\tGS-预制空调板\t-1\t-1\t-1\t-1\t-\t1"
                 + string.Format(ft, "b", 1.2 / 0.3048) + string.Format(ft, "h", 0.8 / 0.3048) + string.Format(ft, "T", 0.1 / 0.3048) + "\n");
-            var t = new Transaction(host.Doc, "ctb"); t.Start();
-            host.Doc.LoadFamily(file, out Family family);
-            FamilyInstance slab = host.Doc.Create.NewFamilyInstance(Mm(20000, 0, 3000), (FamilySymbol)host.Doc.GetElement(family.GetFamilySymbolIds().First()), host.All<Level>().First(l => l.Name == "标高 2"), StructuralType.NonStructural);
-            t.Commit();
+            FamilyInstance slab = Place(host, file, Mm(20000, 0, 3000), host.All<Level>().First(l => l.Name == "标高 2"));
             Behind(host, "TEleSteelSlab", new List<Element> { slab }, BuiltInCategory.OST_MultiCategoryTags, BuiltInCategory.OST_RebarTags);
             Assert.Equal("8 HRB400/1×7 8 HRB400/2×5", Count(host.All<Rebar>().Where(r => r.GetHostId() == slab.Id).Select(r => r.Name + "/" + r.LookupParameter("注释").AsString()).OrderBy(n => n)));
             Assert.Equal("MJ1×2 MJ2×4", Count(host.All<FamilyInstance>().Where(f => f.Name.StartsWith("MJ")).Select(f => f.Name).OrderBy(n => n)));

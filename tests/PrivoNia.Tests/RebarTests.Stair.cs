@@ -20,15 +20,7 @@ namespace PrivoNia.Tests
                 p += "\t" + kv.Item1 + "=Double:" + (kv.Item2 / 304.8).ToString(System.Globalization.CultureInfo.InvariantCulture);
             File.WriteAllLines(file, new[] { "# RevitAPI stand-in document 1", "ACTIVEVIEW\t-1", "1\tAutodesk.Revit.DB.Family\t\tGS-预制楼梯\t-1\t-1\t-1\t-1\t-\t-2000104",
                 "2\tAutodesk.Revit.DB.FamilySymbol\t-2000104\tGS-预制楼梯\t-1\t-1\t-1\t-1\t-\t1" + p });
-            using (var t = new Transaction(host.Doc, "stair"))
-            {
-                t.Start();
-                host.Doc.LoadFamily(file, out Family f);
-                var s = (FamilySymbol)host.Doc.GetElement(f.GetFamilySymbolIds().First());
-                FamilyInstance fi = host.Doc.Create.NewFamilyInstance(Mm(0, 0), s, host.All<Level>().OrderBy(l => l.Elevation).First(), StructuralType.NonStructural);
-                t.Commit();
-                return fi;
-            }
+            return Place(host, file, Mm(0, 0), host.All<Level>().OrderBy(l => l.Elevation).First());
         }
 
         static FieldInfo StairField(string name) => typeof(TGraph).Assembly.GetType("PrivoNia.TEleSteelStair").GetField(name);
@@ -73,16 +65,9 @@ namespace PrivoNia.Tests
             {
                 Behind(host, "TEleSteelStair", pick == null ? new Element[] { stair } : new Element[0]);
                 if (pick != null)
-                {
-                    object cmd = host.Addin.CreateInstance("PrivoNia.TEleSteelStair", false, BindingFlags.Instance | BindingFlags.Public, null, null, null, null);
-                    object[] args = pick.Cast<object>().Concat(new object[] { null, stair.Document.GetElement(stair.LevelId) }).Concat(pick.Length > 2 ? new object[] { false } : new object[0]).ToArray();
-                    TGsGlobal.States.m_ptransAction = new Transaction(host.Doc);
-                    TGsGlobal.States.Start("TEleSteelStair", false);
-                    cmd.GetType().GetMethod(pick.Length > 2 ? "RectProcess" : "SingleProcess", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cmd, args);
-                    TGsGlobal.States.m_ptransAction.Commit();
-                }
+                    InPlan(host, "TEleSteelStair", pick, null, stair.Document.GetElement(stair.LevelId) as Level);
             }
-            finally { TGsGlobal.States.m_ptransAction = null; StairField("m_bAutoFormWorkDraw").SetValue(null, true); StairField("m_sBreinForSpan").SetValue(null, "&14@150"); }
+            finally { StairField("m_bAutoFormWorkDraw").SetValue(null, true); StairField("m_sBreinForSpan").SetValue(null, "&14@150"); }
             Assert.Equal((bottoms, bolts, liftBars), (Bars(host, "1", diameter), Parts(host, "GS-临时支撑预埋螺母"), Bars(host, "9", 8)));
         }
     }

@@ -15,22 +15,52 @@ namespace PrivoNia.Tests
         /// ProcessFor3D on the elements, in one transaction, with the dialogs it opens answered.</summary>
         internal static void Behind(AddinHost host, string command, IList<Element> elements, params BuiltInCategory[] tags)
         {
-            host.Answering(() =>
+            TGraphGroup gg = TGsGlobal.States.GraphGroup;
+            gg.m_commandData = new ExternalCommandData(host.UiApp);
+            gg.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            InCommand(host, command, cmd =>
             {
-                TGraphGroup gg = TGsGlobal.States.GraphGroup;
-                gg.m_commandData = new ExternalCommandData(host.UiApp);
-                gg.m_activeUIDocument = host.UiApp.ActiveUIDocument;
-                TGsGlobal.States.m_ptransAction = new Transaction(host.Doc);
-                TGsGlobal.States.Start(command, false);
                 gg.ZeroConcreteProtect(host.Doc);
                 foreach (BuiltInCategory c in tags)
                     gg.GetTagFamilySymbol(c, @"\装配", c == BuiltInCategory.OST_RebarTags ? "GS-钢筋编号" : "GS-多类别类型名称标记", null);
                 gg.AddRebarShareParams();
-                object cmd = host.Addin.CreateInstance("PrivoNia." + command, false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
-                cmd.GetType().GetMethod("ProcessFor3D", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cmd, new object[] { elements });
-                TGsGlobal.States.m_ptransAction.Commit();
-                TGsGlobal.States.m_ptransAction = null;
+                Call(cmd, "ProcessFor3D", elements);
             });
+        }
+
+        /// <summary>The command's plan-view path behind the check: a point {x, y} (SingleProcess) or a window {x1, y1, x2, y2}
+        /// (RectProcess), in metres, between the two levels.</summary>
+        internal static void InPlan(AddinHost host, string command, float[] pick, Level down, Level up, bool cross = false) =>
+            InCommand(host, command, cmd => Call(cmd, pick.Length > 2 ? "RectProcess" : "SingleProcess",
+                pick.Cast<object>().Concat(new object[] { down, up }).Concat(pick.Length > 2 ? new object[] { cross } : new object[0]).ToArray()));
+
+        /// <summary>Runs the work on a new instance of the command in the add-in's shared transaction, with the dialogs it opens answered.</summary>
+        internal static void InCommand(AddinHost host, string command, System.Action<object> work) => host.Answering(() =>
+        {
+            object cmd = host.Addin.CreateInstance("PrivoNia." + command, false, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, null, null, null);
+            TGsGlobal.States.m_ptransAction = new Transaction(host.Doc);
+            TGsGlobal.States.Start(command, false);
+            try
+            {
+                work(cmd);
+                TGsGlobal.States.m_ptransAction.Commit();
+            }
+            finally { TGsGlobal.States.m_ptransAction = null; }
+        });
+
+        static object Call(object cmd, string method, params object[] args) => cmd.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(cmd, args);
+
+        /// <summary>Loads the family file and places its first type at the point on the level.</summary>
+        static FamilyInstance Place(AddinHost host, string file, XYZ at, Level level)
+        {
+            using (var t = new Transaction(host.Doc, "place"))
+            {
+                t.Start();
+                host.Doc.LoadFamily(file, out Family f);
+                FamilyInstance fi = host.Doc.Create.NewFamilyInstance(at, (FamilySymbol)host.Doc.GetElement(f.GetFamilySymbolIds().First()), level, Autodesk.Revit.DB.Structure.StructuralType.NonStructural);
+                t.Commit();
+                return fi;
+            }
         }
 
         /// <summary>TEleCrashSteel's rule behind the purchase check: two straight bars of Ø20 (radius 10 mm) clash when their axes
