@@ -22,9 +22,8 @@ namespace Autodesk.Revit.DB
             var ah = Type<ElementType>("对角线 3mm"); ah.m_familyName = "箭头";   // arrowhead, its style (TICK_MARK_STRIKE_THROUGH) shown as text
             ah.get_Parameter(BuiltInParameter.TICK_MARK_STRIKE_THROUGH).Set("对角线");
             d.SetDefaultElementTypeId(ElementTypeGroup.LinearDimensionType, Type<DimensionType>("线性尺寸标注样式").Id);
-            foreach (var s in new[] { "8 HPB300", "10 HRB400", "12 HRB400", "14 HRB400", "16 HRB400", "18 HRB400", "20 HRB400", "22 HRB400", "25 HRB400" })
+            foreach (var s in new[] { "8 HPB300", "10 HRB400", "12 HRB400", "14 HRB400", "16 HRB400", "18 HRB400", "20 HRB400", "22 HRB400", "25 HRB400", "6 HRB400", "8 HRB400" })
                 Type<RebarBarType>(s, BuiltInCategory.OST_Rebar).BarDiameter = int.Parse(s.Split(' ')[0]) * mm;
-            foreach (int n in new[] { 6, 8 }) Type<RebarBarType>(n + " HRB400", BuiltInCategory.OST_Rebar).BarDiameter = n * mm;   // the small HRB400 bars of the precast rebar settings
             Type<RebarHookType>("标准 - 90 度", BuiltInCategory.OST_Rebar); Type<RebarHookType>("标准 - 135 度", BuiltInCategory.OST_Rebar).HookAngle = System.Math.PI * 0.75;
             Type<RebarCoverType>("内部"); Type<AreaLoadType>("面荷载1");
             var st = Type<Architecture.StairsType>("整体浇筑楼梯", BuiltInCategory.OST_Stairs);
