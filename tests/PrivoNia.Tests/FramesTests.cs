@@ -131,12 +131,11 @@ namespace PrivoNia.Tests
         {
             var (host, g) = TwoFrames();
             TEleSetColSupport.m_chColSupport = 0;
-            TEleSetColSupport.m_cSetColSupport0Param.sSupportSectLibName = "焊接变截面H型钢梁";
-            TEleSetColSupport.m_cSetColSupport0Param.sSupportSectName = "H200x100x6x8";
+            TEleSetColSupport.m_cSetColSupport0Param = new CSetColSupport0Param();
             Assert.Equal(Result.Succeeded, host.Run("TEleSetColSupport", g.Id, AddinHost.Mm(3000, 0, 3000)));
             Assert.Equal("剖面图-A轴", host.Doc.ActiveView.Name);
-            Assert.Equal(new[] { "H200x100x6x8 (0,0,0)-(6000,0,6000)", "H200x100x6x8 (6000,0,0)-(3000,0,3000)", "H200x100x6x8 (3000,0,3000)-(0,0,6000)" },
-                Members(host, BuiltInCategory.OST_StructuralFraming).Where(m => m.StartsWith("H200")));
+            Assert.Equal(new[] { "L90x6 (0,0,0)-(6000,0,6000)", "L90x6 (6000,0,0)-(3000,0,3000)", "L90x6 (3000,0,3000)-(0,0,6000)" },
+                Members(host, BuiltInCategory.OST_StructuralFraming).Where(m => m.StartsWith("L90")));
         }
 
         [Fact]
