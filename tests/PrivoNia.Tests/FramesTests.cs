@@ -100,15 +100,6 @@ namespace PrivoNia.Tests
             Assert.Contains("MessageBoxForm:", host.Shown);
         }
 
-        [Fact]
-        public void RoofSupportPlacesNothing()
-        {
-            var host = new AddinHost();
-            int n = new FilteredElementCollector(host.Doc).WhereElementIsNotElementType().ToElements().Count;
-            Assert.Equal(Result.Succeeded, host.Run("TEleSetRoofSupport", AddinHost.Mm(0, 0), AddinHost.Mm(6000, 0)));
-            Assert.Equal(n, new FilteredElementCollector(host.Doc).WhereElementIsNotElementType().ToElements().Count);
-        }
-
         /// <summary>Two default frames 6 m apart, across grid A (y = 0).</summary>
         static (AddinHost, Grid) TwoFrames()
         {
@@ -136,6 +127,30 @@ namespace PrivoNia.Tests
             Assert.Equal("剖面图-A轴", host.Doc.ActiveView.Name);
             Assert.Equal(new[] { "L90x6 (0,0,0)-(6000,0,6000)", "L90x6 (6000,0,0)-(3000,0,3000)", "L90x6 (3000,0,3000)-(0,0,6000)" },
                 Members(host, BuiltInCategory.OST_StructuralFraming).Where(m => m.StartsWith("L90")));
+        }
+
+        [Fact]
+        public void RoofSupportBracesTheRoofBetweenTheFramesOfThePickedGridsAsThePanelSays()
+        {
+            var (host, _) = TwoFrames();
+            Grid g1, g2;
+            using (var t = new Transaction(host.Doc, "grids"))
+            {
+                t.Start();
+                g1 = Grid.Create(host.Doc, Line.CreateBound(AddinHost.Mm(0, -2000), AddinHost.Mm(0, 26000)));
+                g2 = Grid.Create(host.Doc, Line.CreateBound(AddinHost.Mm(6000, -2000), AddinHost.Mm(6000, 26000)));
+                t.Commit();
+            }
+            TEleSetRoofSupport.m_cSetRoofSupportParam = new CSetRoofSupportParam();
+            System.Action form2 = () => System.Windows.Forms.Application.OpenForms.OfType<FormGJRoofSupport>().Single().Controls.OfType<ComboBox>().Single().SelectedIndex = 1;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetRoofSupport", g1.Id, g2.Id, form2, g2.Id));
+            string[] m = Members(host, BuiltInCategory.OST_StructuralFraming);
+            // 形式1: nodes 0.2 m above each eave, then every 3 m, the last 0.1 m below the ridge; then 形式2 halves that zone
+            Assert.Equal(new[] { "200", "3200", "6200", "11900", "23800", "20800", "17800", "12100", "6050", "17950" },
+                m.Where(x => x.StartsWith("D114X5.0 ")).Select(x => x.Split(',')[1]));
+            Assert.Equal(12 + 8, m.Count(x => x.StartsWith("D20 ")));
+            Assert.Contains("D20 (6000,6200,6620)-(0,11900,7190)", m);
+            Assert.Contains("D20 (0,200,6020)-(6000,6050,6605)", m);
         }
 
         [Fact]
