@@ -45,6 +45,62 @@ namespace PrivoNia.Tests
             Assert.Equal("MessageBoxForm:工程路径:" + Path.GetFullPath("model.PFD") + "不存在,请在平法配筋生成施工图", shown.Single());
         }
 
+        /// <summary>Behind the licence check, on a project that GS has drawn: one standard floor (.PFD) whose column 1 (KZ1 400x400,
+        /// corner bars 4 of 25 in grade 3, hoops 10 in grade 1 @100/200) stands at the model's column at (0,0) (.F1, .PCT), with the
+        /// drawing settings that ship with the add-in in the Windows folder; the dialog's boxes are ticked as tick says.</summary>
+        static void Draw(AddinHost host, Func<CheckBox, bool> tick)
+        {
+            string prj = ExchangeTests.Prj("model.prj");
+            ExchangeTests.Model(host.Doc);
+            Environment.SetEnvironmentVariable("WINDIR", Directory.CreateDirectory("Windows").FullName);
+            File.Copy(Path.Combine(TGsGlobal.Application.AddinDir, "Windows", "splot.ini"), "Windows/splot.ini");
+            var data = new ExternalCommandData(host.UiApp);
+            TGsGlobal.States.GraphGroup.m_commandData = TGsGlobal.WStates.GraphGroup.m_commandData = data;
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = TGsGlobal.WStates.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            TGsGlobal.Application.SetDocument(host.Doc);
+            TGsGlobal.States.GetLayerInformFromHeigh();
+            TWStates ws = TGsGlobal.WStates;
+            ws.Path.FileName = prj;
+            ws.GeneralInform.totalfloornum = ws.GeneralInform.StdFloor.number = 1;
+            ws.GeneralInform.StdFloor.geostdfloor = new short[] { 1 };
+            ws.JJRelation = new[] { new TJJRelation { jian = 2 } };
+            ws.WorkDrawCtrl.sscad = ws.numjian = 1;
+            ws.jianheigh = new[] { 3f };
+            ws.GraphGroup.WriteInform();
+            var gb = new TGBColumn();
+            gb.Cell[4] = new TWSect { b = 400, h = 400 };
+            gb.Cell[8] = new TSteel(4, 3, 25);
+            gb.Cell[15] = new TDensity(4, 1, 10, 200);
+            gb.Cell[16] = new TDensity(4, 1, 10, 100);
+            gb.PointHead.AddLast(new TColPoint { fgeolayer = 1, tgeolayer = 1, number = 1 });
+            var table = new TGBContColumn { number = new TColumnNum(1) };
+            table.GBColumnHead.AddLast(gb);
+            ws.GraphGroup.ColumnTableHead.AddLast(table);
+            ws.GraphGroup.ColWallHead.AddLast(new TWColumn { number = 1, layer = 1, numcornerpoint = 4, cornerpoint = new[] {
+                new TCoord { x = -0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = 0.2f }, new TCoord { x = -0.2f, y = 0.2f } } });
+            ws.GraphGroup.WriteWorkDraw(1);
+            ws.GraphGroup.WriteColTable();
+            host.Answer<FormMakeSGT>(f =>
+            {
+                foreach (CheckBox c in f.Controls.OfType<CheckBox>())
+                    c.Checked = tick(c);
+                ((System.Windows.Forms.Button)f.AcceptButton).PerformClick();
+            });
+            string message = "";
+            host.Answering(() => Assert.Equal(Result.Succeeded, new TEleFormWorkDraw().Do(data, ref message, new ElementSet())));
+        }
+
+        // The column's bar texts carry their grades' marks, which TransSteel reads back when the drawing is checked
+        [Fact]
+        public void FormWorkDrawWritesTheBarsWithTheirGrades()
+        {
+            var host = new AddinHost();
+            Draw(host, c => c.Text != "绘制梁柱模板图");
+            FamilyInstance col = host.All<FamilyInstance>().First(c => c.LookupParameter("柱编号")?.AsString() == "KZ1");
+            Assert.Equal("4&25", col.LookupParameter("柱角筋").AsString());
+            Assert.Equal("$10@100/200", col.LookupParameter("柱箍筋").AsString());
+        }
+
         [Fact]
         public void PFWarnReadsTheProjectsWarnings()
         {
