@@ -37,8 +37,8 @@ namespace PrivoNia
             AddCheck("梁平法施工图", c.m_bTypeBeam, v => c.m_bTypeBeam = v);
             AddCheck("楼板平法施工图", c.m_bTypeSlab, v => c.m_bTypeSlab = v);
             AddCheck("绘制梁柱模板图", c.m_bGraphTemplate, v => c.m_bGraphTemplate = v);
-            AddCheck("绘制钢筋工程量汇总表", c.m_bGraphSteelWorkingDrawing, v => c.m_bGraphSteelWorkingDrawing = v);
-            AddCheck("钢筋工程量计算书", c.m_bGraphCalcSteel, v => c.m_bGraphCalcSteel = v);
+            AddCheck("绘制板梁墙柱钢筋图", c.m_bGraphSteelWorkingDrawing, v => c.m_bGraphSteelWorkingDrawing = v);
+            AddCheck("钢筋工程量计算书(不生成)", c.m_bGraphCalcSteel, v => c.m_bGraphCalcSteel = v);
             AddCheck("自动合并板", c.m_bAutoMergeSlab, v => c.m_bAutoMergeSlab = v);
             AddCheck("自动对齐板", c.m_bAutoThrough, v => c.m_bAutoThrough = v);
             AddCheck("自动移动板注写", c.m_bAutoMoveSlabStr, v => c.m_bAutoMoveSlabStr = v);

@@ -101,6 +101,15 @@ namespace PrivoNia.Tests
             Assert.Equal("$10@100/200", col.LookupParameter("柱箍筋").AsString());
         }
 
+        // The box 绘制板梁墙柱钢筋图 is the one that has the slab, beam and column rebar views drawn
+        [Fact]
+        public void FormWorkDrawDrawsTheRebarViewsWhenTheirBoxIsTicked()
+        {
+            var host = new AddinHost();
+            Draw(host, c => c.Text == "绘制板梁墙柱钢筋图" || c.Text.EndsWith("平法施工图"));
+            Assert.Equal(new[] { "1层墙柱钢筋图", "2层板钢筋图", "2层梁钢筋图" }, host.All<ViewPlan>().Select(v => v.Name).Where(n => n.EndsWith("钢筋图")).OrderBy(n => n));
+        }
+
         [Fact]
         public void PFWarnReadsTheProjectsWarnings()
         {
@@ -122,5 +131,6 @@ namespace PrivoNia.Tests
             Assert.Equal(Path.GetFullPath("model.gwn"), TGsGlobal.m_Mess.m_sPrjFullName);
             Assert.Empty(TGsGlobal.m_Mess.m_sMessages);
         }
+
     }
 }
