@@ -166,6 +166,7 @@ namespace PrivoNia {
             // project's extension is replaced, e.g. "D:\p\a.prj" becomes "D:\p\a.wrn". A project
             // path with no dot returns Succeeded without a message.
             if (TGsGlobal.WStates.GraphGroup.GetCurrentGsPrjPath(ref sFileName)) {
+                TGsGlobal.WStates.Path.FileName = sFileName;
                 int iLeng = sFileName.LastIndexOf(".");
                 if (iLeng < 0) {
                     return Result.Succeeded;
@@ -370,6 +371,7 @@ namespace PrivoNia {
             //读文件
             string sFileName = "C:\\renvevel\\renvevel.gwn";
             if (TGsGlobal.WStates.GraphGroup.GetCurrentGsPrjPath(ref sFileName)) {
+                TGsGlobal.WStates.Path.FileName = sFileName;
                 int iLeng = sFileName.LastIndexOf(".");
                 if (iLeng < 0) {
                     return Result.Succeeded;

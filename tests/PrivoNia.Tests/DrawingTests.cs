@@ -132,5 +132,30 @@ namespace PrivoNia.Tests
             Assert.Empty(TGsGlobal.m_Mess.m_sMessages);
         }
 
+        // Choosing a listed warning locates it in the project's first drawing, in a session that has not drawn before
+        [Theory]
+        [InlineData("TElePFWarn")]
+        [InlineData("TEleCheck")]
+        public void WarningsLocateInANewSession(string command)
+        {
+            var host = new AddinHost();
+            ExchangeTests.Prj("model.prj");
+            File.WriteAllLines("model.wrn", new[] { "1层 梁1 配筋率超限" });
+            using (var t = new Transaction(host.Doc, "view"))
+            {
+                t.Start();
+                ViewPlan.Create(host.Doc, host.All<ViewFamilyType>().First(f => f.ViewFamily == ViewFamily.StructuralPlan).Id, host.All<Level>().Last().Id).Name = "2层梁钢筋图";
+                t.Commit();
+            }
+            TGsGlobal.WStates.Path.FileName = null;
+            Exception thrown = null;
+            Action locate = () =>
+            {
+                try { ((ListBox)Application.OpenForms.OfType<FormWarningInfo>().Single().Controls["lbxWarn"]).SelectedIndex = 0; }
+                catch (Exception e) { thrown = e; }
+            };
+            Assert.Equal(Result.Succeeded, host.Run(command, locate));
+            Assert.Null(thrown);
+        }
     }
 }
