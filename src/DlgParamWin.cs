@@ -557,7 +557,7 @@ namespace PrivoNia
         //比例=CrossRatio(X1,Y1,X2,Y2,X3,Y3,X4,Y4)
         //CrossRatio>1或CrossRatio<0表示交点在线段外
         //[1表示两线段垂直时的]CrossRatio=0或1表示交点在线段端点
-        double GetRatio(double x1, double y1, double x2, double y2, double x3, double y3, double x4, double y4)
+        internal static double GetRatio(double x1, double y1, double x2, double y2, double x3, double y3, double x4, double y4)
         {
             // Returns where segment 1-2 meets the infinite line through points 3 and 4. The value
             // is the distance from point 1 over the segment length, so 0 is at point 1 and 1 at

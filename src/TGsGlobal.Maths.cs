@@ -58,13 +58,11 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// 直线 P3P4 与直线 P1P2 的交点在 P1P2 上的比例参数（0 为 P1，1 为 P2）；平行时返回 -1e10
+        /// 直线 P3P4 与线段 P1P2 的交点在 P1P2 上的比例参数（0 为 P1，1 为 P2）；交点在线段外、平行或线段过短时返回 -1（DlgParamWin.GetRatio）
         /// </summary>
         public static float GetRatio(double x1, double y1, double x2, double y2, double x3, double y3, double x4, double y4)
         {
-            double d = (x2 - x1) * (y4 - y3) - (y2 - y1) * (x4 - x3);
-            if (Math.Abs(d) < 1e-12) return -1e10f;
-            return (float)(((x3 - x1) * (y4 - y3) - (y3 - y1) * (x4 - x3)) / d);
+            return (float)DlgParamWin.GetRatio(x1, y1, x2, y2, x3, y3, x4, y4);
         }
 
         /// <summary>
@@ -72,8 +70,9 @@ namespace PrivoNia
         /// </summary>
         public static bool LineCrossPoint(double x1, double y1, double x2, double y2, double x3, double y3, double x4, double y4, ref float x, ref float y)
         {
-            float t = GetRatio(x1, y1, x2, y2, x3, y3, x4, y4);
-            if (t <= -1e9f) return false;
+            double d = (x2 - x1) * (y4 - y3) - (y2 - y1) * (x4 - x3);
+            if (Math.Abs(d) < 1e-12) return false;
+            float t = (float)(((x3 - x1) * (y4 - y3) - (y3 - y1) * (x4 - x3)) / d);
             x = (float)(x1 + t * (x2 - x1));
             y = (float)(y1 + t * (y2 - y1));
             return true;

@@ -964,8 +964,8 @@ namespace PrivoNia
                 // centre line.
                 sinangle = x1 + (float)Math.Cos((angle + 90) * 3.1415925F / 180);
                 cosangle = y1 + (float)Math.Sin((angle + 90) * 3.1415925F / 180);
-                // Any ratio above -0.00001 counts as a hit, with no upper bound. A point beyond
-                // the far end is therefore still accepted.
+                // Any ratio above -0.00001 counts as a hit. A foot beyond either end gives -1
+                // and is not accepted.
                 if ((ratio = TGsGlobal.GetRatio(x0, y0, x, y, sinangle, cosangle, x1, y1)) > -0.00001)
                 {
                     x3 = x0 + (x - x0) * ratio;

@@ -67,6 +67,30 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { 2500.0, 3500 }, host.All<Floor>().Select(f => f.get_BoundingBox(null)).Select(b => System.Math.Round((b.Max.X - b.Min.X) * 304.8)).OrderBy(v => v));
         }
 
+        /// <summary>Bays x 0/5000/9000, y 0/4500/7500 on 标高 2: walls on y = 0, x = 5000 and x = 9000, beams on x = 0, y = 4500 and y = 7500, an architectural wall across the x = 0 beam.</summary>
+        [Fact]
+        public void AutoSlabFillsEveryBayOfWallsAndBeams()
+        {
+            var host = new AddinHost();
+            Document doc = host.Doc;
+            Level l1 = host.All<Level>().First(l => l.Name == "标高 1"), l2 = host.All<Level>().First(l => l.Name == "标高 2");
+            doc.ActiveView = host.All<ViewPlan>().First(v => v.GenLevel?.Id == l2.Id);
+            Walls(host, l1, l2, new[] { Line.CreateBound(AddinHost.Mm(0, 0), AddinHost.Mm(9000, 0)), Line.CreateBound(AddinHost.Mm(5000, 0), AddinHost.Mm(5000, 7500)), Line.CreateBound(AddinHost.Mm(9000, 0), AddinHost.Mm(9000, 7500)) });
+            using (var t = new Transaction(doc, "beams"))
+            {
+                t.Start();
+                doc.LoadFamily(Path.Combine(Path.GetDirectoryName(host.Addin.Location), "FamilyLib", "框架", "混凝土", "GS-矩形框架-混凝土.rfa"), out Family f);
+                var s = (FamilySymbol)doc.GetElement(f.GetFamilySymbolIds().First());
+                foreach (double[] b in new[] { new[] { 0.0, 0, 0, 7500 }, new[] { 0.0, 4500, 9000, 4500 }, new[] { 0.0, 7500, 9000, 7500 } })
+                    doc.Create.NewFamilyInstance(Line.CreateBound(AddinHost.Mm(b[0], b[1], 3000), AddinHost.Mm(b[2], b[3], 3000)), s, l2, Autodesk.Revit.DB.Structure.StructuralType.Beam);
+                Wall.Create(doc, Line.CreateBound(AddinHost.Mm(-1000, 2000), AddinHost.Mm(1000, 2000)), host.All<WallType>().First().Id, l1.Id, 3000 / 304.8, 0, false, false);
+                t.Commit();
+            }
+            Assert.Equal(Result.Succeeded, host.Run("TEleAutoSlab", new Autodesk.Revit.UI.Selection.PickedBox(AddinHost.Mm(-500, -500), AddinHost.Mm(9500, 8000))));
+            Assert.Equal(new[] { "0,0,5000,4500", "0,4500,5000,7500", "5000,0,9000,4500", "5000,4500,9000,7500" }, host.All<Floor>().Select(fl => fl.get_BoundingBox(null))
+                .Select(b => string.Join(",", new[] { b.Min.X, b.Min.Y, b.Max.X, b.Max.Y }.Select(v => Math.Round(v * 304.8)))).OrderBy(v => v));
+        }
+
         static void Click<T>(string text) where T : System.Windows.Forms.Form =>
             System.Windows.Forms.Application.OpenForms.OfType<T>().Single().Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.Cast<System.Windows.Forms.Control>().Prepend(c))
                 .OfType<System.Windows.Forms.Button>().Single(b => b.Text == text).PerformClick();
