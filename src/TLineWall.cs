@@ -1239,7 +1239,7 @@ namespace PrivoNia
             // The replacement element runs from end 2 toward end 1 with the same type, levels and
             // offsets. The old element is deleted only after the new one exists.
             pNewWall = TGsGlobal.States.GraphGroup.FormALineWall(pCB, pBottom, pTop,
-                m_cUpCoord2.x, m_cUpCoord2.y, m_cUpCoord1.x, m_cUpCoord1.y + 2,
+                m_cUpCoord2.x, m_cUpCoord2.y, m_cUpCoord1.x, m_cUpCoord1.y,
                 fOffset_B, fOffset_H);
             if (pNewWall != null)
             {

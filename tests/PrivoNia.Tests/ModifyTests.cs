@@ -119,6 +119,7 @@ namespace PrivoNia.Tests
             Line l = (Line)((LocationCurve)host.All<Wall>().Single(w => w.WallType.Name == "GS-200").Location).Curve;
             Assert.Equal(startX, l.GetEndPoint(0).X * 304.8, 3);
             Assert.Equal(6000 - startX, l.GetEndPoint(1).X * 304.8, 3);
+            Assert.Equal(0, l.GetEndPoint(1).Y * 304.8, 3);
             Assert.Equal("2|2|2|2", Counts(host));
         }
 
