@@ -23,6 +23,10 @@ namespace GsNetTools
             ClientSize = new Size(280, 420);
             m_propertyGrid = new PropertyGrid { Dock = DockStyle.Fill, ToolbarVisible = false, HelpVisible = true };
             Controls.Add(m_propertyGrid);
+            Button bt = new Button { Text = "修改属性", Dock = DockStyle.Bottom };
+            // Ends the display pick of 计算属性; the command goes on to modify the selected property.
+            bt.Click += delegate { if (TEleProperty.m_bPickAElement) { TEleProperty.m_bChangingSelectMethod1 = true; CyriLin.WinAPI.PostMessage(TGsGlobal.Application.MdiClientWindowHandle.Handle, 256, 27, 0); } };
+            Controls.Add(bt);
         }
 
         public PropertyGrid GetPropertyGrid()

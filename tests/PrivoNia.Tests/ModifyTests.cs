@@ -208,7 +208,7 @@ namespace PrivoNia.Tests
             Assert.Equal(4, host.All<Element>().Count(e => (e is Floor || e is FamilyInstance i && i.StructuralType == StructuralType.Beam) && e.LevelId == l3.Id));
         }
 
-        /// <summary>Show the first column's properties, switch to modify, set 柱设计类型 to 框架柱 and window the second column (a list value shows as its text).</summary>
+        /// <summary>Show the first column's properties, switch to modify in the 属性 window, set 柱设计类型 to 框架柱 and window the second column (a list value shows as its text).</summary>
         [Fact]
         public void PropertySetsTheSelectedPropertyOnWindowedColumns()
         {
@@ -218,13 +218,13 @@ namespace PrivoNia.Tests
             using (var t = new Transaction(host.Doc, "params")) { t.Start(); TGsGlobal.States.GraphGroup.AddDesignShareParams(); t.Commit(); }
             Action modify = () =>
             {
-                var grid = Application.OpenForms.OfType<GsNetTools.TorneNoProperty>().Single().GetPropertyGrid();
+                var form = Application.OpenForms.OfType<GsNetTools.TorneNoProperty>().Single();
+                var grid = form.GetPropertyGrid();
                 ((CPropertyManager)grid.SelectedObject).Get("DesignType").Value = "框架柱";
                 GridItem root = grid.SelectedGridItem;
                 while (root.Parent != null) root = root.Parent;
                 grid.SelectedGridItem = root.GridItems.Cast<GridItem>().SelectMany(g => g.GridItems.Cast<GridItem>()).Single(g => g.Label == "柱设计类型");
-                host.Addin.GetType("PrivoNia.TEleProperty").GetField("m_bChangingSelectMethod1").SetValue(null, true);
-                throw new Autodesk.Revit.Exceptions.OperationCanceledException("修改属性");
+                form.Controls.OfType<System.Windows.Forms.Button>().Single(b => b.Text == "修改属性").PerformClick();
             };
             Assert.Equal(Result.Succeeded, host.Run("TEleProperty", col.Id, modify, new PickedBox(Mm(5700, 2700), Mm(6300, 3300))));
             Assert.Equal("框架柱", col2.LookupParameter("柱设计类型").AsString());
