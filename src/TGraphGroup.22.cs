@@ -22,8 +22,8 @@ namespace PrivoNia
         /// <param name="iGJNo"></param>
         public void GetPrecastRatioInform(Level uplevel, Level downlevel, StreamWriter pstreamWriter, ref float fLayerV, ref float fLayerOverlapV, ref int iGJNo)
         {
-            // Walls, beam-walls, columns, bay windows and stairs are counted on the lower level.
-            // All other generic-model instances are counted on the upper level. fLayerV and
+            // Every generic-model instance is counted on the upper level, where the split commands
+            // place it (walls and columns under their top level). fLayerV and
             // fLayerOverlapV are reset here, but iGJNo is not, so row numbers keep running across
             // calls made with the same counter.
             FilteredElementCollector collector = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
@@ -48,16 +48,15 @@ namespace PrivoNia
                 if (ele.GetType() == typeof(FamilyInstance))  // 是一个family实例
                 {
                     FamilyInstance sample = (FamilyInstance)ele;
-                    // This name test decides which level an instance is counted on. "预制梁墙" does
+                    // This name test decides how an instance's overlap is found. "预制梁墙" does
                     // not contain "预制墙", so beam-walls need their own entry here. Because they are
                     // listed here, they never reach the "预制梁" test in the else branch.
                     if (sample.Symbol.Family.Name.Contains("预制墙") || sample.Symbol.Family.Name.Contains("预制梁墙")
                         || sample.Symbol.Family.Name.Contains("预制柱") || sample.Symbol.Family.Name.Contains("预制凸窗")
                         || sample.Symbol.Family.Name.Contains("预制楼梯"))
                     {
-                        // Only instances whose level matches downlevel are counted in this branch.
-                        // The same instance is never also counted against uplevel.
-                        if (sample.LevelId == downlevel.Id)
+                        // Only instances whose level matches uplevel are counted in this branch.
+                        if (sample.LevelId == uplevel.Id)
                         {
                             // Instances without a computed host volume are skipped entirely. They
                             // get no row number, no report line and no share of the totals.
@@ -176,7 +175,7 @@ namespace PrivoNia
                     else
                     {
                         // Every other generic-model instance, such as composite slabs and beams,
-                        // is taken from the upper level instead of the lower one.
+                        // is taken from the upper level too.
                         if (sample.LevelId == uplevel.Id)
                         {
                             para = sample.get_Parameter(BuiltInParameter.HOST_VOLUME_COMPUTED);
