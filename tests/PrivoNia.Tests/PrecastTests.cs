@@ -188,14 +188,28 @@ namespace PrivoNia.Tests
             Assert.Contains("标高", File.ReadAllText(Path.Combine("C:", "renvevel", file)));
         }
 
+        /// <summary>The split column and wall stand on the storey's upper level (标高 2) and are listed among its precast parts.</summary>
         [Fact]
-        public void InputPreLibCopiesTheLibrarysEmbeddedParts()
+        public void YZRatioListsTheSplitColumnAndWall()
         {
-            AddinHost host = Split("TElePartCol");
+            AddinHost host = Split("TElePartCol", "TElePartWall");
+            Press(host, typeof(FormLayerCopy), "确定", "全选");
+            Assert.Equal(Result.Succeeded, host.Run("TEleYZRatio"));
+            string report = File.ReadAllText(Path.Combine("C:", "renvevel", "renvevel_结构预制率.txt"));
+            Assert.Contains("GS-预制柱可拖动", report);
+            Assert.Contains("GS-无洞口预制墙内墙板可拖动", report);
+        }
+
+        [Theory]
+        [InlineData("TElePartCol", "GS-灌浆套筒")]
+        [InlineData("TElePartWall", "GS-吊钉")]
+        public void InputPreLibCopiesTheLibrarysEmbeddedParts(string command, string embedded)
+        {
+            AddinHost host = Split(command);
             ElementId part = Parts(host)[0].Id;
             Press(host, typeof(FormSelectPrecastParts), "确定");
             Assert.Equal(Result.Succeeded, host.Run("TEleInputPreLib", part));
-            Assert.Contains(Parts(host), f => f.Symbol.Family.Name == "GS-灌浆套筒");
+            Assert.Contains(Parts(host), f => f.Symbol.Family.Name == embedded);
         }
 
         [Theory]
