@@ -98,7 +98,7 @@ namespace PrivoNia.Tests
             Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Column));
             Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Beam));
             Assert.Equal(2, back.All<Wall>().Count());
-            Assert.Single(back.All<Floor>());
+            Assert.Equal("GS-楼板-150", back.All<Floor>().Single().FloorType.Name);   // the slab's core thickness went out
         }
 
         // The same export with the engine's mode in the hand-off file while its programs run; the file is left with the path alone
@@ -125,6 +125,7 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run("TEleWebGLOut"));
             string html = Directory.GetFiles(Path.GetDirectoryName(prj), "*.html").Single();
             Assert.Contains("THREE.", File.ReadAllText(html));
+            Assert.DoesNotMatch(@"new THREE\.Geometry\(\);\s*g\.computeFaceNormals", File.ReadAllText(html));   // no member without its mesh
         }
 
         [Fact]

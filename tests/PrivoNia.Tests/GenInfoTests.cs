@@ -188,6 +188,15 @@ namespace PrivoNia.Tests
         public void LayerInformOkMovesTheLevelAndMakesTheThreeDView()
         {
             var host = new AddinHost();
+            FamilyInstance beam;
+            using (var t = new Transaction(host.Doc, "beam"))
+            {
+                t.Start();
+                host.Doc.LoadFamily(TGsGlobal.Application.FamilyLibDir + "/框架/混凝土/GS-矩形框架-混凝土.rfa", out Family f);
+                beam = host.Doc.Create.NewFamilyInstance(Line.CreateBound(AddinHost.Mm(0, 0, 3000), AddinHost.Mm(6000, 0, 3000)), (FamilySymbol)host.Doc.GetElement(f.GetFamilySymbolIds().First()),
+                    host.All<Level>().Single(l => l.Name == "标高 2"), Autodesk.Revit.DB.Structure.StructuralType.Beam);
+                t.Commit();
+            }
             host.Answer<FormLayerInform>(f =>
             {
                 DataGridView g = Get<DataGridView>(f, "dgViewLayerInform");
@@ -197,6 +206,7 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run("TEleLayerInform"));
             Assert.Contains(host.All<View3D>(), v => v.Name == "三维视图");
             Assert.Equal(4500, host.All<Level>().Single(l => l.Name == "标高 2").Elevation * 304.8, 1);
+            Assert.Equal(4500, ((LocationCurve)beam.Location).Curve.GetEndPoint(1).Z * 304.8, 1);   // the beam on 标高 2 goes with it
         }
 
         [Fact]

@@ -90,6 +90,8 @@ namespace PrivoNia.Tests
             return new[] { s, s2 };
         }
 
+        static void Size(FamilySymbol s, double mm) { s.LookupParameter("b").Set(mm / 304.8); s.LookupParameter("h").Set(mm / 304.8); }
+
         /// <summary>A window over one member gives it the size table's first type (column, beam, wall, slab).</summary>
         [Theory]
         [InlineData("TEleModCol", -200, 2800, 200, 3200, "200x400|300x600|GS-200|GS-150")]
@@ -137,15 +139,15 @@ namespace PrivoNia.Tests
             Assert.Equal(left, Counts(host));
         }
 
-        /// <summary>Bottom-flush (type 6, 0.1 m): a grid through the column puts its bottom edge 100 below the grid; a grid away from it does nothing.</summary>
+        /// <summary>Bottom-flush (type 6, 0.1 m): a grid through the column (made 500x500) puts its bottom edge 100 below the grid; a grid away from it does nothing.</summary>
         [Theory]
-        [InlineData(2700, 2800)]
-        [InlineData(3100, 3200)]
+        [InlineData(2700, 2850)]
+        [InlineData(3100, 3250)]
         [InlineData(2000, 3000)]
         public void PSMovesTheColumnFlushWithTheGrid(double gridY, double colY)
         {
             var host = Model(out _, out FamilyInstance col, out _, out _);
-            using (var t = new Transaction(host.Doc, "grid")) { t.Start(); Grid.Create(host.Doc, Line.CreateBound(Mm(-1000, gridY), Mm(10000, gridY))); t.Commit(); }
+            using (var t = new Transaction(host.Doc, "grid")) { t.Start(); Grid.Create(host.Doc, Line.CreateBound(Mm(-1000, gridY), Mm(10000, gridY))); Size(col.Symbol, 500); t.Commit(); }
             Assert.Equal(Result.Succeeded, host.Run("TElePS", new PickedBox(Mm(-300, 2700), Mm(300, 3300))));
             XYZ p = ((LocationPoint)col.Location).Point;
             Assert.Equal(0, p.X * 304.8, 2);
@@ -205,6 +207,7 @@ namespace PrivoNia.Tests
             Assert.Equal(2, host.All<Wall>().Count(w => w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).AsElementId() == l3.Id));
             Assert.Equal(2, host.All<FamilyInstance>().Count(c => c.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM)?.AsElementId() == l3.Id));
             Assert.Equal(4, host.All<Element>().Count(e => (e is Floor || e is FamilyInstance i && i.StructuralType == StructuralType.Beam) && e.LevelId == l3.Id));
+            Assert.All(host.All<FamilyInstance>().Where(i => i.StructuralType == StructuralType.Beam && i.LevelId == l3.Id), i => Assert.Equal(6000, ((LocationCurve)i.Location).Curve.GetEndPoint(0).Z * 304.8, 1));   // the copies keep their offset from the level
         }
 
         /// <summary>Show the first column's properties, switch to modify, set 柱设计类型 to 框架柱 and window the second column (a list value shows as its text).</summary>
@@ -247,7 +250,7 @@ namespace PrivoNia.Tests
             Assert.Equal(6100, l.GetEndPoint(1).Y * 304.8, 2);
         }
 
-        /// <summary>Reference: the wall at y=0 (200 thick), side point below it; the 400 column at (3000,1000) moves so its bottom edge lies on the face y=-100.</summary>
+        /// <summary>Reference: the wall at y=0 (200 thick), side point below it; the column (made 500x500) at (3000,1000) moves so its bottom edge lies on the face y=-100.</summary>
         [Fact]
         public void PXDQAlignsTheColumnEdgeWithTheWallFace()
         {
@@ -258,12 +261,13 @@ namespace PrivoNia.Tests
                 t.Start();
                 c2 = host.Doc.Create.NewFamilyInstance(Mm(3000, 1000), col.Symbol, host.Doc.GetElement(col.LevelId) as Level, StructuralType.Column);
                 c2.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(col.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).AsElementId());
+                Size(col.Symbol, 500);
                 t.Commit();
             }
             Assert.Equal(Result.Succeeded, host.Run("TElePXDQ", wall.Id, Mm(3000, -300), new PickedBox(Mm(2700, 700), Mm(3300, 1300))));
             XYZ p = ((LocationPoint)c2.Location).Point;
             Assert.Equal(3000, p.X * 304.8, 2);
-            Assert.Equal(100, p.Y * 304.8, 2);
+            Assert.Equal(150, p.Y * 304.8, 2);
         }
     }
 }

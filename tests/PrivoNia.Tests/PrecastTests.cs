@@ -10,7 +10,7 @@ using static PrivoNia.Tests.AddinHost;
 
 namespace PrivoNia.Tests
 {
-    /// <summary>A storey 标高 1 → 标高 2 of 4 columns, 2 beams, a wall and a slab, 6 m × 6 m.</summary>
+    /// <summary>A storey 标高 1 → 标高 2 of 4 columns, 2 beams (the first along Y), a wall and a slab, 6 m × 6 m.</summary>
     public static class PrecastModel
     {
         public static AddinHost Build(string view = "标高 2")
@@ -30,7 +30,7 @@ namespace PrivoNia.Tests
                     FamilyInstance c = doc.Create.NewFamilyInstance(p, col, lv[0], StructuralType.Column);
                     c.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set(lv[1].Id);
                 }
-                doc.Create.NewFamilyInstance(Line.CreateBound(Mm(0, 0, 3000), Mm(6000, 0, 3000)), beam, lv[1], StructuralType.Beam);
+                doc.Create.NewFamilyInstance(Line.CreateBound(Mm(0, 0, 3000), Mm(0, 6000, 3000)), beam, lv[1], StructuralType.Beam);
                 doc.Create.NewFamilyInstance(Line.CreateBound(Mm(0, 6000, 3000), Mm(6000, 6000, 3000)), beam, lv[1], StructuralType.Beam);
                 Wall w = Wall.Create(doc, Line.CreateBound(Mm(6000, 0), Mm(6000, 6000)), host.All<WallType>().First().Id, lv[0].Id, 3000 / 304.8, 0, false, true);
                 w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(lv[1].Id);
@@ -110,6 +110,8 @@ namespace PrivoNia.Tests
         {
             AddinHost host = Split(command);
             Assert.Contains(Parts(host), f => f.Symbol.Family.Name.Contains(family));
+            if (command == "TElePartBeam")   // the 470 high part's top 130 below the 600 deep beam's top
+                Assert.Equal(-130, Parts(host).Single().get_Parameter(BuiltInParameter.INSTANCE_ELEVATION_PARAM).AsDouble() * 304.8, 1);
         }
 
         /// <summary>TElePartSlab on the model's 6 m × 6 m slab and a 3 m × 4 m slab beside it: panels (GS-叠合底板 2.4 m wide, 5.6 m span)
@@ -173,19 +175,21 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run(command, Parts(host).Select(f => f.Id).ToList()));
             string report = File.ReadAllText(Path.Combine("C:", "renvevel", file));
             Assert.Contains(text, report);
+            Assert.Contains("体积=0.448m3", report);   // the 400 × 400 × 2800 column part
             Assert.Contains("GS-无洞口预制墙内墙板", report);
             Assert.DoesNotContain("Infinity", report);
         }
 
         [Theory]
-        [InlineData("TEleZPRatio", "renvevel_结构装配率.txt")]
-        [InlineData("TEleYZRatio", "renvevel_结构预制率.txt")]
-        public void RatioReportCoversTheTickedStoreys(string command, string file)
+        [InlineData("TEleZPRatio", "renvevel_结构装配率.txt", "1.800")]   // a 300 × 600 beam's plan area, 6 m long
+        [InlineData("TEleYZRatio", "renvevel_结构预制率.txt", "标高")]
+        public void RatioReportCoversTheTickedStoreys(string command, string file, string text)
         {
             AddinHost host = Split("TElePartCol", "TElePartWall");
             Press(host, typeof(FormLayerCopy), "确定", "全选");
             Assert.Equal(Result.Succeeded, host.Run(command));
             Assert.Contains("标高", File.ReadAllText(Path.Combine("C:", "renvevel", file)));
+            Assert.Contains(text, File.ReadAllText(Path.Combine("C:", "renvevel", file)));
         }
 
         [Fact]

@@ -35,16 +35,16 @@ namespace PrivoNia.Tests
         }
 
         /// <summary>Without the drawings, on the element or picked in plan 标高 1 by a point / window in metres (SingleProcess/RectProcess; the
-        /// stand-in's body of the family is a 1 ft box round its point). The bottom part's upper bars follow m_sUpSteelForBottom
+        /// stand-in's body of the family is its B × H section round its point, L high). The bottom part's upper bars follow m_sUpSteelForBottom
         /// ("&amp;d@s" centred between the side panels, 0.1 clear each end; other text keeps Ø8 @200); no lifting part without a type name.</summary>
         [Theory]
         [InlineData("&10@200", "MJ2", null, 10, 8, 4)]
         [InlineData("&12@150", "MJ2", null, 12, 11, 4)]
         [InlineData("4&18", "MJ2", null, 8, 8, 4)]
         [InlineData("&10@200", "", null, 10, 8, 0)]
-        [InlineData("&10@200", "MJ2", new[] { 0.1f, -0.1f }, 10, 8, 4)]
+        [InlineData("&10@200", "MJ2", new[] { 0.05f, -1f }, 10, 8, 4)]
         [InlineData("&10@200", "MJ2", new[] { 5f, 5f }, 10, 0, 0)]
-        [InlineData("&10@200", "MJ2", new[] { -1f, -1f, 1f, 1f }, 10, 8, 4)]
+        [InlineData("&10@200", "MJ2", new[] { -1f, -2f, 1f, 2f }, 10, 8, 4)]
         public void BayWindowBarsFollowTheBarStringAndThePick(string up, string hanger, float[] pick, int diameter, int bars, int parts)
         {
             var host = new AddinHost();

@@ -10,7 +10,8 @@ namespace PrivoNia.Tests
     {
         /// <summary>TEleSteelCol's / TEleSteelBeam's work behind the purchase check on the part split from the model's first column or
         /// beam (default settings: column 4&amp;20 corners, 1&amp;20 sides, &amp;8@100/200 ties; beam 2&amp;12 top, 2&amp;20 bottom, 2&amp;12 waist):
-        /// its bars (diameter × count) all hosted by the part, its embedded parts (type × count) and the part's schedules.</summary>
+        /// its bars (diameter × count) all hosted by the part (the beam's, along Y, is turned flat for its drawing: a copy takes its place),
+        /// its embedded parts (type × count) and the part's schedules.</summary>
         [Theory]
         [InlineData("TElePartCol", "柱", "TEleSteelCol", "8×60 20×8", "MJ1×2 MJ2×4 TT1×8")]
         [InlineData("TElePartBeam", "梁", "TEleSteelBeam", "8×74 12×4 20×2", "MJ1×2")]
@@ -20,6 +21,7 @@ namespace PrivoNia.Tests
             Assert.Equal(Autodesk.Revit.UI.Result.Succeeded, host.Run(split, PrecastModel.Member(host, kind)));
             Element part = host.All<FamilyInstance>().Single(f => f.Symbol.Family.Name.Contains("预制" + kind));
             Behind(host, command, new List<Element> { part }, BuiltInCategory.OST_MultiCategoryTags, BuiltInCategory.OST_RebarTags);
+            part = host.All<FamilyInstance>().Single(f => f.Symbol.Family.Name.Contains("预制" + kind));
             List<Rebar> rebars = host.All<Rebar>().ToList();
             Assert.All(rebars, r => Assert.Equal(part.Id, r.GetHostId()));
             Assert.Equal(bars, Count(rebars.Select(r => (int)System.Math.Round(r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).AsDouble() * 304.8)).OrderBy(d => d)));

@@ -11,7 +11,8 @@ namespace Autodesk.Revit.DB
     public class Level : DatumPlane
     {
         double m_elev;
-        public double Elevation { get => m_elev; set => m_elev = value; }
+        // moved in a transaction, a level carries the members placed on it
+        public double Elevation { get => m_elev; set { if (Document?.IsModifiable == true) foreach (var e in Document.m_elements.Values.Where(e => e.LevelId == Id && e != this && e.OwnerViewId == ElementId.InvalidElementId).ToList()) e.Location?.Move(new XYZ(0, 0, value - m_elev)); m_elev = value; } }
         public static Level Create(Document doc, double elevation)
         {
             var l = doc.Add(new Level { m_elev = elevation, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Levels) });
@@ -134,6 +135,8 @@ namespace Autodesk.Revit.DB
         public void Activate() => IsActive = true;
         public System.Drawing.Bitmap GetPreviewImage(System.Drawing.Size s) => new System.Drawing.Bitmap(Math.Max(1, s.Width), Math.Max(1, s.Height));
         internal override bool Dependent(ElementId id) => m_familyId == id;
+        // a type's box from its section b × h (B × H); a type without one has none
+        internal override BoundingBoxXYZ Extent() => new[] { "b", "B" }.Any(n => LookupParameter(n) != null) && new[] { "h", "H" }.Any(n => LookupParameter(n) != null) ? FamilyInstance.Body(n => LookupParameter(n)?.AsDouble() ?? 0, Category?.Id.IntegerValue == (int)BuiltInCategory.OST_StructuralFraming ? 1 : 0) : null;
     }
     public class Instance : Element
     {
@@ -150,24 +153,31 @@ namespace Autodesk.Revit.DB
             if (Location is LocationCurve lc) { XYZ a = lc.Curve.GetEndPoint(0), d = (lc.Curve.GetEndPoint(1) - a).Normalize(); var t = Transform.Identity; t.Origin = a; t.BasisX = d; t.BasisY = XYZ.BasisZ.CrossProduct(d).Normalize(); t.BasisZ = d.CrossProduct(t.BasisY); return t; }
             return Transform.Identity;
         }
-        // the family's body: a box in the instance's own axes (from the size parameters b and h), placed by GetTransform
-        BoundingBoxXYZ LocalBox()
+        // the family's body in its own axes from the size parameters b, h (B, H): a beam's section hangs under its axis over the length len,
+        // another family's section lies in plan, from z0 up to z1 or by its length L (thickness T); a size not given is 1 ft
+        internal static BoundingBoxXYZ Body(Func<string, double> sz, double len, double z0 = 0, double z1 = double.NaN)
+        {
+            Func<string, string, double> s = (a, c) => sz(a) > 0 ? sz(a) : sz(c) > 0 ? sz(c) : 1;
+            double b = s("b", "B"), h = s("h", "H");
+            if (len > 0) return new BoundingBoxXYZ { Min = new XYZ(0, -b / 2, -h), Max = new XYZ(len, b / 2, 0) };
+            return new BoundingBoxXYZ { Min = new XYZ(-b / 2, -h / 2, z0), Max = new XYZ(b / 2, h / 2, double.IsNaN(z1) ? z0 + s("L", "T") : z1) };
+        }
+        // the instance's body (its type's sizes before its own), placed by GetTransform
+        internal BoundingBoxXYZ LocalBox()
         {
             Func<string, double> sz = n => Symbol?.LookupParameter(n)?.AsDouble() ?? LookupParameter(n)?.AsDouble() ?? 0;
-            double b = sz("b") > 0 ? sz("b") : 1, h = sz("h") > 0 ? sz("h") : 1;
-            if (Location is LocationCurve lc) return new BoundingBoxXYZ { Min = new XYZ(0, -b / 2, -h), Max = new XYZ(lc.Curve.GetEndPoint(0).DistanceTo(lc.Curve.GetEndPoint(1)), b / 2, 0) };
+            if (Location is LocationCurve lc) return Body(sz, lc.Curve.GetEndPoint(0).DistanceTo(lc.Curve.GetEndPoint(1)));
             if (!(Location is LocationPoint lp)) return null;
-            double z0 = lp.Point.Z, z1 = z0 + 1;
             if (StructuralType == Structure.StructuralType.Column && Document.GetElement(get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).AsElementId()) is Level top)
-            { z0 = (Level?.Elevation ?? z0) + get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM).AsDouble(); z1 = top.Elevation + get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM).AsDouble(); }
-            double hy = (StructuralType == Structure.StructuralType.Column ? h : b) / 2;
-            return new BoundingBoxXYZ { Min = new XYZ(-b / 2, -hy, z0 - lp.Point.Z), Max = new XYZ(b / 2, hy, z1 - lp.Point.Z) };
+                return Body(sz, 0, (Level?.Elevation ?? lp.Point.Z) + get_Parameter(BuiltInParameter.FAMILY_BASE_LEVEL_OFFSET_PARAM).AsDouble() - lp.Point.Z, top.Elevation + get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_OFFSET_PARAM).AsDouble() - lp.Point.Z);
+            return Body(sz, 0);
         }
         internal override BoundingBoxXYZ Extent() { var b = LocalBox(); if (b == null) return null; b.Transform = GetTransform(); return BoundingBoxXYZ.Of(b.Corners()); }
         internal override GeometryElement Geometry()
         {
             var b = LocalBox(); var g = new GeometryElement(); if (b == null) return g;
             var sym = new GeometryElement(); sym.m_list.Add(Solid.Box(b.Min, b.Max));
+            if (StructuralType != Structure.StructuralType.NonStructural) return sym.GetTransformed(GetTransform());   // beams and columns, joined to what they meet, hold their own solids
             g.m_list.Add(new GeometryInstance { m_symbol = sym, m_transform = GetTransform() }); return g;
         }
         internal static FamilyInstance Make(Document doc, Location loc, FamilySymbol s, Element level, Structure.StructuralType st, View view, Element host)
@@ -250,7 +260,7 @@ namespace Autodesk.Revit.DB
             {
                 var e = src.GetElement(id); if (e == null) continue;
                 var c = e.Clone(); c.UniqueId = Guid.NewGuid().ToString();
-                if (t != null && c.Location is LocationPoint lp) c.Location = new LocationPoint(t.OfPoint(lp.Point)) { Rotation = lp.Rotation };
+                if (t != null && c.Location is LocationPoint lp) c.Location = new LocationPoint(t.OfPoint(lp.Point)) { Rotation = lp.Rotation + Math.Atan2(t.BasisX.Y, t.BasisX.X) };
                 else if (t != null && c.Location is LocationCurve lc) c.Location = new LocationCurve(lc.Curve.CreateTransformed(t));
                 if (src != dst) { c.m_typeId = CopyType(src, dst, e.GetTypeId()); c.LevelId = dst.ElementsOf<Level>().FirstOrDefault(l => l.Name == src.GetElement(e.LevelId)?.Name)?.Id ?? ElementId.InvalidElementId; c.m_hostId = ElementId.InvalidElementId; }
                 r.Add(dst.Add(c).Id);

@@ -67,7 +67,7 @@ namespace Autodesk.Revit.DB
             switch (p)
             {
                 case BuiltInParameter.LEVEL_PARAM: case BuiltInParameter.FAMILY_LEVEL_PARAM: case BuiltInParameter.FAMILY_BASE_LEVEL_PARAM: case BuiltInParameter.WALL_BASE_CONSTRAINT: case BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM: case BuiltInParameter.SCHEDULE_LEVEL_PARAM: case BuiltInParameter.SCHEDULE_BASE_LEVEL_PARAM: case BuiltInParameter.STAIRS_BASE_LEVEL_PARAM:
-                    r.m_get = () => e.LevelId; r.m_set = v => e.LevelId = (ElementId)v; break;
+                    r.m_get = () => e.LevelId; r.m_set = v => { var from = e.Level; e.LevelId = (ElementId)v; if (from != null && e.Level != null) e.Location?.Move(new XYZ(0, 0, e.Level.Elevation - from.Elevation)); }; break;   // a member keeps its offset from its level
                 case BuiltInParameter.SCHEDULE_TOP_LEVEL_PARAM:
                     r.m_get = () => e.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).AsElementId(); r.m_set = v => e.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM).Set((ElementId)v); break;
                 case BuiltInParameter.VIEW_NAME: case BuiltInParameter.SYMBOL_NAME_PARAM:
@@ -75,7 +75,9 @@ namespace Autodesk.Revit.DB
                 case BuiltInParameter.SYMBOL_FAMILY_NAME_PARAM: case BuiltInParameter.ALL_MODEL_FAMILY_NAME:
                     r.m_get = () => (e as ElementType ?? e.Document?.GetElement(e.GetTypeId()) as ElementType)?.FamilyName; break;
                 case BuiltInParameter.HOST_VOLUME_COMPUTED:
-                    r.m_get = () => { var b = e.Extent(); return b == null ? 0.0 : (b.Max.X - b.Min.X) * (b.Max.Y - b.Min.Y) * (b.Max.Z - b.Min.Z); }; break;
+                    r.m_get = () => { var b = (e as FamilyInstance)?.LocalBox() ?? e.Extent(); return b == null ? 0.0 : (b.Max.X - b.Min.X) * (b.Max.Y - b.Min.Y) * (b.Max.Z - b.Min.Z); }; break;
+                case BuiltInParameter.STRUCTURAL_FLOOR_CORE_THICKNESS:
+                    r.m_get = () => (e as Floor)?.FloorType?.Thickness ?? 0.0; break;
                 case BuiltInParameter.HOST_AREA_COMPUTED: case BuiltInParameter.SYSTEM_PANEL_AREA:
                     r.m_get = () => { var b = e.Extent(); return b == null ? 0.0 : (b.Max.X - b.Min.X) * (b.Max.Y - b.Min.Y); }; break;
                 case BuiltInParameter.STRUCTURAL_ELEVATION_AT_TOP: case BuiltInParameter.STRUCTURAL_ELEVATION_AT_BOTTOM:
