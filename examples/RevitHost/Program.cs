@@ -14,7 +14,7 @@ static class Program
 {
     const string Usage = "RevitHost [--open file] [--save file] [--view name] command [pick ...] ...\n" +
         "  command: a ribbon button or command class name\n" +
-        "  pick: x,y[,z] a point in mm | #id an element | x1,y1:x2,y2 a box in mm";
+        "  pick: x,y[,z] a point in mm | #id an element | x1,y1:x2,y2 a box in mm | wait (until a click in the main window)";
 
     static int Main(string[] args)
     {
@@ -67,14 +67,26 @@ static class Program
         return value;
     }
 
-    static bool IsPick(string s) => s.StartsWith("#") || (s.Length > 0 && (char.IsDigit(s[0]) || s[0] == '-') && s.Contains(","));
+    static bool IsPick(string s) => s == "wait" || s.StartsWith("#") || (s.Length > 0 && (char.IsDigit(s[0]) || s[0] == '-') && s.Contains(","));
 
     static object Pick(string s)
     {
+        if (s == "wait") return (Action)Wait;
         if (s.StartsWith("#")) return new ElementId(int.Parse(s.Substring(1)));
         string[] corners = s.Split(':');
         if (corners.Length == 2) return new PickedBox(Point(corners[0]), Point(corners[1]));
         return Point(s);
+    }
+
+    // The user works in the add-in's windows while the pick waits: Revit's main window shows and the message loop
+    // runs until the user clicks in the main window.
+    static void Wait()
+    {
+        var main = (System.Windows.Forms.Form)System.Windows.Forms.Control.FromHandle(new UIApplication(null).MainWindowHandle);
+        bool clicked = false;
+        main.MouseDown += (o, e) => clicked = true;
+        main.Show();
+        while (!clicked) { System.Windows.Forms.Application.DoEvents(); System.Threading.Thread.Sleep(20); }
     }
 
     static XYZ Point(string s)
