@@ -103,7 +103,8 @@ static class Program
             Element type = doc.GetElement(e.GetTypeId());
             Element level = doc.GetElement(e.LevelId);
             string where = e.Location is LocationPoint lp ? Mm(lp.Point)
-                : e.Location is LocationCurve lc ? Mm(lc.Curve.GetEndPoint(0)) + " - " + Mm(lc.Curve.GetEndPoint(1)) : "";
+                : e.Location is LocationCurve lc ? Mm(lc.Curve.GetEndPoint(0)) + " - " + Mm(lc.Curve.GetEndPoint(1))
+                : e is Opening o && o.BoundaryRect != null ? Mm(o.BoundaryRect[0]) + " - " + Mm(o.BoundaryRect[1]) : "";
             Console.WriteLine("{0}\t{1}\t{2}\t{3}\t{4}\t{5}\t{6}", e.Id.IntegerValue, e.GetType().Name, e.Category?.Name, e.Name,
                 type?.Name, level?.Name, where);
             foreach (Parameter p in e.Parameters)
