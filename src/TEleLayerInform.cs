@@ -49,8 +49,11 @@ namespace PrivoNia
         public override Result Do(ExternalCommandData commandData, ref string message, ElementSet elements)
         {
             FormLayerInform FormLayerInform1 = new FormLayerInform(PrivoNia.TGsGlobal.States.m_pLayerInformHead);
+            System.Windows.Forms.DialogResult dialogResult = FormLayerInform1.ShowDialog();
+            // A closed modal form is not disposed by Close; disposed here, on this thread, it is not left to its finalizer at exit.
+            FormLayerInform1.Dispose();
             // Cancelling the dialog ends the command as a success without touching the view.
-            if (FormLayerInform1.ShowDialog() != System.Windows.Forms.DialogResult.OK)
+            if (dialogResult != System.Windows.Forms.DialogResult.OK)
             {
                 return Result.Succeeded;
             }

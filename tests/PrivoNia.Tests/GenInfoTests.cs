@@ -188,8 +188,10 @@ namespace PrivoNia.Tests
         public void LayerInformOkMovesTheLevelAndMakesTheThreeDView()
         {
             var host = new AddinHost();
+            FormLayerInform shown = null;
             host.Answer<FormLayerInform>(f =>
             {
+                shown = f;
                 DataGridView g = Get<DataGridView>(f, "dgViewLayerInform");
                 g.Rows[1].Cells[4].Value = "4.5";   // absolute height, m
                 Click(f, "btnOk");
@@ -197,6 +199,7 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run("TEleLayerInform"));
             Assert.Contains(host.All<View3D>(), v => v.Name == "三维视图");
             Assert.Equal(4500, host.All<Level>().Single(l => l.Name == "标高 2").Elevation * 304.8, 1);
+            Assert.True(shown.IsDisposed);   // not left to its finalizer, which runs at exit
         }
 
         [Fact]
