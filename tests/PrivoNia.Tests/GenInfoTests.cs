@@ -197,8 +197,10 @@ namespace PrivoNia.Tests
                     host.All<Level>().Single(l => l.Name == "标高 2"), Autodesk.Revit.DB.Structure.StructuralType.Beam);
                 t.Commit();
             }
+            FormLayerInform shown = null;
             host.Answer<FormLayerInform>(f =>
             {
+                shown = f;
                 DataGridView g = Get<DataGridView>(f, "dgViewLayerInform");
                 g.Rows[1].Cells[4].Value = "4.5";   // absolute height, m
                 Click(f, "btnOk");
@@ -207,6 +209,7 @@ namespace PrivoNia.Tests
             Assert.Contains(host.All<View3D>(), v => v.Name == "三维视图");
             Assert.Equal(4500, host.All<Level>().Single(l => l.Name == "标高 2").Elevation * 304.8, 1);
             Assert.Equal(4500, ((LocationCurve)beam.Location).Curve.GetEndPoint(1).Z * 304.8, 1);   // the beam on 标高 2 goes with it
+            Assert.True(shown.IsDisposed);   // not left to its finalizer, which runs at exit
         }
 
         [Fact]
