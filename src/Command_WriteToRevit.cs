@@ -132,6 +132,7 @@ namespace PrivoNia
             // The document is checked only after the global state has already been pointed at it.
             if (m_Doc == null)
                 return Result.Failed;
+            TGsGlobal.States.GetLayerInformFromHeigh();                     //从标高获得层信息
             //打开GSCAD接口
             FormReadRENVEVEL dlg = new FormReadRENVEVEL();
             dlg.m_FatherCommand = this;

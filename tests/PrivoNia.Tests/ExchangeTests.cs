@@ -91,6 +91,7 @@ namespace PrivoNia.Tests
         {
             string prj = Export(new AddinHost());
             Assert.Equal(prj, File.ReadAllText("c:/renvevel/renvevel.pat"));
+            TGsGlobal.States.m_pLayerInformHead = null; // a new session: no command has filled the storey list
             var back = new AddinHost();
             Environment.CurrentDirectory = Path.GetDirectoryName(prj);
             back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
