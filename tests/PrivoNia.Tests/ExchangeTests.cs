@@ -25,10 +25,10 @@ namespace PrivoNia.Tests
             return prj;
         }
 
-        /// <summary>Clicks the button; the dialogs that the click opens (MessageBoxes) are cancelled and their texts kept in Shown.</summary>
+        /// <summary>Clicks the button; the dialogs that the click opens (MessageBoxes) are cancelled and their texts kept in Shown, the first after first answers it.</summary>
         internal static readonly List<string> Shown = new List<string>();
-        internal static void Click(Form f, string button) => Click(f, ((System.Windows.Forms.Button)f.Controls.Find(button, true)[0]));
-        internal static void Click(Form f, System.Windows.Forms.Button button)
+        internal static void Click(Form f, string button, Action<Form> first = null) => Click(f, ((System.Windows.Forms.Button)f.Controls.Find(button, true)[0]), first);
+        internal static void Click(Form f, System.Windows.Forms.Button button, Action<Form> first = null)
         {
             var timer = new Timer { Interval = 50 };
             timer.Tick += (s, e) =>
@@ -36,6 +36,9 @@ namespace PrivoNia.Tests
                 foreach (Form d in Application.OpenForms.Cast<Form>().Where(d => d != f && d.Visible && d.Modal).ToList())
                 {
                     Shown.Add(d.GetType().Name + ":" + d.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(d));
+                    Action<Form> answer = first;
+                    first = null;
+                    answer?.Invoke(d);
                     d.DialogResult = DialogResult.Cancel;
                 }
             };
@@ -162,12 +165,12 @@ namespace PrivoNia.Tests
                 TextBox[] t = f.Controls.OfType<TextBox>().ToArray();
                 t[0].Text = Path.GetFullPath("pk");
                 t[1].Text = "gs";
-                Click(f, f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "一键导入Revit"));
+                Click(f, f.Controls.OfType<System.Windows.Forms.Button>().First(b => b.Text == "一键导入Revit"), r => Click(Assert.IsType<FormReadRENVEVEL>(r), "btn_OK"));
             });
             Directory.CreateDirectory("c:/renvevel");
             Assert.Equal(Result.Succeeded, host.Run("TEleFromPKPM"));
             Assert.Equal(Path.GetFullPath("pk") + "\\gs.prj\r\n\r\n", File.ReadAllText("c:/renvevel/renvevel.pat"));
-            Assert.EndsWith("gs.prj不存在", Shown.Last()); // the import finds no GS project: the stand-in sscad makes none
+            Assert.EndsWith(":模型转换完成！", Shown.Last()); // the import runs to its end on the GS project that sscad made
         }
 
         [Fact]
@@ -181,12 +184,12 @@ namespace PrivoNia.Tests
             {
                 f.Controls.Find("cmbPkpm", true)[0].Text = Path.GetFullPath("yjk");
                 f.Controls.Find("tbxGsPrj", true)[0].Text = "gs";
-                Click(f, "btnOneKeytoRevit");
+                Click(f, "btnOneKeytoRevit", r => Click(Assert.IsType<FormReadRENVEVEL>(r), "btn_OK"));
             });
             Directory.CreateDirectory("c:/renvevel");
             Assert.Equal(Result.Succeeded, host.Run("TEleFromYJK"));
             Assert.Equal(Path.GetFullPath("yjk") + "\\gs.prj\r\n\r\n", File.ReadAllText("c:/renvevel/renvevel.pat"));
-            Assert.EndsWith("gs.prj不存在", Shown.Last()); // the import finds no GS project: the stand-in sscad makes none
+            Assert.EndsWith(":模型转换完成！", Shown.Last()); // the import runs to its end on the GS project that sscad made
         }
     }
 }
