@@ -48,17 +48,22 @@ namespace Autodesk.Revit.DB.Structure
         {
             if (host == null) throw new Exceptions.ArgumentException("host is null.");
             var r = doc.Add(new Rebar { m_typeId = typeId, m_hostId = host.Id, m_normal = normal, m_curves = curves.ToList(), LevelId = host.LevelId, Category = doc.Settings.Categories.get_Item(BuiltInCategory.OST_Rebar) });
-            r.Name = doc.GetElement(typeId)?.Name ?? ""; r.get_Parameter(BuiltInParameter.REBAR_SHAPE_PARAM_OVERALL_LENGTH).m_get = () => r.Length;
-            r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).m_get = () => (doc.GetElement(r.m_typeId) as RebarBarType)?.BarDiameter ?? 0.0;
+            r.Name = doc.GetElement(typeId)?.Name ?? "";
             // the instance parameters a Chinese Revit shows by these names (comments, type, bar diameter, bar length)
             r.AddParameter(new InternalDefinition("注释", ParameterType.Text), StorageType.String, "");
+            r.Computed(); return r;
+        }
+        // the parameters a bar computes (also on a bar read from a file)
+        internal void Computed()
+        {
+            var r = this; var doc = Document; r.get_Parameter(BuiltInParameter.REBAR_SHAPE_PARAM_OVERALL_LENGTH).m_get = () => r.Length;
+            r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).m_get = () => (doc.GetElement(r.m_typeId) as RebarBarType)?.BarDiameter ?? 0.0;
             r.AddParameter(new InternalDefinition("类型", ParameterType.FamilyType), StorageType.ElementId).m_get = () => r.m_typeId;
             r.AddParameter(new InternalDefinition("钢筋直径", ParameterType.Length), StorageType.Double).m_get = () => r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).AsDouble();
             r.AddParameter(new InternalDefinition("钢筋长度", ParameterType.Length), StorageType.Double).m_get = () => r.Length;
             // and its number of bars (数量) and their volume (钢筋体积)
             r.AddParameter(new InternalDefinition("数量", ParameterType.Integer), StorageType.Integer).m_get = () => r.m_layoutCount;
             r.AddParameter(new InternalDefinition("钢筋体积", ParameterType.Volume) { UnitType = UnitType.UT_Volume }, StorageType.Double).m_get = () => { double d = r.get_Parameter(BuiltInParameter.REBAR_BAR_DIAMETER).AsDouble(); return Math.PI * d * d / 4 * r.Length * r.m_layoutCount; };
-            return r;
         }
         public static Rebar CreateFromCurves(Document doc, RebarStyle style, RebarBarType barType, RebarHookType startHook, RebarHookType endHook, Element host, XYZ normal, IList<Curve> curves, RebarHookOrientation startOrient, RebarHookOrientation endOrient, bool useExistingShape, bool createNewShape)
         {
