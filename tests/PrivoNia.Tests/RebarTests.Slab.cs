@@ -71,7 +71,7 @@ namespace PrivoNia.Tests
         {
             AddinHost host = PrecastModel.Build();
             string file = Path.Combine(Path.GetTempPath(), "GS-预制空调板.rfa"), ft = "\t{0}=Double:{1}";
-            File.WriteAllText(file, "# RevitAPI stand-in document 1\nACTIVEVIEW\t-1\n1\tAutodesk.Revit.DB.Family\t\tGS-预制空调板\t-1\t-1\t-1\t-1\t-\t-2000104\n2\tAutodesk.Revit.DB.FamilySymbol\t-2000104\tGS-预制空调板\t-1\t-1\t-1\t-1\t-\t1"
+            File.WriteAllText(file, "# RevitAPI stand-in document 1\nACTIVEVIEW\t-1\n1\tAutodesk.Revit.DB.Family\t\tGS-预制空调板\t-1\t-1\t-1\t-1\t-\t-2000200\n2\tAutodesk.Revit.DB.FamilySymbol\t-2000200\tGS-预制空调板\t-1\t-1\t-1\t-1\t-\t1"
                 + string.Format(ft, "b", 1.2 / 0.3048) + string.Format(ft, "h", 0.8 / 0.3048) + string.Format(ft, "T", 0.1 / 0.3048) + "\n");
             FamilyInstance slab = Place(host, file, Mm(20000, 0, 3000), host.All<Level>().First(l => l.Name == "标高 2"));
             Behind(host, "TEleSteelSlab", new List<Element> { slab }, BuiltInCategory.OST_MultiCategoryTags, BuiltInCategory.OST_RebarTags);

@@ -18,8 +18,8 @@ namespace PrivoNia.Tests
             foreach (var kv in new[] { ("梯段板宽", 1200), ("楼梯高", height), ("水平投影长", 3140), ("梯段板厚", 120), ("起始板厚", 200), ("起始板宽", 1200),
                 ("起始板长", 400), ("终止板厚", 200), ("终止板宽", 1200), ("终止板长", 400) })
                 p += "\t" + kv.Item1 + "=Double:" + (kv.Item2 / 304.8).ToString(System.Globalization.CultureInfo.InvariantCulture);
-            File.WriteAllLines(file, new[] { "# RevitAPI stand-in document 1", "ACTIVEVIEW\t-1", "1\tAutodesk.Revit.DB.Family\t\tGS-预制楼梯\t-1\t-1\t-1\t-1\t-\t-2000104",
-                "2\tAutodesk.Revit.DB.FamilySymbol\t-2000104\tGS-预制楼梯\t-1\t-1\t-1\t-1\t-\t1" + p });
+            File.WriteAllLines(file, new[] { "# RevitAPI stand-in document 1", "ACTIVEVIEW\t-1", "1\tAutodesk.Revit.DB.Family\t\tGS-预制楼梯\t-1\t-1\t-1\t-1\t-\t-2000200",
+                "2\tAutodesk.Revit.DB.FamilySymbol\t-2000200\tGS-预制楼梯\t-1\t-1\t-1\t-1\t-\t1" + p });
             return Place(host, file, Mm(0, 0), host.All<Level>().OrderBy(l => l.Elevation).First());
         }
 
