@@ -31,7 +31,7 @@ namespace PrivoNia.Tests
     {
         static readonly string s_dir = Path.GetDirectoryName(typeof(AddinHost).Assembly.Location);
         public readonly Autodesk.Revit.ApplicationServices.Application App = new Autodesk.Revit.ApplicationServices.Application();
-        public readonly Document Doc;
+        public Document Doc;
         public readonly UIApplication UiApp;
         public readonly UIControlledApplication Ctrl;
         public readonly Assembly Addin;
@@ -104,6 +104,14 @@ namespace PrivoNia.Tests
         {
             foreach (Form f in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToList())
                 f.Hide();
+        }
+
+        /// <summary>Saves the document and goes on with it opened from the file, as a user does with a model.</summary>
+        public void Reopen()
+        {
+            Doc.SaveAs(Path.GetFullPath("reopened.rvt"));
+            Doc = App.OpenDocumentFile(Path.GetFullPath("reopened.rvt"));
+            UiApp.ActiveUIDocument = new UIDocument(Doc);
         }
 
         public static XYZ Mm(double x, double y, double z = 0) => new XYZ(x / 304.8, y / 304.8, z / 304.8);

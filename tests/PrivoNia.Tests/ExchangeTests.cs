@@ -143,9 +143,12 @@ namespace PrivoNia.Tests
             var host = new AddinHost();
             Prj("tunnel.prj");
             Model(host.Doc);
+            host.Reopen();
             host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
             Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
-            Assert.True(new FileInfo("tunnel.gsd").Length > 0);
+            string gsd = System.Text.Encoding.UTF8.GetString(File.ReadAllBytes("tunnel.gsd"));
+            Assert.Contains("墙", gsd);   // the walls and the slab of the storey go to the engine
+            Assert.Contains("板", gsd);
         }
 
         // One key: the GS project in the other program's folder goes into the hand-off file with the mode while sscad runs, then the GS import runs

@@ -188,6 +188,7 @@ namespace PrivoNia.Tests
         public void LayerInformOkMovesTheLevelAndMakesTheThreeDView()
         {
             var host = new AddinHost();
+            host.Reopen();
             host.Answer<FormLayerInform>(f =>
             {
                 DataGridView g = Get<DataGridView>(f, "dgViewLayerInform");

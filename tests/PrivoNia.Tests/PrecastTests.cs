@@ -130,6 +130,7 @@ namespace PrivoNia.Tests
         public void LayoutChartDrawsTheStoreysParts()
         {
             AddinHost host = Panels();
+            host.Reopen();
             var answers = (System.Collections.IDictionary)typeof(AddinHost).GetField("m_answers", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(host);
             answers[typeof(System.Windows.Forms.MessageBox).GetNestedType("MessageBoxForm", System.Reflection.BindingFlags.NonPublic)] = new Action<System.Windows.Forms.Form>(f => f.DialogResult = System.Windows.Forms.DialogResult.OK);
             Assert.Equal(Result.Succeeded, host.Run("TEleLayoutChart"));

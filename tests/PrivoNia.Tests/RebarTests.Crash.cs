@@ -59,6 +59,7 @@ namespace PrivoNia.Tests
         {
             var host = new AddinHost();
             Bars(host, new[] { Mm(0, 0, 500), Mm(1000, 0, 500), Mm(1000, 0, 1300) });
+            host.Reopen();
             Assert.Equal(new[] { "柱钢筋表" }, RunSteelSize(host, "柱钢筋表", "钢筋明细"));
             ViewDrafting v = host.All<ViewDrafting>().Single(x => x.Name == "钢筋加工尺寸表");
             List<string> texts = host.All<TextNote>().Where(n => n.OwnerViewId == v.Id).Select(n => n.Text).ToList();
