@@ -12,7 +12,7 @@ using Autodesk.Revit.UI.Selection;
 
 static class Program
 {
-    const string Usage = "RevitHost [--open file] [--save file] [--view name] command [pick ...] ...\n" +
+    const string Usage = "RevitHost [--open file] [--save file] [--view name] [--link file] command [pick ...] ...\n" +
         "  command: a ribbon button or command class name\n" +
         "  pick: x,y[,z] a point in mm | #id an element | x1,y1:x2,y2 a box in mm";
 
@@ -22,6 +22,8 @@ static class Program
         var app = new Application();
         string open = Option(ref args, "--open"), save = Option(ref args, "--save"), view = Option(ref args, "--view");
         Document doc = open != null ? app.OpenDocumentFile(open) : app.NewProjectDocument(null);
+        string link = Option(ref args, "--link");
+        if (link != null) RevitLinkInstance.Create(doc, link);
         if (view != null)
             doc.ActiveView = new FilteredElementCollector(doc).OfClass(typeof(View)).Cast<View>().First(v => v.Name == view);
         var uiapp = new UIApplication(app) { ActiveUIDocument = new UIDocument(doc) };

@@ -182,10 +182,34 @@ namespace PrivoNia.Tests
                 host.Doc.Create.NewOpening(wall, Mm(1000, 0, 0), Mm(2000, 0, 2000));
                 t.Commit();
             }
+            host.Reopen();
             AnswerBox(host, answer);
             host.Run("TEleCutArchWall");
             Assert.Equal(left, host.All<Opening>().Count());
             Assert.Contains(host.All<Opening>(), o => o.Host.Id == wall.Id);
+        }
+
+        /// <summary>A beam of the linked structural model lies on an architectural wall of the host's model: the wall gets an opening under it.</summary>
+        [Fact]
+        public void CutArchWallCutsTheWallUnderALinkedBeam()
+        {
+            var host = Model(out Wall wall, out _, out _, out _);
+            Document structure = host.Doc;
+            structure.SaveAs(Path.GetFullPath("structure.rvt"));
+            host.Reopen();
+            structure.Close(false);
+            Wall arch;
+            using (var t = new Transaction(host.Doc, "link"))
+            {
+                t.Start();
+                arch = Wall.Create(host.Doc, Line.CreateBound(Mm(0, 6000), Mm(6000, 6000)), wall.WallType.Id, wall.LevelId, 3000 / 304.8, 0, false, false);
+                RevitLinkInstance.Create(host.Doc, "structure.rvt");
+                t.Commit();
+            }
+            AnswerBox(host, DialogResult.OK);
+            host.Run("TEleCutArchWall");
+            Opening o = Assert.Single(host.All<Opening>(), x => x.Host.Id == arch.Id);
+            Assert.Equal(3000, o.BoundaryRect.Max(p => p.Z) * 304.8, 3);
         }
 
         [Fact]

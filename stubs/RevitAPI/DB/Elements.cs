@@ -231,7 +231,11 @@ namespace Autodesk.Revit.DB
 
     public class RevitLinkInstance : Instance
     {
-        public Document GetLinkDocument() => null; // the stand-in links no models
+        internal string m_path;
+        // the linked model: a saved document, opened once in the application; null while its file is missing (an unloaded link)
+        public Document GetLinkDocument() => Document.Application.m_documents.FirstOrDefault(d => d.PathName == m_path) ?? (System.IO.File.Exists(m_path) ? Document.Application.OpenDocumentFile(m_path) : null);
+        /// <summary>Links the saved document at path into doc (the host links a model so).</summary>
+        public static RevitLinkInstance Create(Document doc, string path) => doc.Add(new RevitLinkInstance { m_path = System.IO.Path.GetFullPath(path), Name = System.IO.Path.GetFileName(path) });
     }
 
     public class SpatialElement : Element { }
