@@ -212,7 +212,7 @@ namespace Autodesk.Revit.DB
         static void Category(Document doc, string[] f)
         {
             var cats = doc.Settings.Categories; int id = int.Parse(f[1]);
-            if (!cats.m_byId.TryGetValue(id, out Category c) && cats.m_byId.TryGetValue(int.Parse(f[2]), out Category parent))
+            if (!cats.m_byId.TryGetValue(id, out Category c) && f[2] != "" && cats.m_byId.TryGetValue(int.Parse(f[2]), out Category parent))
             {
                 cats.m_byId[id] = c = new Category(new ElementId(id), f[3], parent) { m_doc = doc }; parent.SubCategories.Insert(f[3], c); doc.m_nextSubCat = Math.Min(doc.m_nextSubCat, id);
             }
