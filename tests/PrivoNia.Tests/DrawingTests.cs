@@ -45,6 +45,18 @@ namespace PrivoNia.Tests
             Assert.Equal("MessageBoxForm:工程路径:" + Path.GetFullPath("model.PFD") + "不存在,请在平法配筋生成施工图", shown.Single());
         }
 
+        // The wall drawings look up their 暗柱 tag families by the tag category their family files are under: each one is found and activated
+        [Fact]
+        public void ColumnTagTypesFindTheirFamilies()
+        {
+            var host = new AddinHost();
+            TGsGlobal.States.GraphGroup.m_commandData = new ExternalCommandData(host.UiApp);
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            host.Answering(() => TGsGlobal.States.GraphGroup.ChangeAColSteelTagType());
+            Assert.All(new[] { "GS-暗柱简标", "GS-暗柱集中标", "GS-暗柱表编号", "GS-暗柱表标高", "GS-暗柱表纵筋", "GS-暗柱表箍筋" },
+                n => Assert.True(host.All<FamilySymbol>().Single(x => x.Name == n).IsActive));
+        }
+
         [Fact]
         public void PFWarnReadsTheProjectsWarnings()
         {
