@@ -110,6 +110,18 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { "1层墙柱钢筋图", "2层板钢筋图", "2层梁钢筋图" }, host.All<ViewPlan>().Select(v => v.Name).Where(n => n.EndsWith("钢筋图")).OrderBy(n => n));
         }
 
+        // The wall drawings look up their 暗柱 tag families by the tag category their family files are under: each one is found and activated
+        [Fact]
+        public void ColumnTagTypesFindTheirFamilies()
+        {
+            var host = new AddinHost();
+            TGsGlobal.States.GraphGroup.m_commandData = new ExternalCommandData(host.UiApp);
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            host.Answering(() => TGsGlobal.States.GraphGroup.ChangeAColSteelTagType());
+            Assert.All(new[] { "GS-暗柱简标", "GS-暗柱集中标", "GS-暗柱表编号", "GS-暗柱表标高", "GS-暗柱表纵筋", "GS-暗柱表箍筋" },
+                n => Assert.True(host.All<FamilySymbol>().Single(x => x.Name == n).IsActive));
+        }
+
         [Fact]
         public void PFWarnReadsTheProjectsWarnings()
         {

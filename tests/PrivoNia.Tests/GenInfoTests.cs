@@ -188,6 +188,7 @@ namespace PrivoNia.Tests
         public void LayerInformOkMovesTheLevelAndMakesTheThreeDView()
         {
             var host = new AddinHost();
+            host.Reopen();
             FamilyInstance beam;
             using (var t = new Transaction(host.Doc, "beam"))
             {
