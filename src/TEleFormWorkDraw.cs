@@ -102,7 +102,7 @@ namespace PrivoNia
         /// </summary>
         public bool m_bGraphTemplate = true;
         /// <summary>
-        /// 绘制钢筋工程量汇总表
+        /// 绘制板梁墙柱钢筋图
         /// </summary>
         public bool m_bGraphSteelWorkingDrawing = true;
         /// <summary>
