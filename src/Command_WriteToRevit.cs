@@ -140,6 +140,7 @@ namespace PrivoNia
                 return Result.Failed;
             // The dialog is modal. The command reports success however the dialog is closed.
             dlg.ShowDialog();                                                   //显示GSCAD接口界面
+            dlg.Dispose();                                                      //关闭后释放，不留给退出时的终结器
             return Result.Succeeded;
         }
         /// <summary>

@@ -97,8 +97,10 @@ namespace PrivoNia.Tests
             TGsGlobal.States.m_pLayerInformHead = null; // a new session: no command has filled the storey list
             var back = new AddinHost();
             Environment.CurrentDirectory = Path.GetDirectoryName(prj);
-            back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
+            FormReadRENVEVEL shown = null;
+            back.Answer<FormReadRENVEVEL>(f => Click(shown = f, "btn_OK"));
             Assert.Equal(Result.Succeeded, back.Run(import));
+            Assert.True(shown.IsDisposed);   // not left to its finalizer, which runs at exit
             Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Column));
             Assert.Equal(4, back.All<FamilyInstance>().Count(i => i.StructuralType == StructuralType.Beam));
             Assert.Equal(2, back.All<Wall>().Count());
