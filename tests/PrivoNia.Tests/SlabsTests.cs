@@ -67,7 +67,8 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { 2500.0, 3500 }, host.All<Floor>().Select(f => f.get_BoundingBox(null)).Select(b => System.Math.Round((b.Max.X - b.Min.X) * 304.8)).OrderBy(v => v));
         }
 
-        /// <summary>Bays x 0/5000/9000, y 0/4500/7500 on 标高 2: walls on y = 0, x = 5000 and x = 9000, beams on x = 0, y = 4500 and y = 7500, an architectural wall across the x = 0 beam.</summary>
+        /// <summary>Bays x 0/5000/9000, y 0/4500/7500 on 标高 2: walls on y = 0, x = 5000 and x = 9000, beams on x = 0, y = 4500 and y = 7500, an architectural wall across the x = 0 beam;
+        /// the model saved and reopened before the slabs are laid.</summary>
         [Fact]
         public void AutoSlabFillsEveryBayOfWallsAndBeams()
         {
@@ -86,6 +87,8 @@ namespace PrivoNia.Tests
                 Wall.Create(doc, Line.CreateBound(AddinHost.Mm(-1000, 2000), AddinHost.Mm(1000, 2000)), host.All<WallType>().First().Id, l1.Id, 3000 / 304.8, 0, false, false);
                 t.Commit();
             }
+            host.Run("TEleAutoSlab");   // the storey read (the beams' justification with it), then Esc; the model saved and opened again
+            host.Reopen();
             Assert.Equal(Result.Succeeded, host.Run("TEleAutoSlab", new Autodesk.Revit.UI.Selection.PickedBox(AddinHost.Mm(-500, -500), AddinHost.Mm(9500, 8000))));
             Assert.Equal(new[] { "0,0,5000,4500", "0,4500,5000,7500", "5000,0,9000,4500", "5000,4500,9000,7500" }, host.All<Floor>().Select(fl => fl.get_BoundingBox(null))
                 .Select(b => string.Join(",", new[] { b.Min.X, b.Min.Y, b.Max.X, b.Max.Y }.Select(v => Math.Round(v * 304.8)))).OrderBy(v => v));
