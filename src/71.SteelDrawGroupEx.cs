@@ -694,8 +694,8 @@ namespace PrivoNia
                     // end gaps. The first gap steps down from the top bar to the first side bar.
                     // Example: 0.93 minus 3*0.2 is 0.33, so each end gap is 0.165.
                     fTempValue[0] = (fBeamH - fPerpendicularity - fPerpendicularity - (iRebarNum - 1) * 0.2f) / 2;
-                    fTempValue[1] = (fBeamH - fPerpendicularity - fPerpendicularity - (iRebarNum - 1) * 0.2f) / 2;
-                    int iTempNum = 2;
+                    fTempValue[iRebarNum] = (fBeamH - fPerpendicularity - fPerpendicularity - (iRebarNum - 1) * 0.2f) / 2;
+                    int iTempNum = 1;
                     for (k = 0; k < iRebarNum - 1; k++)
                     {
                         fTempValue[iTempNum] = 0.2f;
