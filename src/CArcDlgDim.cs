@@ -174,13 +174,13 @@ namespace PrivoNia
 
             // 箭头向内
             tt1.x = m_pCenter.x + (r + m_fExtLen * m_fExtInRadio) * System.Math.Cos(sAng);//箭头起始点X
-            // Unlike every other point here, the y of tt1 and tt2 subtracts the sine term, so
-            // these points are mirrored about the horizontal through the center; the text anchors
-            // and angles in the four side cases depend on this sign.
-            tt1.y = m_pCenter.y - (r + m_fExtLen * m_fExtInRadio) * System.Math.Sin(sAng);//起始点Y
+            // Like every other point here, the y of tt1 and tt2 adds the sine term, so these
+            // points lie at the arc ends; the text anchors and angles in the four side cases
+            // depend on this sign.
+            tt1.y = m_pCenter.y + (r + m_fExtLen * m_fExtInRadio) * System.Math.Sin(sAng);//起始点Y
 
             tt2.x = m_pCenter.x + (r + m_fExtLen * m_fExtInRadio) * System.Math.Cos(eAng);//箭头终止点X
-            tt2.y = m_pCenter.y - (r + m_fExtLen * m_fExtInRadio) * System.Math.Sin(eAng);//终止点Y
+            tt2.y = m_pCenter.y + (r + m_fExtLen * m_fExtInRadio) * System.Math.Sin(eAng);//终止点Y
 
             // The midpoint uses the mean of the two radian angles, so start 30 and end 90 degrees
             // give 60 degrees; if the end angle is below the start, the mean lands on the other
