@@ -142,7 +142,7 @@ namespace PrivoNia
             load.m_chEdgeNo = 0;
 
             // 第一个值
-            strValue = sData.Substring(pos1 + 3, pos2 - pos1 - 3);
+            strValue = sData.Substring(pos1 + 2, pos2 - pos1 - 2);
             load.m_fTxCoef = CyriLin.StringToFloat(strValue);
             strValue = sData.Substring(pos2 + 1);
             // Table width is scaled by 0.001, like the stored text.

@@ -127,11 +127,11 @@ namespace PrivoNia
 
             // μs
             pos1 = sData.IndexOf("μs");
-            // The coefficient runs from three characters after "μs" up to the first "A".
+            // The coefficient runs from straight after "μs" up to the first "A".
             pos2 = sData.IndexOf("A");
 
             // 第一个值
-            strValue = sData.Substring(pos1 + 3, pos2 - pos1 - 3);
+            strValue = sData.Substring(pos1 + 2, pos2 - pos1 - 2);
             load.m_fTxCoef = CyriLin.StringToFloat(strValue);
             strValue = sData.Substring(pos2 + 1);
             // Area from table text is scaled by 0.001, unlike the stored-text path.
