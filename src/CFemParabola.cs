@@ -107,15 +107,14 @@ namespace PrivoNia
 			sbyte b = 25;
 			array[0].cGSLoadIOParam.Parabola.fP = m_fP;
 			array[0].cGSLoadIOParam.Parabola.fD = m_fD;
-			array[0].cGSLoadIOParam.Parabola.oRelativeNum = (short)m_pOffsets.Count;
+			array[0].cGSLoadIOParam.Parabola.oRelativeNum = (short)Math.Min(m_pOffsets.Count, 30);
 			int num = 0;
 			foreach (TCoord pOffset in m_pOffsets)
 			{
 				array2[num] = pOffset.x;
 				array3[num] = pOffset.y;
 				num++;
-				// Stops at 30 to stay inside array2 and array3, but oRelativeNum still carries the
-				// full count.
+				// Stops at 30 to stay inside array2 and array3, matching oRelativeNum.
 				if (num == 30)
 				{
 					break;
