@@ -73,8 +73,8 @@ namespace PrivoNia
         {
             CFemPlainLineUni load = null;
 
-            cLoadStr.Replace('Q', ',');
-            cLoadStr.Replace('B', ',');
+            cLoadStr = cLoadStr.Substring(cLoadStr.IndexOf('Q') + 1);
+            cLoadStr = cLoadStr.Replace('B', ',');
 
             // Fields are read by comma position in the order value, width, x1, y1, x2, y2; any
             // missing trailing field keeps its default of 0.
@@ -153,6 +153,8 @@ namespace PrivoNia
             int pos1, pos2;
             string strValue;
             CFemPlainLineUni load = new CFemPlainLineUni();
+            load.m_oCaseNo = caseNo;
+            load.m_chCoord = coord;
 
             // q1
             pos1 = sData.IndexOf("Q");
