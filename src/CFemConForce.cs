@@ -119,6 +119,8 @@ namespace PrivoNia
 		public static CFemConForce GetLoadFromTableString(sbyte coord, short caseNo, string sData)
 		{
 			CFemConForce cFemConForce = new CFemConForce();
+			cFemConForce.m_oCaseNo = caseNo;
+			cFemConForce.m_chCoord = coord;
 			sData = sData.ToUpper();
 			string value;
 			int num = sData.IndexOf("Q");

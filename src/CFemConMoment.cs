@@ -149,6 +149,8 @@ namespace PrivoNia
             int pos1, pos2;
             string strValue;
             CFemConMoment load = new CFemConMoment();
+            load.m_oCaseNo = caseNo;
+            load.m_chCoord = coord;
 
             sData = sData.ToUpper();
 

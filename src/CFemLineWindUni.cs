@@ -134,6 +134,8 @@ namespace PrivoNia
             int pos1, pos2;
             string strValue;
             CFemLineWindUni load = new CFemLineWindUni();
+            load.m_oCaseNo = caseNo;
+            load.m_chCoord = coord;
 
             // μs
             pos1 = sData.IndexOf("μs");

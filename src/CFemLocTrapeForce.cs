@@ -159,6 +159,8 @@ namespace PrivoNia
 		public static CFemLocTrapeForce GetLoadFromTableString(sbyte coord, short caseNo, string sData)
 		{
 			CFemLocTrapeForce cFemLocTrapeForce = new CFemLocTrapeForce();
+			cFemLocTrapeForce.m_oCaseNo = caseNo;
+			cFemLocTrapeForce.m_chCoord = coord;
 			sData = sData.ToUpper();
 			string value;
 			int num = sData.IndexOf("Q");

@@ -290,6 +290,8 @@ namespace PrivoNia
 		public static CFemParabola GetLoadFromTableString(bool bIsColumn, sbyte coord, short caseNo, string sData)
 		{
 			CFemParabola cFemParabola = new CFemParabola();
+			cFemParabola.m_oCaseNo = caseNo;
+			cFemParabola.m_chCoord = coord;
 			cFemParabola.m_pOffsets.Clear();
 			string text;
 			string text2;

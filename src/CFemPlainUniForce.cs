@@ -96,6 +96,8 @@ namespace PrivoNia
         public static CFemPlainUniForce GetLoadFromTableString(sbyte coord, short caseNo, string sData)
         {
             CFemPlainUniForce load = new CFemPlainUniForce();
+            load.m_oCaseNo = caseNo;
+            load.m_chCoord = coord;
             sData = sData.ToUpper();
 
             // q

@@ -124,6 +124,8 @@ namespace PrivoNia
             int pos1, pos2;
             string strValue;
             CFemPlainWindUni load = new CFemPlainWindUni();
+            load.m_oCaseNo = caseNo;
+            load.m_chCoord = coord;
 
             // μs
             pos1 = sData.IndexOf("μs");

@@ -126,6 +126,8 @@ namespace PrivoNia
 		public static CFemUniForce GetLoadFromTableString(sbyte coord, short caseNo, string sData)
 		{
 			CFemUniForce cFemUniForce = new CFemUniForce();
+			cFemUniForce.m_oCaseNo = caseNo;
+			cFemUniForce.m_chCoord = coord;
 			sData = sData.ToUpper();
 			string value;
 			int num = sData.IndexOf("Q");

@@ -80,6 +80,8 @@ namespace PrivoNia
 		public static CFemUniMoment GetLoadFromTableString(sbyte coord, short caseNo, string sData)
 		{
 			CFemUniMoment cFemUniMoment = new CFemUniMoment();
+			cFemUniMoment.m_oCaseNo = caseNo;
+			cFemUniMoment.m_chCoord = coord;
 			sData = sData.ToUpper();
 			sData = sData.Substring(1);
 			cFemUniMoment.m_chEdgeNo = 0;
