@@ -487,12 +487,12 @@ namespace PrivoNia
                 bar1.m_sMemberSectLibName = ("焊接等截面H型钢");
 
                 //悬挑梁不参与构造验护中的平面外长细比计算
-                bar1.m_fCondition1[0] = 0.0f;
-                bar1.m_fCondition1[1] = 0.0f;
-                bar1.m_fCondition1[2] = 0.0f;
-                bar1.m_fCondition1[3] = 0.0f;
-                bar1.m_fCondition1[4] = 0.0f;
-                bar1.m_fCondition1[5] = 0.0f;
+                bar1.m_fCondition2[0] = 0.0f;
+                bar1.m_fCondition2[1] = 0.0f;
+                bar1.m_fCondition2[2] = 0.0f;
+                bar1.m_fCondition2[3] = 0.0f;
+                bar1.m_fCondition2[4] = 0.0f;
+                bar1.m_fCondition2[5] = 0.0f;
                 barInfos.Add(bar1);
             }
 
@@ -1724,13 +1724,16 @@ namespace PrivoNia
                 }
             }
 
-            // Brackets are drawn on both columns, 1 m long and pointing into the span. The second
-            // bracket is only added when the first exists.
+            // Brackets are drawn on both columns, 1 m long and pointing into the span. Each
+            // bracket is only added when it has a positive elevation.
             if (HasBracket())
             {
                 string sBracketSectName = "牛腿";
                 string[] sBracketLoads = { "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "", "" };
-                barInfos.AddRange(this.FormBracketBarInfos(iSpanNo, m_cBracketInfos[0], 1.0f, leftBeamStart, beamEnd, sBracketSectName, sBracketLoads));
+                if (null != m_cBracketInfos[0] && m_cBracketInfos[0].m_dElevation > 0)
+                {
+                    barInfos.AddRange(this.FormBracketBarInfos(iSpanNo, m_cBracketInfos[0], 1.0f, leftBeamStart, beamEnd, sBracketSectName, sBracketLoads));
+                }
                 if (HasBracket2())
                 {
                     barInfos.AddRange(FormBracketBarInfos(iSpanNo, m_cBracketInfos[1], 1.0f, leftBeamStart, beamEnd, sBracketSectName, sBracketLoads));
@@ -1767,7 +1770,7 @@ namespace PrivoNia
                 List<double> rightBeamEndsProjX = new List<double>();
                 for (int i = 0; i < m_dRightBeamProjLenRatios.Count; i++)
                 {
-                    rightBeamEndsProjX.Add(roofVertex.x + GetSegmentedBeamSeg(leftBeamStart, roofVertex, m_dRightBeamProjLenRatios, i).Start(0).x);
+                    rightBeamEndsProjX.Add(GetSegmentedBeamSeg(rightBeamStart, roofVertex, m_dRightBeamProjLenRatios, i).Start(0).x);
                 }
                 rightBeamEndsProjX.Reverse();
                 allBeamEndsProjX.AddRange(rightBeamEndsProjX);

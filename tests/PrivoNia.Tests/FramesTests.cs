@@ -236,6 +236,17 @@ namespace PrivoNia.Tests
         }
 
         [Fact]
+        public void GJBracketsStandOnlyAtTheElevationsGiven()
+        {
+            var t = new CGJTemplate();
+            CGJSpanInfo s = t.GetSpanInfos()[0];
+            s.m_cBracketInfos[0].m_dElevation = 0;
+            s.m_cBracketInfos[1].m_dElevation = 4;
+            t.FormMemberInfo();
+            Assert.Equal(new[] { 4.0, 4.0 }, t.m_cSteelBarInfos.Where(b => b.m_chMemberType == 5).Select(b => System.Math.Round(b.m_cEnd1.z, 3)));
+        }
+
+        [Fact]
         public void PlaneTrussXmlRoundTrip()
         {
             var t = new CPmHjTemplate { Name = "梯形", m_chStructType = 0, m_fSpan = 24, m_fLeftHeight = 1.5f, m_sUpBarSectName = "L63x5" };
