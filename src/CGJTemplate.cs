@@ -234,9 +234,8 @@ public class CGJTemplate : SSTemplate
         endPoint.x += extensionLength;
         endPoint.y += extensionLength;
 
-        // These constructor arguments are passed as written; check CDoubleBox's parameter order
-        // before changing them.
-        return new CDoubleBox(startPoint.x, endPoint.x, startPoint.x, startPoint.y, endPoint.x, endPoint.y);
+        // The box is set from the two corner points, each given in x, y, z order.
+        return new CDoubleBox(startPoint.x, startPoint.y, startPoint.z, endPoint.x, endPoint.y, endPoint.z);
 
     }
 
