@@ -103,7 +103,7 @@ namespace PrivoNia
                         float fStairHorLength_A_Timber = ((fStairHorLength - (fStairTread + fStairRiser + fStairTread)) * 0.5F);
                         float fStairHeight_A_Timber = fCurFloorHeight * 0.5F;
                         fStairLeftWalkWidth = fStairTread;
-                        fStairRightWalkWidth = fStairTread + fStairHorLength_A_Timber;
+                        fStairRightWalkWidth = fStairTread + fStairHorLength_A_Timber + fStairRiser;
 
                         CStairSpan cStair__ = new CStairSpan();
                         cStair__.m_sName = "1";

@@ -178,6 +178,14 @@ namespace PrivoNia.Tests
             Assert.Equal(starts, stair.m_cStairSpans.Select(sp => (float)System.Math.Round(sp.m_fStartPos, 3)));
         }
 
+        [Fact]
+        public void StraightDoubleStairLeavesTheLandingBetweenItsFlights()
+        {
+            var stair = new CStair { m_chType = CStair.STAIR_TYPE_2 };
+            Assert.True(stair.Init(Room(6f, 2.7f), 0, false, 0.1f, 3f));
+            Assert.Equal(new[] { 3.6f, 1.2f }, stair.m_cStairSpans.Select(sp => (float)System.Math.Round(sp.m_fEndPos, 3)));
+        }
+
         [Theory]
         [InlineData(false, 0, 1, 3)]
         [InlineData(false, 3, 0, 2)]
