@@ -52,7 +52,7 @@ namespace PrivoNia
             if (_cStairSpans.Count > 0)
             {
                 // Level of the first landing when the first flight takes the perpendicular branch.
-                // Later iterations reset db4 to the previous flight's start height.
+                // Later iterations reset db4 to the previous flight's top level.
                 db4 = _cStairSpans[0].m_fStartH;
                 // The width this flight is compared against. On later iterations it holds the
                 // previous flight's m_fEndPos, not a width.
@@ -193,7 +193,7 @@ namespace PrivoNia
                     else if (Math.Abs(fStartH - fStartL) < 0.00001f)/*垂直*/
                     {
                         // The landing is built from the previous flight's direction and its stored
-                        // m_fEndPos offset. Its level is db4, the previous flight's start height,
+                        // m_fEndPos offset. Its level is db4, the previous flight's top level,
                         // or the first flight's start height on the first pass.
                         pFirstCorner[0].x = _pStairRoomCorner[iNextTwo].x - fPosStairWidth * fPosStartAngleCos;
                         pFirstCorner[0].y = _pStairRoomCorner[iNextTwo].y - fPosStairWidth * fPosStartAngleSin;
@@ -410,7 +410,7 @@ namespace PrivoNia
                     // width. The next flight's branch tests compare against these.
                     fPosStairWidth = _cStairSpans[n].m_fEndPos;
                     fStartL = fPosStartWidth;
-                    db4 = _cStairSpans[n].m_fStartH;
+                    db4 = _cStairSpans[n].m_fStartH + _cStairSpans[n].m_fHeight;
                     // The current direction becomes the "previous" direction for the next flight's
                     // landing and for the six-sided intersection.
                     fPosStartAngleCos = fngleCos; fPosStartAngleSin = fAngleSin;
