@@ -1307,10 +1307,8 @@ namespace PrivoNia
                                 pTmpCorner2[3].y = pTmpCorner1[3].y - fLastSinAngle;
 
                                 pointCount = 4;
-                                // The elevation here is fStairSlabThick, which at this point holds
-                                // the previous span's start height, set at the end of the previous
-                                // pass, not this span's start height.
-                                if (GetAPlantCorner(pointCount, pTmpCorner1, pTmpCorner2, fStairSlabThick, ref pSlabInfo))
+                                // This landing lies flat at this span's start height.
+                                if (GetAPlantCorner(pointCount, pTmpCorner1, pTmpCorner2, fStartH, ref pSlabInfo))
                                 {
                                     int iLast = pSlabInfo.Count - 1;
                                     pSlabInfo[iLast].m_cAxis1Vect.x = fCosAngle;
@@ -3093,15 +3091,15 @@ namespace PrivoNia
                         CStairSpan cspantemp = (CStairSpan)m_cStairSpans[0].Clone();
                         cSpans14.Add(cspantemp);
                         cspantemp = (CStairSpan)m_cStairSpans[2].Clone();
-                        // The shared flight's width in each half is half of span 1's width, not
-                        // span 2's. Example: span 1 width 2000 gives 1000 in each half.
-                        cspantemp.m_fStairSlabWidth = m_cStairSpans[1].m_fStairSlabWidth * 0.5f;
+                        // The shared flight's width in each half is half of span 2's width.
+                        // Example: span 2 width 2000 gives 1000 in each half.
+                        cspantemp.m_fStairSlabWidth = m_cStairSpans[2].m_fStairSlabWidth * 0.5f;
                         cSpans14.Add(cspantemp);
                         List<CStairSpan> cSpans36 = new List<CStairSpan>();
                         cspantemp = (CStairSpan)m_cStairSpans[1].Clone();
                         cSpans36.Add(cspantemp);
                         cspantemp = (CStairSpan)m_cStairSpans[2].Clone();
-                        cspantemp.m_fStairSlabWidth = m_cStairSpans[1].m_fStairSlabWidth * 0.5f;
+                        cspantemp.m_fStairSlabWidth = m_cStairSpans[2].m_fStairSlabWidth * 0.5f;
                         cSpans36.Add(cspantemp);
 
                         OutSlabBeamInfo_A_PingXinLiangPao_ForShuangFenZhuangJiao(pPlantTmpCorner14, iStartNo14, bIsClockWise, fPlainSlabThick, fPlainDeadLoad, fPlainLiveLoad,
