@@ -292,16 +292,16 @@ namespace PrivoNia
 
                     return true;
                 }
-                // Step one edge on: the old start becomes the new end, and the start moves one
+                // Step one edge on: the old end becomes the new start, and the end moves one
                 // more corner in the walk direction.
-                iEnd = iStart;
+                iStart = iEnd;
                 if (bClockWise)
                 {
-                    iStart = (iStart - 1 < 0) ? (iCount - 1) : iStart - 1;
+                    iEnd = (iEnd - 1 < 0) ? (iCount - 1) : iEnd - 1;
                 }
                 else
                 {
-                    iStart = (iStart + 1 == iCount) ? 0 : iStart + 1;
+                    iEnd = (iEnd + 1 == iCount) ? 0 : iEnd + 1;
                 }
             }
             return false;
