@@ -135,7 +135,7 @@ namespace PrivoNia
             streamWriter.WriteLine(string.Format("{0:F3},{1:F3},{2:F3}", m_fStartPos, m_fEndPos, m_fStartH));
 
             streamWriter.WriteLine(string.Format("{0:D}", 6));
-            streamWriter.WriteLine(string.Format("{0:F3},{1:F}", (m_fConcreteRou), (m_fConcreteThermalDilatation)));
+            streamWriter.WriteLine(string.Format("{0:F3},{1:0.##########}", (m_fConcreteRou), (m_fConcreteThermalDilatation)));
 
             sbyte chConcreteClass = m_chConcreteClass;
             // -1 is written unchanged. Any other negative class is written as its absolute value,
