@@ -92,8 +92,8 @@ namespace PrivoNia
                                 // The start height uses the base level and the end height uses the
                                 // top level. Both are in feet, like the rest of the model data,
                                 // until FeetTom converts them.
-                                s = new XYZ(s.X, s.Y, baseLevel.Elevation + colTopParameter.AsDouble());
-                                e = new XYZ(s.X, s.Y, topLevel.Elevation + colBottomParameter.AsDouble());
+                                s = new XYZ(s.X, s.Y, baseLevel.Elevation + colBottomParameter.AsDouble());
+                                e = new XYZ(s.X, s.Y, topLevel.Elevation + colTopParameter.AsDouble());
                                 iAnchor = 1;
                             }
 
