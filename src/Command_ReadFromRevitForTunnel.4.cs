@@ -107,15 +107,17 @@ namespace PrivoNia
                             col_H1 = (float)Utils.FeetTom(lv.Elevation) + (float)Utils.FeetTom(beamTo_Shang.AsDouble()) - beam_z2;
 
                             // After this step col_z1 holds the higher end's absolute elevation.
-                            // col_z2 still holds the end-0 value.
+                            // col_z2 holds the lower end's value.
                             if (col_z2 > col_z1)
                             {
+                                float zTmp = col_z1;
                                 col_z1 = col_z2;
+                                col_z2 = zTmp;
                             }
 
                             // After this step col_H2 holds the lower of the two relative heights.
-                            // Straight floor beams below use col_H2 for end 0 and col_H1 for end
-                            // 1, so the end heights sent are not always the raw ones.
+                            // Straight floor beams below recompute the raw end-0 height and use
+                            // col_H1 for end 1.
                             if (col_H2 > col_H1)
                             {
                                 col_H2 = col_H1;
@@ -535,7 +537,7 @@ namespace PrivoNia
                                         // values, not from the curve's Z.
                                         GSIOParam.Beam.x1 = (float)(Utils.FeetTom(p1.X));
                                         GSIOParam.Beam.y1 = (float)(Utils.FeetTom(p1.Y));
-                                        GSIOParam.Beam.z1 = col_H2;
+                                        GSIOParam.Beam.z1 = (float)Utils.FeetTom(lv.Elevation) + (float)Utils.FeetTom(beamFrom_Shang.AsDouble()) - beam_z2;
 
                                         GSIOParam.Beam.x2 = (float)(Utils.FeetTom(p2.X));
                                         GSIOParam.Beam.y2 = (float)(Utils.FeetTom(p2.Y));
@@ -895,12 +897,11 @@ namespace PrivoNia
                                         // lower relative end height from the clamping above.
                                         GSIOParam.ArcBeam.fH = col_H2;
 
-                                        // This `return` ends the whole method, not just this
-                                        // element. Every member after an arc beam with section
-                                        // type 0 in this collector is never processed.
+                                        // An arc beam with section type 0 is skipped, and the
+                                        // loop moves on to the next member.
                                         if (m_BeamGsSectData[selRow].chSectType == 0)
                                         {
-                                            return;
+                                            continue;
                                         }
 
                                         if (m_BeamGsSectData[selRow].chSectType == 1)
@@ -1171,7 +1172,7 @@ namespace PrivoNia
                                         }
 
                                         // Arc beams go through the same 1-to-16 range check. Type
-                                        // 0 has already left the method above.
+                                        // 0 has already been skipped above.
                                         if (m_BeamGsSectData[selRow].chSectType >= 1 && m_BeamGsSectData[selRow].chSectType <= 16)
                                         {
                                             CssCadInterface.SetGSData("圆弧梁", ref GSIOParam);
