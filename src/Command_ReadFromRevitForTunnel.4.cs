@@ -645,15 +645,6 @@ namespace PrivoNia
                                         }
                                         else if (m_BeamGsSectData[selRow].chSectType == 5)
                                         {
-                                            // Type 5 alone reverses the direction, so end 1
-                                            // becomes the first point, and both relative end
-                                            // heights are forced to 0.
-                                            GSIOParam.Beam.x1 = (float)(Utils.FeetTom(p2.X));
-                                            GSIOParam.Beam.y1 = (float)(Utils.FeetTom(p2.Y));
-                                            GSIOParam.Beam.z1 = 0f;
-                                            GSIOParam.Beam.x2 = (float)(Utils.FeetTom(p1.X));
-                                            GSIOParam.Beam.y2 = (float)(Utils.FeetTom(p1.Y));
-                                            GSIOParam.Beam.z2 = 0f;
                                             GSIOParam.Beam.B = (float)(m_BeamGsSectData[selRow].fB * 0.001);
                                             GSIOParam.Beam.H = (float)(m_BeamGsSectData[selRow].fH * 0.001);
                                             GSIOParam.Beam.U = (float)(m_BeamGsSectData[selRow].fU * 0.001);

@@ -581,12 +581,12 @@ namespace PrivoNia
                                 }
                                 else if (m_BeamGsSectData[iBeamIndex].chSectType == 5) //【5--空心圆形】梁
                                 {
-                                    GSIOParam.Beam.x1 = (float)Utils.FeetTom(c2.X); //梁终点x坐标
-                                    GSIOParam.Beam.y1 = (float)Utils.FeetTom(c2.Y); //梁终点y坐标
-                                    GSIOParam.Beam.z1 = 0; ////梁终点相对z坐标
-                                    GSIOParam.Beam.x2 = (float)Utils.FeetTom(c1.X); //梁起点x坐标
-                                    GSIOParam.Beam.y2 = (float)Utils.FeetTom(c1.Y); //梁起点y坐标
-                                    GSIOParam.Beam.z2 = 0; ////梁起点相对z坐标
+                                    GSIOParam.Beam.x1 = (float)Utils.FeetTom(c1.X); //梁起点x坐标
+                                    GSIOParam.Beam.y1 = (float)Utils.FeetTom(c1.Y); //梁起点y坐标
+                                    GSIOParam.Beam.z1 = absoluteZS; ////梁起点相对z坐标
+                                    GSIOParam.Beam.x2 = (float)Utils.FeetTom(c2.X); //梁终点x坐标
+                                    GSIOParam.Beam.y2 = (float)Utils.FeetTom(c2.Y); //梁终点y坐标
+                                    GSIOParam.Beam.z2 = absoluteZE; ////梁终点相对z坐标
                                     GSIOParam.Beam.B = m_BeamGsSectData[iBeamIndex].fB * 0.001f;
                                     GSIOParam.Beam.H = m_BeamGsSectData[iBeamIndex].fH * 0.001f;
                                     GSIOParam.Beam.U = m_BeamGsSectData[iBeamIndex].fU * 0.001f;
@@ -829,7 +829,7 @@ namespace PrivoNia
 
                                 if (m_BeamGsSectData[iBeamIndex].chSectType == 0) //【1--矩形】梁
                                 {
-                                    return;
+                                    continue;
                                 }
                                 if (m_BeamGsSectData[iBeamIndex].chSectType == 1) //【1--矩形】梁
                                 {

@@ -158,6 +158,24 @@ namespace PrivoNia.Tests
             Assert.Contains("板", gsd);
         }
 
+        // An arc beam of a family that names no section comes first: the beams after it still go to the engine
+        [Fact]
+        public void TunnelExportGoesOnPastAnArcBeamOfNoSection()
+        {
+            var host = new AddinHost();
+            Prj("tunnel.prj");
+            var t = new Transaction(host.Doc, "arc"); t.Start();
+            Level lv = host.All<Level>().OrderBy(l => l.Elevation).Last();
+            host.Doc.Create.NewFamilyInstance(Arc.Create(AddinHost.Mm(3000, 4000) + XYZ.BasisZ * lv.Elevation, 2000 / 304.8, 0, Math.PI, XYZ.BasisX, XYZ.BasisY),
+                Symbol(host.Doc, @"钢结构/框架/型钢/GS-热轧角钢框架.rfa"), lv, StructuralType.Beam);
+            t.Commit();
+            Model(host.Doc);
+            host.Reopen();
+            host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
+            Assert.Contains("梁", System.Text.Encoding.UTF8.GetString(File.ReadAllBytes("tunnel.gsd")));
+        }
+
         // One key: the GS project in the other program's folder goes into the hand-off file with the mode while sscad runs, then the GS import runs
         [Fact]
         public void FromPkpmRunsTheEngineThenTheImport()
