@@ -185,6 +185,10 @@ namespace PrivoNia
                     if (cnt <= 15)
                     {
                         boundPoints = GetSlabFloorEdgePoint(elem as Floor);
+                        if (boundPoints.Count() == 0 || boundPoints.Count() > 15)
+                        {
+                            continue;
+                        }
                         GSIOParam.Slab.iEdgeNum = boundPoints.Count();
                         cnt = boundPoints.Count();
                         float[] x = new float[15];
@@ -516,6 +520,10 @@ namespace PrivoNia
         {
             List<XYZ> edgePoints = new List<XYZ>();
             PlanarFace topFace = GetTopOrBottomFloorFace(floor, true);
+            if (topFace == null)
+            {
+                return edgePoints;
+            }
             foreach (EdgeArray edgeArray in topFace.EdgeLoops)
             {
                 foreach (Edge edge in edgeArray)
