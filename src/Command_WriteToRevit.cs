@@ -923,7 +923,7 @@ namespace PrivoNia
         /// <returns></returns>
         public bool FormATCol(int iGJNo, CssCadInterface.CGSIOParams pParam)
         {
-            if (!RENVEVEL.bFormWallColu(m_bottomh, m_iNumJian, m_fJianHeight, m_LayerInfo, pParam.cGSIOParam.LColumn.fDownH))
+            if (!RENVEVEL.bFormWallColu(m_bottomh, m_iNumJian, m_fJianHeight, m_LayerInfo, pParam.cGSIOParam.TColumn.fDownH))
             {
                 return false;
             }
@@ -969,7 +969,7 @@ namespace PrivoNia
         /// <returns></returns>
         public bool FormAXCol(int iGJNo, CssCadInterface.CGSIOParams pParam)
         {
-            if (!RENVEVEL.bFormWallColu(m_bottomh, m_iNumJian, m_fJianHeight, m_LayerInfo, pParam.cGSIOParam.LColumn.fDownH))
+            if (!RENVEVEL.bFormWallColu(m_bottomh, m_iNumJian, m_fJianHeight, m_LayerInfo, pParam.cGSIOParam.XColumn.fDownH))
             {
                 return false;
             }
@@ -1197,11 +1197,10 @@ namespace PrivoNia
             d11 = Utils.mToFeet(d11);
             d21 = Utils.mToFeet(d21);
             #endregion
-            // Height and X come from the Wall fields, while Y and the levels come from the
-            // BrickWall fields.
-            double height = Utils.mToFeet(pParam.cGSIOParam.Wall.z2 - pParam.cGSIOParam.Wall.z1);
-            XYZ xyzStart = new XYZ(Utils.mToFeet(pParam.cGSIOParam.Wall.x1), Utils.mToFeet(pParam.cGSIOParam.BrickWall.y1), 0);
-            XYZ xyzEnd = new XYZ(Utils.mToFeet(pParam.cGSIOParam.Wall.x2), Utils.mToFeet(pParam.cGSIOParam.BrickWall.y2), 0);
+            // Height, X, Y and the levels all come from the BrickWall fields.
+            double height = Utils.mToFeet(pParam.cGSIOParam.BrickWall.z2 - pParam.cGSIOParam.BrickWall.z1);
+            XYZ xyzStart = new XYZ(Utils.mToFeet(pParam.cGSIOParam.BrickWall.x1), Utils.mToFeet(pParam.cGSIOParam.BrickWall.y1), 0);
+            XYZ xyzEnd = new XYZ(Utils.mToFeet(pParam.cGSIOParam.BrickWall.x2), Utils.mToFeet(pParam.cGSIOParam.BrickWall.y2), 0);
             Line geomLine = Line.CreateBound(xyzStart, xyzEnd);
 
             //添加砖墙构件
@@ -1324,7 +1323,7 @@ namespace PrivoNia
             // The arc centre sits at the top level's elevation. The vertical position comes from
             // the base level and offsets set on the wall.
             XYZ xyz1 = new XYZ(Utils.mToFeet(pParam.cGSIOParam.ArcWall.xcenter), Utils.mToFeet(pParam.cGSIOParam.ArcWall.ycenter), pLevel2.Elevation);
-            double d5 = Utils.mToFeet(pParam.cGSIOParam.ArcBeam.radius);
+            double d5 = Utils.mToFeet(pParam.cGSIOParam.ArcWall.radius);
             XYZ xyz3 = new XYZ(1, 0, 0);
             XYZ xyz2 = new XYZ(0, 1, 0);
             double d31 = Utils.dToHudu(pParam.cGSIOParam.ArcWall.angle1);
@@ -1454,8 +1453,8 @@ namespace PrivoNia
                     y2 = ty;
                     z2 = tz;
                 }
-                // The slab and beam check uses the top Z as supplied, before the ends are swapped.
-                if (!RENVEVEL.bFormBeamSlab(m_bottomh, m_iNumJian, m_fJianHeight, m_LayerInfo, pParam.cGSIOParam.Beam.z2))
+                // The slab and beam check uses the top Z, after the ends are swapped.
+                if (!RENVEVEL.bFormBeamSlab(m_bottomh, m_iNumJian, m_fJianHeight, m_LayerInfo, z2))
                 {
                     return false;
                 }
