@@ -36,7 +36,7 @@ namespace PrivoNia
                         foreach (Element viewElement in viewElements)
                         {
                             ViewPlan planview = viewElement as ViewPlan;
-                            if (element.Id != planview.Id)
+                            if (element.Id != planview.Id && !planview.IsTemplate)
                             {
                                 // Changing the active view requires the open transaction to be
                                 // committed first. Its name is kept so that an equivalent
@@ -135,7 +135,7 @@ namespace PrivoNia
             schedule.Definition.ShowTitle = true;//* 显示标题 
             volumeField.DisplayType = ScheduleFieldDisplayType.Totals;
             // Diameter is shown in millimetres with a rounding of 0.1.
-            FormatOptions sfm = new FormatOptions(DisplayUnitType.DUT_MILLIMETERS, UnitSymbolType.UST_CM, 0.1);
+            FormatOptions sfm = new FormatOptions(DisplayUnitType.DUT_MILLIMETERS, UnitSymbolType.UST_MM, 0.1);
             diameterField.SetFormatOptions(sfm);
             return schedule;
         }
@@ -166,7 +166,7 @@ namespace PrivoNia
                         foreach (Element viewElement in viewElements)
                         {
                             ViewPlan planview = viewElement as ViewPlan;
-                            if (element.Id != planview.Id)
+                            if (element.Id != planview.Id && !planview.IsTemplate)
                             {
                                 String transName = TGsGlobal.States.m_ptransAction.GetName();
                                 TGsGlobal.States.m_ptransAction.Commit();
@@ -252,7 +252,7 @@ namespace PrivoNia
             schedule.Definition.IsItemized = false;//* 不显示每个图元文项 
             schedule.Definition.ShowTitle = true;//* 显示标题 
             volumeField.DisplayType = ScheduleFieldDisplayType.Totals;
-            FormatOptions sfm = new FormatOptions(DisplayUnitType.DUT_MILLIMETERS, UnitSymbolType.UST_CM, 0.1);
+            FormatOptions sfm = new FormatOptions(DisplayUnitType.DUT_MILLIMETERS, UnitSymbolType.UST_MM, 0.1);
             diameterField.SetFormatOptions(sfm);
             return schedule;
         }
