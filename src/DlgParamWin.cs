@@ -1262,10 +1262,8 @@ namespace PrivoNia
 
         private void _DrawString(Graphics DC, CDouble2DPoint pos, string text, StringFormat sf, ref float h, ref float l)
         {
-            int la = text.Length + 1;
-
             // h and l return the measured size in device pixels, before rotation.
-            SizeF siz = DC.MeasureString(text, m_Newtfont, la, sf);
+            SizeF siz = DC.MeasureString(text, m_Newtfont, new PointF(0.0f, 0.0f), sf);
             l = siz.Width;
             h = siz.Height;
             float x1, y1;
@@ -2071,6 +2069,7 @@ namespace PrivoNia
                     {
                         bc = BufferedGraphicsManager.Current.Allocate(e.Graphics, e.ClipRectangle);
                         DC = bc.Graphics;
+                        DC.FillRectangle(m_bkBrush, m_canvas.ClientRectangle);
                     }
                     else
                         DC = m_pDC;
