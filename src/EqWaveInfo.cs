@@ -293,11 +293,11 @@ namespace PrivoNia
                 {
                     return false;
                 }
-                // At end of file the search also returns true even if no name matched, and the
-                // fields stay as ClearZero left them.
+                // At end of file no name matched, so the search returns false and the fields
+                // stay as ClearZero left them.
                 if (realReadCount == 0)
                 {
-                    bFound = true;
+                    bFound = false;
                     break;
                 }
 
@@ -531,14 +531,22 @@ namespace PrivoNia
             double temp;
             // Tracks the file line number for the error message; the first data line is line 2.
             int line = 2;
-            // Set once and never changed, so every line gives three values through padding. A line
-            // with only X copies X into Y and Z, and the no-data check below never fires.
+            // Number of components found on the current line; at most three are kept.
             int realCount = 3;
             for (int i = 0; i < groundAccNum; i++)
             {
-                if (EqWaveInfo.ReadDoublesFromFile(streamReader, 0, realCount, ref floatValues) == false)
+                string sDataLine = ReadAStringFromFile(streamReader);
+                if (sDataLine == null)
                 {
                     return false;
+                }
+
+                List<float> lineValues = new List<float>();
+                CyriLin.String.ParseDatas(sDataLine, ref lineValues, ",");
+                realCount = Math.Min(3, lineValues.Count);
+                for (int k = 0; k < realCount; k++)
+                {
+                    floatValues[k] = lineValues[k];
                 }
 
                 if (realCount <= 0)
