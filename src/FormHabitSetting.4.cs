@@ -34,7 +34,7 @@ namespace PrivoNia
 				string winLocalSplotIni = "";
 				// The VirtualStore copies of both ini files are targeted only when this check
 				// passes. Otherwise those paths stay unset when passed on.
-				if (Environment.OSVersion.Version.MajorRevision >= 6 && Environment.OSVersion.Version.MinorRevision >= 1)
+				if (Environment.OSVersion.Version >= new Version(6, 1))
 				{
                     winLocalSteelizeIni = Environment.GetEnvironmentVariable("USERPROFILE");
 					winLocalSteelizeIni = winLocalSteelizeIni + "\\AppData\\Local\\VirtualStore\\Windows\\steelize.ini";
@@ -132,7 +132,7 @@ namespace PrivoNia
 				TGsGlobal.WStates.WriteIniFileToHabit(HabitFile, stpath, SplotHabitParams);
 				// The VirtualStore splot.ini gets the same blanking and copy, and its values go
 				// into the same habit file after the Windows-folder copy.
-				if (Environment.OSVersion.Version.MajorRevision >= 6 && Environment.OSVersion.Version.MinorRevision >= 1)
+				if (Environment.OSVersion.Version >= new Version(6, 1))
 				{
                     stpath = Environment.GetEnvironmentVariable("USERPROFILE");
 					stpath = stpath + "\\AppData\\Local\\VirtualStore\\Windows\\splot.ini";
@@ -159,7 +159,7 @@ namespace PrivoNia
 					if (OS.SysGSGetPrivateProfileString("WORKDRAWCTRL", par, null, b, 254, stthpath) != 0)
 						OS.SysGSWritePrivateProfileString("WORKDRAWCTRL", par, b.ToString(), HabitFile);
 				}
-				if (Environment.OSVersion.Version.MajorRevision >= 6 && Environment.OSVersion.Version.MinorRevision >= 1)
+				if (Environment.OSVersion.Version >= new Version(6, 1))
 				{
 					stthpath = Environment.GetEnvironmentVariable("USERPROFILE");
 					stthpath = stthpath + "\\AppData\\Local\\VirtualStore\\Windows\\steelize.ini";
