@@ -2030,7 +2030,8 @@ namespace PrivoNia
             lists.Reverse();
             for (int i = 0; i < lists.Count; i++)
             {
-                this.dgViewLayerInform.Rows.RemoveAt(lists[i]);
+                if (lists[i] != this.dgViewLayerInform.Rows.Count - 1)	//不能删除空行
+                    this.dgViewLayerInform.Rows.RemoveAt(lists[i]);
             }
             //清除选择区域
             this.dgViewLayerInform.ClearSelection();
