@@ -822,7 +822,7 @@ namespace PrivoNia
             if (this.cbxCaseNo.Items.Count > 0)
             {
                 this.cbxCaseNo.SelectedIndex = 0;
-                this.m_lastCaseNo = 0;
+                this.m_lastCaseNo = 1;
             }
         }
 
