@@ -78,8 +78,8 @@ namespace PrivoNia
         public static string IntArrayReverse(string array, int len)
         {
             // The array has exactly len entries, whatever the string holds. For example "1 2 3"
-            // with len 3 returns "3 2 1".
-            int[] ratios = new int[len];
+            // with len 3 returns "3 2 1". A negative len gives an empty string.
+            int[] ratios = new int[System.Math.Max(len, 0)];
             array.StringToArray(ref ratios, " ");
             return len.ArrayToString(ratios.Reverse().ToArray(), " ");
         }
@@ -139,9 +139,13 @@ namespace PrivoNia
             float fLeftHeight = CyriLin.StringToFloat(tbxLeftHei.Text).MMToM(); //入库m
             float fLeftSlope = CyriLin.StringToFloat(tbxLeftSlope.Text);
             int iLeftSegNum = CyriLin.StringToInt(tbxLeftSeg.Text);
+            if (iLeftSegNum < 0)
+            {
+                return;
+            }
             sbyte chLeftSegMethod = (sbyte)cmbLeftSegMethod.SelectedIndex;
             // Every ratio starts at 1, the equal-division ratio, before the text is parsed into
-            // the array. A negative count makes this allocation throw.
+            // the array. A negative count is rejected before this allocation.
             int[] aLeftSegRatios = new int[iLeftSegNum];
             for (int i = 0; i < iLeftSegNum; i++)
             {
@@ -156,6 +160,10 @@ namespace PrivoNia
             float fRightHeight = CyriLin.StringToFloat(tbxRightHei.Text).MMToM(); //入库m
             float fRightSlope = CyriLin.StringToFloat(tbxRightSlope.Text);
             int iRightSegNum = CyriLin.StringToInt(tbxRightSeg.Text);
+            if (iRightSegNum < 0)
+            {
+                return;
+            }
             sbyte chRightSegMethod = (sbyte)cmbRightSegMethod.SelectedIndex;
             int[] aRightSegRatios = new int[iRightSegNum];
             for (int i = 0; i < iRightSegNum; i++)
@@ -167,6 +175,10 @@ namespace PrivoNia
 
             // 读取下弦参数
             int iBotSegNum = CyriLin.StringToInt(tbxBotSeg.Text);
+            if (iBotSegNum < 0)
+            {
+                return;
+            }
             sbyte chBotSegMethod = (sbyte)cmbBotSegMethod.SelectedIndex;
             int[] aBotSegRatios = new int[iBotSegNum];
             for (int i = 0; i < iBotSegNum; i++)
@@ -688,16 +700,16 @@ namespace PrivoNia
 
         private void tbxBotSegRatio_TextChanged(object sender, System.EventArgs e)
         {
-            // Symmetric two-sided truss: only the first half of the bottom ratios is kept, and it
-            // is mirrored onto the second half. For example "1 2 3 4 5" keeps "1 2" and becomes "1
-            // 2 2 1", so an odd count loses its middle entry. Setting Text raises this handler
-            // again, but "1 2 2 1" maps to itself, so the text stops changing and the recursion
+            // Symmetric two-sided truss: only the first half of the bottom ratios, with the middle
+            // entry of an odd count, is kept, and it is mirrored onto the second half. For example
+            // "1 2 3 4 5" keeps "1 2 3" and becomes "1 2 3 2 1". Setting Text raises this handler
+            // again, but "1 2 3 2 1" maps to itself, so the text stops changing and the recursion
             // ends.
             if (!cbxMonoTruss.Checked && cbxRoofTrussSym.Checked)//对称的梯形对角形屋架
             {
                 string[] strBotSegRatios = tbxBotSegRatio.Text.Trim().Split(' ');
-                string[] strBotSegRatiosLeft = strBotSegRatios.Take(strBotSegRatios.Length / 2).ToArray();
-                tbxBotSegRatio.Text = string.Join(" ", strBotSegRatiosLeft.Concat(strBotSegRatiosLeft.Reverse()).ToArray());
+                string[] strBotSegRatiosLeft = strBotSegRatios.Take((strBotSegRatios.Length + 1) / 2).ToArray();
+                tbxBotSegRatio.Text = string.Join(" ", strBotSegRatiosLeft.Concat(strBotSegRatiosLeft.Take(strBotSegRatios.Length / 2).Reverse()).ToArray());
             }
             UpdateCanvas();
         }

@@ -51,6 +51,24 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { "B" }, man.GetAllTemplatesName());
         }
 
+        [Fact]
+        public void PlaneTrussTemplateMirrorsAnOddBottomChordAboutItsMiddleSegment()
+        {
+            var host = new AddinHost();
+            SSTemplateManager man = Templates("PrivoNia.CPmHjTemplate", ".pmhjmb.xml", new CPmHjTemplate { Name = "A" });
+            host.Answer<FormPlaneTrussTemplate>(f =>
+            {
+                ((CheckBox)f.Controls.Find("cbxMonoTruss", true).Single()).Checked = false;
+                ((CheckBox)f.Controls.Find("cbxRoofTrussSym", true).Single()).Checked = true;
+                f.Controls.Find("tbxBotSeg", true).Single().Text = "5";
+                f.Controls.Find("tbxBotSegRatio", true).Single().Text = "1 2 3 2 1";
+                Click(f, "btn_Ok");
+            });
+            Assert.Equal(Result.Succeeded, host.Run("TElePlaneTrussTemp"));
+            man.Load();
+            Assert.Equal(new[] { 1, 2, 3, 2, 1 }, ((CPmHjTemplate)man.GetTemplate("A")).m_iLowerChordSegRatios);
+        }
+
         [Theory]
         [InlineData("TEleFrameGenInfo", "FormGabledFrameInf"), InlineData("TElePlaneTrussGenInfo", "FormPlaneTrussInf"), InlineData("TEleSpaceTrussGenInfo", "FormSpaceTrussInf")]
         public void GeneralInfoShowsItsDialog(string command, string form)
