@@ -320,6 +320,10 @@ namespace PrivoNia
             {
                 MessageBox.Show(err.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
+            catch (System.ComponentModel.Win32Exception err)
+            {
+                MessageBox.Show(err.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
         }
 
         private bool ConvertGSToRevit(bool autoRun)

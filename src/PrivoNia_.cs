@@ -143,15 +143,13 @@ namespace PrivoNia
 
             try
             {
-                // Only ArgumentException is caught below. Other Process.Start failures, such as a
-                // missing executable, reach the caller.
                 Process exep = Process.Start(exeName);
                 if (exep != null)
                 {
                     exep.WaitForExit();
                 }
             }
-            catch (ArgumentException e)
+            catch (Exception e)
             {
                 MessageBox.Show(e.Message, "生成GSSAP数据",
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -285,7 +283,7 @@ namespace PrivoNia
                     exep.WaitForExit();
                 }
             }
-            catch (ArgumentException e)
+            catch (Exception e)
             {
                 MessageBox.Show(e.Message, "计算",
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -293,8 +291,7 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// Works like the single-argument overload, but passes arguments to the process. Only
-        /// ArgumentException is caught and shown.
+        /// Works like the single-argument overload, but passes arguments to the process.
         /// </summary>
         private void RunProcess(string sPath, string arguments)
         {
@@ -308,7 +305,7 @@ namespace PrivoNia
                     exep.WaitForExit();
                 }
             }
-            catch (ArgumentException e)
+            catch (Exception e)
             {
                 MessageBox.Show(e.Message, "计算",
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -431,7 +428,7 @@ namespace PrivoNia
                     exep.WaitForExit();
                 }
             }
-            catch (ArgumentException e)
+            catch (Exception e)
             {
                 MessageBox.Show(e.Message, "生成YJK模型",
                             MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -554,7 +551,7 @@ namespace PrivoNia
                     exep.WaitForExit();
                 }
             }
-            catch (ArgumentException e)
+            catch (Exception e)
             {
                 MessageBox.Show(e.Message, "生成审图数据",
                             MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -38,7 +38,7 @@ namespace PrivoNia {
                 if (process != null) {
                     process.WaitForExit();
                 }
-            } catch (ArgumentException e) {
+            } catch (Exception e) {
                 MessageBox.Show(e.Message, "平法配筋", MessageBoxButtons.OK,
                     MessageBoxIcon.Error);
                 return;
