@@ -187,10 +187,10 @@ namespace PrivoNia
                             List<string> sSubdistrictIds = new List<string>();
                             List<string> SubdistrictNames = new List<string>();
                             ReadAllSubdistrict(sProvinceId, sCityIds[j], sCountyIds[k], ref sSubdistrictIds, ref SubdistrictNames);
-                            // Even in mode 0 this loop runs once per subdistrict row. A county
-                            // with no Subdistrict rows yields no entry, and one with several
+                            // Even in mode 0 this loop runs once per subdistrict row, and at least
+                            // once. A county with several subdistrict rows
                             // yields the same id repeatedly, which AddNoRepeatAddress drops.
-                            for( int p = 0; p < sSubdistrictIds.Count; p++ )
+                            for( int p = 0; p < sSubdistrictIds.Count || (m_iSearchType == 0 && p == 0); p++ )
                             {
                                 string sId,sDescription;
 
@@ -241,7 +241,7 @@ namespace PrivoNia
                         List<string> sSubdistrictIds = new List<string>();
                         List<string> SubdistrictNames = new List<string>();
                         ReadAllSubdistrict(sProvinceId, sCityId, sCountyIds[k], ref sSubdistrictIds, ref SubdistrictNames);
-                        for (int p = 0; p < sSubdistrictIds.Count; p++)
+                        for (int p = 0; p < sSubdistrictIds.Count || (m_iSearchType == 0 && p == 0); p++)
                         {
                             string sId, sDescription;
                             if (m_iSearchType == 0)
@@ -282,7 +282,7 @@ namespace PrivoNia
                     List<string> sSubdistrictIds = new List<string>();
                     List<string> SubdistrictNames = new List<string>();
                     ReadAllSubdistrict(sProvinceId, sCityId, sCountyId, ref sSubdistrictIds, ref SubdistrictNames);
-                    for (int p = 0; p < sSubdistrictIds.Count; p++)
+                    for (int p = 0; p < sSubdistrictIds.Count || (m_iSearchType == 0 && p == 0); p++)
                     {
                         string sId, sDescription;
                         if (m_iSearchType == 0)

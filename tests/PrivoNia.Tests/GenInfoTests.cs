@@ -75,6 +75,33 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { "人工波1-TG020", "天然波1-TG020", "29.132" }, new[] { dyn.WaveName[0], dyn.WaveName[1], peak });
         }
 
+        [Fact]
+        public void Quake2016SearchFindsACountyWithoutSubdistricts()
+        {
+            var host = new AddinHost();
+            UseAddinFilesCopy();
+            var said = new List<string>();
+            var found = new List<string>();
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["TorneNoSapInf"] = f => { Click(f, "btnSelectAll"); Click(f, "btnQuake2016"); Click(f, "btnOk"); },
+                ["FormQuake2016"] = q => { Get<TextBox>(q, "tbxSearch").Text = "迁安"; Click(q, "btnSearch"); Click(q, "btnOk"); },
+                ["FormSearchAddressForQuakeDlg"] = s =>
+                {
+                    DataGridView g = Get<DataGridView>(s, "dgvResult");
+                    found.AddRange(g.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                    if (g.Rows.Count == 0) { Click(s, "btnCancel"); return; }
+                    g.Rows[0].Selected = true;
+                    Click(s, "btnOk");
+                },
+            };
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
+            // 迁安市 of the shipped data has no subdistricts: intensity 7 at 0.15g, group 2
+            Assert.Equal(new[] { "河北省唐山市迁安市" }, found);
+            Assert.Equal("2", Stored(host, QuakeSchema)["NEr"]);
+            Assert.Empty(said);
+        }
+
         /// <summary>
         /// The add-in's data the general-information dialogs read (quake database, wave libraries), copied into the
         /// test's working folder, which becomes AddinDir: rows the dialogs insert never reach the shipped database.
