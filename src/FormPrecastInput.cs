@@ -507,7 +507,8 @@ namespace PrivoNia
                     break;
 
                 default:
-                    paramValue = parameter.AsValueString();
+                    paramDoubleValue = PrivoNiaTools.RevitUnitConvert.CovertFromAPI(parameter.DisplayUnitType, paramDoubleValue);
+                    paramValue = paramDoubleValue.ToString();
                     break;
                 }
                 paramValue = CyriLin.String.TrimEndDecimal0(paramValue);

@@ -616,8 +616,8 @@ namespace PrivoNia
 		/// <summary>
 		/// Turns a parameter into the text shown in the grid. Doubles are converted from internal
 		/// units to the display unit and printed with a fixed number of decimals per unit, one for
-		/// millimetres for example, before TrimEndDecimal0. Unlisted units fall back to
-		/// AsValueString. The result is never null: ElementId, None and a null string all give an
+		/// millimetres for example, before TrimEndDecimal0. Unlisted units are converted the same
+		/// way and printed in full. The result is never null: ElementId, None and a null string all give an
 		/// empty string.
 		/// </summary>
 		private string GetFamilyParamValue(Autodesk.Revit.DB.Parameter parameter)
@@ -688,7 +688,8 @@ namespace PrivoNia
 								value = string.Format("{0:0.000}", dValue);
 								break;
 							default:
-								value = parameter.AsValueString();
+								dValue = RevitUnitConvert.CovertFromAPI(eType, dValue);
+								value = dValue.ToString();
 								break;
 						}
 
@@ -2086,7 +2087,7 @@ namespace PrivoNia
 			sParameterString = familySymbolName;
 
 			#region 数字参数
-			int n = 0;
+			int n = sParameterString.Length;
 			for (int i = 0; i < sParameterString.Length; i++)//前缀
 			{
 				if (sParameterString[i] >= '0' && sParameterString[i] <= '9')
@@ -2098,7 +2099,7 @@ namespace PrivoNia
 			sPrefix = sParameterString.Substring(0, n);
 			sParameterString = sParameterString.Substring(n);
 
-			int n1 = sParameterString.Length - 1;
+			int n1 = 0;
 
 			for (int i = sParameterString.Length - 1; i >= 0; i--)//后缀
 			{
