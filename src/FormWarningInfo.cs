@@ -41,19 +41,6 @@ namespace PrivoNia
 			this.m_command = command;
 		}
 
-		~FormWarningInfo()
-		{
-			if (this.m_formParamTable != null)
-			{
-				if (this.m_formParamTable.Visible)
-				{
-					this.m_formParamTable.Visible = false;
-				}
-				this.m_formParamTable.Dispose();
-				this.m_formParamTable = null;
-			}
-		}
-
 		private void FormWarningInfo_Load(object sender, EventArgs e)
 		{
 			// Captures the window size before it is shown, so Shown can move the window without
@@ -121,6 +108,15 @@ namespace PrivoNia
 
 		protected override void Dispose(bool disposing)
 		{
+			if (disposing && this.m_formParamTable != null)
+			{
+				if (this.m_formParamTable.Visible)
+				{
+					this.m_formParamTable.Visible = false;
+				}
+				this.m_formParamTable.Dispose();
+				this.m_formParamTable = null;
+			}
 			if (disposing && this.components != null)
 			{
 				this.components.Dispose();
