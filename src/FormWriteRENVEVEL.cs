@@ -377,9 +377,9 @@ namespace PrivoNia
 
             GsSectData gsSecData = new GsSectData();
             // Branches are tried in order with Contains, and the first match wins, so a name
-            // holding several keys is handled by the earliest one. For example, any name
-            // containing GS-矩形柱 is taken as rectangular here.
-            if (faminame.Contains("GS-矩形柱") || faminame.Contains("GS-矩形框架") || faminame.Contains("正方形")||faminame.Contains("GS-矩形变截面柱")||faminame.Contains("GS-矩形变截面框架"))
+            // holding several keys is handled by the earliest one. Rectangular families with an
+            // inner steel tube are kept out of the rectangular branch here.
+            if ((faminame.Contains("GS-矩形柱") || faminame.Contains("GS-矩形框架") || faminame.Contains("正方形")||faminame.Contains("GS-矩形变截面柱")||faminame.Contains("GS-矩形变截面框架")) && !faminame.Contains("GS-矩形柱内圆钢管柱") && !faminame.Contains("GS-矩形内圆钢管框架"))
             {
                 bool bFindPara=false;
                 gsSecData.fAngle = 0;
@@ -1067,6 +1067,7 @@ namespace PrivoNia
             while (curStdNo <= maxStdLayerNO)
             {
                 iIndex = 0;
+                iLayerNO = 0;
                 foreach (TLayerInform tLayerInform in TGsGlobal.States.m_pLayerInformHead)
                 {
                     if (tLayerInform.m_iStdNo == curStdNo)
@@ -2235,7 +2236,7 @@ namespace PrivoNia
                 for (int i = 1; i < dataGridView2.Rows.Count; i++)
                 {
                     DataGridViewComboBoxCell sheetC = dataGridView2.Rows[i].Cells[1] as DataGridViewComboBoxCell;
-                    if (dataGridView2.Rows[i].Cells[0].Value.ToString() == "腹板厚度B")
+                    if (dataGridView2.Rows[i].Cells[0].Value.ToString() == "截面总宽度B")
                     {
                         m_currentGsSectData.fB = float.Parse(sheetC.Value.ToString());
                     }
@@ -2806,17 +2807,17 @@ namespace PrivoNia
                 }
 
                 this.m_currentArrComboxValue = m_currentGsSectData.fB.ToString();
-                AddDataGridRow(dataGridView2, "截面总宽度B");
+                AddDataGridRow(dataGridView2, "腹板厚度B");
                 this.m_currentArrComboxValue = m_currentGsSectData.fH.ToString();
                 AddDataGridRow(dataGridView2, "截面总高度H");
                 this.m_currentArrComboxValue = m_currentGsSectData.fU.ToString();
-                AddDataGridRow(dataGridView2, "钢骨总高度U");
+                AddDataGridRow(dataGridView2, "钢骨腹板厚U");
                 this.m_currentArrComboxValue = m_currentGsSectData.fT.ToString();
-                AddDataGridRow(dataGridView2, "钢骨翼缘厚T");
+                AddDataGridRow(dataGridView2, "钢骨总高度T");
                 this.m_currentArrComboxValue = m_currentGsSectData.fD.ToString();
-                AddDataGridRow(dataGridView2, "钢骨总高度D");
+                AddDataGridRow(dataGridView2, "钢骨翼缘宽D");
                 this.m_currentArrComboxValue = m_currentGsSectData.fF.ToString();
-                AddDataGridRow(dataGridView2, "钢骨翼缘宽F");
+                AddDataGridRow(dataGridView2, "钢骨翼缘厚F");
                 this.m_currentArrComboxValue = m_currentGsSectData.fU.ToString();
                 AddDataGridRow(dataGridView2, "钢骨腹板厚U1");
                 this.m_currentArrComboxValue = m_currentGsSectData.fT.ToString();

@@ -457,7 +457,7 @@ namespace PrivoNia
                 for (giCount = 1; giCount < dataGridView2.Rows.Count; giCount++)
                 {
                     DataGridViewComboBoxCell dgvComcbx = (DataGridViewComboBoxCell)this.dataGridView2.Rows[giCount].Cells[1];
-                    if (this.dataGridView2.Rows[giCount].Cells[0].Value.ToString() == "腹板厚度B")
+                    if (this.dataGridView2.Rows[giCount].Cells[0].Value.ToString() == "截面总宽度B")
                     {
                         m_currentGsSectData.fB = float.Parse(dgvComcbx.Value.ToString());
                     }

@@ -420,23 +420,23 @@ namespace PrivoNia
                     dataGridView2.Rows.RemoveAt(index);
                 }
                 m_currentArrComboxValue = m_currentGsSectData.fB.ToString();
-                AddDataGridRow(dataGridView2, "截面总宽度B");
+                AddDataGridRow(dataGridView2, "腹板厚度B");
 
                 m_currentArrComboxValue = m_currentGsSectData.fH.ToString();
                 AddDataGridRow(dataGridView2, "截面总高度H");
 
 
                 m_currentArrComboxValue = m_currentGsSectData.fU.ToString();
-                AddDataGridRow(dataGridView2, "钢骨总高度U");
+                AddDataGridRow(dataGridView2, "钢骨腹板厚U");
 
                 m_currentArrComboxValue = m_currentGsSectData.fT.ToString();
-                AddDataGridRow(dataGridView2, "钢骨翼缘厚T");
+                AddDataGridRow(dataGridView2, "钢骨总高度T");
 
                 m_currentArrComboxValue = m_currentGsSectData.fD.ToString();
-                AddDataGridRow(dataGridView2, "钢骨总高度D");
+                AddDataGridRow(dataGridView2, "钢骨翼缘宽D");
 
                 m_currentArrComboxValue = m_currentGsSectData.fF.ToString();
-                AddDataGridRow(dataGridView2, "钢骨翼缘宽F");
+                AddDataGridRow(dataGridView2, "钢骨翼缘厚F");
 
 
                 // fU, fT, fD and fF each fill two rows in this branch. Both rows of a pair start

@@ -107,6 +107,22 @@ namespace PrivoNia.Tests
             Assert.Equal("GS-楼板-150", back.All<Floor>().Single().FloorType.Name);   // the slab's core thickness went out
         }
 
+        // Standard storeys numbered 1, 1, 3 (the storey table takes any number up to the storey count; none is 2): the export runs
+        [Fact]
+        public void GssapOutTakesStandardStoreyNumbersWithAGap()
+        {
+            var host = new AddinHost();
+            var t = new Transaction(host.Doc, "标高"); t.Start();
+            Level.Create(host.Doc, 6000 / 304.8).Name = "标高 3";
+            t.Commit();
+            Export(host);   // the storeys get their numbers, all 1
+            t = new Transaction(host.Doc, "标准层号"); t.Start();
+            host.All<Level>().Single(l => l.Name == "标高 3").LookupParameter("标准层号").Set("3");
+            t.Commit();
+            host.Answer<FormWriteRENVEVEL>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run("TEleGssapOut"));
+        }
+
         // The same export with the engine's mode in the hand-off file while its programs run; the file is left with the path alone
         [Theory]
         [InlineData("TEleCalc")]
