@@ -209,6 +209,8 @@ namespace PrivoNia
                 // Boxes are taken in the active view, so the extent can differ from one view to
                 // another.
                 var b = item.get_BoundingBox(m_Doc.ActiveView);
+                if (b == null)
+                    continue;
                 minPoint = GetMinPoint(minPoint, b.Min);
                 maxPoint = GetMaxPoint(maxPoint, b.Max);
             }
