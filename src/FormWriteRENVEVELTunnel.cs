@@ -31,7 +31,7 @@ namespace PrivoNia
 
             // Square and tapered rectangular families share code 1 with plain rectangles. Only b
             // and h are read for them.
-            if (strFamilyName.Contains("GS-矩形柱") || strFamilyName.Contains("GS-矩形框架") || strFamilyName.Contains("正方形") || strFamilyName.Contains("GS-矩形变截面柱") || strFamilyName.Contains("GS-矩形变截面框架"))
+            if ((strFamilyName.Contains("GS-矩形柱") || strFamilyName.Contains("GS-矩形框架") || strFamilyName.Contains("正方形") || strFamilyName.Contains("GS-矩形变截面柱") || strFamilyName.Contains("GS-矩形变截面框架")) && !strFamilyName.Contains("GS-矩形柱内圆钢管柱"))
             {
                 gsSectData.fAngle = 0;
                 gsSectData.chSectType = 1;
