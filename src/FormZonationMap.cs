@@ -1396,7 +1396,7 @@ namespace PrivoNia
             // row at that level.
             ReadCity("CityForQuakeMotion", m_currentProvinceId, "");
             ReadCounty("CountyForQuakeMotion", m_currentProvinceId, m_currentCityId, "");
-            ReadSubdistrict(m_currentProvinceId, m_currentCityId, m_currentCountyId, m_currentSubdistrictId);
+            ReadSubdistrict(m_currentProvinceId, m_currentCityId, m_currentCountyId, "");
             GetResultByAddress();
         }
 
@@ -1410,7 +1410,7 @@ namespace PrivoNia
             m_currentCity = this.cmbCity.Items[cmbCity.SelectedIndex].ToString();
             m_currentCityId = GetCityId(m_currentProvinceId, m_currentCity, "CityForQuakeMotion");
             ReadCounty("CountyForQuakeMotion", m_currentProvinceId, m_currentCityId, "");
-            ReadSubdistrict(m_currentProvinceId, m_currentCityId, m_currentCountyId, m_currentSubdistrictId);
+            ReadSubdistrict(m_currentProvinceId, m_currentCityId, m_currentCountyId, "");
             GetResultByAddress();
         }
 
@@ -1423,7 +1423,7 @@ namespace PrivoNia
 
             m_currentCounty = cmbCounty.Items[cmbCounty.SelectedIndex].ToString();
             m_currentCountyId = GetCountyId(m_currentProvinceId, m_currentCityId, m_currentCounty, "CountyForQuakeMotion");
-            ReadSubdistrict(m_currentProvinceId, m_currentCityId, m_currentCountyId, m_currentSubdistrictId);
+            ReadSubdistrict(m_currentProvinceId, m_currentCityId, m_currentCountyId, "");
             GetResultByAddress();
         }
 

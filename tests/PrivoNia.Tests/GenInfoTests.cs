@@ -135,6 +135,31 @@ namespace PrivoNia.Tests
         }
 
         [Fact]
+        public void ZonationMapCityChangeTakesTheFirstSubdistrictOfTheNewCounty()
+        {
+            var host = new AddinHost();
+            UseAddinFilesCopy();
+            var said = new List<string>();
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["TorneNoSapInf"] = f => { Click(f, "btnZonationMap"); Click(f, "btnOk"); },
+                ["FormZonationMap"] = z =>
+                {
+                    Get<ComboBox>(z, "cmbCity").SelectedItem = "石家庄市";
+                    Get<ComboBox>(z, "cmbCounty").SelectedItem = "长安区";
+                    Get<ComboBox>(z, "cmbSubdistrict").SelectedItem = "青园街道";
+                    Get<ComboBox>(z, "cmbCity").SelectedItem = "唐山市";
+                    Click(z, "btnOk");
+                },
+            };
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
+            IDictionary<string, string> quake = Stored(host, QuakeSchema);
+            // 唐山市路南区 has only 学院南路街道: 0.20g, 0.40 s, read as intensity 8, group 2
+            Assert.Equal(new[] { "8", "2" }, new[] { quake["NAf"], quake["NEr"] });
+            Assert.Empty(said);
+        }
+
+        [Fact]
         public void ZonationMapInsertsASubdistrictNotInTheDatabaseIntoTheCopyOnly()
         {
             var host = new AddinHost();
