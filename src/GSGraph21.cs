@@ -600,9 +600,9 @@ namespace PrivoNia
                 case 4:
                     // Centre anchor: step back half the length along the text direction, then up
                     // half the height across it. At angle 0 with l 4 and h 2 the corner is x-2,
-                    // y-1.
-                    luX = (this.describepos.x - (((l * ((float)Math.Cos((double)num3))) / 2f))) + (((h * ((float)Math.Sin((double)num3))) / 2f));
-                    luY = (this.describepos.y - (((l * ((float)Math.Sin((double)num3))) / 2f))) - (((h * ((float)Math.Cos((double)num3))) / 2f));
+                    // y+1.
+                    luX = (this.describepos.x - (((l * ((float)Math.Cos((double)num3))) / 2f))) - (((h * ((float)Math.Sin((double)num3))) / 2f));
+                    luY = (this.describepos.y - (((l * ((float)Math.Sin((double)num3))) / 2f))) + (((h * ((float)Math.Cos((double)num3))) / 2f));
                     return;
 
                 case 5:
