@@ -125,7 +125,7 @@ namespace PrivoNia
             SetSteelShowInView(pEle, pView, false); // 将钢筋设置为可用
             float x0, y0, z0, x1, y1, z1;
             // 绘制水平筋标注
-            x0 = 0.5f * thick + proportion + TEleSteelWall.m_fLeftRightLen + 10;
+            x0 = 0.5f * thick + proportion + TEleSteelWall.m_fLeftRightLen + 10 * proportion;
             y0 = -0.5f * height; z0 = by;
             x1 = x0; y1 = 0.5f * height; z1 = z0;
             MarkInter(transform_ele, pEle, x0, y0, z0, x1, y1, z1, x0 + 6 * proportion, y0, z0, x1 + 6 * proportion, y1, z1, null);
@@ -333,7 +333,7 @@ namespace PrivoNia
             if (Math.Abs(rem - 0.001f * interval) < 0.001)
             {
                 z1 = z0 + 0.001f * interval * ((count - 1) + 2);
-                sz = interval.ToString() + "x" + (count - 1).ToString();
+                sz = interval.ToString() + "x" + (count + 1).ToString();
                 MarkInter(transform_ele, pEle, x0, y0, z0, x1, y1, z1, x0, y0 - 6 * proportion, z0, x1, y1 - 6 * proportion, z1, sz);
             }
             else
@@ -497,7 +497,7 @@ namespace PrivoNia
             if (Math.Abs(rem_horn - 0.001f * horn_interval) < 0.001)
             {
                 z1 = z0 + 0.001f * horn_interval * ((count_horn - 1) + 2);
-                rem_txt = horn_interval.ToString() + "x" + (count_horn - 1).ToString();
+                rem_txt = horn_interval.ToString() + "x" + (count_horn + 1).ToString();
                 MarkInter(transform_ele, pEle, x0, y0, z0, x1, y1, z1, x0, y0 - 6 * proportion, z0, x1, y1 - 6 * proportion, z1, rem_txt);
             }
             else

@@ -197,7 +197,7 @@ namespace PrivoNia
             float firstX, firstY, firstZ;
             float secondX, secondY, secondZ;
 
-            firstX = 0.5f * fB + f1 + TEleSteelWall.m_fLeftRightLen + 10f;
+            firstX = 0.5f * fB + f1 + TEleSteelWall.m_fLeftRightLen + 10f * f1;
             firstY = -0.5f * fA;
             firstZ = fZ;
             secondX = firstX;

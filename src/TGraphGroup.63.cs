@@ -185,8 +185,8 @@ namespace PrivoNia
 
             float d1, d2_1, d2_2, d3_1, d3_2, d4;
 
-            // The +10 pushes this mark well past the panel edge.
-            d1 = 0.5f * w + offset + TEleSteelWall.m_fLeftRightLen + 10;
+            // The mark sits ten annotation steps past the panel edge.
+            d1 = 0.5f * w + offset + TEleSteelWall.m_fLeftRightLen + 10 * offset;
             d2_1 = -0.5f * thick;
             d2_2 = m_dMaxY;
             d3_1 = d1; d3_2 = 0.5f * thick;
@@ -594,7 +594,7 @@ namespace PrivoNia
 
                         float d1, d2_1, d2_2, d3_1, d3_2, d4;
 
-                        d1 = 0.5f * w + offset + TEleSteelWall.m_fLeftRightLen + 10;
+                        d1 = 0.5f * w + offset + TEleSteelWall.m_fLeftRightLen + 10 * offset;
                         d2_1 = -0.5f * thick;
                         d2_2 = m_dMaxY;
                         d3_1 = d1; d3_2 = 0.5f * thick;

@@ -201,7 +201,7 @@ namespace PrivoNia
             // The wall's bars are shown in this view before any tags refer to them.
             SetSteelShowInView(pEle, viewSectSingle, false);
 
-            float fMarkX1 = 0.5f * width + fGap + TEleSteelWall.m_fLeftRightLen + 10;
+            float fMarkX1 = 0.5f * width + fGap + TEleSteelWall.m_fLeftRightLen + 10 * fGap;
             float fMarkY1 = -0.5f * thickness;
             float fMarkZ1 = fDevZ;
             float fMarkX2 = fMarkX1;
@@ -656,7 +656,7 @@ namespace PrivoNia
 
             SetSteelShowInView(pEle, viewSectSingle, false);
 
-            float fMarkX1 = 0.5f * width + fGap + TEleSteelWall.m_fLeftRightLen + 10;
+            float fMarkX1 = 0.5f * width + fGap + TEleSteelWall.m_fLeftRightLen + 10 * fGap;
             float fMarkY1 = -0.5f * thickness;
             float fMarkZ1 = fDevZ;
             float fMarkX2 = fMarkX1;

@@ -189,7 +189,7 @@ namespace PrivoNia
 			#region
 			//标记指北针
 
-			float fY = fWallWid * 0.5f + fDisp + TEleSteelWall.m_fLeftRightLen + 10f;
+			float fY = fWallWid * 0.5f + fDisp + TEleSteelWall.m_fLeftRightLen + 10f * fDisp;
 			float fXMin, fXMax, fZ, fYMin, fYMax;
 			fXMin = -0.5f * fWallThk;
 			fXMax = dh;
@@ -632,7 +632,7 @@ namespace PrivoNia
 			#region
 			//标记指北针
 
-			float fY = fWallWid * 0.5f + fDisp + TEleSteelWall.m_fLeftRightLen + 10f;
+			float fY = fWallWid * 0.5f + fDisp + TEleSteelWall.m_fLeftRightLen + 10f * fDisp;
 			float fXMin, fXMax, fZ, fYMin, fYMax;
 			fXMin = -0.5f * fWallThk;
 			fXMax = dh;
