@@ -1033,16 +1033,17 @@ namespace PrivoNia
                     TGsGlobal.WStates.GraphGroup.AssignDwgGraphLayer("暗柱边线");
                     if (TGsGlobal.WStates.ShowParameter.chNonShadow == 1)
                     { //水泥抹灰效果
-                        // Rotates the vertex order so the first three points read old 2, old 0,
-                        // old 1, and draws only those three. The old fourth point is dropped.
+                        // Rotates the vertex order so the points read old 3, old 0, old 1, old 2,
+                        // and draws only the first three.
+                        float fLastX = pAColVertex[3].x, fLastY = pAColVertex[3].y;
                         pAColVertex[3].x = pAColVertex[2].x;
                         pAColVertex[3].y = pAColVertex[2].y;
                         pAColVertex[2].x = pAColVertex[1].x;
                         pAColVertex[2].y = pAColVertex[1].y;
                         pAColVertex[1].x = pAColVertex[0].x;
                         pAColVertex[1].y = pAColVertex[0].y;
-                        pAColVertex[0].x = pAColVertex[3].x;
-                        pAColVertex[0].y = pAColVertex[3].y;
+                        pAColVertex[0].x = fLastX;
+                        pAColVertex[0].y = fLastY;
                         // Draws three points, which gives two edges of the zone.
                         TGsGlobal.WStates.DrawWindow.CanvasWin.DrawAPolyline(pAColVertex, 3, 256);
                     }
