@@ -54,7 +54,7 @@ namespace PrivoNia
 
             foreach (FamilySymbol symbol in orderAmilySymbols.ToList<FamilySymbol>())
             {
-                var sFamilyName = symbol.Family.Name;
+                var sFamilyName = this.GetParameterNameFromFamilyName(symbol.Family.Name);
                 int nIndex = Find(sFamilyName, symbol.Name);
                 if (nIndex < 0)
                 {
@@ -90,7 +90,7 @@ namespace PrivoNia
                 return false;
             ParameterData data = new ParameterData();
             data.Id = m_datas.Count + 1;
-            data.Name = form.m_retFamilyName;
+            data.Name = this.GetParameterNameFromFamilyName(form.m_retFamilyName);
             data.Value = form.m_retFamilySymbolName;
             data.LightDisplay = false;
             m_datas.Add(data);
