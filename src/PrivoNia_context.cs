@@ -918,15 +918,14 @@ namespace PrivoNia
             if (heigh < 0)
             {
                 // Reading rounds to three decimals by scaling to thousandths, nudging by 0.001
-                // away from zero, truncating to Int16 and scaling back. For example, 3.2999999
+                // away from zero, truncating to Int32 and scaling back. For example, 3.2999999
                 // becomes 3299.9999, then 3300.0009, then 3300, then 3.3. The nudge keeps float
-                // error from dropping a thousandth. Only values within about ±32.767 fit in Int16
-                // after scaling.
-                heigh = (Int16)(heigh * 1000 - 0.001F) * 0.001F;
+                // error from dropping a thousandth.
+                heigh = (Int32)(heigh * 1000 - 0.001F) * 0.001F;
             }
             else
             {
-                heigh = (Int16)(heigh * 1000 + 0.001F) * 0.001F;
+                heigh = (Int32)(heigh * 1000 + 0.001F) * 0.001F;
             }
 
             return true;
