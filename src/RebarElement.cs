@@ -309,6 +309,8 @@ namespace PrivoNia
         public static CFemDeltT GetLoadFromTableString(sbyte coord, Int16 caseNo, string sData)
         {
             CFemDeltT res = new CFemDeltT();
+            res.m_oCaseNo = caseNo;
+            res.m_chCoord = coord;
             // Drops the first character, the "T" prefix, and parses the rest. An empty sData
             // throws at Substring.
             sData = sData.ToUpper().Substring(1);
@@ -439,6 +441,8 @@ namespace PrivoNia
         public static CFemGradT GetLoadFromTableString(sbyte coord, Int16 caseNo, string sData)
         {
             CFemGradT res = new CFemGradT();
+            res.m_oCaseNo = caseNo;
+            res.m_chCoord = coord;
             // Skips three characters of prefix before the number. Input shorter than three
             // characters throws.
             sData = sData.ToUpper().Substring(3);
@@ -619,9 +623,8 @@ namespace PrivoNia
             sbyte chStyle = 24;
             int i;
             cGSLoad[0].cGSLoadIOParam.Broken.fP = m_fP;
-            // The count sent is the full list size even when more than 30 points were truncated
-            // from the arrays.
-            cGSLoad[0].cGSLoadIOParam.Broken.oRelativeNum = (short)m_pOffsets.Count;
+            // The count sent is capped at 30, matching the points copied into the arrays.
+            cGSLoad[0].cGSLoadIOParam.Broken.oRelativeNum = (short)Math.Min(m_pOffsets.Count, 30);
             i = 0;
             foreach (var pCoord in m_pOffsets)
             {
@@ -798,6 +801,8 @@ namespace PrivoNia
         {
             CFemBroken res = new CFemBroken();
             res.m_pOffsets.Clear();
+            res.m_oCaseNo = caseNo;
+            res.m_chCoord = coord;
             string xZStr, yZStr;
             if (!bIsColumn)
             {
