@@ -656,13 +656,7 @@ namespace PrivoNia
             // No ordering is needed here, unlike Load, because the files are only deleted.
             List<System.IO.FileInfo> lstFiles = (from System.IO.FileInfo FileInfo in files
                                                  select FileInfo).ToList();
-            for (int i = 0; i < lstFiles.Count; i++)
-            {
-                // Every file with the postfix is deleted before any is written. A template removed
-                // from m_templates therefore loses its file, and a failure in the write loop
-                // leaves the folder missing the rest.
-                System.IO.File.Delete(lstFiles[i].FullName);
-            }
+            HashSet<string> written = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (SSTemplate tmp in m_templates)
             {
                 // The file name comes straight from Name, so two templates with the same Name
@@ -671,8 +665,18 @@ namespace PrivoNia
                 string fullname = m_templateDir + @"\" + tmp.Name + m_templateFilePostfix;
                 GsConfig cfg = new GsConfig();
                 cfg.Initialize(fullname);
+                cfg.NewConfig();                            // 不沿用旧文件的内容
                 tmp.WriteXml(cfg);
                 cfg.Write();
+                written.Add(System.IO.Path.GetFullPath(fullname));
+            }
+            for (int i = 0; i < lstFiles.Count; i++)
+            {
+                // Old files with the postfix are deleted only after all templates are written,
+                // keeping those just written. A template removed from m_templates therefore
+                // loses its file.
+                if (!written.Contains(lstFiles[i].FullName))
+                    System.IO.File.Delete(lstFiles[i].FullName);
             }
         }
     }
