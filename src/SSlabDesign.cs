@@ -24,11 +24,9 @@ namespace PrivoNia
         public float m_fQuasiLive = -1;                                        // 活载准永久值系数 , 同总体信息-1 或范围[0.0-1.0]
         public float m_fSsaft = -1;                                            // 重要性系数 自动判断-1 或范围[0.0-2.0]
         /// <summary>
-        /// This field has no initializer, so a new instance starts at 0, not the -1 "same as
-        /// global" value. It is also the only field in the editable list that is absent from
-        /// _Clone.
+        /// A new instance starts at the -1 "same as global" value.
         /// </summary>
-        public float m_fMu; // 弹性地基弹簧系数（膜板与厚板单元使用） >=0  取"同总体信息"或者 >=0 , 缺省=1E-6 ; 当设为0 时, 是软刚性板
+        public float m_fMu = -1; // 弹性地基弹簧系数（膜板与厚板单元使用） >=0  取"同总体信息"或者 >=0 , 缺省=1E-6 ; 当设为0 时, 是软刚性板
         public short m_oConstructOrder = -1;                                   // 施工顺序号 正整数 , -1 自动判断
         public sbyte m_chElasticComp = 1;                                      // 双向板计算方法  ,弹性算法1 塑性算法2
         public float m_fEdgeBottomRatio = -1;                                  // 支座与跨中弯矩比 1.8以下(砼) 变为2.0 (混砖)-1, 1.8(砼) 或 2.0(混砖)
@@ -291,9 +289,7 @@ namespace PrivoNia
         // 克隆函数
         public override object _Clone()
         {
-            // Only the general slab fields are copied. The material, masonry and spring fields
-            // (concrete class, steel, cover, densities, expansion, grade, net section, brick
-            // fields, m_fMu) take the class defaults in the copy.
+            // The general, material, masonry and spring fields are all copied.
             SSlabDesign res = new SSlabDesign
             {
                 m_chDesignType = m_chDesignType,
@@ -310,6 +306,21 @@ namespace PrivoNia
                 m_chDetailQuake = m_chDetailQuake,
                 m_chElasticComp = m_chElasticComp,
                 m_fEdgeBottomRatio = m_fEdgeBottomRatio,
+                m_fMu = m_fMu,
+                m_chConcreteClass = m_chConcreteClass,
+                m_fMainSteel = m_fMainSteel,
+                m_fHoopSteel = m_fHoopSteel,
+                m_fProtectThick = m_fProtectThick,
+                m_fConcreteRou = m_fConcreteRou,
+                m_fConcreteThermalDilatation = m_fConcreteThermalDilatation,
+                m_szMark = m_szMark,
+                m_fNetSectionScale = m_fNetSectionScale,
+                m_fSteelRou = m_fSteelRou,
+                m_fSteelThermalDilatation = m_fSteelThermalDilatation,
+                m_chBrickType = m_chBrickType,
+                m_fBrickClass = m_fBrickClass,
+                m_fMortarClass = m_fMortarClass,
+                m_fHollowRat = m_fHollowRat,
                 
             };
             return res;
