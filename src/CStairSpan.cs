@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Globalization;
 using System.Xml.Serialization;
 
 namespace PrivoNia
@@ -131,23 +132,23 @@ namespace PrivoNia
             // Line layout: name; thickness, width, height; start, end, landing level; count;
             // density, expansion; class, main steel, hoop steel, cover; dead and live load.
             streamWriter.WriteLine(string.Format("{0}", m_sName));
-            streamWriter.WriteLine(string.Format("{0:F3},{1:F3},{2:F3}", (m_fStairSlabThick), (m_fStairSlabWidth), (m_fHeight)));
-            streamWriter.WriteLine(string.Format("{0:F3},{1:F3},{2:F3}", m_fStartPos, m_fEndPos, m_fStartH));
+            streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F3},{1:F3},{2:F3}", (m_fStairSlabThick), (m_fStairSlabWidth), (m_fHeight)));
+            streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F3},{1:F3},{2:F3}", m_fStartPos, m_fEndPos, m_fStartH));
 
             streamWriter.WriteLine(string.Format("{0:D}", 6));
-            streamWriter.WriteLine(string.Format("{0:F3},{1:0.##########}", (m_fConcreteRou), (m_fConcreteThermalDilatation)));
+            streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F3},{1:0.##########}", (m_fConcreteRou), (m_fConcreteThermalDilatation)));
 
             sbyte chConcreteClass = m_chConcreteClass;
             // -1 is written unchanged. Any other negative class is written as its absolute value,
             // so -3 is saved as 3 and reads back as positive.
             if ((chConcreteClass < 0) && (chConcreteClass != -1))
                 chConcreteClass = (sbyte)(Math.Abs(chConcreteClass));
-            streamWriter.WriteLine(string.Format("{0:D},{1:F1},{2:F1},{3:F3}", chConcreteClass, 
+            streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:D},{1:F1},{2:F1},{3:F3}", chConcreteClass, 
                                                                                (m_fMainSteel), 
                                                                                (m_fHoopSteel),
                                                                                (m_fProtectThick)));
 
-            streamWriter.WriteLine(string.Format("{0:F3},{1:F3}", (m_fStairDeadLoad), (m_fStairLiveLoad)));
+            streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F3},{1:F3}", (m_fStairDeadLoad), (m_fStairLiveLoad)));
             return true;
         }
 

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using PrivoNiaTools;
 using System.IO;
+using System.Globalization;
 namespace PrivoNia
 {
     public class SStairInfo : ICloneable
@@ -115,7 +116,7 @@ namespace PrivoNia
 
 			for(int i=0;i< m_stairRoomCornerPts.Count; i++)
 			{
-				streamWriter.WriteLine(string.Format("{0:F3},{1:F3},{2:F3}", 
+				streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F3},{1:F3},{2:F3}", 
 					m_stairRoomCornerPts[i].x, m_stairRoomCornerPts[i].y, m_stairRoomCornerPts[i].z));
 			}
 
@@ -123,12 +124,12 @@ namespace PrivoNia
 
             streamWriter.WriteLine(string.Format("{0:D}", m_iStartNo));
 			
-			streamWriter.WriteLine(string.Format("{0:F3},{1:F3},{2:F3},{3:F3}",
+			streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F3},{1:F3},{2:F3},{3:F3}",
 				m_fPlainSlabThick,m_fPlainDeadLoad,m_fPlainLiveLoad,m_fLayerHeigh));
 			streamWriter.WriteLine(string.Format("{0:D}", m_bAutoStairBeam ? 1 : 0));
-            streamWriter.WriteLine(string.Format("{0:F3},{1:F3}", ((CRectSect)m_sectStairBeam).m_fB, ((CRectSect)m_sectStairBeam).m_fH));
+            streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F3},{1:F3}", ((CRectSect)m_sectStairBeam).m_fB, ((CRectSect)m_sectStairBeam).m_fH));
 			streamWriter.WriteLine(string.Format("{0:D}", m_bAutoStairCol ? 1 : 0));
-            streamWriter.WriteLine(string.Format("{0:F3},{1:F3}", ((CRectSect)m_sectStairCol).m_fB, ((CRectSect)m_sectStairCol).m_fH));
+            streamWriter.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0:F3},{1:F3}", ((CRectSect)m_sectStairCol).m_fB, ((CRectSect)m_sectStairCol).m_fH));
 
             m_gsStair.Write(streamWriter);
 			
