@@ -222,6 +222,21 @@ namespace PrivoNia
             cDes.m_chDefence = this.m_chDefence;
             cDes.m_chDetailQuake = this.m_chDetailQuake;
             cDes.m_fVertAv = this.m_fVertAv;
+            cDes.m_fMu = this.m_fMu;
+            cDes.m_chConcreteClass = this.m_chConcreteClass;
+            cDes.m_fMainSteel = this.m_fMainSteel;
+            cDes.m_fHoopSteel = this.m_fHoopSteel;
+            cDes.m_fProtectThick = this.m_fProtectThick;
+            cDes.m_fConcreteRou = this.m_fConcreteRou;
+            cDes.m_fConcreteThermalDilatation = this.m_fConcreteThermalDilatation;
+            cDes.m_szMark = this.m_szMark;
+            cDes.m_fNetSectionScale = this.m_fNetSectionScale;
+            cDes.m_fSteelRou = this.m_fSteelRou;
+            cDes.m_fSteelThermalDilatation = this.m_fSteelThermalDilatation;
+            cDes.m_chBrickType = this.m_chBrickType;
+            cDes.m_fBrickClass = this.m_fBrickClass;
+            cDes.m_fMortarClass = this.m_fMortarClass;
+            cDes.m_fHollowRat = this.m_fHollowRat;
             cDes.m_cGsConnect1 = (SGsConnect)this.m_cGsConnect1.Clone();
             cDes.m_cGsConnect2 = (SGsConnect)this.m_cGsConnect2.Clone();
             return cDes;
@@ -458,13 +473,13 @@ namespace PrivoNia
             m_propertys.Add(new CStringProperty(m_propertys, this,"rL", false, true, null, 0,
                                                             "活荷载分项系数", "分项系数范围[1,2]",
                 new CDropDownListConverter(new string[] { "同总体信息", "1.4", "1.5" }),
-                null, new MaxMinFloatListPropertyValueChecker<float>(new string[] { "同总体信息", "1.4", "1.5" }, new float[] { -1.0f, 1.4f },
+                null, new MaxMinFloatListPropertyValueChecker<float>(new string[] { "同总体信息", "1.4", "1.5" }, new float[] { -1.0f, 1.4f, 1.5f },
                 null, "分项系数在[1,2]之间", 1.0, true, 2.0, true)));
 
             m_propertys.Add(new CStringProperty(m_propertys, this,"QuasiLive", false, true, null, 0,
                                 "活载准永久值系数", "准永久值系数范围[0,1]",
                 new CDropDownListConverter(new string[] { "同总体信息", "0.5" }),
-                null, new MaxMinFloatListPropertyValueChecker<float>(new string[] { "同总体信息", "0.5" }, new float[] { -1.0f, 1.4f },
+                null, new MaxMinFloatListPropertyValueChecker<float>(new string[] { "同总体信息", "0.5" }, new float[] { -1.0f, 0.5f },
                 null, "准永久值系数系数在[0,1]之间", 0.0, true, 1.0, true)));
 
             m_propertys.Add(new CStringProperty(m_propertys, this,"Ssaft", false, true, null, 0,
@@ -484,8 +499,8 @@ namespace PrivoNia
             m_propertys.Add(new CStringProperty(m_propertys, this,"Mu", false, true, null, 0,
                                                             "弹簧系数", "弹簧系数范围[0,9000000]",
                                                             new CDropDownListConverter(new string[] { "同总体信息", "0" }),
-                                                            null, new MaxMinFloatListPropertyValueChecker<float>(new string[] { "同总体信息", "0" }, new float[] { -1.0f, 1.4f },
-                                                            null, "弹簧系数在[0,9000000]之间", 0.0, true, 1.0, true)));
+                                                            null, new MaxMinFloatListPropertyValueChecker<float>(new string[] { "同总体信息", "0" }, new float[] { -1.0f, 0.0f },
+                                                            null, "弹簧系数在[0,9000000]之间", 0.0, true, 9000000.0, true)));
 
             m_propertys.Add(new CStringProperty(m_propertys, this,"ConstructOrder", false, true, null, 0,
                                                             "施工顺序号", "施工顺序号>=1",
