@@ -122,7 +122,7 @@ namespace PrivoNia
             }
             else if (flag == 3)     //上右图
             {
-                if (xx1 < -len + l)
+                if (xx1 < -l + len)
                     return 1;
                 return 2;
             }
@@ -146,7 +146,7 @@ namespace PrivoNia
             }
             else if (flag == 7)
             {
-                if (xx1 < -len + l)
+                if (xx1 < -l + len)
                     return 1;
                 return 2;
             }
