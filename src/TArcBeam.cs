@@ -865,6 +865,10 @@ namespace PrivoNia
 
 			double fAngle1 = TGsGlobal.dToHudu(m_fAngle1);
 			double fAngle2 = TGsGlobal.dToHudu(m_fAngle2);
+			if (fAngle2 < fAngle1)
+			{
+				fAngle2 += 2.0 * Math.PI;
+			}
 
 			
 			//按数据存即可
