@@ -69,7 +69,7 @@ namespace PrivoNia
             if (param != null)
             {
                 Level topLeve = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(param.AsElementId()) as Level;
-                zz = topLeve.Elevation;
+                if (topLeve != null) zz = topLeve.Elevation;
                 m_pTopLevel = topLeve;
             }
             double zzb = 0;
@@ -883,6 +883,7 @@ namespace PrivoNia
             XYZ center1 = new XYZ(dbCenterX, dbCenterY, dbZ);
             dbAng1 = TGsGlobal.dToHudu(m_fAngle1);
             dbAng2 = TGsGlobal.dToHudu(m_fAngle2);
+            if (dbAng2 < dbAng1) dbAng2 += 2.0 * Math.PI;
             Autodesk.Revit.DB.Arc pArc = Autodesk.Revit.DB.Arc.Create(center1, dbRadius, dbAng1, dbAng2, xvec, zvec);
             profile.Append(pArc);
         }

@@ -258,6 +258,24 @@ namespace PrivoNia.Tests
             Assert.Equal("框架柱", col.LookupParameter("柱设计类型").AsString()); // the shown column takes the edit at once
         }
 
+        /// <summary>In a 3D view 计算属性 reads every wall, an arc wall of unconnected height (no top level) too.</summary>
+        [Fact]
+        public void PropertyIn3DReadsAnArcWallOfUnconnectedHeight()
+        {
+            var host = Model(out Wall wall, out _, out _, out _);
+            Wall arc;
+            using (var t = new Transaction(host.Doc, "arc"))
+            {
+                t.Start();
+                arc = Wall.Create(host.Doc, Arc.Create(Mm(0, 0), 12000 / 304.8, 0, Math.PI / 4, XYZ.BasisX, XYZ.BasisY), wall.WallType.Id, wall.LevelId, 3000 / 304.8, 0, false, true);
+                t.Commit();
+            }
+            host.Doc.ActiveView = host.All<View3D>().Single();
+            var said = Said(host);
+            Assert.NotEqual(Result.Failed, host.Run("TEleProperty", arc.Id));
+            Assert.Empty(said);
+        }
+
         /// <summary>A beam crossing 100 beyond the wall's end (within wall thickness plus half the beam) stretches the wall to its axis.</summary>
         [Fact]
         public void BeamModWallLenStretchesTheWallToTheCrossingBeam()
