@@ -93,9 +93,10 @@ namespace PrivoNia
 		/// </summary>
         public bool ReadHole(BinaryReader stream)
         {
-            // HoleHead must already exist before a nonzero count is read, since holes are appended
-            // to it and the list is not created here.
+            // Holes are appended to HoleHead; the list is created here if it does not exist yet.
             short nNum = stream.ReadInt16();
+            if (HoleHead == null && nNum > 0)
+                HoleHead = new TLinkedList<TWallHole>();
             for (short i = 0; i < nNum; i++)
             {
                 TWallHole pHole = new TWallHole();
