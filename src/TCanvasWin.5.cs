@@ -236,8 +236,8 @@ namespace PrivoNia
                 // The waist line is offset from the first line by (MINH + fsize) * proportion
                 // along the direction fangle - 90 degrees. This is perpendicular to the text
                 // direction. When fangle is 0 it moves straight down in y by that amount.
-                xx = strpos.x - (MINH + fsize) * proportion * (float)Math.Cos((fangle - 90) * 3.1415926f / 180);
-                yy = strpos.y - (MINH + fsize) * proportion * (float)Math.Sin((fangle - 90) * 3.1415926f / 180);
+                xx = strpos.x + (MINH + fsize) * proportion * (float)Math.Cos((fangle - 90) * 3.1415926f / 180);
+                yy = strpos.y + (MINH + fsize) * proportion * (float)Math.Sin((fangle - 90) * 3.1415926f / 180);
                 m_oShowNo2 += 50;
 
                 if ( flag == 1 )
