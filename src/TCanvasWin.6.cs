@@ -248,10 +248,10 @@ namespace PrivoNia
             Single height1, height2;
             TGsGlobal.WStates.GraphGroup.GetColWallFromAndToHeigh(TGsGlobal.WStates.DrawWindow.stdlayer, out height1, out height2);
             // The storey height range is formatted to three decimals, such as "0.000~3.600". The
-            // filter keeps only rows whose elevation string compares greater than this value.
+            // filter keeps only rows whose elevation string equals this value.
             String str = String.Format("{0:F3}~{1:F3}", height1, height2);
 
-            ScheduleFilter filter = new ScheduleFilter(fieldHeight.FieldId, ScheduleFilterType.GreaterThan, str);
+            ScheduleFilter filter = new ScheduleFilter(fieldHeight.FieldId, ScheduleFilterType.Equal, str);
             viewSchedule.Definition.AddFilter(filter);
 
             return viewSchedule;
@@ -387,7 +387,7 @@ namespace PrivoNia
 
             //楼层范围
             TGsGlobal.WStates.GraphGroup.GetJianLayerRange(TGsGlobal.WStates.DrawWindow.stdlayer, ref str, false);
-            ScheduleFilter filter = new ScheduleFilter(fieldLevel.FieldId, ScheduleFilterType.GreaterThan, str);
+            ScheduleFilter filter = new ScheduleFilter(fieldLevel.FieldId, ScheduleFilterType.Equal, str);
             viewSchedule.Definition.AddFilter(filter);
 
             return viewSchedule;

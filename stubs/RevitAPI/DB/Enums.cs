@@ -60,7 +60,7 @@ namespace Autodesk.Revit.DB
     public enum MaterialFunctionAssignment { Structure = 1 }
     public enum PlanViewPlane { CutPlane, BottomClipPlane, ViewDepthPlane, TopClipPlane }
     public enum ScheduleFieldDisplayType { Standard, Totals }
-    public enum ScheduleFilterType { NotEqual = 1, GreaterThan, BeginsWith, NotBeginsWith }
+    public enum ScheduleFilterType { Equal, NotEqual, GreaterThan, BeginsWith, NotBeginsWith }
     public enum ScheduleHorizontalAlignment { Left, Center, Right }
     public enum ScheduleSortOrder { Ascending }
     public enum SectionType { Header = 0, Body = 1 }

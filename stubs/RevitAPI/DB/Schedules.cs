@@ -77,6 +77,7 @@ namespace Autodesk.Revit.DB
             bool num = double.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out double a) & double.TryParse(m_value, NumberStyles.Float, CultureInfo.InvariantCulture, out double b);
             switch (FilterType)
             {
+                case ScheduleFilterType.Equal: return num ? a == b : s == m_value;
                 case ScheduleFilterType.NotEqual: return s != m_value;
                 case ScheduleFilterType.GreaterThan: return num ? a > b : string.CompareOrdinal(s, m_value) > 0;
                 case ScheduleFilterType.BeginsWith: return s.StartsWith(m_value, StringComparison.Ordinal);
