@@ -33,7 +33,7 @@ namespace PrivoNia
                         {
                             ViewPlan viewPlan = viewPlanView as ViewPlan;
 
-                            if (existingSchedule.Id != viewPlan.Id)
+                            if (existingSchedule.Id != viewPlan.Id && !viewPlan.IsTemplate)
                             {
                                 String stateName = TGsGlobal.States.m_ptransAction.GetName();
                                 TGsGlobal.States.m_ptransAction.Commit();
@@ -116,7 +116,7 @@ namespace PrivoNia
                         {
                             ViewPlan viewPlan = viewPlanView as ViewPlan;
 
-                            if (existingSchedule.Id != viewPlan.Id)
+                            if (existingSchedule.Id != viewPlan.Id && !viewPlan.IsTemplate)
                             {
                                 String stateName = TGsGlobal.States.m_ptransAction.GetName();
                                 TGsGlobal.States.m_ptransAction.Commit();
@@ -233,7 +233,7 @@ namespace PrivoNia
                         {
                             ViewPlan viewPlan = viewPlanView as ViewPlan;
 
-                            if (existingSchedule.Id != viewPlan.Id)
+                            if (existingSchedule.Id != viewPlan.Id && !viewPlan.IsTemplate)
                             {
                                 String stateName = TGsGlobal.States.m_ptransAction.GetName();
                                 TGsGlobal.States.m_ptransAction.Commit();
@@ -312,7 +312,7 @@ namespace PrivoNia
                         {
                             ViewPlan viewPlan = viewPlanView as ViewPlan;
 
-                            if (existingSchedule.Id != viewPlan.Id)
+                            if (existingSchedule.Id != viewPlan.Id && !viewPlan.IsTemplate)
                             {
                                 String stateName = TGsGlobal.States.m_ptransAction.GetName();
                                 TGsGlobal.States.m_ptransAction.Commit();
@@ -429,7 +429,7 @@ namespace PrivoNia
                         {
                             ViewPlan viewPlan = viewPlanView as ViewPlan;
 
-                            if (existingSchedule.Id != viewPlan.Id)
+                            if (existingSchedule.Id != viewPlan.Id && !viewPlan.IsTemplate)
                             {
                                 // The active view cannot be changed while a transaction is open.
                                 // The running transaction is committed under its current name, the
@@ -534,7 +534,7 @@ namespace PrivoNia
                         {
                             ViewPlan viewPlan = viewPlanView as ViewPlan;
 
-                            if (existingSchedule.Id != viewPlan.Id)
+                            if (existingSchedule.Id != viewPlan.Id && !viewPlan.IsTemplate)
                             {
                                 String stateName = TGsGlobal.States.m_ptransAction.GetName();
                                 TGsGlobal.States.m_ptransAction.Commit();
