@@ -26,9 +26,9 @@ namespace PrivoNia
             UserToDevice(x2, y2, out xx2, out yy2);
 
             float zz1, zz2;
-            // The two Z values go through the same X/Y conversion as a pair, so they get the same
-            // scale and offset as the coordinates.
-            UserToDevice(z1, z2, out zz1, out zz2);
+            // Heights take only the scale; the plan offsets, rotation and mirror act on x and y.
+            zz1 = z1 * scaler;
+            zz2 = z2 * scaler;
 
             double wxx1, wyy1, wzz1, wxx2, wyy2, wzz2;
             wxx1 = Utils.mmToFeet(xx1);

@@ -493,9 +493,7 @@ namespace PrivoNia
             zz = z + (fsize + LINEOFF) * proportion;
 
             float xxx, yyy, zzz;
-            // The first conversion turns z into a device value by passing it in as the x
-            // coordinate. Its y output is then overwritten by the second call.
-            UserToDevice(zz, 0, out zzz, out yyy);
+            zzz = zz * scaler;
             UserToDevice(xx, yy, out xxx, out yyy);
             double x3d = xxx.mmToFeet();
             double y3d = yyy.mmToFeet();

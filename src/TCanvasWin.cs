@@ -458,7 +458,8 @@ namespace PrivoNia
             float xx1, yy1, zz1, xx2, yy2, zz2;
             UserToDevice(x1, y1, out xx1, out yy1);
             UserToDevice(x2, y2, out xx2, out yy2);
-            UserToDevice(z1, z2, out zz1, out zz2);
+            zz1 = z1 * scaler;
+            zz2 = z2 * scaler;
 
             double dx1 = Utils.mmToFeet(xx1);
             double dy1 = Utils.mmToFeet(yy1);
@@ -731,7 +732,10 @@ namespace PrivoNia
             // 箭头样式 = 箭头_斜
             string sArrowHeadFamilyName = "GS_ArrowHead_" + arrowheadLen.ToString() + "mm";
             ElementType gArrowHeadType = GetGsArrowHeadType(sArrowHeadFamilyName);
-            gsDimensionType.get_Parameter(BuiltInParameter.TICK_MARK).Set(gArrowHeadType.Id);
+            if (gArrowHeadType != null)
+            {
+                gsDimensionType.get_Parameter(BuiltInParameter.TICK_MARK).Set(gArrowHeadType.Id);
+            }
 
             //箭头大小_用于尺寸标注
             gsDimensionType.get_Parameter(BuiltInParameter.TEXT_TAB_SIZE).Set(arrowheadWidth);
@@ -752,7 +756,7 @@ namespace PrivoNia
             gsDimensionType.get_Parameter(BuiltInParameter.VIEW_SHAPE_TYPE).Set("无");
 
             // 子类别
-            gsDimensionType.get_Parameter(BuiltInParameter.CHAMFER_ANGLE).Set("无");
+            gsDimensionType.get_Parameter(BuiltInParameter.CHAMFER_ANGLE)?.Set("无");
 
             // 显示记录线
             gsDimensionType.get_Parameter(BuiltInParameter.DIM_NOTE_LINE_STYLE).Set("实线");
@@ -774,11 +778,11 @@ namespace PrivoNia
             n2.Set(lColor);
 
             // 文字字体（注释）
-            var n3 = gsDimensionType.get_Parameter(BuiltInParameter.COLUMN_AUTOMATIC_HEIGHT_ABOVE_TOP_LEVEL);
+            var n3 = gsDimensionType.get_Parameter(BuiltInParameter.TEXT_FONT);
             n3.Set(fontName);
 
             //文字大小
-            var n4 = gsDimensionType.get_Parameter(BuiltInParameter.REBAR_COVER_STATE_DECISION_METHOD);
+            var n4 = gsDimensionType.get_Parameter(BuiltInParameter.TEXT_SIZE);
             double value2 = fontSize;
             n4.Set(value2);
 
@@ -833,7 +837,7 @@ namespace PrivoNia
             n18.Set("EQ");
             // 拆断
             var n19 = gsDimensionType.get_Parameter(BuiltInParameter.SYSTEM_PANEL_AREA);
-            n19.Set("记号和线");
+            n19?.Set("记号和线");
 
             // 记事线符号
             var n1233 = gsDimensionType.get_Parameter(BuiltInParameter.DIM_LEADER_SYMBOL);
