@@ -83,11 +83,11 @@ namespace PrivoNia
             sbyte slen = 0;
             byte[] data;
             data = System.Text.Encoding.Default.GetBytes(str);
-            slen = (sbyte)data.Length;
+            slen = (sbyte)System.Math.Min(data.Length, (int)sbyte.MaxValue);
             stream.Write(slen);
             // An empty string writes only the length byte, and Read then keeps the previous str.
             if (slen > 0) 
-                stream.Write(data);
+                stream.Write(data, 0, slen);
         }
         public override bool Read(BinaryReader stream)
         {
