@@ -351,10 +351,10 @@ namespace PrivoNia
             if ((object)pView != null)
             {
                 Autodesk.Revit.DB.FamilySymbol m_FamilySymbol;
-                // Angles within 0.01 of 90 or 180 use the 90 symbol unrotated. Any other angle
+                // Angles within 0.01 of 90 or 270 use the 90 symbol unrotated. Any other angle
                 // uses the 0 symbol and is rotated below; for example 30 becomes the 0 symbol
-                // rotated by 30 degrees, and 270 becomes the 0 symbol rotated by 270.
-                if (Math.Abs(angle - 90) <= 0.01 || Math.Abs(angle - 180) <= 0.01)
+                // rotated by 30 degrees, and 180 becomes the 0 symbol rotated by 180.
+                if (Math.Abs(angle - 90) <= 0.01 || Math.Abs(angle - 270) <= 0.01)
                 {
                     m_FamilySymbol = TGsGlobal.WStates.pGraphFamily.BeamConForcefamilySymbol90;
                 }
@@ -407,7 +407,7 @@ namespace PrivoNia
                 TGsGlobal.States.GraphGroup.ModEleProperty(m_familyinstance, "钢筋", str, "");
 
                 // Only the 0 symbol is rotated, and only for an angle of more than 0.01; the 90
-                // symbol is already laid out for 90 and 180.
+                // symbol is already laid out for 90 and 270.
                 if (m_FamilySymbol.Id == TGsGlobal.WStates.pGraphFamily.BeamConForcefamilySymbol0.Id && Math.Abs(angle) > 0.01)
                 {
                     Autodesk.Revit.DB.XYZ FirstPoint = locat;
