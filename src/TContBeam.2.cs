@@ -632,11 +632,11 @@ namespace PrivoNia
                         }
 
                         ang = fangle;
-                        // A ratio of zero or more, with a small negative tolerance, means the foot
-                        // lies on or beyond the first end. It is then taken as the point on the
+                        // A ratio from zero to one, with a small tolerance at each end, means the
+                        // foot lies between the two ends. It is then taken as the point on the
                         // beam at that ratio.
                         if ((temp = TGsGlobal.GetRatio(firstx, firsty, lastx, lasty,
-                             tx1, ty1, x1, y1)) > -0.00001)
+                             tx1, ty1, x1, y1)) > -0.00001 && temp < 1.00001)
                         {
                             x2 = firstx + temp * (lastx - firstx);
                             y2 = firsty + temp * (lasty - firsty);
