@@ -106,8 +106,8 @@ namespace PrivoNia
             SinA = (float)Math.Sin(ang * 3.1415925f / 180f);
             sbyte btemp = moveType;
             // The found point is written into spos temporarily so the overlap checks see it, with
-            // btemp 3. The old spos coordinates are kept in x5,y5 and must be put back on both
-            // paths below, before anything else reads spos.
+            // btemp 3. The old spos coordinates are kept in x5,y5 and must be put back on the
+            // rejected path below, before anything else reads spos.
             if (chIndex == EConst.CTRUE && numshow != 0)
             {
                 x5 = spos.x;//保存数值
@@ -134,8 +134,8 @@ namespace PrivoNia
             {
                 if (chIndex == EConst.CTRUE && numshow != 0)
                 {
-                    spos.x = x5;
-                    spos.y = y5;
+                    spos.x = x1;
+                    spos.y = y1;
                 }
                 // Clearing m_bMove marks the label as settled, so later calls return early at the
                 // m_bMove test.
