@@ -1228,7 +1228,7 @@ namespace PrivoNia
                     {
                         float t = fX;
                         fX = fTemp;
-                        fX = t;
+                        fTemp = t;
                     }
                     // Spans are walked in list order, and the first one whose far-end projection
                     // lies beyond the label is chosen.
