@@ -677,7 +677,7 @@ namespace PrivoNia
             }
             bool isXL = false;
 
-            if (gb.GBContBeam.Cell[0] != null && gb.GBContBeam.Cell[0].GetCellType() == Type.Asc)
+            if (gb.GBContBeam != null && gb.GBContBeam.Cell[0] != null && gb.GBContBeam.Cell[0].GetCellType() == Type.Asc)
             {
                 if (gb.GBContBeam.number == null)
                 {
