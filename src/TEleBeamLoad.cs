@@ -19,7 +19,7 @@ namespace PrivoNia
     {
         public static FamilySymbol m_familySymbol;							// 加载的族
         /// <summary>
-        /// Static and shared across instances; each point or window pick overwrites it.
+        /// Static and shared across instances; each point, window or 3D pick overwrites it.
         /// </summary>
         public static CFemLoad m_pFemLoad;							// 恒活载
         private FormParamLoad m_formParam = null;                   // 荷载定义窗口
@@ -42,7 +42,7 @@ namespace PrivoNia
             m_bReadBeam = true;
             m_bReadSlab = false;                         
             
-            // Default beam load, used by ProcessFor3D until a pick parses one from the table.
+            // Default beam load; every pick replaces it with the one parsed from the table.
             m_pFemLoad = new CFemUniForce();
         }
         /// <summary>
@@ -50,7 +50,6 @@ namespace PrivoNia
         /// </summary>
         ~TEleBeamLoad()
         {
-            m_pFemLoad = null;
             if (m_formParamTable != null)
             {
                 if (m_formParamTable.Visible == true)
@@ -106,7 +105,8 @@ namespace PrivoNia
             // 获得族符号
             try
             {
-                if (m_familySymbol == null)
+                if (m_familySymbol == null || !m_familySymbol.IsValidObject
+                    || !m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
                 {
                     // Beam tags use the structural framing tag category, and the tag group number
                     // is 3 throughout this command.
@@ -302,6 +302,24 @@ namespace PrivoNia
             if (m_familySymbol == null)
             {
                 MessageBox.Show("标记族为空!");
+                return Result.Succeeded;
+            }
+            if (m_formParamTable.GetRecordCount() == 0)
+            {
+                MessageBox.Show("当前荷载表中没有荷载，请先增加荷载!");
+                return Result.Succeeded;
+            }
+            String sStr = m_formParamTable.GetCurLoadParameter();
+            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
+            m_pFemLoad = null;
+            if (TGsGlobal.States.GraphGroup.FormBeamLoadFromStr(sStr, pFemLoadList))
+            {
+                m_pFemLoad = pFemLoadList.First.Value;
+                pFemLoadList.Clear();
+            }
+            else
+            {
+                MessageBox.Show("参数表中荷载参数不合法！");
                 return Result.Succeeded;
             }
 

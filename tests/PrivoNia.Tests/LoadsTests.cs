@@ -117,6 +117,18 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run(command, Box(-500, -500, 6500, 4500)));
             Assert.Equal(model.Select((e, i) => i == member ? load : ""), model.Select(Loads));
         }
+
+        [Theory]
+        [InlineData("TEleBeamLoad", 0, 1, "恒q10")]
+        public void MemberLoadCommandIn3DPutsTheTableLoadOnThePickedMember(string command, int table, int member, string load)
+        {
+            var host = Host();
+            Element[] model = Model(host);
+            host.Doc.ActiveView = host.All<View3D>().First();
+            TGsGlobal.AddLoadToLoadList(TGsGlobal.GetLoadTable(table), "x", load);
+            Assert.Equal(Result.Succeeded, host.Run(command, Box(-500, -500, 6500, 4500)));
+            Assert.Equal(model.Select((e, i) => i == member ? load : ""), model.Select(Loads));
+        }
     
         [Theory]
         [InlineData("point")]

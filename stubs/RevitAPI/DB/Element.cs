@@ -34,6 +34,7 @@ namespace Autodesk.Revit.DB
         internal Dictionary<Guid, Entity> m_entities = new Dictionary<Guid, Entity>();
         string m_name = "";
         public Document Document { get; internal set; }
+        public bool IsValidObject => Document?.GetElement(Id) == this;
         public ElementId Id { get; internal set; } = ElementId.InvalidElementId;
         public string UniqueId { get; internal set; } = Guid.NewGuid().ToString();
         public virtual string Name { get => m_name; set => m_name = value ?? ""; }
