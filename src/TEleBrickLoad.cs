@@ -19,7 +19,7 @@ namespace PrivoNia
   class TEleBrickLoad : TSelectPointElement
   {
     /// <summary>
-    /// Static, so the tag symbol is shared with later runs and only looked up while null.
+    /// Static, so the tag symbol is shared with later runs and looked up again while null or from another document.
     /// </summary>
     public static FamilySymbol m_familySymbol = null;
     public static CFemLoad m_pFemLoad = null;
@@ -52,7 +52,6 @@ namespace PrivoNia
     ~TEleBrickLoad()
     {
       // The finalizer may run off the UI thread that owns these forms.
-      m_pFemLoad = null;
       if (m_formParamTable != null)
       {
         if (m_formParamTable.Visible)
@@ -100,7 +99,8 @@ namespace PrivoNia
 
       try
       {
-        if (m_familySymbol == null)
+        if (m_familySymbol == null || !m_familySymbol.IsValidObject
+          || !m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
           m_familySymbol = TGsGlobal.States.GraphGroup.GetLoadFamilySymbol(BuiltInCategory.OST_WallTags);
         TGsGlobal.States.GraphGroup.AddLoadShareParams(BuiltInCategory.OST_WallTags);
         TGsGlobal.States.GraphGroup.ShowTag(BuiltInCategory.OST_WallTags, 2);
@@ -275,7 +275,24 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return Result.Succeeded;
       }
-      // Skips the table check and parsing, so the last parsed or default load is used.
+      if (m_formParamTable.GetRecordCount() == 0)
+      {
+        MessageBox.Show("当前荷载表中没有荷载，请先增加荷载!");
+        return Result.Succeeded;
+      }
+      string strLoad = m_formParamTable.GetCurLoadParameter();
+      TLinkedList<CFemLoad> arrLoad = new TLinkedList<CFemLoad>();
+      m_pFemLoad = null;
+      if (TGsGlobal.States.GraphGroup.FormBrickLoadFromStr(strLoad, arrLoad))
+      {
+        m_pFemLoad = arrLoad.First.Value;
+        arrLoad.Clear();
+      }
+      else
+      {
+        MessageBox.Show("参数表中荷载参数不合法！");
+        return Result.Succeeded;
+      }
       TGsGlobal.States.GraphGroup.AddBrickLoadForElement(eList, m_pFemLoad, m_familySymbol);
       return Result.Succeeded;
     }

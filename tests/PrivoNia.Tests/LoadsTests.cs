@@ -120,6 +120,7 @@ namespace PrivoNia.Tests
 
         [Theory]
         [InlineData("TEleBeamLoad", 0, 1, "恒q10")]
+        [InlineData("TEleBrickLoad", 4, 3, "恒q7")]
         public void MemberLoadCommandIn3DPutsTheTableLoadOnThePickedMember(string command, int table, int member, string load)
         {
             var host = Host();
