@@ -110,8 +110,9 @@ namespace PrivoNia
 
       try
       {
-        // Only looked up when null, so a symbol found by an earlier run is kept.
-        if (m_familySymbol == null)
+        // Looked up when null or when it does not belong to the active document.
+        if (m_familySymbol == null || !m_familySymbol.IsValidObject
+          || !m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
           m_familySymbol = TGsGlobal.States.GraphGroup.GetLoadFamilySymbol(BuiltInCategory.OST_StructuralColumnTags);
         TGsGlobal.States.GraphGroup.AddLoadShareParams(BuiltInCategory.OST_StructuralColumnTags);
         TGsGlobal.States.GraphGroup.ShowTag(BuiltInCategory.OST_StructuralColumnTags, 1);
@@ -283,8 +284,25 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return Result.Succeeded;
       }
-      // Unlike the pick paths, this path neither checks the table nor parses it, so it uses
-      // whatever m_pFemLoad holds from the last parse or the constructor.
+      // Like the pick paths, this path checks the table and parses its current load.
+      if (m_formParamTable.GetRecordCount() == 0)
+      {
+        MessageBox.Show("当前荷载表中没有荷载，请先增加荷载!");
+        return Result.Succeeded;
+      }
+      string strLoad = m_formParamTable.GetCurLoadParameter();
+      TLinkedList<CFemLoad> arrLoad = new TLinkedList<CFemLoad>();
+      m_pFemLoad = null;
+      if (TGsGlobal.States.GraphGroup.FormColumnLoadFromStr(strLoad, arrLoad))
+      {
+        m_pFemLoad = arrLoad.First.Value;
+        arrLoad.Clear();
+      }
+      else
+      {
+        MessageBox.Show("参数表中荷载参数不合法！");
+        return Result.Succeeded;
+      }
       TGsGlobal.States.GraphGroup.AddColLoadForElement(eList, m_pFemLoad, m_familySymbol);
       return Result.Succeeded;
     }

@@ -121,6 +121,7 @@ namespace PrivoNia.Tests
         [Theory]
         [InlineData("TEleBeamLoad", 0, 1, "恒q10")]
         [InlineData("TEleBrickLoad", 4, 3, "恒q7")]
+        [InlineData("TEleColLoad", 1, 0, "活总体XQ20L1500")]
         public void MemberLoadCommandIn3DPutsTheTableLoadOnThePickedMember(string command, int table, int member, string load)
         {
             var host = Host();
