@@ -59,10 +59,11 @@ namespace PrivoNia
             }
         }
         /// <summary>
-        /// These overrides are static, so they are built once and kept between runs for the same
-        /// session.
+        /// These overrides are static, so they are built once per document and kept between runs
+        /// on that document.
         /// </summary>
         private static OverrideGraphicSettings m_ogsLightColor = null;
+        private static Document m_ogsDocument = null;
         private static OverrideGraphicSettings m_ogsDefaultDisplayColorBackup = null;
         private static OverrideGraphicSettings m_ogsDefaultDisplayColor = null;
         Autodesk.Revit.UI.ExternalCommandData m_commandData;
@@ -127,8 +128,10 @@ namespace PrivoNia
                 m_formParam.Visible = true;
             WinAPI.SetFocus((IntPtr)TGsGlobal.Application.MdiClientWindowHandle.Handle);
             //设置高亮颜色
-            if (null == m_ogsLightColor)
+            if (null == m_ogsLightColor || null == m_ogsDocument || !m_ogsDocument.Equals(commandData.Application.ActiveUIDocument.Document))
             {
+                m_ogsDocument = commandData.Application.ActiveUIDocument.Document;
+                m_ogsDefaultDisplayColor = null;
                 FilteredElementCollector fillPatternFilter = new FilteredElementCollector(commandData.Application.ActiveUIDocument.Document);
                 fillPatternFilter.OfClass(typeof(FillPatternElement));
                 FillPatternElement pattern = fillPatternFilter.First(m => (m as FillPatternElement).GetFillPattern().IsSolidFill) as FillPatternElement;
@@ -224,10 +227,8 @@ namespace PrivoNia
                                 break;
                             }
                         }
-                        // The loop stops once either flag is set. If bar i was flagged by an
-                        // earlier pair, this exits after the first segment, so bar j stays
-                        // unflagged unless a later pair flags it.
-                        if (bIntersectSpline[i] || bIntersectSpline[j])
+                        // The loop stops once a clash is found for this pair.
+                        if (kk < splines2.Count)
                             break;
                     }
                 }

@@ -52,6 +52,24 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { true, true, false }, isRed);
         }
 
+        /// <summary>The L-shaped first bar clashes with the second on its first leg and with the third only on its second leg: all three are coloured.</summary>
+        [Fact]
+        public void CrashSteelColoursABarThatClashesALaterSegmentOfAFlaggedBar()
+        {
+            var host = new AddinHost();
+            host.Doc.ActiveView = host.All<View3D>().First();
+            List<Element> bars = Bars(host, new[] { Mm(0, 300, 500), Mm(1000, 300, 500), Mm(1000, 1300, 500) }, new[] { Mm(500, 0, 500), Mm(500, 600, 500) }, new[] { Mm(700, 800, 500), Mm(1300, 800, 500) });
+            Type t = host.Addin.GetType("PrivoNia.TEleCrashSteel");
+            BindingFlags st = BindingFlags.Static | BindingFlags.NonPublic;
+            Color red = RevitCommon.WinColorToRevitColor(System.Drawing.Color.Red);
+            t.GetField("m_ogsLightColor", st).SetValue(null, new OverrideGraphicSettings().SetProjectionLineColor(red).SetCutLineColor(red));
+            t.GetField("m_ogsDefaultDisplayColorBackup", st).SetValue(null, new OverrideGraphicSettings());
+            t.GetField("m_ogsDefaultDisplayColor", st).SetValue(null, null);
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            InCommand(host, "TEleCrashSteel", cmd => { t.GetField("m_commandData", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(cmd, new ExternalCommandData(host.UiApp)); Call(cmd, "ProcessFor3D", bars); });
+            Assert.All(bars, b => Assert.True(RevitColor.RevitColorIsEqual(host.Doc.ActiveView.GetElementOverrides(b.Id).CutLineColor, RevitColor.RED)));
+        }
+
         /// <summary>TEleSteelSize from the ribbon: the picked "筋表" schedule is redrawn in the drafting view 钢筋加工尺寸表 with a sketch
         /// of each bar and its segment lengths.</summary>
         [Fact]
