@@ -242,8 +242,11 @@ namespace PrivoNia
             if (ele.GetType() == typeof(Wall))
             {
                 bpNode = TGsGlobal.States.GraphGroup.GetWallNodeForEle(ele);
-                fCenterX = 0.5f * (((TLineWall)bpNode.Value).m_cUpCoord1.x + ((TLineWall)bpNode.Value).m_cUpCoord2.x);
-                fCenterY = 0.5f * (((TLineWall)bpNode.Value).m_cUpCoord1.y + ((TLineWall)bpNode.Value).m_cUpCoord2.y);
+                if (bpNode != null)
+                {
+                    fCenterX = 0.5f * (((TLineWall)bpNode.Value).m_cUpCoord1.x + ((TLineWall)bpNode.Value).m_cUpCoord2.x);
+                    fCenterY = 0.5f * (((TLineWall)bpNode.Value).m_cUpCoord1.y + ((TLineWall)bpNode.Value).m_cUpCoord2.y);
+                }
             }
             else if (ele.GetType() == typeof(FamilyInstance))
             {
@@ -251,14 +254,20 @@ namespace PrivoNia
                 if (pInst.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Beam)
                 {
                     bpNode = TGsGlobal.States.GraphGroup.GetBeamNodeForEle(ele);
-                    fCenterX = 0.5f * (((TLineBeam)bpNode.Value).m_End1.x + ((TLineBeam)bpNode.Value).m_End2.x);
-                    fCenterY = 0.5f * (((TLineBeam)bpNode.Value).m_End1.y + ((TLineBeam)bpNode.Value).m_End2.y);
+                    if (bpNode != null)
+                    {
+                        fCenterX = 0.5f * (((TLineBeam)bpNode.Value).m_End1.x + ((TLineBeam)bpNode.Value).m_End2.x);
+                        fCenterY = 0.5f * (((TLineBeam)bpNode.Value).m_End1.y + ((TLineBeam)bpNode.Value).m_End2.y);
+                    }
                 }
                 else if (pInst.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Column)
                 {
                     bpNode = TGsGlobal.States.GraphGroup.GetColNodeForEle(ele);
-                    fCenterX = ((TO)bpNode.Value).m_UpCoord.x;
-                    fCenterY = ((TO)bpNode.Value).m_UpCoord.y;
+                    if (bpNode != null)
+                    {
+                        fCenterX = ((TO)bpNode.Value).m_UpCoord.x;
+                        fCenterY = ((TO)bpNode.Value).m_UpCoord.y;
+                    }
                 }
             }
             // Only the first type that matches at the point is moved: a column, then a wall, then
@@ -294,8 +303,11 @@ namespace PrivoNia
             if (ele.GetType() == typeof(Wall))
             {
                 bpNode = TGsGlobal.States.GraphGroup.GetWallNodeForEle(ele);
-                fCenterX = 0.5f * (((TLineWall)bpNode.Value).m_cUpCoord1.x + ((TLineWall)bpNode.Value).m_cUpCoord2.x);
-                fCenterY = 0.5f * (((TLineWall)bpNode.Value).m_cUpCoord1.y + ((TLineWall)bpNode.Value).m_cUpCoord2.y);
+                if (bpNode != null)
+                {
+                    fCenterX = 0.5f * (((TLineWall)bpNode.Value).m_cUpCoord1.x + ((TLineWall)bpNode.Value).m_cUpCoord2.x);
+                    fCenterY = 0.5f * (((TLineWall)bpNode.Value).m_cUpCoord1.y + ((TLineWall)bpNode.Value).m_cUpCoord2.y);
+                }
             }
             else if (ele.GetType() == typeof(FamilyInstance))
             {
@@ -303,14 +315,20 @@ namespace PrivoNia
                 if (pInst.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Beam)
                 {
                     bpNode = TGsGlobal.States.GraphGroup.GetBeamNodeForEle(ele);
-                    fCenterX = 0.5f * (((TLineBeam)bpNode.Value).m_End1.x + ((TLineBeam)bpNode.Value).m_End2.x);
-                    fCenterY = 0.5f * (((TLineBeam)bpNode.Value).m_End1.y + ((TLineBeam)bpNode.Value).m_End2.y);
+                    if (bpNode != null)
+                    {
+                        fCenterX = 0.5f * (((TLineBeam)bpNode.Value).m_End1.x + ((TLineBeam)bpNode.Value).m_End2.x);
+                        fCenterY = 0.5f * (((TLineBeam)bpNode.Value).m_End1.y + ((TLineBeam)bpNode.Value).m_End2.y);
+                    }
                 }
                 else if (pInst.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Column)
                 {
                     bpNode = TGsGlobal.States.GraphGroup.GetColNodeForEle(ele);
-                    fCenterX = ((TO)bpNode.Value).m_UpCoord.x;
-                    fCenterY = ((TO)bpNode.Value).m_UpCoord.y;
+                    if (bpNode != null)
+                    {
+                        fCenterX = ((TO)bpNode.Value).m_UpCoord.x;
+                        fCenterY = ((TO)bpNode.Value).m_UpCoord.y;
+                    }
                 }
             }
             if (bpNode != null)
