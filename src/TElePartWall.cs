@@ -47,19 +47,29 @@ namespace PrivoNia
 		/// </summary>
 		~TElePartWall()
 		{
-			if (m_formParamTable != null)
+			HideAndDisposeOnOwnerThread(m_formParamTable);
+			m_formParamTable = null;
+			HideAndDisposeOnOwnerThread(m_formParam);
+			m_formParam = null;
+		}
+		private static void HideAndDisposeOnOwnerThread(Control form)
+		{
+			// The finalizer runs on its own thread, so the work is posted to the thread that owns the form.
+			if (form == null || form.IsDisposed || !form.IsHandleCreated)
+				return;
+			try
 			{
-				if (m_formParamTable.Visible)
-					m_formParamTable.Visible = false;
-				m_formParamTable.Dispose();
-				m_formParamTable = null;
+				form.BeginInvoke((MethodInvoker)delegate
+				{
+					if (form.IsDisposed)
+						return;
+					if (form.Visible)
+						form.Visible = false;
+					form.Dispose();
+				});
 			}
-			if (m_formParam != null)
+			catch (System.InvalidOperationException)
 			{
-				if (m_formParam.Visible)
-					m_formParam.Visible = false;
-				m_formParam.Dispose();
-				m_formParam = null;
 			}
 		}
 		protected override Result BeforeSelect(ExternalCommandData commandData, ref string message)
