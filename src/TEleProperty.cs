@@ -258,8 +258,8 @@ namespace PrivoNia
                                 bRedis = true;
                             }
                             // Walls whose type name contains "砖墙" are treated as brick and get
-                            // m_bBrickPrp, not m_bWallPrp. No table branch below handles brick, so
-                            // such walls show no properties.
+                            // m_bBrickPrp, not m_bWallPrp. The wall table branch below handles
+                            // both.
                             if (((Wall)pElement).WallType.Name.Contains("砖墙"))
                                 m_bBrickPrp = true;
                             else
@@ -309,7 +309,7 @@ namespace PrivoNia
                             colDesign.FillPropertyTable(m_torneNoProperty.GetPropertyGrid());
                             m_torneNoProperty.Invalidate();
                         }
-                        else if (m_bWallPrp)
+                        else if (m_bWallPrp || m_bBrickPrp)
                         { // 墙属性
                             SWallDesign wallDesign = new SWallDesign();
                             wallDesign.GetParamFromElement(pElement);
