@@ -52,21 +52,34 @@ namespace PrivoNia
         {
             if (m_formParamTable != null)
             {
-                if (m_formParamTable.Visible)
-                {
-                    m_formParamTable.Visible = false;
-                }
-                m_formParamTable.Dispose();
+                CloseOnUiThread(m_formParamTable);
                 m_formParamTable = null;
             }
             if (m_formParam != null)
             {
-                if (m_formParam.Visible)
-                {
-                    m_formParam.Visible = false;
-                }
-                m_formParam.Dispose();
+                CloseOnUiThread(m_formParam);
                 m_formParam = null;
+            }
+        }
+        private static void CloseOnUiThread(System.Windows.Forms.Form form)
+        {
+            if (form.IsDisposed || !form.IsHandleCreated)
+            {
+                return;
+            }
+            try
+            {
+                form.BeginInvoke((MethodInvoker)delegate
+                {
+                    if (form.Visible)
+                    {
+                        form.Visible = false;
+                    }
+                    form.Dispose();
+                });
+            }
+            catch (InvalidOperationException)
+            {
             }
         }
         /// <summary>
