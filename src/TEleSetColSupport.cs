@@ -150,15 +150,25 @@ namespace PrivoNia
         /// </summary>
         ~TEleSetColSupport()
         {
-            if (m_formParam != null)
+            FormGJColSupport form = m_formParam;
+            if (form != null && form.IsHandleCreated && !form.IsDisposed)
             {
-                if (m_formParam.Visible == true)
+                try
                 {
-                    m_formParam.Visible = false;
+                    form.BeginInvoke(new MethodInvoker(delegate
+                    {
+                        if (form.Visible == true)
+                        {
+                            form.Visible = false;
+                        }
+                        form.Dispose();
+                    }));
                 }
-                m_formParam.Dispose();
-                m_formParam = null;
+                catch (System.InvalidOperationException)
+                {
+                }
             }
+            m_formParam = null;
         }
 
         protected override Result BeforeSelect(ExternalCommandData commandData, ref string message)
