@@ -2,6 +2,7 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using CyriLin;
+using System;
 using System.Windows.Forms;
 using System.IO;
 
@@ -53,19 +54,32 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// The finalizer runs on the GC thread; it still hides and disposes the form when
-        /// AfterSelect never did.
+        /// The finalizer runs on the GC thread; it posts hiding and disposing the form to the
+        /// form's own thread when AfterSelect never did.
         /// </summary>
         ~TEleSetGJ()
         {
             if (m_formParam != null)
             {
-                if (m_formParam.Visible == true)
-                {
-                    m_formParam.Visible = false;
-                }
-                m_formParam.Dispose();
+                FormParamGj form = m_formParam;
                 m_formParam = null;
+                if (!form.IsDisposed && form.IsHandleCreated)
+                {
+                    try
+                    {
+                        form.BeginInvoke(new MethodInvoker(() =>
+                        {
+                            if (form.Visible == true)
+                            {
+                                form.Visible = false;
+                            }
+                            form.Dispose();
+                        }));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                    }
+                }
             }
         }
 
