@@ -19,7 +19,7 @@ namespace PrivoNia
     internal class TEleSlabDeadLive : TSelectPointElement
     {
         /// <summary>
-        /// Static, so the tag symbol loaded once is reused by every later run of the command.
+        /// Static, so the tag symbol loaded once is reused by later runs of the command in the same document.
         /// </summary>
         public static FamilySymbol m_familySymbol = null;
 
@@ -106,9 +106,10 @@ namespace PrivoNia
             CyriLin.WinAPI.SetFocus(TGsGlobal.Application.MdiClientWindowHandle.Handle);
             try
             {
-                // The tag symbol is fetched only once; if the lookup throws, the command fails
-                // with the exception message.
-                if (TEleSlabDeadLive.m_familySymbol == null)
+                // The tag symbol is fetched again whenever the cached one is missing or belongs to
+                // another document; if the lookup throws, the command fails with the exception message.
+                if (TEleSlabDeadLive.m_familySymbol == null || !TEleSlabDeadLive.m_familySymbol.IsValidObject
+                    || !TEleSlabDeadLive.m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
                 {
                     TEleSlabDeadLive.m_familySymbol = TGsGlobal.States.GraphGroup.GetLoadFamilySymbol(SlabLoadTagCategory);
                 }
