@@ -38,8 +38,7 @@ namespace PrivoNia
             m_bReadBeam = false;
             m_bReadSlab = true;
 
-            // Default load, used only by ProcessFor3D; point and window picks replace it from the
-            // table before use.
+            // Default load; point, window and 3D picks replace it from the table before use.
             m_pFemLoad = new CFemPlainUniForce();
         }
         /// <summary>
@@ -47,7 +46,6 @@ namespace PrivoNia
         /// </summary>
         ~TEleSlabLoad()
         {            
-            m_pFemLoad = null;
             if (m_formParamTable != null)
             {
                 if (m_formParamTable.Visible == true)
@@ -103,7 +101,8 @@ namespace PrivoNia
             // 获得族符号
             try
             {
-                if (m_familySymbol == null)
+                if (m_familySymbol == null || !m_familySymbol.IsValidObject
+                    || !m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
                 {
                     m_familySymbol = TGsGlobal.States.GraphGroup.GetLoadFamilySymbol(BuiltInCategory.OST_FloorTags);
                 }
@@ -301,6 +300,24 @@ namespace PrivoNia
             if (m_familySymbol == null)
             {
                 MessageBox.Show("标记族为空!");
+                return Result.Succeeded;
+            }
+            if (m_formParamTable.GetRecordCount() == 0)
+            {
+                MessageBox.Show("当前荷载表中没有荷载，请先增加荷载!");
+                return Result.Succeeded;
+            }
+            String sStr = m_formParamTable.GetCurLoadParameter();
+            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
+            m_pFemLoad = null;
+            if (TGsGlobal.States.GraphGroup.FormSlabLoadFromStr(sStr, pFemLoadList))
+            {
+                m_pFemLoad = pFemLoadList.First.Value;
+                pFemLoadList.Clear();
+            }
+            else
+            {
+                MessageBox.Show("参数表中荷载参数不合法！");
                 return Result.Succeeded;
             }
             // 遍历图元添加荷载

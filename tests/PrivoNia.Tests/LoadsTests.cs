@@ -122,6 +122,7 @@ namespace PrivoNia.Tests
         [InlineData("TEleBeamLoad", 0, 1, "恒q10")]
         [InlineData("TEleBrickLoad", 4, 3, "恒q7")]
         [InlineData("TEleColLoad", 1, 0, "活总体XQ20L1500")]
+        [InlineData("TEleSlabLoad", 3, 4, "活q2.5")]
         public void MemberLoadCommandIn3DPutsTheTableLoadOnThePickedMember(string command, int table, int member, string load)
         {
             var host = Host();
