@@ -19,7 +19,7 @@ namespace PrivoNia
   class TEleWallLoad : TSelectPointElement
   {
     /// <summary>
-    /// Static and shared across runs; only filled when null in BeforeSelect.
+    /// Static and shared across runs; filled in BeforeSelect when null or from another document.
     /// </summary>
     public static FamilySymbol m_familySymbol = null;
     public static CFemLoad m_pFemLoad = null;
@@ -96,7 +96,8 @@ namespace PrivoNia
 
       try
       {
-        if (m_familySymbol == null)
+        if (m_familySymbol == null || !m_familySymbol.IsValidObject
+          || !m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
           m_familySymbol = TGsGlobal.States.GraphGroup.GetLoadFamilySymbol(BuiltInCategory.OST_WallTags);
         TGsGlobal.States.GraphGroup.AddLoadShareParams(BuiltInCategory.OST_WallTags);
         TGsGlobal.States.GraphGroup.ShowTag(BuiltInCategory.OST_WallTags, 2);
@@ -265,12 +266,30 @@ namespace PrivoNia
     //3D捕捉块后处理选出项进行构件的布置
     protected override Result ProcessFor3D(IList<Element> eList)
     {
+      if (m_formParamTable.GetRecordCount() == 0)
+      {
+        MessageBox.Show("当前荷载表中没有荷载，请先增加荷载!");
+        return Result.Succeeded;
+      }
       if (m_familySymbol == null)
       {
         MessageBox.Show("标记族为空!");
         return Result.Succeeded;
       }
-      // No table check or parse happens here; the last parsed or default load is applied.
+      string strLoad = m_formParamTable.GetCurLoadParameter();
+      TLinkedList<CFemLoad> arrLoad = new TLinkedList<CFemLoad>();
+      m_pFemLoad = null;
+      if (TGsGlobal.States.GraphGroup.FormWallLoadFromStr(strLoad, arrLoad, 1))
+      {
+        m_pFemLoad = arrLoad.First.Value;
+        arrLoad.Clear();
+      }
+      else
+      {
+        MessageBox.Show("参数表中荷载参数不合法！");
+        return Result.Succeeded;
+      }
+      // The load parsed from the current table entry is applied.
       TGsGlobal.States.GraphGroup.AddWallLoadForElement(eList, m_pFemLoad, m_familySymbol);
       return Result.Succeeded;
     }

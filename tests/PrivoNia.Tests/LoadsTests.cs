@@ -123,6 +123,7 @@ namespace PrivoNia.Tests
         [InlineData("TEleBrickLoad", 4, 3, "恒q7")]
         [InlineData("TEleColLoad", 1, 0, "活总体XQ20L1500")]
         [InlineData("TEleSlabLoad", 3, 4, "活q2.5")]
+        [InlineData("TEleWallLoad", 2, 2, "恒q5边号3")]
         public void MemberLoadCommandIn3DPutsTheTableLoadOnThePickedMember(string command, int table, int member, string load)
         {
             var host = Host();
