@@ -624,7 +624,7 @@ namespace PrivoNia
 						num5 = p[11].y;
 						bool flag5 = false;
 						bool flag6 = false;
-						if (m_chYSBY == -1 && 2f * num9 > TGsGlobal.WStates.ShowParameter.fNoDensityMaxDist * scaler)
+						if (m_chYSBY == -1 && 2f * Math.Abs(num9) > TGsGlobal.WStates.ShowParameter.fNoDensityMaxDist * scaler)
 						{
 							flag6 = true;
 						}
