@@ -729,7 +729,7 @@ namespace PrivoNia
 							TCoord[] namep2 = new TCoord[chSetx];
 							if (namep != null && namep2 != null)
 							{
-								LradiusSpace = (rightPos[11].x - rightPos[0].x) / (zgex + 1);//更正
+								LradiusSpace = (rightPos[0].x - rightPos[11].x) / (zgex + 1);//更正
 								devpofx = rightPos[10].x;
 								devpoy = rightPos[10].y;
 								devpofxc = rightPos[11].x;
@@ -742,8 +742,8 @@ namespace PrivoNia
 								}
 								for (i1 = 0; i1 < zgex; i1++)
 								{
-									devpofx -= LradiusSpace;
-									devpofxc -= LradiusSpace;
+									devpofx += LradiusSpace;
+									devpofxc += LradiusSpace;
 									if (bDrawACol == true)
 									{
 										TGsGlobal.WStates.GraphGroup.AssignDwgGraphLayer("暗柱纵筋");
