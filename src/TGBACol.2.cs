@@ -130,7 +130,7 @@ namespace PrivoNia
                             pSteelPos[oSteelNum].y = XTemp;
                             oSteelNum++;
                             //加单边密筋
-                            if (B > 0.34 || (m_chYSBY == 1 && TGsGlobal.WStates.ShowParameter.chStraitDensityForWide300 == 1))
+                            if (fSrcA > 0.34 || (m_chYSBY == 1 && TGsGlobal.WStates.ShowParameter.chStraitDensityForWide300 == 1))
                             {
                                 pDns[0].x = fX;
                                 pDns[0].y = fNewY;
@@ -181,7 +181,7 @@ namespace PrivoNia
                             pSteelPos[oSteelNum].y = XTemp;
                             oSteelNum++;
                             //加单边密筋
-                            if (B1 > 0.34 || (m_chYSBY == 1 && TGsGlobal.WStates.ShowParameter.chStraitDensityForWide300 == 1))
+                            if (fSrcA1 > 0.34 || (m_chYSBY == 1 && TGsGlobal.WStates.ShowParameter.chStraitDensityForWide300 == 1))
                             {
                                 pDns[0].x = fX;
                                 pDns[0].y = fNewY;
