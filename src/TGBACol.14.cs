@@ -52,7 +52,7 @@ namespace PrivoNia
 			if (TGsGlobal.WStates.ShowParameter.chBoundSameDensity == 1)
 			{
 				num11 = -0.5f * B;
-				num12 = -0.5f * B - T1;
+				num12 = -0.5f * B1 - T1;
 				num3 = 0;
 				while (num3 < m_oCornerNum)
 				{
@@ -76,7 +76,7 @@ namespace PrivoNia
 					num3++;
 				}
 				num11 = 0.5f * B;
-				num12 = H - 0.5f * B - T1;
+				num12 = H - 0.5f * B1 - T1;
 				num3 = 0;
 				while (num3 < m_oCornerNum)
 				{

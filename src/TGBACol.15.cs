@@ -52,7 +52,7 @@ namespace PrivoNia
 			if (TGsGlobal.WStates.ShowParameter.chBoundSameDensity == 1)
 			{
 				devX = -0.5f * this.B;
-				devY = -0.5f * this.B - this.T1;
+				devY = -0.5f * this.B1 - this.T1;
 				for (i1 = 0; i1 < m_oCornerNum; i1++)
 				{
 					if (m_pchStretch[i1] > 0 && Math.Abs(m_pCorner[i1].x - devX) < 0.001 && Math.Abs(m_pCorner[i1].y - devY) < 0.001)
@@ -72,7 +72,7 @@ namespace PrivoNia
 					}
 				}
 				devX = 0.5f * this.B;
-				devY = this.H - 0.5f * this.B - this.T1;
+				devY = this.H - 0.5f * this.B1 - this.T1;
 				for (i1 = 0; i1 < m_oCornerNum; i1++)
 				{
 					if (m_pchStretch[i1] > 0 && Math.Abs(m_pCorner[i1].x - devX) < 0.001 && Math.Abs(m_pCorner[i1].y - devY) < 0.001)
@@ -187,9 +187,9 @@ namespace PrivoNia
 					rightPos[0].x = -0.5f * B;
 					rightPos[0].y = -0.5f * B1;
 					rightPos[1].x = -0.5f * B;
-					rightPos[1].y = -0.5f * B - T1;
+					rightPos[1].y = -0.5f * B1 - T1;
 					rightPos[2].x = 0.5f * B;
-					rightPos[2].y = -0.5f * B - T1;
+					rightPos[2].y = -0.5f * B1 - T1;
 					rightPos[3].x = 0.5f * B;
 					rightPos[3].y = -0.5f * B1;
 					rightPos[4].x = 0.5f * B + T2;
@@ -199,9 +199,9 @@ namespace PrivoNia
 					rightPos[6].x = 0.5f * B;
 					rightPos[6].y = 0.5f * B1;
 					rightPos[7].x = 0.5f * B;
-					rightPos[7].y = H - 0.5f * B - T1;
+					rightPos[7].y = H - 0.5f * B1 - T1;
 					rightPos[8].x = -0.5f * B;
-					rightPos[8].y = H - 0.5f * B - T1;
+					rightPos[8].y = H - 0.5f * B1 - T1;
 					rightPos[9].x = -0.5f * B;
 					rightPos[9].y = 0.5f * B1;
 					rightPos[10].x = -H1 + T2 + 0.5f * B;

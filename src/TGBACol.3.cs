@@ -52,9 +52,9 @@ namespace PrivoNia
                     pTxPos[0].x = -0.5f * B0;
                     pTxPos[0].y = -0.5f * B10;
                     pTxPos[1].x = -0.5f * B0;
-                    pTxPos[1].y = -0.5f * B0 - T10;
+                    pTxPos[1].y = -0.5f * B10 - T10;
                     pTxPos[2].x = 0.5f * B0;
-                    pTxPos[2].y = -0.5f * B0 - T10;
+                    pTxPos[2].y = -0.5f * B10 - T10;
                     pTxPos[3].x = 0.5f * B0;
                     pTxPos[3].y = -0.5f * B10;
                     pTxPos[4].x = 0.5f * B0 + T20;
@@ -64,9 +64,9 @@ namespace PrivoNia
                     pTxPos[6].x = 0.5f * B0;
                     pTxPos[6].y = 0.5f * B10;
                     pTxPos[7].x = 0.5f * B0;
-                    pTxPos[7].y = H0 - 0.5f * B0 - T10;
+                    pTxPos[7].y = H0 - 0.5f * B10 - T10;
                     pTxPos[8].x = -0.5f * B0;
-                    pTxPos[8].y = H0 - 0.5f * B0 - T10;
+                    pTxPos[8].y = H0 - 0.5f * B10 - T10;
                     pTxPos[9].x = -0.5f * B0;
                     pTxPos[9].y = 0.5f * B10;
                     pTxPos[10].x = -H10 + T20 + 0.5f * B0;
