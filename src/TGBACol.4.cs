@@ -297,7 +297,7 @@ namespace PrivoNia
                                 hornLength = (float)(2 * hMm);
                                 if (xLow || xHigh)
                                 {
-                                    hornLength = (float)(2 * bMm);
+                                    hornLength += (float)(2 * bMm);
                                 }
                             }
                             else if (yLow || yHigh)
