@@ -165,7 +165,7 @@ namespace PrivoNia
 							else if (Math.Abs(this.m_pCorner[i].x - sXOrg) < 0.0001 && Math.Abs(this.m_pCorner[i].y - sYOrg) < 0.0001)
 							{
 								UserToDevice(-0.5f * B1, H1 - 0.5f * B + this.m_pfLcLen[i], out X, out Y);
-								MarkInter(X, Y, Coor[1].x, Coor[1].y, null);
+								MarkInter(X, Y, Coor[5].x, Coor[5].y, null);
 							}
 						}
 					}
