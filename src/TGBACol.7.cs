@@ -373,16 +373,16 @@ namespace PrivoNia
                     }
                     if (hnum > 1)
                     {
-                        // Both branches here use mincy; unlike the first axis, maxcy does not set
-                        // the drawn position.
+                        // As on the first axis, the line is drawn at maxcy unless bmark is set,
+                        // in which case it is drawn at mincy.
                         if (!bmark)
                         {
-                            x2 = tmpx[hnum - 1] * dis - mincy * bangle;
-                            y2 = (float)(tmpx[hnum - 1] * bangle + mincy * dis);
+                            x2 = tmpx[hnum - 1] * dis - maxcy * bangle;
+                            y2 = (float)(tmpx[hnum - 1] * bangle + maxcy * dis);
                             for (i = (short)(hnum - 2); i >= 0; i--)
                             {
-                                x = (float)(tmpx[i] * dis - mincy * bangle);
-                                y = (float)(tmpx[i] * bangle + mincy * dis);
+                                x = (float)(tmpx[i] * dis - maxcy * bangle);
+                                y = (float)(tmpx[i] * bangle + maxcy * dis);
                                 MarkInter(x2, y2, x, y, null);
                                 x2 = x;
                                 y2 = y;
