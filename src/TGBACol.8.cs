@@ -136,16 +136,16 @@ namespace PrivoNia
                         if (!TGsGlobal.WStates.bShowAColTip && (TGsGlobal.WStates.ShowParameter.chAColTableDrawLc == 1 )
                             && m_pfLcLen[i3] > 0.001f)
                         {
-                            UserToDevice(0.0f, 0.0f, out ww, out hh);
-                            UserToDevice(m_pfLcLen[i3], 0.0f, out fLenLc, out hh);
-                            fLenLc = fLenLc - ww;
+                            float ww0, hh0;
+                            UserToDevice(0.0f, 0.0f, out ww0, out hh0);
+                            UserToDevice(m_pfLcLen[i3], 0.0f, out fLenLc, out hh0);
+                            fLenLc = fLenLc - ww0;
                             DrawLcDensity(xx1, yy1, xx2, yy2, fDeltAngleLc, fLenLc);
                             fDeltAngleLc = 0.0f;
                             hhh = 0.0f;
                         }
-                        // After this branch x and y hold ww and hh, not corner i. When the Lc
-                        // branch ran, that is the mapped origin, so the next segment's start point
-                        // x1, y1 changes with it.
+                        // After this branch x and y hold ww and hh, which is corner i, so the next
+                        // segment's start point x1, y1 is that corner.
                         x = ww;
                         y = hh;
                     }
@@ -544,10 +544,10 @@ namespace PrivoNia
                 }
                 else
                 {
-                    pos[0].x = pos22[2 * (oNum01 - 1)].x;
-                    pos[0].y = pos22[2 * (oNum01 - 1)].y;
-                    pos[1].x = pos11[2 * (oNum01 - 1)].x;
-                    pos[1].y = pos11[2 * (oNum01 - 1)].y;
+                    pos[0].x = pos22[oNum01].x;
+                    pos[0].y = pos22[oNum01].y;
+                    pos[1].x = pos11[oNum01].x;
+                    pos[1].y = pos11[oNum01].y;
                 }
                 DrawColDensity(pos, 2, false, fScale);
             }
