@@ -881,6 +881,7 @@ namespace PrivoNia{
 							string.Format("{0}{1}@{2}({3})",
 								TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.Density.type),
 								TGsGlobal.WStates.Parameter.Density.diameter, sm2, TGsGlobal.WStates.Parameter.Integer.i);
+					TGsGlobal.States.GraphGroup.ModEleProperty(ele, "梁箍筋", chTmpStr);
 				}
 				else
 				{
@@ -912,7 +913,7 @@ namespace PrivoNia{
 									TGsGlobal.WStates.Parameter.Density.diameter, lm, sm2,
 									TGsGlobal.WStates.Parameter.Integer.i);
 					}
-					// The property is written only outside the case where both ends were written.
+					// The property is written in this case as well as when both ends were written.
 					TGsGlobal.States.GraphGroup.ModEleProperty(ele, "梁箍筋", chTmpStr);
 				}
 			}

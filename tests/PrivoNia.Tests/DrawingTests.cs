@@ -110,6 +110,27 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { "1层墙柱钢筋图", "2层板钢筋图", "2层梁钢筋图" }, host.All<ViewPlan>().Select(v => v.Name).Where(n => n.EndsWith("钢筋图")).OrderBy(n => n));
         }
 
+        // A span whose two ends take their own ties (梁左箍筋, 梁右箍筋) still has its middle ties in 梁箍筋, the schedule's 箍筋 column
+        [Fact]
+        public void BeamSpanWithEndTiesKeepsItsMiddleTies()
+        {
+            var host = new AddinHost();
+            Draw(host, c => c.Text == "绘制板梁墙柱钢筋图" || c.Text.EndsWith("平法施工图"));
+            FamilyInstance beam = host.All<FamilyInstance>().First(f => f.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Beam);
+            var gb = new TGBBeam();
+            gb.Cell[39] = new TDensity(2, 1, 10, 100);
+            gb.Cell[40] = new TDensity(2, 1, 8, 200);
+            gb.Cell[41] = new TInteger(2);
+            using (var t = new Transaction(host.Doc, "span"))
+            {
+                t.Start();
+                gb.FillShareParam(new TBeam { m_ele = beam }, new TWBeam(), false, true, 3, 1);
+                t.Commit();
+            }
+            Assert.Equal("$10@100(2)", beam.LookupParameter("梁左箍筋").AsString());
+            Assert.Equal("$8@200(2)", beam.LookupParameter("梁箍筋").AsString());
+        }
+
         // The wall drawings look up their 暗柱 tag families by the tag category their family files are under: each one is found and activated
         [Fact]
         public void ColumnTagTypesFindTheirFamilies()
