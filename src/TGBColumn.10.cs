@@ -112,7 +112,7 @@ namespace PrivoNia
                                         TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1,
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.number2,
-                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
+                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type2),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
 
                                 // The label sits at the middle of the far end edge of the long
@@ -132,7 +132,7 @@ namespace PrivoNia
                                     // The tag position is worked out from the anchor point and the
                                     // measured text size that DrawOnUMiddle returned, so it has to
                                     // come after the draw call.
-                                    TGsGlobal.States.GraphGroup.GetTagXY(2, 3, x1, y1, textWidth, textHeight, 0.0f, 1.0f, out tagX, out tagY);
+                                    TGsGlobal.States.GraphGroup.GetTagXY(2, 3, x1, y1, textWidth, textHeight, 1.0f, 0.0f, out tagX, out tagY);
                                     pCol.AddATag(TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView,
                                         tagX, tagY, 335);
                                 }
@@ -156,7 +156,7 @@ namespace PrivoNia
                                         TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1,
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.number2,
-                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
+                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type2),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
 
                                 // The label goes at the middle of the end edge of the other limb,
@@ -249,7 +249,7 @@ namespace PrivoNia
                                         TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1,
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.number2,
-                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
+                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type2),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
 
                                 x1 = 0.5F * (Pnt[1].x + Pnt[2].x);
@@ -286,7 +286,7 @@ namespace PrivoNia
                                         TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1,
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.number2,
-                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
+                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type2),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
 
                                 // This label is centred on the far end of the second limb, between
@@ -390,7 +390,7 @@ namespace PrivoNia
                                         TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1,
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.number2,
-                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
+                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type2),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
 
                                 // Unlike the L and M shapes, this label is anchored at the corner
@@ -429,7 +429,7 @@ namespace PrivoNia
                                         TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1,
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.number2,
-                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type1),
+                                        TGsGlobal.WStates.GraphGroup.GetSteelNo(TGsGlobal.WStates.Parameter.TwoRowSteel.type2),
                                         TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
 
                                 x1 = 0.5F * (Pnt[10].x + Pnt[11].x);
