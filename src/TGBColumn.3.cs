@@ -1306,7 +1306,7 @@ namespace PrivoNia
 							{
 								branchY = 3;
 								checkY = 2f * (float)Math.Sqrt((double)(maxAvx / (branchY + 2) / 3.1415925f));
-								if (checkY > 9.99f)
+								if (checkY > 9.99f || (height * 1000f - 60f) / (branchY + 1) > maxSpacing)
 								{
 									branchY = 5;
 								}
