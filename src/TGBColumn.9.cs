@@ -224,12 +224,16 @@ namespace PrivoNia
                         }
                         userX2 = Coord[2].x - V * temp3;
                         userY2 = Coord[2].y + V * temp2;
-                        TGsGlobal.WStates.DrawWindow.CanvasWin.Donut(0f, size, userX2, userY2, false);
+                        if (true == bDrawACol)
+                        {
+                            TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(TGsGlobal.WStates.Parameter.TwoRowSteel.type2, TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
+                            TGsGlobal.WStates.DrawWindow.CanvasWin.Donut(0f, size, userX2, userY2, false);
+                        }
                         if (3 == TGsGlobal.WStates.Parameter.TwoRowSteel.number1)
                         {
                             if (true == bDrawACol)
                             {
-                                TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(TGsGlobal.WStates.Parameter.TwoRowSteel.type2, TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
+                                TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(TGsGlobal.WStates.Parameter.TwoRowSteel.type1, TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1);
                                 TGsGlobal.WStates.DrawWindow.CanvasWin.Donut(0f, size, 0.5f * (Coord[1].x + Coord[2].x), 0.5f * (Coord[1].y + Coord[2].y), false);
                             }
                         }
@@ -240,7 +244,7 @@ namespace PrivoNia
                         {
                             if (true == bDrawACol)
                             {
-                                TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(TGsGlobal.WStates.Parameter.TwoRowSteel.type1, TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1);
+                                TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(TGsGlobal.WStates.Parameter.TwoRowSteel.type2, TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
                                 TGsGlobal.WStates.DrawWindow.CanvasWin.Donut(0f, size, 0.5f * (DeviceX + userX2), 0.5f * (DeviceY + userY2), false);
                             }
                         }
@@ -327,7 +331,7 @@ namespace PrivoNia
                         {
                             if (true == bDrawACol)
                             {
-                                TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(TGsGlobal.WStates.Parameter.TwoRowSteel.type1, TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1);
+                                TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(TGsGlobal.WStates.Parameter.TwoRowSteel.type2, TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2);
                                 TGsGlobal.WStates.DrawWindow.CanvasWin.Donut(0f, size, 0.5f * (DeviceX + userX2), 0.5f * (DeviceY + userY2), false);
                             }
                         }
