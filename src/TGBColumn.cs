@@ -31,6 +31,7 @@ namespace PrivoNia
         {
             Cell = new TCell[23];
             PointHead = new TLinkedList<TColPoint>();
+            m_fUv = -1.0f;
         }
         ~TGBColumn()
         {
@@ -523,7 +524,7 @@ namespace PrivoNia
 				if(TGsGlobal.WStates.heighshow==1)
 				{
 					// Shown heights are in millimetres rounded to 5 mm: 2.998 m becomes 3000.
-					short h=(short)(((ToH-fromH)*1000.0f/5.0f+0.5f)*5.0f);
+					short h=(short)((int)((ToH-fromH)*1000.0f/5.0f+0.5f)*5);
 					Cell[1]=new TInteger(h);
 				}
 				else
