@@ -1760,7 +1760,7 @@ namespace PrivoNia
                             {
                                 // When the designed waist bar already meets the minimum size, the
                                 // waist labels are hidden everywhere.
-                                if (chDia2 >= TGsGlobal.WStates.Parameter.Steel.diameter) // 已经设计好的腰筋大于最小腰筋 20190705 加判断
+                                if (chDia2 <= TGsGlobal.WStates.Parameter.Steel.diameter) // 已经设计好的腰筋大于最小腰筋 20190705 加判断
                                 {
                                     Cell[6].SetCellShow(0);
                                     isShowWaistBar = false;
