@@ -553,8 +553,8 @@ namespace PrivoNia {
         public void SetGeneralInformSchemaData() {
             // Every write changes the document, so the caller must have a Revit transaction open.
             // The sections are written in this order. An exception stops the rest and is
-            // swallowed, so the sections after the failing one keep their earlier stored data with
-            // no message shown.
+            // reported in a message, so the sections after the failing one keep their earlier
+            // stored data.
             try {
                 SetWorkNameSchemaData();
                 SetColLoadSchemaData();
@@ -576,6 +576,7 @@ namespace PrivoNia {
             }
             catch (System.Exception ex) {
                 string message = ex.Message;
+                MessageBox.Show("保存Revit设计信息出错!" + message);
             }
         }
 
@@ -698,9 +699,9 @@ namespace PrivoNia {
 
         // 读工况信息
         private bool GetWorkNameData(IDictionary<string, string> dic) {
-            // Returns true with an empty list when the name and short-name counts differ, when
-            // there are more than 30, or when either key is missing. In that case the caller does
-            // not restore the default cases.
+            // Returns false when no names are read, for example when the name and short-name
+            // counts differ, when there are more than 30, or when either key is missing. In that
+            // case the caller restores the default cases.
             try {
                 if (dic == null) return false;
                 szWorkNameList.Clear();
@@ -736,6 +737,7 @@ namespace PrivoNia {
                         }
                     }
                 }
+                if (szWorkNameList.Count() == 0) return false;
                 // 获取工况组合类型
                 if (floorWorkCombTypeStr != null) {
                     // 转换为数组

@@ -202,6 +202,24 @@ namespace PrivoNia.Tests
             Assert.Equal(new object[] { 8.5f, 30f, (sbyte)2 }, new object[] { g.Quake.Naf, g.Quake.angle[2], g.Wind.Ndss });
         }
 
+        [Fact]
+        public void GeneralInformStillStoresAfterACaseNameWithAComma()
+        {
+            var host = new AddinHost();
+            Assert.Equal(Result.Succeeded, host.Run("TEleUserSet"));
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            TGeneralInform g = TGsGlobal.States.m_cGeneralInform;
+            g.GetGeneralInformSchemaData();
+            g.szWorkNameList[0].szWorkName = "恒载,自重";
+            using (var t = new Transaction(host.Doc, "总体信息")) { t.Start(); g.SetGeneralInformSchemaData(); t.Commit(); }
+            g.GetGeneralInformSchemaData();
+            g.Quake.Naf = 8.5f;
+            using (var t = new Transaction(host.Doc, "总体信息")) { t.Start(); g.SetGeneralInformSchemaData(); t.Commit(); }
+            g.Quake = new CQuake();
+            g.GetGeneralInformSchemaData();
+            Assert.Equal(8.5f, g.Quake.Naf);
+        }
+
         [Theory]
         [InlineData(1, 2, 7.0f, 1, 0.35f, 0.08f, 0.035714284f)]
         [InlineData(2, 0, 8.5f, 2, 0.25f, 0.68f, 0.3f)]
