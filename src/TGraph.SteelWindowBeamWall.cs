@@ -546,9 +546,12 @@ namespace PrivoNia
                 pPoints.Add(new XYZ(six, y7, siy));
                 pB = Create_reber_Bylines(instTransform, pPoints, pEle, m_activeUIDocument.Document, b, "垂直分布筋", "3a");
                 pPoints.Clear();
-                // Slot 0 is written for both sides. The other slots depend on bLeftFlag: 1/4/5 for
-                // left and 7/10/11 for right.
-                TEleSteelBeamWall.m_pUpSpanSteels[0] = pB;
+                // The slots depend on bLeftFlag: 0/1/4/5 for
+                // left and 6/7/10/11 for right.
+                if (bLeftFlag)
+                    TEleSteelBeamWall.m_pUpSpanSteels[0] = pB;
+                else
+                    TEleSteelBeamWall.m_pUpSpanSteels[6] = pB;
                 pB = Create_reber_Byline(instTransform, p21, px1, pz1, p21, py1, pz1, pEle, instTransform.BasisX, m_activeUIDocument.Document, pReBarShape, b, null, null, "垂直分布筋", "3b");//立向筋
                 if (bLeftFlag)
                     TEleSteelBeamWall.m_pUpSpanSteels[1] = pB;
