@@ -98,7 +98,7 @@ namespace PrivoNia
             SetSteelShowInView(pEle, viewPartSect, false); // 不显示牛腿钢筋
             // 标注尺寸
             // 宽度标注尺寸
-            float dLX = 0.5f * dLength + dProportion + TEleSteelBeamWall.m_fLeftRightLen + 10.0f; // 稍微再往右边挪点
+            float dLX = 0.5f * dLength + dProportion + TEleSteelBeamWall.m_fLeftRightLen;
             float dSY2 = -0.5f * dHeight2;
             float dTmpX = dX;
             float dLX2 = dLX;
@@ -287,7 +287,7 @@ namespace PrivoNia
             GetSteelDiam(iSteelType1, 3);
             // 标注尺寸
             // 宽度标注尺寸
-            float dLX = 0.5f * dLength + dProportion + TEleSteelBeamWall.m_fLeftRightLen + 10.0f; // 稍微再往右边挪点
+            float dLX = 0.5f * dLength + dProportion + TEleSteelBeamWall.m_fLeftRightLen;
             float dSY = -0.5f * dHeight2;
             MarkInter(t1, pEle, dLX, dSY, dMinY, dLX, 0.5f * dHeight2, dMinY, dLX + 6.0f * dProportion, dSY, dMinY, dLX + 6.0f * dProportion, 0.5f * dHeight2, dMinY, null);
             // 左侧高度标注尺寸
@@ -343,7 +343,7 @@ namespace PrivoNia
              MarkInter(t1, pEle, dLX, dSY, dMinY, dLX, dTmpHorz1, dMinY, dLX - 6.0f * dProportion, dSY, dMinY, dLX - 6.0f * dProportion, dTmpHorz1, dMinY, null);
             }
             dSY = dTmpHorz1;
-            dTmpHorz1 = -0.5f * dHeight2 - dMinDoorWidth + 0.05f;
+            dTmpHorz1 = -0.5f * dHeight2 - (bDoor ? dMinDoorWidth : dMinDoorWidth1) + 0.05f;
             MarkInter(t1, pEle, dLX, dSY, dMinY, dLX, dTmpHorz1, dMinY, dLX - 6.0f * dProportion, dSY, dMinY, dLX - 6.0f * dProportion, dTmpHorz1, dMinY, null);
             // 终止钢筋标注尺寸
             dSY = 0.5f * dHeight2 + dProportion;
