@@ -240,7 +240,7 @@ namespace PrivoNia
             // Overall height dimension on the far right. Each chain is offset 6 mm on paper from
             // the line it measures.
             fLeft = (float)(0.5 * fWidth + fMM8TOMeter + TEleSteelBeamWall.m_fLeftRightLen +
-                10);//10为标注线文字到标注线距离
+                10 * fMM8TOMeter);//10为标注线文字到标注线距离
             fBottom = (float)(-0.5 * fHeight);
 
             // All dimensions sit at the cut depth fStart, so they lie inside the thin view range.
@@ -546,7 +546,7 @@ namespace PrivoNia
             SetSteelShowInView(pEle, pViewSection, false); ;
 
             fLeft = (float)(0.5 * fWidth + fMM8TOMeter + TEleSteelBeamWall.m_fLeftRightLen +
-                 10);//10为标注线文字到标注线距离
+                 10 * fMM8TOMeter);//10为标注线文字到标注线距离
             fBottom = (float)(-0.5 * fHeight);
 
             fDis = (float)(fStart);
@@ -821,7 +821,7 @@ namespace PrivoNia
             SetSteelShowInView(pEle, pViewSection, false);
 
             fLeft = (float)(0.5 * fWidth + fMM8TOMeter + TEleSteelBeamWall.m_fLeftRightLen
-                +10);//10为标注线文字到标注线距离
+                +10 * fMM8TOMeter);//10为标注线文字到标注线距离
             fBottom = (float)(-0.5 * fHeight);
 
             // From here on fHoleX no longer holds a hole position. It holds the cut depth fStart
