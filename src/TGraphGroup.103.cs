@@ -195,7 +195,7 @@ namespace PrivoNia
             short iGYSize = 200; GetSteelDiam(6, 3);
             float fLeft, fRight, fBottom, fDownLen, fTop;
             //左边窗间墙钢筋
-            fLeft = 0.5f * dLength + deltaRate + TEleSteelBeamWall.m_fLeftRightLen + 10;
+            fLeft = 0.5f * dLength + deltaRate + TEleSteelBeamWall.m_fLeftRightLen;
             fRight = -0.5f * dWidth;
             fBottom = dOrginZ;
             fDownLen = fLeft;
