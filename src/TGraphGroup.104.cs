@@ -545,6 +545,15 @@ namespace PrivoNia
                 AddATag(transMain, pView, TEleSteelBeamWall.m_pVertSteels[0], fSectStart, -0.5f * fWidth - 4 * fDrawProp, fH * 2.0f / 3.0f, 810);
             if (TEleSteelBeamWall.m_pVertSteels[1] != null)
                 AddATag(transMain, pView, TEleSteelBeamWall.m_pVertSteels[1], fSectStart, 0.5f * fWidth + 4 * fDrawProp, fH * 2.0f / 3.0f, 810);
+            // Tags follow the hole whose strips the section cuts through.
+            if (!bFirstSpan)
+            {
+                fHoleL = fHoleL2;
+                fHoleLap = fHoleLap2;
+                fWindowSpanLength = fWindowSpanLength2;
+                fWindowSpanSpace = fWindowSpanSpace2;
+                fWindowSpanWidth = fWindowSpanWidth2;
+            }
             //画窗上墙钢筋
             if (TEleSteelBeamWall.m_pUpSpanSteels[0] != null)
                 AddATag(transMain, pView, TEleSteelBeamWall.m_pUpSpanSteels[0], fSectStart, -0.5f * fWidth - fWindowSpanSpace / 3.0f, fHoleL + fHoleLap + fWindowSpanLength + 4 * fDrawProp, 810);
