@@ -375,8 +375,8 @@ namespace PrivoNia
             Autodesk.Revit.DB.XYZ pYDir = pTransform.BasisX;
 
             //扣除洞口后墙体的形心位置
-            float fCenterY = (-fhole1YPos * fhole1XPos * (-0.5f * fWallWant + fhole1X + 0.5f * fhole1XPos) -
-                fhole2YPos * fhole2XPos * (-0.5f * fWallWant + fhole2X + 0.5f * fhole2XPos)) /
+            float fCenterY = (-fhole1YPos * fhole1XPos * (-0.5f * fWallHeigh + fhole1X + 0.5f * fhole1XPos) -
+                fhole2YPos * fhole2XPos * (-0.5f * fWallHeigh + fhole2X + 0.5f * fhole2XPos)) /
                 (fWallHeigh * fWallWant - fhole1XPos * fhole1YPos - fhole2XPos * fhole2YPos);
 
             // Hangers are placed only when the inner face was found and a hanger family is
