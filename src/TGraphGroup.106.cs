@@ -165,7 +165,7 @@ namespace PrivoNia
 
 
             curZ = fZ1 + fH - 0.04f;
-            for (i = 0; i < iNum + 2 - 1; i++)
+            for (i = 0; i < iNum + 2 - 2; i++)
             {
                 // curZ is decreased before each row, so fHornX holds the gap to the next row down
                 // and not an absolute height.
