@@ -168,7 +168,7 @@ namespace PrivoNia	//PrivoNia
 
 			///=====================
 			///主左侧边筋标注////========
-			float xLocTag = 0.5f * fW + fLeftRight + TEleSteelWall.m_fLeftRightLen + 10.0f; //右侧边筋标注延长线延长
+			float xLocTag = 0.5f * fW + fLeftRight + TEleSteelWall.m_fLeftRightLen + 10.0f * fLeftRight; //右侧边筋标注延长线延长
 			float yLocTag = -0.5f * fH;	//构件定位处
 			float zLocTag = yLoc;		//前面
 			float fxTagSpan = xLocTag;			//如果是放在外面，如下修正
