@@ -155,7 +155,7 @@ namespace PrivoNia
             GetSteelDiam(Diameter, 3);
 
             float x1, y1, z1, x2, y2, z2;
-            x1 = 0.5f * fLength + proportion + TEleSteelWall.m_fLeftRightLen + 10;
+            x1 = 0.5f * fLength + proportion + TEleSteelWall.m_fLeftRightLen + 10 * proportion;
             y1 = -0.5f * fHeight;
             z1 = sectDis;
             x2 = x1;
