@@ -351,9 +351,8 @@ namespace PrivoNia
             // section.
             SetSteelShowInView(pEle, pView3D, false);       //隐藏水平钢筋
 
-            // The 10 added here is not scaled by tep, so this line sits well clear of the wall,
-            // apart from the other chains.
-            float yy1 = 0.5F * fThicknes + tep + 10;
+            // The overall height chain is stepped 4 tep further out than the chain below it.
+            float yy1 = 0.5F * fThicknes + tep + 4 * tep;
             float zz1 = -0.5F * fHeight;
             float xx1 = fWigth - 0.050F;
             float yy2 = yy1;
