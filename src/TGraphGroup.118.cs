@@ -596,7 +596,7 @@ namespace PrivoNia
             SetSteelShowInView(pEle, ConstructionPlanView, false);
             //
             // 总长标注
-            float startX = -0.5f * Jcheight, startY = 0.5f * Width + height + 10f, startZ = Rv;
+            float startX = -0.5f * Jcheight, startY = 0.5f * Width + height, startZ = Rv;
             float endX = 0.5f * Jcheight, endY = startY, endZ = startZ;
             MarkInter(trans, pEle, startX, startY, startZ, endX, endY, endZ,
                       startX, startY + 6.0f * height, startZ, endX, endY + 6.0f * height, endZ, null);
