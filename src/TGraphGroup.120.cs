@@ -248,9 +248,9 @@ namespace PrivoNia
             }
             this.SetSteelShowInView(pEle, pView, false);
             float x2 = -0.5f * d;
-            // Adding 10.0 places this first dimension row well outside the section box (whose
-            // half-height is 0.49), unlike the rows below, which sit one margin beyond 0.39.
-            float y2 = 0.5f * h + marginDelt + 10.0f;
+            // This first dimension row sits one margin beyond half of h; the rows below sit one
+            // margin beyond 0.39.
+            float y2 = 0.5f * h + marginDelt;
             float y1 = z;
             float x1 = 0.5f * d;
             float z1 = y2;
