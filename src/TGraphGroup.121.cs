@@ -405,7 +405,7 @@ namespace PrivoNia
             }
             SetSteelShowInView(pEle, pSectView, false);
             // 过梁压顶左侧纵向钢筋长度标注
-            float xx_ = -0.5f * outerWidth1, yy1 = 0.5f * height1 + proportionScale + 10.0f, zz1 = z, zz1_ = zz1, yy1_ = yy1, xx_end = 0.5f * outerWidth1;
+            float xx_ = -0.5f * outerWidth1, yy1 = 0.5f * height1 + proportionScale, zz1 = z, zz1_ = zz1, yy1_ = yy1, xx_end = 0.5f * outerWidth1;
             MarkInter(pTrans, pEle, xx_, yy1, zz1, xx_end, yy1_, zz1_, xx_, yy1 + 6 * proportionScale, zz1, xx_end, yy1_ + 6 * proportionScale, zz1_, null);
             // 过梁压顶左侧纵向钢筋长度标注
             yy1 = 0.5f * height1 + 0.14f + proportionScale;
