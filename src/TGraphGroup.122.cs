@@ -872,7 +872,7 @@ namespace PrivoNia
                                                TGsGlobal.WStates.GraphGroup.OrderInterval(ref linetesm);
 
                                                string gg = linetesm.ToString();
-                                               TGsGlobal.WStates.GraphGroup.FormLineInterval(twLine1.x2, twLine1.y2, twLine2.x2, twLine2.y2, twLine1.m_fLineX2, twLine1.m_fLineY2, twLine2.m_fLineX1, twLine2.m_fLineY1,
+                                               TGsGlobal.WStates.GraphGroup.FormLineInterval(twLine1.x2, twLine1.y2, twLine2.x2, twLine2.y2, twLine1.m_fLineX2, twLine1.m_fLineY2, twLine2.m_fLineX2, twLine2.m_fLineY2,
                                                                                                 (twLine1.x2 + twLine2.x2) * 0.5f, (twLine1.y2 + twLine2.y2) * 0.5f, 0, gg, "预制构件尺寸", true, false);
                                            }
 
