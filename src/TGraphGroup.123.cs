@@ -189,7 +189,7 @@ namespace PrivoNia
             // The slab band is reordered: the first half of its full intervals comes first, then
             // the leftover entries, then the rest, so the odd gaps fall in the middle of the slab
             // band and not at its edge.
-            for (i = nqk; i < nqk + (nUp + 1) / 2; i++)
+            for (i = nqk; i < nqk + (nUp + 1) / 2 && i <= nUp; i++)
             {
                 fDowns1[nSize1] = fUps[i];
                 nSize1 += 1;

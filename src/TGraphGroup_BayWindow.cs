@@ -201,7 +201,7 @@ namespace PrivoNia
 			int index = upperCount + 1;
 			// (middleCount + 1) / 2 puts the middle end spaces in the centre of that band instead
 			// of at its top.
-			for (idx = middleStart; idx < middleStart + (middleCount + 1) / 2; idx++)
+			for (idx = middleStart; idx < middleStart + (middleCount + 1) / 2 && idx <= middleCount; idx++)
 			{
 				spaces[index] = middleSpaces[idx];
 				index++;

@@ -61,5 +61,21 @@ namespace PrivoNia.Tests
             finally { BayField("m_bAutoFormWorkDraw").SetValue(null, true); BayField("m_sUpSteelForBottom").SetValue(null, "&10@200"); BayField("m_bHangerName").SetValue(null, "MJ2"); }
             Assert.Equal((bars, parts), (Bars(host, "1", diameter), Parts(host, "GS-临时支撑预埋螺母")));
         }
+
+        /// <summary>A 150 mm sill (窗台板厚) makes the side panels' sill band (sill + 65 mm) one 200 interval with two end gaps: the side
+        /// panels still get their bars, as many as with the 115 mm sill of the family.</summary>
+        [Fact]
+        public void BayWindowWithAThickerSillGetsItsSidePanelBars()
+        {
+            var host = new AddinHost();
+            string file = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "GS-预制凸窗.rfa");
+            System.IO.File.WriteAllText(file, System.IO.File.ReadAllText(TGsGlobal.Application.FamilyLibDir + "/装配/预制凸窗/GS-预制凸窗.rfa")
+                .Replace("窗台板厚=Double:0.37729658792650916", "窗台板厚=Double:" + (0.15 / 0.3048).ToString(System.Globalization.CultureInfo.InvariantCulture)));
+            FamilyInstance bay = Place(host, file, Mm(0, 0), host.All<Level>().OrderBy(l => l.Elevation).First());
+            BayField("m_bAutoFormWorkDraw").SetValue(null, false);
+            try { Behind(host, "TEleSteelBayWindow", new Element[] { bay }); }
+            finally { BayField("m_bAutoFormWorkDraw").SetValue(null, true); }
+            Assert.Equal(20, Bars(host, "8", 8));
+        }
     }
 }
