@@ -78,7 +78,7 @@ namespace PrivoNia
             View pView = TGsGlobal.States.GraphGroup.FormPartSectView(strTempl, strName, bb);
             TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pView;
             Parameter param = pView.get_Parameter(BuiltInParameter.VIEWER_NAME);
-            if (param != null) param.Set("右视图");
+            if (param != null) param.Set("左视图");
             pView.DisplayStyle = DisplayStyle.Shading;
             //不显示钢筋
             SetSteelShowInView(pEle, pView, false);
@@ -170,7 +170,7 @@ namespace PrivoNia
             }
             // Third run, split by the same rule. It is appended in reverse below, so its odd-sized
             // gap lands at the far end.
-            fLeftDivWidth = fStartInter - fPrWallHoleToTop - fPrWallHoleWide - 0.5f * fFloorHeight - 0.005f - 0.05f - fPos;
+            fLeftDivWidth = fEndInter - fStartInter - fPrWallHoleToTop - fPrWallHoleWide - 0.5f * fFloorHeight - 0.005f - 0.05f - fPos;
             nDivXN3 = (int)(fLeftDivWidth / (float)(sInterval2 * 0.001f) - 0.001f) + 1;
             if (nDivXN3 < 1) nDivXN3 = 1;
             float[] fDivXC = new float[nDivXN3 + 1];
