@@ -73,7 +73,7 @@ namespace PrivoNia
             //隐藏不需要表达的钢筋
             SetSteelShowInView(pEle, pView, false);
 
-            float fScreenCen = 0.5f * fWindowLen + fGridCross + TEleSteelBeamWall.m_fLeftRightLen + 10;
+            float fScreenCen = 0.5f * fWindowLen + fGridCross + TEleSteelBeamWall.m_fLeftRightLen;
             float fScreenUp = -0.5f * fWindowWid, fScreenDown = 0.5f * fWindowWid, fScreenCutPlane = 0;
             MarkInter(transform, pEle, fScreenCen, fScreenUp, fScreenCut, fScreenCen, fScreenDown, fScreenCut,
                 fScreenCen + 6 * fGridCross, fScreenUp, fScreenCut, fScreenCen + 6 * fGridCross, fScreenDown, fScreenCut, null);//图1-1
@@ -436,7 +436,7 @@ namespace PrivoNia
             // The arr1 gaps are reordered: the first half of the uniform gaps, then the end gap or
             // gaps (one or two, per nStart1), then the rest, so the short end gaps land in the
             // middle of this stretch rather than at its edge.
-            for (i = nStart1; i < nStart1 + (nMul1 + 1) / 2; ++i)
+            for (i = nStart1; i < nStart1 + (nMul1 + 1) / 2 && i <= nMul1; ++i)
             {
                 arrFull[k++] = arr1[i];
             }
