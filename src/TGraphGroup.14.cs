@@ -815,6 +815,7 @@ namespace PrivoNia
 				// moved back by the same vector after the loop, so the net position matches the
 				// source. The offset and the move-back vector must stay exact opposites.
 				ICollection<ElementId> pColE = ElementTransformUtils.CopyElements(m_activeUIDocument.Document, pElementIds, pMove);
+				List<ElementId> pDelIds = new List<ElementId>();
 				bRes = true;
 				foreach (var item in pColE)
 				{
@@ -840,12 +841,14 @@ namespace PrivoNia
 					{
 						// A copy without both end elevations and a reference level cannot be moved
 						// to the target storey, so it is deleted rather than left on the source
-						// storey. The move-back below still receives its id.
-						m_activeUIDocument.Document.Delete(item);
+						// storey. It is deleted after the move-back below.
+						pDelIds.Add(item);
 					}
 				}
 				//将目标层的构件回位
 				ElementTransformUtils.MoveElements(m_activeUIDocument.Document, pColE, pMoveBack);
+				foreach (var id in pDelIds)
+					m_activeUIDocument.Document.Delete(id);
 			}
 			return bRes;
 		}
@@ -877,6 +880,7 @@ namespace PrivoNia
 				// Same offset-then-return scheme as the beam copy: copy 1000 along Y, retarget the
 				// level, then move every copy back by the opposite vector.
 				ICollection<ElementId> pColE = ElementTransformUtils.CopyElements(m_activeUIDocument.Document, pElementIds, pMove);
+				List<ElementId> pDelIds = new List<ElementId>();
 				bRes = true;
 				foreach (var item in pColE)
 				{
@@ -890,11 +894,13 @@ namespace PrivoNia
 					{
 						// A slab copy with no level parameter is deleted, because it would
 						// otherwise stay on the source storey.
-						m_activeUIDocument.Document.Delete(item);
+						pDelIds.Add(item);
 					}
 				}
 				//将目标层的构件回位
 				ElementTransformUtils.MoveElements(m_activeUIDocument.Document, pColE, pMoveBack);
+				foreach (var id in pDelIds)
+					m_activeUIDocument.Document.Delete(id);
 			}
 			return bRes;
 		}
@@ -927,6 +933,7 @@ namespace PrivoNia
 				// ends: the top goes to the target storey and the base to pDownLevel.
 				// pFromDownLevel is not read here.
 				ICollection<ElementId> pColE = ElementTransformUtils.CopyElements(m_activeUIDocument.Document, pElementIds, pMove);
+				List<ElementId> pDelIds = new List<ElementId>();
 				bRes = true;
 				foreach (var item in pColE)
 				{
@@ -942,11 +949,13 @@ namespace PrivoNia
 					{
 						// A copy missing either top or base level is deleted instead of being left
 						// between the wrong storeys.
-						m_activeUIDocument.Document.Delete(item);
+						pDelIds.Add(item);
 					}
 				}
 				//将目标层的构件回位
 				ElementTransformUtils.MoveElements(m_activeUIDocument.Document, pColE, pMoveBack);
+				foreach (var id in pDelIds)
+					m_activeUIDocument.Document.Delete(id);
 			}
 			return bRes;
 		}
