@@ -36,6 +36,7 @@ namespace PrivoNia
                     XYZ NewXYZ = new XYZ(0, 1000, 0);
                     XYZ NegXYZ = new XYZ(0, -1000, 0);
                     NewIDList = ElementTransformUtils.CopyElements(m_activeUIDocument.Document, m_eIdList, NewXYZ);
+                    List<ElementId> keptIdList = new List<ElementId>();
                     // Success is reported as soon as one source wall on pFromCurrentViewLevel is
                     // copied. pFromDownLevel and pDownLevel's old level are not examined.
                     bSuccess = true;
@@ -50,15 +51,19 @@ namespace PrivoNia
                         {
                             pP_TOP.Set(pCurrentViewLevel.Id);
                             pP_base.Set(pDownLevel.Id);
+                            keptIdList.Add(eleId);
                         }
                         else
                         {
-                            // A copy that lacks either constraint parameter is deleted, but its id
-                            // stays in NewIDList for the move below.
+                            // A copy that lacks either constraint parameter is deleted, and its id
+                            // is left out of the move below.
                             m_activeUIDocument.Document.Delete(eleId);
                         }
                     }
-                    ElementTransformUtils.MoveElements(m_activeUIDocument.Document, NewIDList, NegXYZ);
+                    if (keptIdList.Count > 0)
+                    {
+                        ElementTransformUtils.MoveElements(m_activeUIDocument.Document, keptIdList, NegXYZ);
+                    }
                 }
             }
             return bSuccess;
@@ -294,9 +299,11 @@ namespace PrivoNia
             Zero1[0, 1] = yy1;
             Zero1[0, 2] = zz1;
             Zero1 = Zero1 * TransMatrixInv;
-            // Zero2 and Zero1 point to the same matrix object here, so the edit to Zero1 below is
-            // also seen through Zero2 in the column branch.
-            Zero2 = Zero1;
+            // Zero2 takes a copy of the local start point, so the edit to Zero1 below is not seen
+            // through Zero2 in the column branch.
+            Zero2[0, 0] = Zero1[0, 0];
+            Zero2[0, 1] = Zero1[0, 1];
+            Zero2[0, 2] = Zero1[0, 2];
             Zero1[0, 0] = Zero1[0, 0];
             // Offsets the start point 0.4 along local Y and maps it back to global, giving the
             // point that marks the Y axis.
