@@ -501,10 +501,10 @@ namespace PrivoNia
                                             li2 = Autodesk.Revit.DB.Line.CreateBound(l.Tessellate()[0], p1);
                                         }
 
-                                        // The references are taken from li, a line built from the
-                                        // shifted points.
-                                        pReferenceArray.Append(li.GetEndPointReference(1));
-                                        pReferenceArray.Append(li.GetEndPointReference(0));
+                                        // The references are taken from l, the symbol line
+                                        // returned by the element geometry.
+                                        pReferenceArray.Append(l.GetEndPointReference(1));
+                                        pReferenceArray.Append(l.GetEndPointReference(0));
                                     }
                                 }
                             }
