@@ -682,7 +682,7 @@ namespace PrivoNia
             }
 
             bSuccess = false;
-            parameters = familySymbol.GetParameters("封边宽");
+            parameters = pEle.GetParameters("封边宽");
             if (parameters.Count > 0)
             {
                 preParameter = parameters[0];
@@ -727,8 +727,8 @@ namespace PrivoNia
         /// Picks how many panels of width fB (pren1) and of one alternative width fBs[iSecond]
         /// (pren2) fill span w, with a gap of fPreDist between neighbours. It keeps the pair that
         /// leaves the smallest remainder. All alternatives are tried and the search stops early
-        /// once the remainder is within 0.001. Returns false if no pair was found, or at once if
-        /// neither width fits even one time. fBs must not be null.
+        /// once the remainder is within 0.001. Returns false if no pair was found; an alternative
+        /// for which neither width fits even one time is skipped. fBs must not be null.
         /// </summary>
         public bool GetPreArrange(float w, float fB, float[] fBs, float fPreDist, ref int pren1, ref int pren2, ref int iSecond)
         {
@@ -764,7 +764,7 @@ namespace PrivoNia
                     fB3 = fBs[ibs];
                     n2 = (int)((w + fPreDist) / (fB3 + fPreDist) + 0.001f);
                     if (n1 == 0 && n2 == 0)
-                        return false;
+                        continue;
 
                     // When the alternative width equals the main one, j is limited to 0. Only
                     // main-width panels are then tried and the alternative adds nothing.
