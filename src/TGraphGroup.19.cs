@@ -691,9 +691,9 @@ namespace PrivoNia
         public bool ModPrecastConcreteSize(FamilyInstance pSrcFamilyInstance, FamilyInstance pDesFamilyInstance)
         {
             if (pSrcFamilyInstance == null || pDesFamilyInstance == null) return false;
-            // Returns false without changing anything when both instances have the same category,
-            // so sizes are copied only between parts of different categories.
-            if (pSrcFamilyInstance.Category.Equals(pDesFamilyInstance.Category)) return false;
+            // Returns false without changing anything when the instances have different categories,
+            // so sizes are copied only between parts of the same category.
+            if (!pSrcFamilyInstance.Category.Id.Equals(pDesFamilyInstance.Category.Id)) return false;
             // 更改参数
             foreach (Parameter pSrcPara in pSrcFamilyInstance.Symbol.Parameters)
             {
