@@ -1081,10 +1081,9 @@ namespace PrivoNia
                     fTemperatureUp = (float)Utils.FeetTom(pParam.AsDouble());
                 }
             }
-            // '保温层下缩短' is written into fTemperatureUp. When both names exist, this read runs after
-            // '保温层上伸出' and its value is the one kept.
+            // '保温层下缩短' is written into fTemperatureUp only when the type has no '保温层上伸出'.
             pParams = familySymbol.GetParameters("保温层下缩短");
-            if (pParams.Count > 0)
+            if (pParams.Count > 0 && familySymbol.GetParameters("保温层上伸出").Count == 0)
             {
                 pParam = pParams.ElementAt(0);
                 if (pParam != null)
@@ -1195,10 +1194,9 @@ namespace PrivoNia
                     fTemperatureUp = (float)Utils.FeetTom(pParam.AsDouble());
                 }
             }
-            // As in the type overload, this read runs after '保温层上伸出' and writes the same output,
-            // fTemperatureUp.
+            // As in the type overload, this writes fTemperatureUp only when '保温层上伸出' is absent.
             pParams = pEle.GetParameters("保温层下缩短");
-            if (pParams.Count > 0)
+            if (pParams.Count > 0 && pEle.GetParameters("保温层上伸出").Count == 0)
             {
                 pParam = pParams.ElementAt(0);
                 if (pParam != null)
