@@ -253,13 +253,13 @@ namespace PrivoNia
 
                     // The split-line parameters take the overhang length in mm, written as text.
                     // They are set only for ends that still extend past the slab.
-                    if (!upNotIn && pSRebar != null && TEleSteelSlab.m_fRightLen > 0.001f)
+                    if (!upNotIn && pSRebar != null && TEleSteelSlab.m_fLeftLen > 0.001f)
                     {
                         //上端有分割线
                         Parameter pParam = pSRebar.LookupParameter("左分割线");
                         if (pParam != null)
                         {
-                            pParam.Set((TGsGlobal.mTomm(TEleSteelSlab.m_fRightLen)).ToString());
+                            pParam.Set((TGsGlobal.mTomm(TEleSteelSlab.m_fLeftLen)).ToString());
                         }
                     }
                     if (!downNotIn && pSRebar != null && TEleSteelSlab.m_fRightLen > 0.001f)
@@ -327,13 +327,13 @@ namespace PrivoNia
                 pSRebar = Create_reber_Byline(pTransm, radian, yUp, za, xb, yDown, ya,
                         pEle, pTransm.BasisX, m_activeUIDocument.Document, pBarShape, pBarType, pView3D1, pView3D2, "底筋", "1");
 
-                if (!upNotIn && pSRebar != null && TEleSteelSlab.m_fRightLen > 0.001f)
+                if (!upNotIn && pSRebar != null && TEleSteelSlab.m_fLeftLen > 0.001f)
                 {
                     //上端有分割线
                     Parameter pParam = pSRebar.LookupParameter("左分割线");
                     if (pParam != null)
                     {
-                        pParam.Set((TGsGlobal.mTomm(TEleSteelSlab.m_fRightLen)).ToString());
+                        pParam.Set((TGsGlobal.mTomm(TEleSteelSlab.m_fLeftLen)).ToString());
                     }
                 }
                 if (!downNotIn && pSRebar != null && TEleSteelSlab.m_fRightLen > 0.001f)
@@ -382,13 +382,13 @@ namespace PrivoNia
                 pSRebar = Create_reber_Byline(pTransm, radian, yUp, za, xb, yDown, ya,
                     pEle, pTransm.BasisX, m_activeUIDocument.Document, pBarShape, pBarType, pView3D1, pView3D2, "底筋", "1");
 
-                if (!upNotIn && pSRebar != null && TEleSteelSlab.m_fRightLen > 0.001f)
+                if (!upNotIn && pSRebar != null && TEleSteelSlab.m_fLeftLen > 0.001f)
                 {
                     //上端有分割线
                     Parameter pParam = pSRebar.LookupParameter("左分割线");
                     if (pParam != null)
                     {
-                        pParam.Set((TGsGlobal.mTomm(TEleSteelSlab.m_fRightLen)).ToString());
+                        pParam.Set((TGsGlobal.mTomm(TEleSteelSlab.m_fLeftLen)).ToString());
                     }
                 }
                 if (!downNotIn && pSRebar != null && TEleSteelSlab.m_fRightLen > 0.001f)
@@ -479,12 +479,12 @@ namespace PrivoNia
                             pParam.Set((TGsGlobal.mTomm(TEleSteelSlab.m_fDownLen)).ToString());
                         }
                     }
-                    if (!downNotIn && pSRebar != null && TEleSteelSlab.m_fDownLen > 0.001f)
+                    if (!downNotIn && pSRebar != null && TEleSteelSlab.m_fUpLen > 0.001f)
                     {
                         Parameter pParam = pSRebar.LookupParameter("右分割线");
                         if (pParam != null)
                         {
-                            pParam.Set((TGsGlobal.mTomm(TEleSteelSlab.m_fDownLen)).ToString());
+                            pParam.Set((TGsGlobal.mTomm(TEleSteelSlab.m_fUpLen)).ToString());
                         }
                     }
 
