@@ -165,6 +165,8 @@ namespace PrivoNia
             // A null element returns at once and the view is left unchanged.
             if (pEle == null)
                 return;
+            if (pView == null)
+                pView = m_activeUIDocument.ActiveView;
 
             TLinkedList<ElementId> ids = new TLinkedList<ElementId>();
             // 图纸
@@ -180,6 +182,8 @@ namespace PrivoNia
         {
             
             Autodesk.Revit.DB.Document currentDoc =m_activeUIDocument.Document;  // 当前模型
+            if (pView == null)
+                pView = m_activeUIDocument.ActiveView;
             FilteredElementCollector rebarCollector = new FilteredElementCollector(currentDoc);
             rebarCollector.OfClass(typeof(Rebar));
             rebarCollector.OfCategory(BuiltInCategory.OST_Rebar);
@@ -220,6 +224,8 @@ namespace PrivoNia
         {
 
             Autodesk.Revit.DB.Document currentDoc = m_activeUIDocument.Document;  // 当前模型
+            if (pView == null)
+                pView = m_activeUIDocument.ActiveView;
             FilteredElementCollector rebarCollector = new FilteredElementCollector(currentDoc);
             rebarCollector.OfClass(typeof(Rebar));
             rebarCollector.OfCategory(BuiltInCategory.OST_Rebar);
