@@ -229,10 +229,10 @@ namespace PrivoNia
                 }
                 else
                 {
-                    pos[0].x = pos22[2 * (num-1)].x;
-                    pos[0].y = pos22[2 * (num-1)].y;
-                    pos[1].x = pos11[2 * (num-1)].x;
-                    pos[1].y = pos11[2 * (num-1)].y;
+                    pos[0].x = pos22[num].x;
+                    pos[0].y = pos22[num].y;
+                    pos[1].x = pos11[num].x;
+                    pos[1].y = pos11[num].y;
                 }
                 rebar = DrawBeamDensity(pos, 2, chManDiam, chDensityDiam, pTransform, x, y, z, pEle, doc, bartype, name, sSteelNo, iCoef);
                 if (rebar != null && fPartLen > 0.001f)
@@ -273,7 +273,7 @@ namespace PrivoNia
                 temp1 = (float)(Math.Abs(pos[3].y - pos[0].y));
 
                 // bFormUp is false, so no separate top bar is added for these paired stirrups.
-                return Draw3DDoubleHookDensity(pTransform, chDensityDiam, x, y, z, temp, temp1, pEle, doc, bartype, name, sSteelNo,false, iCoef);
+                return Draw3DDoubleHookDensity(pTransform, chDensityDiam, x, y + (float)(0.5 * (pos[0].x + pos[1].x)), z + (float)(0.5 * (pos[0].y + pos[3].y)), temp, temp1, pEle, doc, bartype, name, sSteelNo,false, iCoef);
             }
             else if (numpos == 2)
             {
