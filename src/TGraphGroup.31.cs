@@ -27,9 +27,9 @@ namespace PrivoNia
             foreach (Element e1 in pList1)
             {
                 ViewSheet pSheet = e1 as ViewSheet ;
-                // A sheet is an old copy only when both its number equals the beam type name and
-                // its name equals the drawing title; either alone leaves the sheet in place.
-                if(pSheet.SheetNumber.Equals(pfam.Symbol.Name) && e1.Name.Equals(sheetname) )
+                // A sheet is an old copy when its number equals the beam type name, whatever its
+                // title, since sheet numbers must be unique.
+                if(pSheet.SheetNumber.Equals(pfam.Symbol.Name) )
                 {
                     // Revit will not delete the sheet that is the active view, so another view is
                     // activated first; that switch needs the open transaction committed and a new
