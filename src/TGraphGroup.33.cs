@@ -469,7 +469,7 @@ namespace PrivoNia
 
             // 调整工况内容
             //找到第一个存在风荷载的工况序号
-            int idxStart = 0;
+            int idxStart = TGsGlobal.States.m_cGeneralInform.szWorkNameList.Count;
             for (int i = 0; i < TGsGlobal.States.m_cGeneralInform.szWorkNameList.Count; ++i)
             {
                 if (TGsGlobal.States.m_cGeneralInform.szWorkNameList[i].szWorkName.Contains("风"))

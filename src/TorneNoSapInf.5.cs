@@ -158,7 +158,7 @@ namespace PrivoNia
         {
             // beginIndex is the first name containing "风", endIndex is one past the last one.
             // Everything between them is treated as the old wind block, even names without "风".
-            int beginIndex = 0;
+            int beginIndex = TGsGlobal.States.m_cGeneralInform.szWorkNameList.Count;
             int endIndex;
 
             for (int index = 0; index < TGsGlobal.States.m_cGeneralInform.szWorkNameList.Count; ++index)
@@ -198,8 +198,7 @@ namespace PrivoNia
             }
 
             // Removes the old wind entries, which still sit before the inserted ones. When no name
-            // contains "风", beginIndex is 0 and endIndex is Count, so the whole list before the
-            // new entries is removed.
+            // contains "风", beginIndex and endIndex are both Count, so nothing is removed.
             TGsGlobal.States.m_cGeneralInform.szWorkNameList.RemoveRange(beginIndex, endIndex - beginIndex);
         }
 

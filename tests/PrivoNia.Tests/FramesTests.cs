@@ -92,6 +92,23 @@ namespace PrivoNia.Tests
             Assert.Contains("H300-450x180x6x8右垂地面坡比0.1 (6000,9600,6960)-(6000,12000,7200)", beams);
         }
 
+        /// <summary>A project whose load cases hold no wind case keeps them when the frame adds the wind cases of its angle.</summary>
+        [Fact]
+        public void SetGJKeepsTheLoadCasesOfAProjectWithoutWind()
+        {
+            var host = new AddinHost();
+            Templates("PrivoNia.CGJTemplate", ".gjmb.xml", new CGJTemplate());
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            TGeneralInform g = TGsGlobal.States.m_cGeneralInform;
+            g.GetGeneralInformSchemaData();
+            g.szWorkNameList.RemoveAll(w => w.szWorkName.Contains("风"));
+            using (var t = new Transaction(host.Doc, "总体信息")) { t.Start(); g.SetGeneralInformSchemaData(); t.Commit(); }
+            TEleSetGJ.m_param.m_fAngle = 90;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetGJ", AddinHost.Mm(6000, 0)));
+            Assert.Equal("重力恒载", g.szWorkNameList[0].szWorkName);
+            Assert.Contains(g.szWorkNameList, w => w.szWorkName == "90度风荷载");
+        }
+
         [Fact]
         public void SetPMHJPlacesTheTrussOfTheTemplateWithItsBasePointAtThePick()
         {
