@@ -206,6 +206,8 @@ namespace PrivoNia
                     {
                         if (CreatANewSteelFamilySymbol(Doc, FamilyCategoryName, FamilyName, FamilySymabolName, sMemberSectLibName, category))
                             sym = FindSystemFamilyType(Doc, typeof(FamilySymbol), FamilyName, sTypeName, category) as FamilySymbol;
+                        if (sym != null && !sym.IsActive)
+                            sym.Activate();
                     }
                     catch (Exception e)
                     {
