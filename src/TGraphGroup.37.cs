@@ -32,8 +32,8 @@ namespace PrivoNia
 		public bool GetBeamBH(FamilySymbol pFamilySymbol,ref float fB,ref float fH,ref float fT1,ref float fT2,ref float x0,ref float y0)
 		{
 			
-			// Defaults stay in effect for any size the family does not define, e.g. the channel
-			// branch sets no thickness names, so fT1 and fT2 remain 0.1.
+			// Defaults stay in effect for any size the family does not define, e.g. the Z-section
+			// branches set no offset names, so x0 and y0 remain 0.
 			fB=fH=0.4f;
 			x0=y0=0.0f;
 			fT1=fT2=0.1f;
@@ -57,7 +57,7 @@ namespace PrivoNia
 			}
 			else if(pFamilySymbol.FamilyName.Contains("GS-薄壁卷边槽钢框架")==true)
 			{
-				sb="B";sh="H";sx0="x";
+				sb="B";sh="H";st1="t";st2="t";sx0="x";
 			}
 			else return false;
 			// Only the first parameter with a given name is used. Values are stored in feet and
