@@ -210,7 +210,7 @@ namespace PrivoNia
                                                     ref FamilyInstance pLeftCol, ref FamilyInstance pRightCol)
         {
             // Only columns whose top level equals the upper level or whose base level equals the
-            // lower level are examined; the loop stops when one column matches both points.
+            // lower level are examined; the loop stops when both points have matched a column.
             foreach (Element e in collectorCol.ToElements())
             {
                 if (e.GetType() == typeof(FamilyInstance))
@@ -231,8 +231,8 @@ namespace PrivoNia
                         {
                             // The same column is tested against both points in each pass, so left
                             // and right both need to be found before the loop ends early.
-                            pLeftCol = OnRevitColumn(x1, y1, z1, pFamilyInstance);
-                            pRightCol = OnRevitColumn(x2, y2, z2, pFamilyInstance);
+                            pLeftCol = OnRevitColumn(x1, y1, z1, pFamilyInstance) ?? pLeftCol;
+                            pRightCol = OnRevitColumn(x2, y2, z2, pFamilyInstance) ?? pRightCol;
                             if (pLeftCol != null && pRightCol != null)
                             {
                                 break;
