@@ -862,7 +862,7 @@ namespace PrivoNia
 
                 // Mirror of the bottom nut: the top ties start at height−0.05, so this point falls
                 // halfway between two top dense ties.
-                QDHposH = height - (0.05f + sDensityInterval * 0.001f * iTailDensity + 0.5f * sDensityInterval * 0.001f); //第一根加密箍筋的位置
+                QDHposH = height - (0.05f + sDensityInterval * 0.001f * iTailDensity - 0.5f * sDensityInterval * 0.001f); //第一根加密箍筋的位置
                 TEleSteelCol.m_pMJ2s[1] = AddBuildIn(mtc, posY, -0.5f * fSizeHeight, QDHposH, rightFace, orgX, tempPMJ2P, "零时支撑预埋螺母");
             }
 
@@ -878,7 +878,7 @@ namespace PrivoNia
                 // clearance, filling slots 2 and 3.
                 TEleSteelCol.m_pMJ2s[2] = AddBuildIn(mtc, -0.5f * fSizeWidth, posY, QDHposH, downFace, orgY, tempPMJ2P, "零时支撑预埋螺母");
 
-                QDHposH = height - (0.05f + sDensityInterval * 0.001f * iTailDensity + 0.5f * sDensityInterval * 0.001f); //第一根加密箍筋的位置
+                QDHposH = height - (0.05f + sDensityInterval * 0.001f * iTailDensity - 0.5f * sDensityInterval * 0.001f); //第一根加密箍筋的位置
 
                 TEleSteelCol.m_pMJ2s[3] = AddBuildIn(mtc, -0.5f * fSizeWidth, posY, QDHposH, downFace, orgY, tempPMJ2P, "零时支撑预埋螺母");
             }
