@@ -214,8 +214,8 @@ namespace PrivoNia
                     }
                     else
                     {
-                        pos[0].x = pos22[2 * (i - 1)].x; pos[0].y = pos22[2 * (i - 1)].y;
-                        pos[1].x = pos11[2 * (i - 1)].x; pos[1].y = pos11[2 * (i - 1)].y;
+                        pos[0].x = pos22[i].x; pos[0].y = pos22[i].y;
+                        pos[1].x = pos11[i].x; pos[1].y = pos11[i].y;
                     }
                     DrawColDensity(pos, 2, chManDiam, bCompManDiam, chDensityDiam, pTransform,
                    x, y, z, pEle,  doc , bartype, name, sSteelNo,bHDir);
