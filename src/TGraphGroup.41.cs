@@ -298,9 +298,14 @@ namespace PrivoNia
             fOfsY = 0.5f * fDownLen + fProportion;
             fOfsX = 0;
             fOfsZ = 0.08f;
+            fBasePointY = fEndPointY = fOfsY;
+            fBasePointZ = fOfsX;
+            fEndPointZ = fOfsZ;
             MarkInter(pPreT, pEle, fBasePointX, fBasePointY, fBasePointZ, fEndPointX, fEndPointY, fEndPointZ, fBasePointX, fBasePointY+ 6.0f * fProportion, fBasePointZ, fEndPointX, fEndPointY+ 6.0f * fProportion, fEndPointZ);
             fOfsX = fH - 0.05f;
             fOfsZ = fH;
+            fBasePointZ = fOfsX;
+            fEndPointZ = fOfsZ;
             MarkInter(pPreT, pEle, fBasePointX, fBasePointY, fBasePointZ, fEndPointX, fEndPointY, fEndPointZ, fBasePointX, fBasePointY + 6.0f * fProportion, fBasePointZ, fEndPointX, fEndPointY + 6.0f * fProportion, fEndPointZ);
 
             // The dense-zone length is capped so that it stays within half the height minus the
@@ -315,6 +320,8 @@ namespace PrivoNia
                 iCount = 1;
             fOfsX = 0.08f;
             fOfsZ = 0.08f + 2 * fProportion;
+            fBasePointZ = fOfsX;
+            fEndPointZ = fOfsZ;
              MarkInter(pPreT, pEle, fBasePointX, fBasePointY, fBasePointZ, fEndPointX, fEndPointY, fEndPointZ, fBasePointX, fBasePointY + 6.0f * fProportion, fBasePointZ, fEndPointX, fEndPointY + 6.0f * fProportion, fEndPointZ);
 
             fOfsX = fOfsZ;
@@ -389,7 +396,7 @@ namespace PrivoNia
             }
             else
             {
-                MarkInter(pPreT, pEle,  fBasePointX, fBasePointY, fRetZ, fEndPointX, fEndPointY, fH - 0.05f, fEndPointX, fEndPointY + 6.0f * fProportion,   fRetZ, fBasePointX, fBasePointY + 6.0f * fProportion, fOfsX + iJDIn * 0.001f);
+                MarkInter(pPreT, pEle,  fBasePointX, fBasePointY, fRetZ, fEndPointX, fEndPointY, fRetMinX, fEndPointX, fEndPointY + 6.0f * fProportion,   fRetZ, fBasePointX, fBasePointY + 6.0f * fProportion, fOfsX + iJDIn * 0.001f);
                 
             }
 
@@ -398,6 +405,9 @@ namespace PrivoNia
             // Each length chain is drawn only when its length is above 1 mm, so a zero-length
             // dimension is never created.
             fOfsZ = TEleSteelCol.m_fDownLen;
+            fBasePointY = fEndPointY = fOfsY;
+            fBasePointZ = fOfsX;
+            fEndPointZ = fOfsZ;
             if (TEleSteelCol.m_fDownLen > 0.001f)
             MarkInter(pPreT, pEle, fBasePointX, fBasePointY, fBasePointZ, fEndPointX, fEndPointY, fEndPointZ, fBasePointX, fBasePointY- 6.0f * fProportion, fBasePointZ, fEndPointX, fEndPointY- 6.0f * fProportion, fEndPointZ);
             fBasePointZ= fEndPointZ;
