@@ -237,6 +237,7 @@ namespace PrivoNia
 
             int i;
             float fEdgeIntervalTmp = fEdgeInterval;
+            int iLastPull = -1;
             float fInterval;
             bool bFlag = true;
             for (i = 0; i < iNum; i++)
@@ -255,6 +256,7 @@ namespace PrivoNia
                         fDiamForVert, fDiamForHorn, fDiamForPull, pEle, pXYZ,
                         this.m_activeUIDocument.Document, barshape, bartypeForPull, null, null, name, sSteelNo, iCoef, false, bBottom);
                     fEdgeIntervalTmp = 0.001f * oIntervalForVert;
+                    iLastPull = i;
                     if (iPullNum >= 0)
                     {
                         TEleSteelWall.m_pPullSteels[iPullNum] = pRebar;
@@ -271,6 +273,7 @@ namespace PrivoNia
             bFlag = true;
             int j;
             float fEdgeIntervalTmp1 = fEdgeInterval;
+            int jLastPull = iNum;
             // This runs from the last slot down to i + 1, where i is the slot that stopped the
             // first loop. The two passes never place a bar on the same slot.
             for (j = iNum - 1; j > i; j--)
@@ -283,6 +286,7 @@ namespace PrivoNia
                            fDiamForVert, fDiamForHorn, fDiamForPull, pEle, pXYZ,
                            this.m_activeUIDocument.Document, barshape, bartypeForPull, null, null, name, sSteelNo, iCoef, false, bBottom);
                     fEdgeIntervalTmp1 = 0.001f * oIntervalForVert;
+                    jLastPull = j;
                     bFlag = true;
                 }
                 else
@@ -290,12 +294,12 @@ namespace PrivoNia
             }
             // Each pass measures from its last bar to the middle. If the two gaps together span
             // more than the allowed distance less one spacing, one more bar goes at the midpoint
-            // between where the two passes stopped.
-            if (fEdgeIntervalTmp + fEdgeIntervalTmp1 > fPullMaxDist - 0.001f * oIntervalForVert)
+            // between the last bars the two passes placed, unless those bars are neighbours.
+            if (fEdgeIntervalTmp + fEdgeIntervalTmp1 > fPullMaxDist - 0.001f * oIntervalForVert && jLastPull - iLastPull > 1)
             {
-                // (j+i)/2 is integer division, so when the gap has an even number of slots the bar
-                // lands on the lower of the two middle slots.
-                fInterval = -(0.5f * (iNum - 1) * 0.001f * oIntervalForVert - 0.001f * oIntervalForVert * ((j+i)/2));
+                // (jLastPull+iLastPull)/2 is integer division, so when the gap has an even number
+                // of slots the bar lands on the lower of the two middle slots.
+                fInterval = -(0.5f * (iNum - 1) * 0.001f * oIntervalForVert - 0.001f * oIntervalForVert * ((jLastPull+iLastPull)/2));
                 Autodesk.Revit.DB.Structure.Rebar pRebar = Draw3DWallPullSteel(pTransform, fInterval, 0, z, fTempB,
                            fDiamForVert, fDiamForHorn, fDiamForPull, pEle, pXYZ,
                            this.m_activeUIDocument.Document, barshape, bartypeForPull, null, null, name, sSteelNo, iCoef, false, bBottom);
