@@ -108,7 +108,7 @@ namespace PrivoNia {
                 false
             );
             // ***** 绘制标注 /////
-            float x0 = -fWidth / 2, y0 = fThickness / 2 + proportion + 10, z0 = x;
+            float x0 = -fWidth / 2, y0 = fThickness / 2 + proportion, z0 = x;
             float x1 = fWidth / 2, y1 = y0, z1 = x;
             MarkInter(
                 tf0,
