@@ -15,7 +15,7 @@ namespace PrivoNia
         public void OutBayWindowDeModelComp(StreamWriter pstreamWriter, TLinkedList<Element> eList)
         {
             // These dimensions are declared outside the loop and passed by ref. An element whose
-            // size lookup fails reuses the previous element's values rather than zeros.
+            // size lookup fails is skipped after its header.
             float a = 0, b = 0, c = 0;
             string str;
 
@@ -41,6 +41,10 @@ namespace PrivoNia
                     //输出
                     str = string.Format("  凸窗长={0}mm,宽={1}mm,高={2}mm\n", TGsGlobal.mTomm(c), TGsGlobal.mTomm(a), TGsGlobal.mTomm(b));
                     pstreamWriter.WriteLine(str);
+                }
+                else
+                {
+                    continue;
                 }
 
                 //输出
@@ -139,6 +143,10 @@ namespace PrivoNia
                     str = string.Format("  墙长={0}mm,墙宽={1}mm,墙高={2}mm\n", TGsGlobal.mTomm(c), TGsGlobal.mTomm(a), TGsGlobal.mTomm(b));
                     pstreamWriter.WriteLine(str);
                 }
+                else
+                {
+                    continue;
+                }
 
                 //输出
                 pstreamWriter.WriteLine("1)脱模荷载计算:\n");
@@ -202,9 +210,7 @@ namespace PrivoNia
                     fMomentForHanger = fMomentForMiddle = 0;
                     // q is the total demoulding load divided by the face area (kN/m2). Numerically
                     // it is used as a line load on a strip 1 m wide, so the moments below are per
-                    // metre of width. If the wall size lookup failed, b and c stay at whatever the
-                    // previous element left, or 0 for the first element. In that case fArea can be
-                    // 0 and q becomes infinity or NaN in float arithmetic rather than throwing.
+                    // metre of width.
                     float fLineLoad = f/fArea;
 
                     //输出
@@ -383,6 +389,10 @@ namespace PrivoNia
                     //输出
                     str = string.Format("  压顶长={0}mm,压顶宽={1}mm,压顶高={2}mm\n", TGsGlobal.mTomm(c), TGsGlobal.mTomm(a), TGsGlobal.mTomm(b));
                     pstreamWriter.WriteLine(str);
+                }
+                else
+                {
+                    continue;
                 }
 
                 //输出

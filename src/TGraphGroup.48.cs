@@ -22,7 +22,7 @@ namespace PrivoNia
         public void OutColDeModelComp(StreamWriter pstreamWriter, TLinkedList<Element> eList)
         {
             // Declared outside the loop and passed by ref to GetPreColSize. If that call returns
-            // false, the values left from the previous element are used.
+            // false, the element is skipped.
             float fHeight = 0, fSize = 0, fLength = 0;
             string sLine;
 
@@ -47,6 +47,10 @@ namespace PrivoNia
                             sLine = string.Format("  柱长={0}mm,柱宽={1}mm,柱高={2}mm\n",
                                 TGsGlobal.mTomm(fLength), TGsGlobal.mTomm(fSize), TGsGlobal.mTomm(fHeight));
                             pstreamWriter.WriteLine(sLine);
+                        }
+                        else
+                        {
+                            continue;
                         }
 
 
@@ -298,7 +302,7 @@ namespace PrivoNia
         /// </summary>
         public void OutBeamDeModelComp(StreamWriter pstreamWriter, TLinkedList<Element> eList)
         {
-            // These carry over between elements when GetPreBeamSize returns false, as in the
+            // Elements for which GetPreBeamSize returns false are skipped, as in the
             // column check.
             float fHeight = 0, fSize = 0, fLength = 0;
             string sLine;
@@ -325,6 +329,10 @@ namespace PrivoNia
                             sLine = string.Format("  梁长={0}mm,梁宽={1}mm,梁高={2}mm\n",
                                 TGsGlobal.mTomm(fLength), TGsGlobal.mTomm(fSize), TGsGlobal.mTomm(fHeight));
                             pstreamWriter.WriteLine(sLine);
+                        }
+                        else
+                        {
+                            continue;
                         }
 
                         //计算体积自重

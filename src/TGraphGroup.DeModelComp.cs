@@ -180,7 +180,7 @@ namespace PrivoNia
         public void OutWallDeModelComp(System.IO.StreamWriter pstreamWriter, TLinkedList<Autodesk.Revit.DB.Element> eList)
         {
             // These sizes are declared outside the loop. If the size lookup fails for a wall, the
-            // values left over from the previous wall are used in the area and stress checks.
+            // wall is skipped after its header.
             float m_fWallLength = 0.0f;
             float m_fWallWidth = 0.0f;
             float m_fWallHeight = 0.0f;
@@ -199,6 +199,10 @@ namespace PrivoNia
                         {
                             temp = string.Format("  墙长={0}mm,墙宽={1}mm,墙高={2}mm\n", TGsGlobal.mTomm(m_fWallLength), TGsGlobal.mTomm(m_fWallWidth), TGsGlobal.mTomm(m_fWallHeight));
                             pstreamWriter.WriteLine(temp);
+                        }
+                        else
+                        {
+                            continue;
                         }
 
                         pstreamWriter.WriteLine("1)脱模荷载计算:\n");
@@ -419,6 +423,10 @@ namespace PrivoNia
                                 temp = string.Format("  梁墙长={0}mm,梁墙宽={1}mm,梁墙高={2}mm\n", TGsGlobal.mTomm(m_fWallLength), TGsGlobal.mTomm(m_fWallWidth), TGsGlobal.mTomm(m_fWallHeight + m_f));
                                 pstreamWriter.WriteLine(temp);
                             }
+                        }
+                        else
+                        {
+                            continue;
                         }
 
                         pstreamWriter.WriteLine("1)脱模荷载计算:\n");

@@ -132,7 +132,7 @@ namespace PrivoNia
         public void OutWallLiftComp(StreamWriter pstreamWriter, TLinkedList<Element> eList)
         {
             // These sizes are shared by all parts in the loop; when a size lookup fails for a
-            // part, the values from the previous matching part are kept.
+            // part, that part is skipped after its header.
             float length = 0f;
             float theight, twidth;
             theight = twidth = length = 0.0f;
@@ -156,6 +156,10 @@ namespace PrivoNia
                             // wall length and length as the wall height.
                             st = String.Format("  墙长={0}mm,墙宽={1}mm,墙高={2}mm\n", TGsGlobal.mTomm(twidth), TGsGlobal.mTomm(theight), TGsGlobal.mTomm(length));
                             pstreamWriter.WriteLine(st);
+                        }
+                        else
+                        {
+                            continue;
                         }
 
                         pstreamWriter.WriteLine("1)吊装荷载计算:\n");
@@ -260,6 +264,10 @@ namespace PrivoNia
                             }
 
                         }
+                        else
+                        {
+                            continue;
+                        }
 
                         pstreamWriter.WriteLine("1)吊装荷载计算:\n");
 
@@ -335,6 +343,10 @@ namespace PrivoNia
                             st = String.Format("  凸窗长={0}mm,宽={1}mm,高={2}mm\n", TGsGlobal.mTomm(length), TGsGlobal.mTomm(theight), TGsGlobal.mTomm(twidth));
                             pstreamWriter.WriteLine(st);
                         }
+                        else
+                        {
+                            continue;
+                        }
 
                         pstreamWriter.WriteLine("1)吊装荷载计算:\n");
 
@@ -403,6 +415,10 @@ namespace PrivoNia
                         {
                             st = String.Format("  墙长={0}mm,墙宽={1}mm,墙高={2}mm\n", TGsGlobal.mTomm(length), TGsGlobal.mTomm(theight), TGsGlobal.mTomm(twidth));
                             pstreamWriter.WriteLine(st);
+                        }
+                        else
+                        {
+                            continue;
                         }
 
                         pstreamWriter.WriteLine("1)吊装荷载计算:\n");
@@ -476,6 +492,10 @@ namespace PrivoNia
                         {
                             st = String.Format("  压顶长={0}mm,压顶宽={1}mm,压顶高={2}mm\n", TGsGlobal.mTomm(length), TGsGlobal.mTomm(theight), TGsGlobal.mTomm(twidth));
                             pstreamWriter.WriteLine(st);
+                        }
+                        else
+                        {
+                            continue;
                         }
 
                         pstreamWriter.WriteLine("1)吊装荷载计算:\n");
@@ -737,6 +757,10 @@ namespace PrivoNia
                         {
                             st = String.Format("  柱长={0}mm,柱宽={1}mm,柱高={2}mm\n", TGsGlobal.mTomm(length), TGsGlobal.mTomm(theight), TGsGlobal.mTomm(twidth));
                             pstreamWriter.WriteLine(st);
+                        }
+                        else
+                        {
+                            continue;
                         }
 
                         pstreamWriter.WriteLine("1)吊装荷载计算:\n");
