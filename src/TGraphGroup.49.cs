@@ -27,8 +27,7 @@ namespace PrivoNia
 		public void OutSlabDeModelComp(StreamWriter pstreamWriter, TLinkedList<Element> eList)
 		{
 			// These sizes are declared outside the loop, so if GetPreSlabSize fails for an
-			// element, the previous element's values (or zero for the first) are used for area and
-			// thickness.
+			// element, that element is skipped after its header.
 			float a,b,c,d;
 			a = b = c = d = 0.0f;
 		
@@ -50,6 +49,10 @@ namespace PrivoNia
 						{
 							str = string.Format("  板长={0}mm,板宽={1}mm,板厚={2}mm\n",TGsGlobal.mTomm(b),TGsGlobal.mTomm(a),TGsGlobal.mTomm(c));
 							pstreamWriter.WriteLine(str);
+						}
+						else
+						{
+							continue;
 						}
 					
 					
@@ -309,8 +312,8 @@ namespace PrivoNia
 		public void OutYZYTDeModelComp(StreamWriter pstreamWriter, TLinkedList<Element> eList)
 		{
 			// These sizes persist across elements in the same way as in the slab report. c is
-			// overwritten inside the loop, so a later balcony whose size lookup fails inherits the
-			// enlarged depth.
+			// overwritten inside the loop, so a balcony whose size lookup fails is skipped after
+			// its header.
 			float a,b,c;
 			a = b = c = 0.0f;
 		
@@ -337,9 +340,8 @@ namespace PrivoNia
 							float be= 0.33f;
 							if( !TGsGlobal.States.GraphGroup.GetPreBalconyEdgeSize(e,ref ba,ref bb,ref bc,ref bd,ref be))
 							{
-								// This returns from the whole method, so the balconies after this
-								// one are not reported.
-								return;
+								// This skips to the next balcony in the list.
+								continue;
 							}
 						
 							str = string.Format("  阳台跨长={0}mm,阳台宽={1}mm,阳台厚={2}mm,封边高度={3}mm\n",TGsGlobal.mTomm(b),TGsGlobal.mTomm(a),TGsGlobal.mTomm(c),TGsGlobal.mTomm(bd+c+be));
@@ -348,6 +350,10 @@ namespace PrivoNia
 							// section height instead of the slab thickness.
 							c = bd + c + be;
 						
+						}
+						else
+						{
+							continue;
 						}
 					
 						pstreamWriter.WriteLine("1)脱模荷载计算:\n");
