@@ -11,7 +11,7 @@ namespace PrivoNia
         public void OutBeamLiftComp(StreamWriter pstreamWriter, TLinkedList<Element> eList)
         {
             // These dimensions are declared outside the loop, so an element whose size lookup
-            // fails keeps the previous element's width, height and length.
+            // fails keeps the previous element's width, height and length and skips the stress checks.
             float fDefalatLen = 0;
             float width = fDefalatLen, height = fDefalatLen, length = fDefalatLen;
 
@@ -41,7 +41,8 @@ namespace PrivoNia
                 pstreamWriter.WriteLine(sContent);
 
                 //梁构件尺寸输出
-                if (TGsGlobal.States.GraphGroup.GetPreBeamSize(e, ref width, ref height, ref length) == true)
+                bool bSizeOk = TGsGlobal.States.GraphGroup.GetPreBeamSize(e, ref width, ref height, ref length);
+                if (bSizeOk == true)
                 {
                     sContent = String.Format("  梁长={0}mm,梁宽={1}mm,梁高={2}mm\n", TGsGlobal.mTomm(length), TGsGlobal.mTomm(width), TGsGlobal.mTomm(height));
                     pstreamWriter.WriteLine(sContent);
@@ -92,7 +93,7 @@ namespace PrivoNia
 
 
                 //只配置内力不验算时直接返回
-                if (TEleLiftComp.m_fXBLLeftLength <= 0.01f && TEleLiftComp.m_fXBLRightLength <= 0.01f && TEleLiftComp.m_fLength1 <= 0.01f && TEleLiftComp.m_fLength2 <= 0.01f)
+                if (bSizeOk == false || (TEleLiftComp.m_fXBLLeftLength <= 0.01f && TEleLiftComp.m_fXBLRightLength <= 0.01f && TEleLiftComp.m_fLength1 <= 0.01f && TEleLiftComp.m_fLength2 <= 0.01f))
                 {
                     continue;
                 }
@@ -284,7 +285,8 @@ namespace PrivoNia
                 pstreamWriter.WriteLine(sContent);
 
                 //板构件尺寸输出
-                if (TGsGlobal.States.GraphGroup.GetPreSlabSize(e, ref width, ref length, ref height, ref crust) == true)
+                bool bSizeOk = TGsGlobal.States.GraphGroup.GetPreSlabSize(e, ref width, ref length, ref height, ref crust);
+                if (bSizeOk == true)
                 {
                     sContent = String.Format("  板长={0}mm,板宽={1}mm,板厚={2}mm\n", TGsGlobal.mTomm(length), TGsGlobal.mTomm(width), TGsGlobal.mTomm(height));
                     pstreamWriter.WriteLine(sContent);
@@ -325,7 +327,7 @@ namespace PrivoNia
 
 
                 //只配置内力不验算时直接返回
-                if (TEleLiftComp.m_fXBLLeftLength <= 0.01f && TEleLiftComp.m_fXBLRightLength <= 0.01f && TEleLiftComp.m_fLength1 <= 0.01f && TEleLiftComp.m_fLength2 <= 0.01f)
+                if (bSizeOk == false || (TEleLiftComp.m_fXBLLeftLength <= 0.01f && TEleLiftComp.m_fXBLRightLength <= 0.01f && TEleLiftComp.m_fLength1 <= 0.01f && TEleLiftComp.m_fLength2 <= 0.01f))
                 {
                     continue;
                 }
