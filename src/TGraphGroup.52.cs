@@ -58,11 +58,11 @@ namespace PrivoNia
                             float fCYH2 = 0.33f;
                             if (!TGsGlobal.States.GraphGroup.GetPreBalconyEdgeSize(v, ref fCYDH, ref fCYTH, ref fCYL, ref fCYH, ref fCYH2))
                             {
-                                // Returning here ends the whole report run, not just this balcony:
-                                // any balconies still to come in eList are never written. The
-                                // unreadable-edge case therefore stops output rather than being
-                                // skipped.
-                                return;
+                                // Continuing here skips only this balcony: any balconies still to
+                                // come in eList are still checked and written. The
+                                // unreadable-edge case is therefore skipped rather than stopping
+                                // output.
+                                continue;
                             }
                             strText = string.Format("  阳台跨长={0}mm,阳台宽={1}mm,阳台厚={2}mm,封边高度={3}mm\n", TGsGlobal.mTomm(A), TGsGlobal.mTomm(B), TGsGlobal.mTomm(H), TGsGlobal.mTomm(fCYH + H + fCYH2));
                             pstreamWriter.WriteLine(strText);
@@ -71,6 +71,10 @@ namespace PrivoNia
                             // divide by this combined height. For example, 0.11 + 0.15 + 0.33
                             // gives H = 0.59 m.
                             H = fCYH + H + fCYH2;
+                        }
+                        else
+                        {
+                            continue;
                         }
 
                         pstreamWriter.WriteLine("1)吊装荷载计算:\n");
@@ -127,9 +131,7 @@ namespace PrivoNia
                             fMc = fWm = 0;
                             float fArea = A * B;
                             // The lifting load is spread over the plan area A*B, so fq is in kN/m²
-                            // and is used as a line load on a 1 m strip. If the size lookup
-                            // failed, A and B keep the values from the previous element, or 0 for
-                            // the first one. With an area of 0, fq becomes Infinity or NaN.
+                            // and is used as a line load on a 1 m strip.
                             float fq = fZZ / fArea;
                             strText = string.Format("  1米宽板简支梁上线荷载q=吊装总荷载/面积={0:F3}/{1:F3}={2:F3}kN/m", fZZ, fArea, fq);
                             pstreamWriter.WriteLine(strText);
