@@ -620,23 +620,27 @@ namespace PrivoNia
                     {
                         fHangeX1 = fFirstSteel + 0.05f;
                     }
+                    else if (fHangeX1 >= 0.3f + fFirstSteel - 0.05f)
+                    {
+                        fHangeX1 = 0.3f + fFirstSteel - 0.05f;
+                    }
                 }
                 else
                 {
-                    for (i = 0; i < iNum; i++)
+                    for (i = iNum; i <= iNum + 1; i++)
                     {
-                        // Only bar number iNum is compared, at 0.35 + 0.3·iNum. For example, 0.66
-                        // gives iNum = 1, the bar at 0.65, and the result 0.70. A value of 0.62
-                        // becomes 0.60.
-                        if (fHangeX1 >= iNum * 0.3f + fFirstSteel - 0.05f
-                            && fHangeX1 <= iNum * 0.3f + fFirstSteel)
+                        // Bar number iNum and the bar above it are compared, at 0.35 + 0.3·i. For
+                        // example, 0.66 gives iNum = 1, the bar at 0.65, and the result 0.70. A
+                        // value of 0.62 becomes 0.60.
+                        if (fHangeX1 >= i * 0.3f + fFirstSteel - 0.05f
+                            && fHangeX1 <= i * 0.3f + fFirstSteel)
                         {
-                            fHangeX1 = iNum * 0.3f + fFirstSteel - 0.05f;
+                            fHangeX1 = i * 0.3f + fFirstSteel - 0.05f;
                         }
-                        else if (fHangeX1 <= iNum * 0.3f + fFirstSteel + 0.05f
-                            && fHangeX1 > iNum * 0.3f + fFirstSteel)
+                        else if (fHangeX1 <= i * 0.3f + fFirstSteel + 0.05f
+                            && fHangeX1 > i * 0.3f + fFirstSteel)
                         {
-                            fHangeX1 = iNum * 0.3f + fFirstSteel + 0.05f;
+                            fHangeX1 = i * 0.3f + fFirstSteel + 0.05f;
                         }
                     }
                 }
