@@ -159,6 +159,7 @@ namespace PrivoNia
 			{
 				vertInterval = 300;
 				vertDiam = colDiam;
+				fVertDiam = GetSteelDiam(vertDiam, 3);
 				vertType = colType;
 				sOuterTag = "2Za";
 				sInnerTag = "2Zb";
@@ -332,6 +333,7 @@ namespace PrivoNia
 				// − 0.15 and fStartX − 0.3. They use the column diameter, the sleeve and thread
 				// rules, and the tag 2Za.
 				fY1 = -0.5f * fWallThick + fDistToEdge;
+				fThreadLen = 1.5f * (float)colDiam * 0.001f;
 				fZ1 = fSleeveHeight - 1.5f * (float)colDiam * 0.001f;
 				fY2 = fY1;
 				fZ2 = fWallHeight + TEleSteelWall.m_fUpLen;
@@ -705,8 +707,8 @@ namespace PrivoNia
 							}
 						}
 						bOuter = !bOuter;
-						// The accumulator advances by hornInterval, not by the stirrup interval.
-						fPullAcc += 0.001f * (float)hornInterval;
+						// The accumulator advances by the stirrup interval.
+						fPullAcc += 0.001f * (float)densityInterval;
 						if (i != densityCount - 1 + 2)
 						{
 							fZ -= steps[i];
