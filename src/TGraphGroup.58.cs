@@ -119,8 +119,8 @@ namespace PrivoNia
 
 
             float dimLeft, dimBottom, dimZ, dimX, dimY;
-            // The overall length chain sits above the panel, offset by oneCm + 10.
-            dimLeft = -0.5f * length; dimBottom = 0.5f * height + oneCm + 10;
+            // The overall length chain sits above the panel, offset by oneCm.
+            dimLeft = -0.5f * length; dimBottom = 0.5f * height + oneCm;
             dimZ = dim = planY;
             dimX = 0.5f * length;
             dimY = dimBottom;
