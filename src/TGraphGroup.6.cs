@@ -1189,6 +1189,10 @@ namespace PrivoNia
 
                                     if (bNoNext)
                                     {
+                                        if (bIfChangeDir)
+                                        {
+                                            p.ChangeDir();
+                                        }
                                         break;
                                     }
 
