@@ -103,9 +103,9 @@ namespace PrivoNia
                     short vType = TGsGlobal.WStates.Parameter.Density.type;
                 }
             }
-            // The overall-height dimension sits outermost, 10 beyond the wall side, past the
+            // The overall-height dimension sits outermost, at 8 * Add, past the
             // edge-member dimensions placed at offsets of 0 and 4 * Add.
-            float px = 0.5f * Width + Add + TEleSteelWall.m_fLeftRightLen + 10;
+            float px = 0.5f * Width + Add + TEleSteelWall.m_fLeftRightLen + 8 * Add;
             float py = -0.5f * Height;
             float pz = w;
             float fPoint_px = px;
