@@ -134,7 +134,7 @@ namespace PrivoNia
 			float x1, y1, z1, x2, y2, z2;
 
 			//左侧筋点：
-			x1 = 0.5f * fHeight + fOffset + TEleSteelWall.m_fLeftRightLen + 10;
+			x1 = 0.5f * fHeight + fOffset + TEleSteelWall.m_fLeftRightLen + 10 * fOffset;
 			y1 = -0.5f * fWidth;
 			z1 = fOriginAct;
 			x2 = x1;
