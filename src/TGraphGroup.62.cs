@@ -486,9 +486,8 @@ namespace PrivoNia
             //设置钢筋显示
             SetSteelShowInView(pEle, pAView, false);
 
-            // The 10.0 is in model length units, not fThickUnit, so this dimension line sits far
-            // outside the panel.
-            float height = 0.5f * (fLen) + fThickUnit + TEleSteelWall.m_fLeftRightLen + 10.0f;
+            // The 10.0 is in fThickUnit, so this dimension line sits just outside the panel.
+            float height = 0.5f * (fLen) + fThickUnit + TEleSteelWall.m_fLeftRightLen + 10.0f * fThickUnit;
             float ydd = -0.5f * fThick;
             float xdd = y;
 
