@@ -157,7 +157,7 @@ namespace PrivoNia
             float tx, ty, tz;
             // An overall wall-thickness dimension is placed just outside the pier's far side, at
             // the cut height z.
-            float hx = 0.5f * (aWidth) + dis2 + TEleSteelWall.m_fLeftRightLen + 10;
+            float hx = 0.5f * (aWidth) + dis2 + TEleSteelWall.m_fLeftRightLen;
             float hy = -0.5f * aLength;
             float hz = z;
             tx = hx; ty = 0.5f * aLength; tz = hz;

@@ -514,7 +514,7 @@ namespace PrivoNia
              SetSteelShowInView(pEle, pView, false);
             
              //基线起点X位置
-             float fTbaseX = 0.5f*fLength + step + TEleSteelWall.m_fLeftRightLen + 10.0f;
+             float fTbaseX = 0.5f*fLength + step + TEleSteelWall.m_fLeftRightLen;
              float fTbaseZ = -0.5f*fWidth; //基线起点Z位置
              float fChildStage = offset;
              float fTbaseXd = fTbaseX;
