@@ -543,7 +543,7 @@ namespace PrivoNia
                 fY2 = 0.5f * fPreStairWd - fNetProtect - 0.001f * fSteelDia4 + fSteelDia5 * 0.001f;
                 MarkInter(xform, pEle, fX, fY1, fZ1, fX, fY2, fZ2, fX, fY1, fZ1 + 6.0f * fPlotSp, fX, fY2, fZ2 + 6.0f * fPlotSp);
                 fY1 = fY2;
-                fY2 = 0.5f * fPreStairWd + fLowLandDL - fPreStairWd;
+                fY2 = 0.5f * fPreStairWd + fHighLandEL - fPreStairWd;
                 MarkInter(xform, pEle, fX, fY1, fZ1, fX, fY2, fZ2, fX, fY1, fZ1 + 6.0f * fPlotSp, fX, fY2, fZ2 + 6.0f * fPlotSp);
             }
             fY1 = -0.5f * fPreStairWd;
