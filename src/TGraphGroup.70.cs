@@ -376,9 +376,9 @@ namespace PrivoNia
                     starty = (y - 0.500f * fEdgeB + 0.035f - 0.500f * fLSteelDiam * 0.001f + 0.5f * diam * 0.001f);
                     fZ = starty;
                     pRebar1 = Create_reber_Byline(tsf, startx, starty, fX, fY, fZ, fDir, pEle, tsf.BasisY, m_activeUIDocument.Document, shape, pType, null, null, "腰筋", "11");
-                    // Slot 10 and m_fSteel11Z are overwritten here only when the slot already
-                    // holds a bar. On a fresh slot they stay as they are.
-                    if (TEleSteelSlab.m_pSteels[10] != null)
+                    // Slot 10 and m_fSteel11Z are stored here only when the slot is still
+                    // empty. A slot that already holds a bar keeps it.
+                    if (TEleSteelSlab.m_pSteels[10] == null)
                     {
                         TEleSteelSlab.m_pSteels[10] = pRebar1;
                         TEleSteelSlab.m_fSteel11Z = fX;
@@ -396,7 +396,7 @@ namespace PrivoNia
                     starty = (y - 0.500f * fEdgeB + 0.035f - 0.500f * fLSteelDiam * 0.001f + 0.5f * diam * 0.001f);
                     fZ = starty;
                     pRebar1 = Create_reber_Byline(tsf, startx, starty, fX, fY, fZ, fDir, pEle, tsf.BasisY, m_activeUIDocument.Document, shape, pType, null, null, "腰筋", "11");
-                    if (TEleSteelSlab.m_pSteels[10] != null)
+                    if (TEleSteelSlab.m_pSteels[10] == null)
                     {
                         TEleSteelSlab.m_pSteels[10] = pRebar1;
                         TEleSteelSlab.m_fSteel11Z = fX;
@@ -419,7 +419,7 @@ namespace PrivoNia
                 starty = (y - 0.500f * fEdgeB + 0.035f - 0.500f * fLSteelDiam * 0.001f + 0.5f * diam * 0.001f);
                 fZ = starty;
                 pRebar1 = Create_reber_Byline(tsf, startx, starty, fX, fY, fZ, fDir, pEle, tsf.BasisY, m_activeUIDocument.Document, shape, pType, null, null, "腰筋", "11");
-                if (TEleSteelSlab.m_pSteels[10] != null)
+                if (TEleSteelSlab.m_pSteels[10] == null)
                 {
                     TEleSteelSlab.m_pSteels[10] = pRebar1;
                     TEleSteelSlab.m_fSteel11Z = fX;
