@@ -167,7 +167,7 @@ namespace PrivoNia
             }
             // Six stirrups at 60 mm centres around the right hanger, mirroring the left dense
             // zone.
-            if (fHangerPos2 > 0.15f)
+            if (fHangerPos2 - ((fH - fEdgeB - fRightEdgeDist <= 0.05f) ? 0.05f : fEdgeB + 0.05f) > 0.15f)
             {
                 for (i = 0; i < 6; i++)
                 {
