@@ -148,6 +148,8 @@ namespace PrivoNia
                 y0 = y1 - 0.06f;
                 MarkInter(tmpXR, pEle, x0, y0, x1, y1, null);
             }
+            x0 = 0.5f * fLen + proportion * 5;
+            x1 = x0;
             y1 = -0.5f * fWidth + fEdgeWallIn;
             y0 = -0.5f * fWidth;
             MarkInter(tmpXR, pEle, x0, y0, x1, y1, null);
