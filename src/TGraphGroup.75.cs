@@ -286,9 +286,9 @@ namespace PrivoNia
             foreach (Element pEles in vEleLists)
             {
                 Autodesk.Revit.DB.ViewSheet pViewSheet = pEles as Autodesk.Revit.DB.ViewSheet;
-                // An older sheet is recognised only when both the number "1." plus the type name
-                // and the sheet name match. Sheets for other types are left alone.
-                if (pViewSheet.SheetNumber.Equals("1." + pComp.Symbol.Name) && pEles.Name.Equals(strSheetName))
+                // An older sheet is recognised by the number "1." plus the type name, whatever its
+                // name. Sheets for other types are left alone.
+                if (pViewSheet.SheetNumber.Equals("1." + pComp.Symbol.Name))
                 {
                     //替换当前活动视图为其他 + 也是为了不误删以前隐藏的图纸信息（备注；其实是不想再弄了）
                     if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == pViewSheet.Id)

@@ -34,9 +34,9 @@ namespace PrivoNia
             foreach (Element tempEle in viewSheets)
             {
                 ViewSheet viewSheet = tempEle as ViewSheet;
-                // An old sheet is replaced only when both its number ("2." plus the type name) and
-                // its name match. A sheet matching on just one of them is left alone.
-                if (viewSheet.SheetNumber.Equals("2." + pFamilyInstance.Symbol.Name) && tempEle.Name.Equals(sView))
+                // An old sheet is recognised by its number ("2." plus the type name), whatever its
+                // name.
+                if (viewSheet.SheetNumber.Equals("2." + pFamilyInstance.Symbol.Name))
                 {
                     // Revit cannot delete the view that is currently active. The open transaction
                     // is committed so the active view can be switched to the first non-template
