@@ -98,13 +98,13 @@ namespace PrivoNia
             pCollector1.OfClass(typeof(ViewPlan));
             viewSheets = pCollector1.ToElements();
 
-            sView = "配筋平面图";
+            sView = pFamilyInstance.Symbol.Name + "配筋平面图";
 
-            // Only the first plan whose name contains both texts is placed. Later matches are
-            // ignored because of the break.
+            // Only the first plan whose name starts with the first text and contains the second
+            // is placed. Later matches are ignored because of the break.
             foreach (Element tempEle in viewSheets)//板视图
             {
-                if (tempEle.Name.Contains(sView) && tempEle.Name.Contains("板"))
+                if (tempEle.Name.StartsWith(sView) && tempEle.Name.Contains("板"))
                 {
                     XYZ plaPoint1 = new XYZ(vaillo.U - 0.25 * dd, vaillo.V + 0.25 * dz, 0);
                     Viewport viewPort = Viewport.Create(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document, newViewSheet.Id, tempEle.Id, plaPoint1);
@@ -123,7 +123,7 @@ namespace PrivoNia
 
             foreach (Element tempEle in viewSheets)//封边视图
             {
-                if (tempEle.Name.Contains(sView) && tempEle.Name.Contains("封边"))
+                if (tempEle.Name.StartsWith(sView) && tempEle.Name.Contains("封边"))
                 {
                     XYZ plaPoint1 = new XYZ(vaillo.U - 0.2 * dd, vaillo.V, 0);
                     Viewport viewPort = Viewport.Create(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document, newViewSheet.Id, tempEle.Id, plaPoint1);
