@@ -487,7 +487,7 @@ namespace PrivoNia
             {
                 origin = transform.OfPoint(origin);
             }
-            fInstance = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Create.NewFamilyInstance(origin, pTagFamilySym, curView);                
+            fInstance = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Create.NewFamilyInstance(origin, CuMian, curView);                
             TGsGlobal.States.GraphGroup.ModEleProperty(fInstance, "90度方向", true);
             TGsGlobal.States.GraphGroup.ModEleProperty(fInstance, "180度方向", false);
             TGsGlobal.States.GraphGroup.ModEleProperty(fInstance, "0度方向", false);
