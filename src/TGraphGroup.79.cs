@@ -442,9 +442,9 @@ namespace PrivoNia
             fz1 = fHeigth;
             float fx2 = fx1;
             float fy2 = fy1;
-            // Vertical chain measures from top face to the centre of the lower bar layer: full
-            // span-bar diameter plus half the width-bar diameter.
-            float fz2 = fHeigth - x * 0.001f - 0.5f * y * 0.001f;
+            // Vertical chain measures from top face to the centre of the lower bar layer: cover
+            // plus full span-bar diameter plus half the width-bar diameter.
+            float fz2 = fHeigth - fProectSpan - x * 0.001f - 0.5f * y * 0.001f;
             MarkInter(thePf, pEle, fx1, fy1, fz1, fx2, fy2, fz2, fx1 - 6 * fMargin, fy1, fz1, fx2 - 6 * fMargin, fy2, fz2);
 
             fz1 = fz2;
