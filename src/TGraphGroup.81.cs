@@ -1199,7 +1199,7 @@ namespace PrivoNia
                             fAngle = TGsGlobal.GetAngle(fDrawX, fDrawY, fDrawX0, fDrawY0);
 
                             TGsGlobal.WStates.DrawWindow.CanvasWin.SetPen(1, 2, TGsGlobal.WStates.BLACK);
-                            if (hook_orientation_start == RebarHookOrientation.Right)
+                            if (hook_orientation_end == RebarHookOrientation.Right)
                             {
                                 // The end hook's multiplier label is written only when the bar
                                 // ends to the right of the cell centre.
