@@ -210,7 +210,7 @@ namespace PrivoNia
             if (fWallH < 2.7f) fW2 = 550.0f / 1000; else fW2 = 650.0f / 1000;
 
             float fW0 = 350.0f / 1000.0f;
-            if (fW0 > 0.25f * fBeamA) fW0 = 0.25f * fWallH;
+            if (fW0 > 0.25f * fBeamA) fW0 = 0.25f * fBeamA;
 
             bnt = 0.5f * fBeamA + dAnt + dBot;
             aaa = fX;
@@ -434,7 +434,7 @@ namespace PrivoNia
             float dAnt = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
             float dBot = TEleSteelBeamWall.m_fLeftRightLen;
             if (dBot < TEleSteelBeamWall.m_fBottomStretchLen) dBot = TEleSteelBeamWall.m_fBottomStretchLen;
-            UserToDevice(0.5f * fWallH + dBot + 5 * dAnt, 0.5f * fBeamW + 6 * dAnt, ref dX, ref dY);
+            UserToDevice(0.5f * fBeamA + dBot + 5 * dAnt, 0.5f * fBeamW + 6 * dAnt, ref dX, ref dY);
             // The crop depth is ±half a spacing (0.15 m), so the section shows one spacing slice.
             UserToDevice(0.5f * fZ, ref dZ);
             bb.Min = new XYZ(0 - dX, 0 - dY, 0 - dZ);
