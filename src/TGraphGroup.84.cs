@@ -87,9 +87,9 @@ namespace PrivoNia
 
             //外上表面
             float fx1 = -0.5f * fLeftRightLen;
-            // The outer top dimension lies 10 units beyond the inner one at line 90, so the two
-            // chains do not overlap.
-            float fy1 = 0.5f * fWidth + depth + 10;
+            // The outer top dimension lies two depths beyond the inner one at line 90, inside the
+            // section box, so the two chains do not overlap.
+            float fy1 = 0.5f * fWidth + depth + 2 * depth;
             float fz1 = fz;
             float fx2 = 0.5f * fLeftRightLen;
             float fy2 = fy1;
