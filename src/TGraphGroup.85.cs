@@ -532,7 +532,7 @@ namespace PrivoNia
 
             /////////////////////////////////////////////////////////////////
             //画连接筋标注
-            float x1 = 0.5f*fBeamW + rangeW + TEleSteelBeamWall.m_fLeftRightLen + 10;
+            float x1 = 0.5f*fBeamW + rangeW + TEleSteelBeamWall.m_fLeftRightLen;
             float y1 = -0.5f*fBeamL;
             float z1 = z;
             float x2 = x1;

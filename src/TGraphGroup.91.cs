@@ -741,7 +741,7 @@ namespace PrivoNia
             }
             //隐藏钢筋
             SetSteelShowInView(pEle, pVw, false);
-            float x1 = 0.5F * w + f9 + TEleSteelBeamWall.m_fLeftRightLen + 10.0F,
+            float x1 = 0.5F * w + f9 + TEleSteelBeamWall.m_fLeftRightLen,
                 y1 = -0.5F * f, z1 = tx, x2 = x1, y2 = 0.5F * f, z2 = z1;
             MarkInter(tr, pEle, x1, y1, z1, x2, y2, z2, x1 + 6F * f9, y1, z1, x2 + 6 * f9, y2, z2);
             x1 = -(0.5F * w + f9 + TEleSteelBeamWall.m_fLeftRightLen);

@@ -134,7 +134,7 @@ namespace PrivoNia
             //塔接钢筋(左右钢筋)标注
             float x1, y1, z1, x2, y2, z2;
             //洞口左边的塔接钢筋标注
-            x1 = 0.5F * fPreBeamWallLen + fProp + TEleSteelBeamWall.m_fLeftRightLen + 10.0F;
+            x1 = 0.5F * fPreBeamWallLen + fProp + TEleSteelBeamWall.m_fLeftRightLen;
             y1 = -0.5F * fPreBeamWallWidth;
             z1 = fUserWY;
             x2 = x1;
@@ -403,7 +403,7 @@ namespace PrivoNia
             //塔接钢筋(左右钢筋)标注
             float x1, y1, z1, x2, y2, z2;
             //洞口左边的塔接钢筋标注
-            x1 = 0.5F * fPreBeamWallLen + fProp + TEleSteelBeamWall.m_fLeftRightLen + 10.0F;
+            x1 = 0.5F * fPreBeamWallLen + fProp + TEleSteelBeamWall.m_fLeftRightLen;
             y1 = -0.5F * fPreBeamWallWidth;
             z1 = fUserWY;
             x2 = x1;
@@ -713,7 +713,7 @@ namespace PrivoNia
             float x1, y1, z1, x2, y2, z2;
 
             //洞口左边的塔接钢筋标注
-            x1 = 0.5F * fPreBeamWallLen + fProp + TEleSteelBeamWall.m_fLeftRightLen + 10.0F;
+            x1 = 0.5F * fPreBeamWallLen + fProp + TEleSteelBeamWall.m_fLeftRightLen;
             y1 = -0.5F * fPreBeamWallWidth;
             z1 = fUserWY;
             x2 = x1;

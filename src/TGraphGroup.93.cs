@@ -186,9 +186,9 @@ namespace PrivoNia
 
 			SetSteelShowInView(pEle, pTempView, false);
 
-			// The overall height dimension is placed 10 units farther out than the split chain
+			// The overall height dimension is stepped 4 fViewWidth farther out than the split chain
 			// below it.
-			float fAxisStart = 0.5f * fBeamWidth + fViewWidth + TEleSteelBeamWall.m_fLeftRightLen + 10;
+			float fAxisStart = 0.5f * fBeamWidth + fViewWidth + TEleSteelBeamWall.m_fLeftRightLen + 4 * fViewWidth;
 			float fAxisStartY = -0.5f * fHeight;
 			float fAxisStartZ = fCertY4;
 			float fAxisEnd = fAxisStart;

@@ -92,7 +92,7 @@ namespace PrivoNia
             // measure are visible.
             this.SetSteelShowInView(pEle, pView, false);
 
-            fX = 0.5f * fDep + fOffDis + TEleSteelBeamWall.m_fLeftRightLen + 10f;
+            fX = 0.5f * fDep + fOffDis + TEleSteelBeamWall.m_fLeftRightLen;
             fY = -0.5f * fLen;
             float fXT, fYT, fZT;
             fXT = fX; fYT = 0.5f * fLen; fZT = fZ;
@@ -355,7 +355,7 @@ namespace PrivoNia
 
             this.SetSteelShowInView(pEle, pView, false);
 
-            fX = 0.5f * fDep + fOffDis + TEleSteelBeamWall.m_fLeftRightLen + 10f;
+            fX = 0.5f * fDep + fOffDis + TEleSteelBeamWall.m_fLeftRightLen;
             fY = -0.5f * fLen;
             float fXT, fYT, fZT;
             fXT = fX; fYT = 0.5f * fLen; fZT = fZ;
@@ -491,7 +491,7 @@ namespace PrivoNia
 
             this.SetSteelShowInView(pEle, pView, false);
 
-            fX = 0.5f * fDep + fOffDis + TEleSteelBeamWall.m_fLeftRightLen + 10f;
+            fX = 0.5f * fDep + fOffDis + TEleSteelBeamWall.m_fLeftRightLen;
             fY = -0.5f * fLen;
             float fXT, fYT, fZT;
             fXT = fX; fYT = 0.5f * fLen; fZT = fZ;

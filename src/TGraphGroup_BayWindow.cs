@@ -366,8 +366,8 @@ namespace PrivoNia
 			parameter?.Set("1-1");
 			SetSteelShowInView(pEle, view, false);
 			// This chain is pushed outside the wall-beam reinforcement legs by
-			// TEleSteelBeamWall.m_fLeftRightLen plus 10, so it does not overlap them.
-			float x1 = 0.5f * depth + scale + TEleSteelBeamWall.m_fLeftRightLen + 10f;
+			// TEleSteelBeamWall.m_fLeftRightLen, so it does not overlap them.
+			float x1 = 0.5f * depth + scale + TEleSteelBeamWall.m_fLeftRightLen;
 			float y1 = -0.5f * width;
 			float z1 = sectionZ;
 			float x2 = x1;
