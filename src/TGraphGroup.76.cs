@@ -34,9 +34,9 @@ namespace PrivoNia
             foreach (Element tempEle in viewSheets)
             {
                 ViewSheet viewSheet = tempEle as ViewSheet;
-                // An old sheet is replaced only when both its number ("2." plus the type name) and
-                // its name match. A sheet matching on just one of them is left alone.
-                if (viewSheet.SheetNumber.Equals("2." + pFamilyInstance.Symbol.Name) && tempEle.Name.Equals(sView))
+                // An old sheet is recognised by its number ("2." plus the type name), whatever its
+                // name.
+                if (viewSheet.SheetNumber.Equals("2." + pFamilyInstance.Symbol.Name))
                 {
                     // Revit cannot delete the view that is currently active. The open transaction
                     // is committed so the active view can be switched to the first non-template
@@ -98,13 +98,13 @@ namespace PrivoNia
             pCollector1.OfClass(typeof(ViewPlan));
             viewSheets = pCollector1.ToElements();
 
-            sView = "配筋平面图";
+            sView = pFamilyInstance.Symbol.Name + "配筋平面图";
 
-            // Only the first plan whose name contains both texts is placed. Later matches are
-            // ignored because of the break.
+            // Only the first plan whose name starts with the first text and contains the second
+            // is placed. Later matches are ignored because of the break.
             foreach (Element tempEle in viewSheets)//板视图
             {
-                if (tempEle.Name.Contains(sView) && tempEle.Name.Contains("板"))
+                if (tempEle.Name.StartsWith(sView) && tempEle.Name.Contains("板"))
                 {
                     XYZ plaPoint1 = new XYZ(vaillo.U - 0.25 * dd, vaillo.V + 0.25 * dz, 0);
                     Viewport viewPort = Viewport.Create(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document, newViewSheet.Id, tempEle.Id, plaPoint1);
@@ -123,7 +123,7 @@ namespace PrivoNia
 
             foreach (Element tempEle in viewSheets)//封边视图
             {
-                if (tempEle.Name.Contains(sView) && tempEle.Name.Contains("封边"))
+                if (tempEle.Name.StartsWith(sView) && tempEle.Name.Contains("封边"))
                 {
                     XYZ plaPoint1 = new XYZ(vaillo.U - 0.2 * dd, vaillo.V, 0);
                     Viewport viewPort = Viewport.Create(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document, newViewSheet.Id, tempEle.Id, plaPoint1);

@@ -107,6 +107,22 @@ namespace PrivoNia.Tests
             Assert.Equal("GS-楼板-150", back.All<Floor>().Single().FloorType.Name);   // the slab's core thickness went out
         }
 
+        // Standard storeys numbered 1, 1, 3 (the storey table takes any number up to the storey count; none is 2): the export runs
+        [Fact]
+        public void GssapOutTakesStandardStoreyNumbersWithAGap()
+        {
+            var host = new AddinHost();
+            var t = new Transaction(host.Doc, "标高"); t.Start();
+            Level.Create(host.Doc, 6000 / 304.8).Name = "标高 3";
+            t.Commit();
+            Export(host);   // the storeys get their numbers, all 1
+            t = new Transaction(host.Doc, "标准层号"); t.Start();
+            host.All<Level>().Single(l => l.Name == "标高 3").LookupParameter("标准层号").Set("3");
+            t.Commit();
+            host.Answer<FormWriteRENVEVEL>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run("TEleGssapOut"));
+        }
+
         // The same export with the engine's mode in the hand-off file while its programs run; the file is left with the path alone
         [Theory]
         [InlineData("TEleCalc")]
@@ -156,6 +172,24 @@ namespace PrivoNia.Tests
             string gsd = System.Text.Encoding.UTF8.GetString(File.ReadAllBytes("tunnel.gsd"));
             Assert.Contains("墙", gsd);   // the walls and the slab of the storey go to the engine
             Assert.Contains("板", gsd);
+        }
+
+        // An arc beam of a family that names no section comes first: the beams after it still go to the engine
+        [Fact]
+        public void TunnelExportGoesOnPastAnArcBeamOfNoSection()
+        {
+            var host = new AddinHost();
+            Prj("tunnel.prj");
+            var t = new Transaction(host.Doc, "arc"); t.Start();
+            Level lv = host.All<Level>().OrderBy(l => l.Elevation).Last();
+            host.Doc.Create.NewFamilyInstance(Arc.Create(AddinHost.Mm(3000, 4000) + XYZ.BasisZ * lv.Elevation, 2000 / 304.8, 0, Math.PI, XYZ.BasisX, XYZ.BasisY),
+                Symbol(host.Doc, @"钢结构/框架/型钢/GS-热轧角钢框架.rfa"), lv, StructuralType.Beam);
+            t.Commit();
+            Model(host.Doc);
+            host.Reopen();
+            host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
+            Assert.Contains("梁", System.Text.Encoding.UTF8.GetString(File.ReadAllBytes("tunnel.gsd")));
         }
 
         // One key: the GS project in the other program's folder goes into the hand-off file with the mode while sscad runs, then the GS import runs

@@ -51,6 +51,24 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { "B" }, man.GetAllTemplatesName());
         }
 
+        [Fact]
+        public void PlaneTrussTemplateMirrorsAnOddBottomChordAboutItsMiddleSegment()
+        {
+            var host = new AddinHost();
+            SSTemplateManager man = Templates("PrivoNia.CPmHjTemplate", ".pmhjmb.xml", new CPmHjTemplate { Name = "A" });
+            host.Answer<FormPlaneTrussTemplate>(f =>
+            {
+                ((CheckBox)f.Controls.Find("cbxMonoTruss", true).Single()).Checked = false;
+                ((CheckBox)f.Controls.Find("cbxRoofTrussSym", true).Single()).Checked = true;
+                f.Controls.Find("tbxBotSeg", true).Single().Text = "5";
+                f.Controls.Find("tbxBotSegRatio", true).Single().Text = "1 2 3 2 1";
+                Click(f, "btn_Ok");
+            });
+            Assert.Equal(Result.Succeeded, host.Run("TElePlaneTrussTemp"));
+            man.Load();
+            Assert.Equal(new[] { 1, 2, 3, 2, 1 }, ((CPmHjTemplate)man.GetTemplate("A")).m_iLowerChordSegRatios);
+        }
+
         [Theory]
         [InlineData("TEleFrameGenInfo", "FormGabledFrameInf"), InlineData("TElePlaneTrussGenInfo", "FormPlaneTrussInf"), InlineData("TEleSpaceTrussGenInfo", "FormSpaceTrussInf")]
         public void GeneralInfoShowsItsDialog(string command, string form)
@@ -72,6 +90,23 @@ namespace PrivoNia.Tests
             Assert.Equal(6, beams.Length);
             Assert.Contains("H300-450x180x6x8左垂地面坡比0.1 (6000,0,6000)-(6000,2400,6240)", beams);
             Assert.Contains("H300-450x180x6x8右垂地面坡比0.1 (6000,9600,6960)-(6000,12000,7200)", beams);
+        }
+
+        /// <summary>A project whose load cases hold no wind case keeps them when the frame adds the wind cases of its angle.</summary>
+        [Fact]
+        public void SetGJKeepsTheLoadCasesOfAProjectWithoutWind()
+        {
+            var host = new AddinHost();
+            Templates("PrivoNia.CGJTemplate", ".gjmb.xml", new CGJTemplate());
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            TGeneralInform g = TGsGlobal.States.m_cGeneralInform;
+            g.GetGeneralInformSchemaData();
+            g.szWorkNameList.RemoveAll(w => w.szWorkName.Contains("风"));
+            using (var t = new Transaction(host.Doc, "总体信息")) { t.Start(); g.SetGeneralInformSchemaData(); t.Commit(); }
+            TEleSetGJ.m_param.m_fAngle = 90;
+            Assert.Equal(Result.Succeeded, host.Run("TEleSetGJ", AddinHost.Mm(6000, 0)));
+            Assert.Equal("重力恒载", g.szWorkNameList[0].szWorkName);
+            Assert.Contains(g.szWorkNameList, w => w.szWorkName == "90度风荷载");
         }
 
         [Fact]
@@ -233,6 +268,17 @@ namespace PrivoNia.Tests
             Assert.Equal(ridge, t.m_cSteelBarInfos.Where(b => b.m_chMemberType == 2).Max(b => System.Math.Max(b.m_cEnd1.z, b.m_cEnd2.z)), 3);
             t.GetRange(out GsNetTools.CDouble3DPoint min, out GsNetTools.CDouble3DPoint max);
             Assert.Equal(span, max.x, 3);
+        }
+
+        [Fact]
+        public void GJBracketsStandOnlyAtTheElevationsGiven()
+        {
+            var t = new CGJTemplate();
+            CGJSpanInfo s = t.GetSpanInfos()[0];
+            s.m_cBracketInfos[0].m_dElevation = 0;
+            s.m_cBracketInfos[1].m_dElevation = 4;
+            t.FormMemberInfo();
+            Assert.Equal(new[] { 4.0, 4.0 }, t.m_cSteelBarInfos.Where(b => b.m_chMemberType == 5).Select(b => System.Math.Round(b.m_cEnd1.z, 3)));
         }
 
         [Fact]

@@ -75,6 +75,33 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { "人工波1-TG020", "天然波1-TG020", "29.132" }, new[] { dyn.WaveName[0], dyn.WaveName[1], peak });
         }
 
+        [Fact]
+        public void Quake2016SearchFindsACountyWithoutSubdistricts()
+        {
+            var host = new AddinHost();
+            UseAddinFilesCopy();
+            var said = new List<string>();
+            var found = new List<string>();
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["TorneNoSapInf"] = f => { Click(f, "btnSelectAll"); Click(f, "btnQuake2016"); Click(f, "btnOk"); },
+                ["FormQuake2016"] = q => { Get<TextBox>(q, "tbxSearch").Text = "迁安"; Click(q, "btnSearch"); Click(q, "btnOk"); },
+                ["FormSearchAddressForQuakeDlg"] = s =>
+                {
+                    DataGridView g = Get<DataGridView>(s, "dgvResult");
+                    found.AddRange(g.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value));
+                    if (g.Rows.Count == 0) { Click(s, "btnCancel"); return; }
+                    g.Rows[0].Selected = true;
+                    Click(s, "btnOk");
+                },
+            };
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
+            // 迁安市 of the shipped data has no subdistricts: intensity 7 at 0.15g, group 2
+            Assert.Equal(new[] { "河北省唐山市迁安市" }, found);
+            Assert.Equal("2", Stored(host, QuakeSchema)["NEr"]);
+            Assert.Empty(said);
+        }
+
         /// <summary>
         /// The add-in's data the general-information dialogs read (quake database, wave libraries), copied into the
         /// test's working folder, which becomes AddinDir: rows the dialogs insert never reach the shipped database.
@@ -103,6 +130,31 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
             IDictionary<string, string> quake = Stored(host, QuakeSchema);
             // 唐山市路北区乔屯街道: 0.20g, 0.40 s, read as intensity 8, group 2
+            Assert.Equal(new[] { "8", "2" }, new[] { quake["NAf"], quake["NEr"] });
+            Assert.Empty(said);
+        }
+
+        [Fact]
+        public void ZonationMapCityChangeTakesTheFirstSubdistrictOfTheNewCounty()
+        {
+            var host = new AddinHost();
+            UseAddinFilesCopy();
+            var said = new List<string>();
+            var answers = new Dictionary<string, Action<Form>>
+            {
+                ["TorneNoSapInf"] = f => { Click(f, "btnZonationMap"); Click(f, "btnOk"); },
+                ["FormZonationMap"] = z =>
+                {
+                    Get<ComboBox>(z, "cmbCity").SelectedItem = "石家庄市";
+                    Get<ComboBox>(z, "cmbCounty").SelectedItem = "长安区";
+                    Get<ComboBox>(z, "cmbSubdistrict").SelectedItem = "青园街道";
+                    Get<ComboBox>(z, "cmbCity").SelectedItem = "唐山市";
+                    Click(z, "btnOk");
+                },
+            };
+            Assert.Equal(Result.Succeeded, RunAnswering(host, "TEleGenInform", answers, said));
+            IDictionary<string, string> quake = Stored(host, QuakeSchema);
+            // 唐山市路南区 has only 学院南路街道: 0.20g, 0.40 s, read as intensity 8, group 2
             Assert.Equal(new[] { "8", "2" }, new[] { quake["NAf"], quake["NEr"] });
             Assert.Empty(said);
         }
@@ -148,6 +200,24 @@ namespace PrivoNia.Tests
             g.Wind = new CWind();
             g.GetGeneralInformSchemaData();
             Assert.Equal(new object[] { 8.5f, 30f, (sbyte)2 }, new object[] { g.Quake.Naf, g.Quake.angle[2], g.Wind.Ndss });
+        }
+
+        [Fact]
+        public void GeneralInformStillStoresAfterACaseNameWithAComma()
+        {
+            var host = new AddinHost();
+            Assert.Equal(Result.Succeeded, host.Run("TEleUserSet"));
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            TGeneralInform g = TGsGlobal.States.m_cGeneralInform;
+            g.GetGeneralInformSchemaData();
+            g.szWorkNameList[0].szWorkName = "恒载,自重";
+            using (var t = new Transaction(host.Doc, "总体信息")) { t.Start(); g.SetGeneralInformSchemaData(); t.Commit(); }
+            g.GetGeneralInformSchemaData();
+            g.Quake.Naf = 8.5f;
+            using (var t = new Transaction(host.Doc, "总体信息")) { t.Start(); g.SetGeneralInformSchemaData(); t.Commit(); }
+            g.Quake = new CQuake();
+            g.GetGeneralInformSchemaData();
+            Assert.Equal(8.5f, g.Quake.Naf);
         }
 
         [Theory]

@@ -117,6 +117,22 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run(command, Box(-500, -500, 6500, 4500)));
             Assert.Equal(model.Select((e, i) => i == member ? load : ""), model.Select(Loads));
         }
+
+        [Theory]
+        [InlineData("TEleBeamLoad", 0, 1, "恒q10")]
+        [InlineData("TEleBrickLoad", 4, 3, "恒q7")]
+        [InlineData("TEleColLoad", 1, 0, "活总体XQ20L1500")]
+        [InlineData("TEleSlabLoad", 3, 4, "活q2.5")]
+        [InlineData("TEleWallLoad", 2, 2, "恒q5边号3")]
+        public void MemberLoadCommandIn3DPutsTheTableLoadOnThePickedMember(string command, int table, int member, string load)
+        {
+            var host = Host();
+            Element[] model = Model(host);
+            host.Doc.ActiveView = host.All<View3D>().First();
+            TGsGlobal.AddLoadToLoadList(TGsGlobal.GetLoadTable(table), "x", load);
+            Assert.Equal(Result.Succeeded, host.Run(command, Box(-500, -500, 6500, 4500)));
+            Assert.Equal(model.Select((e, i) => i == member ? load : ""), model.Select(Loads));
+        }
     
         [Theory]
         [InlineData("point")]
