@@ -52,34 +52,13 @@ namespace PrivoNia
         {
             if (m_formParamTable != null)
             {
-                CloseOnUiThread(m_formParamTable);
+                TGsGlobal.CloseOnUiThread(m_formParamTable);
                 m_formParamTable = null;
             }
             if (m_formParam != null)
             {
-                CloseOnUiThread(m_formParam);
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
-            }
-        }
-        private static void CloseOnUiThread(System.Windows.Forms.Form form)
-        {
-            if (form.IsDisposed || !form.IsHandleCreated)
-            {
-                return;
-            }
-            try
-            {
-                form.BeginInvoke((MethodInvoker)delegate
-                {
-                    if (form.Visible)
-                    {
-                        form.Visible = false;
-                    }
-                    form.Dispose();
-                });
-            }
-            catch (InvalidOperationException)
-            {
             }
         }
         /// <summary>

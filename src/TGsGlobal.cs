@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Windows.Forms;
 using Autodesk.Revit.DB;
 using Autodesk.Revit.UI;
 
@@ -91,6 +92,31 @@ namespace PrivoNia
             trans.RollBack();
             // The transaction that was going before is started again; otherwise it stays closed (a view may be switched then).
             if (bStarted) trans.Start();
+        }
+
+        /// <summary>
+        /// 在窗体所属的界面线程上隐藏并释放窗体（供终结器调用）；窗体已释放或未建句柄时不做处理
+        /// </summary>
+        public static void CloseOnUiThread(System.Windows.Forms.Form form)
+        {
+            if (form.IsDisposed || !form.IsHandleCreated)
+            {
+                return;
+            }
+            try
+            {
+                form.BeginInvoke((MethodInvoker)delegate
+                {
+                    if (form.Visible)
+                    {
+                        form.Visible = false;
+                    }
+                    form.Dispose();
+                });
+            }
+            catch (InvalidOperationException)
+            {
+            }
         }
 
         public static void ActiveViewRedrawWindow()
