@@ -60,20 +60,12 @@ namespace PrivoNia
         {
             if (null != m_formParamTable)
             {
-                if (m_formParamTable.Visible)
-                {
-                    m_formParamTable.Visible = false;
-                }
-                m_formParamTable.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParamTable);
                 m_formParamTable = null;
             }
             if (null != m_formParam)
             {
-                if (m_formParam.Visible)
-                {
-                    m_formParam.Visible = false;
-                }
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
             // The bar is nulled only when it was still running; a finished bar is already nulled

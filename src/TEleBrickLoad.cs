@@ -54,16 +54,12 @@ namespace PrivoNia
       // The finalizer may run off the UI thread that owns these forms.
       if (m_formParamTable != null)
       {
-        if (m_formParamTable.Visible)
-          m_formParamTable.Visible = false;
-        m_formParamTable.Dispose();
+        TGsGlobal.CloseOnUiThread(m_formParamTable);
         m_formParamTable = null;
       }
       if (m_formParam != null)
       {
-        if (m_formParam.Visible)
-          m_formParam.Visible = false;
-        m_formParam.Dispose();
+        TGsGlobal.CloseOnUiThread(m_formParam);
         m_formParam = null;
       }
     }

@@ -58,21 +58,17 @@ namespace PrivoNia
     //析构函数
     ~TEleColLoad()
     {
-      // The finalizer runs on the finalizer thread, not the UI thread, so touching the forms here
-      // is outside the thread that created them.
+      // The finalizer runs on the finalizer thread, not the UI thread, so the forms are closed
+      // on the thread that created them.
       m_pFemLoad = null;
       if (m_formParamTable != null)
       {
-        if (m_formParamTable.Visible)
-          m_formParamTable.Visible = false;
-        m_formParamTable.Dispose();
+        TGsGlobal.CloseOnUiThread(m_formParamTable);
         m_formParamTable = null;
       }
       if (m_formParam != null)
       {
-        if (m_formParam.Visible)
-          m_formParam.Visible = false;
-        m_formParam.Dispose();
+        TGsGlobal.CloseOnUiThread(m_formParam);
         m_formParam = null;
       }
     }

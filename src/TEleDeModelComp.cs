@@ -60,11 +60,7 @@ namespace PrivoNia
       // The finalizer also disposes the form if a selection session ended without AfterSelect.
       if (m_formParam != null)
       {
-        if (m_formParam.Visible)
-        {
-          m_formParam.Visible = false;
-        }
-        m_formParam.Dispose();
+        TGsGlobal.CloseOnUiThread(m_formParam);
         m_formParam = null;
       }
     }
@@ -314,11 +310,7 @@ namespace PrivoNia
     {
       if (m_formParam != null)
       {
-        if (m_formParam.Visible)
-        {
-          m_formParam.Visible = false;
-        }
-        m_formParam.Dispose();
+        TGsGlobal.CloseOnUiThread(m_formParam);
         m_formParam = null;
       }
     }

@@ -54,9 +54,7 @@ namespace PrivoNia
             // reached only when AfterSelect did not run.
             if (this.m_formParam!=null)
             {
-                if (this.m_formParam.Visible)
-                    this.m_formParam.Visible = false;
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }

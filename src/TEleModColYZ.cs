@@ -41,8 +41,7 @@ namespace PrivoNia
         {
             if (m_formParam != null)
             {
-                if (m_formParam.Visible) m_formParam.Visible = false;
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }

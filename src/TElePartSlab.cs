@@ -61,20 +61,12 @@ namespace PrivoNia
 		{
 			if (m_formParamTable != null)
 			{
-				if (m_formParamTable.Visible)
-				{
-					m_formParamTable.Visible = false;
-				}
-				m_formParamTable.Dispose();
+				TGsGlobal.CloseOnUiThread(m_formParamTable);
 				m_formParamTable = null;
 			}
 			if (m_formParam != null)
 			{
-				if (m_formParam.Visible)
-				{
-					m_formParam.Visible = false;
-				}
-				m_formParam.Dispose();
+				TGsGlobal.CloseOnUiThread(m_formParam);
 				m_formParam = null;
 			}
 		}

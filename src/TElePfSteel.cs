@@ -85,10 +85,7 @@ namespace PrivoNia {
         /// </summary>
         ~TEleWarnCommand() {
             if (m_formParam != null) {
-                if (m_formParam.Visible) {
-                    m_formParam.Visible = false;
-                }
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }
@@ -139,10 +136,7 @@ namespace PrivoNia {
         /**	\brief	析构函数	 */
         ~TElePFWarn() {
             if (m_formParam != null) {
-                if (m_formParam.Visible) {
-                    m_formParam.Visible = false;
-                }
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }
@@ -332,10 +326,7 @@ namespace PrivoNia {
 
         ~TEleCheck() {
             if (m_formParam != null) {
-                if (m_formParam.Visible) {
-                    m_formParam.Visible = false;
-                }
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }

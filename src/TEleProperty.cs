@@ -86,16 +86,12 @@ namespace PrivoNia
         {
             if (m_torneNoProperty != null)
             {
-                if (m_torneNoProperty.Visible)
-                    m_torneNoProperty.Visible = false;
-                m_torneNoProperty.Dispose();
+                TGsGlobal.CloseOnUiThread(m_torneNoProperty);
                 m_torneNoProperty = null;
             }
             if (m_formParam != null)
             {
-                if (m_formParam.Visible)
-                    m_formParam.Visible = false;
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }

@@ -47,11 +47,7 @@ namespace PrivoNia
             // Hides and disposes the panel only if AfterSelect did not already release it.
             if (m_formParam != null)
             {
-                if (m_formParam.Visible)
-                {
-                    m_formParam.Visible = false;
-                }
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }

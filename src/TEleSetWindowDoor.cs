@@ -74,11 +74,7 @@ namespace PrivoNia
         {
             if (m_cFormParamWindowDoor != null)
             {
-                if (m_cFormParamWindowDoor.Visible == true)
-                {
-                    m_cFormParamWindowDoor.Visible = false;
-                }
-                m_cFormParamWindowDoor.Dispose();
+                TGsGlobal.CloseOnUiThread(m_cFormParamWindowDoor);
                 m_cFormParamWindowDoor = null;
             }
         }

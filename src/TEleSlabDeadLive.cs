@@ -59,11 +59,7 @@ namespace PrivoNia
         {
             if (this.m_formParam != null)
             {
-                if (this.m_formParam.Visible)
-                {
-                    this.m_formParam.Visible = false;
-                }
-                this.m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(this.m_formParam);
                 this.m_formParam = null;
             }
         }

@@ -48,20 +48,12 @@ namespace PrivoNia
         {            
             if (m_formParamTable != null)
             {
-                if (m_formParamTable.Visible == true)
-                {
-                    m_formParamTable.Visible = false;
-                }
-                m_formParamTable.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParamTable);
                 m_formParamTable = null;
             }
             if (m_formParam != null)
             {
-                if (m_formParam.Visible == true)
-                {
-                    m_formParam.Visible = false;
-                }
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }

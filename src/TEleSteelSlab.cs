@@ -95,9 +95,7 @@ namespace PrivoNia
         {
             if (null != m_formParam)
             {
-                if (m_formParam.Visible)
-                    m_formParam.Visible = false;
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }

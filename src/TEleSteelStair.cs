@@ -103,16 +103,14 @@ namespace PrivoNia
             m_bReadSlab = false;
         }
         /// <summary>
-        /// The finalizer hides and disposes the form if AfterSelect never ran; it runs on the
-        /// finalizer thread and not the UI thread.
+        /// The finalizer has the form hidden and disposed on the UI thread if AfterSelect never
+        /// ran; it runs on the finalizer thread itself.
         /// </summary>
         ~TEleSteelStair()
         {
             if (null != m_formParam)
             {
-                if (m_formParam.Visible)
-                    m_formParam.Visible = false;
-                m_formParam.Dispose();
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
             }
         }
