@@ -280,9 +280,9 @@ namespace PrivoNia
             foreach (Element pView in iColl)
             {
                 ViewSheet viewCanElementView = pView as ViewSheet;
-                // Any existing sheet with the same number and name is deleted, so the sheet is
-                // rebuilt on each run.
-                if (viewCanElementView.SheetNumber.Equals("2." + pFamIns.Symbol.Name) && pView.Name.Equals(name))
+                // Any existing sheet with the same number is deleted, whatever its name, so the
+                // sheet is rebuilt on each run.
+                if (viewCanElementView.SheetNumber.Equals("2." + pFamIns.Symbol.Name))
                 {
                     // The active view cannot be deleted. The running transaction is committed,
                     // another non-template plan view is activated, and a transaction with the same

@@ -48,10 +48,9 @@ namespace PrivoNia
             foreach (Autodesk.Revit.DB.Element item in pEles)
             {
                 Autodesk.Revit.DB.ViewSheet pView = item as Autodesk.Revit.DB.ViewSheet;
-                // A sheet is the old drawing only if both its number "2.<type name>" and its title
-                // match. The new sheet below uses the same key, so running this again replaces it.
-                if (pView.SheetNumber.Equals("2." + pInstanceEle.Symbol.Name) &&
-                    item.Name.Equals(sTitleName))
+                // A sheet is the old drawing if its number is "2.<type name>", whatever its title.
+                // The new sheet below uses the same number, so running this again replaces it.
+                if (pView.SheetNumber.Equals("2." + pInstanceEle.Symbol.Name))
                 {
                     if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == pView.Id)
                     {  //如果要删除的视图是当前视图必须先切换到其他视图

@@ -536,7 +536,7 @@ namespace PrivoNia
 
         /// <summary>
         /// Rebuilds the template sheet numbered "1." plus the type name. Any older sheet with that
-        /// number and name is deleted first, and then the named section views, the 3D view and the
+        /// number is deleted first, and then the named section views, the 3D view and the
         /// parts schedule are placed on the new sheet.
         /// </summary>
         public void FormPreWallJGTemplateForTwoHole(Element pEle)
@@ -564,9 +564,9 @@ namespace PrivoNia
                 foreach( Element pSheetEl in reSheetList )
                 {
                     ViewSheet pSheet = pSheetEl as ViewSheet;
-                    // Sheet numbers must be unique in a Revit document, so the old matching sheet
-                    // is removed before the new one is created with the same number.
-                    if( pSheet.SheetNumber.Equals( "1." + pFam.Symbol.Name ) && pSheetEl.Name.Equals( strName ) )
+                    // Sheet numbers must be unique in a Revit document, so the old sheet with this
+                    // number is removed, whatever its name, before the new one is created with it.
+                    if( pSheet.SheetNumber.Equals( "1." + pFam.Symbol.Name ) )
                     {
                         // The active view cannot be deleted, and the active view cannot change
                         // while a transaction is open. So the running transaction is committed,

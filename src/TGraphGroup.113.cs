@@ -34,13 +34,13 @@ namespace PrivoNia
             FilteredElementCollector collector = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
             collector.OfClass(typeof(ViewSheet));
             IList<Element> list = collector.ToElements();
-            // Any earlier sheet with the same number and name is deleted so the sheet is rebuilt
-            // from scratch. Deleting inside this loop is fine because the list was taken before
-            // the loop.
+            // Any earlier sheet with the same number, whatever its name, is deleted so the sheet
+            // is rebuilt from scratch. Deleting inside this loop is fine because the list was
+            // taken before the loop.
             foreach (Element element2 in list)
             {
                 ViewSheet elementSheet = element2 as ViewSheet;
-                if (elementSheet.SheetNumber.Equals("2." + symbol.Symbol.Name) && element2.Name.Equals(str))
+                if (elementSheet.SheetNumber.Equals("2." + symbol.Symbol.Name))
                 {
                     // Revit will not delete the sheet that is the active view, so another
                     // non-template plan view is made active first.

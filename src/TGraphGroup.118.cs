@@ -53,10 +53,10 @@ namespace PrivoNia
             foreach (Element e2 in rooms)
             {
                 ViewSheet ElevationViews = e2 as ViewSheet;
-                // A sheet counts as the old copy only when both its number ("2." plus the symbol
-                // name) and its name match, so rebuilding replaces it instead of adding a
+                // A sheet counts as the old copy when its number ("2." plus the symbol name)
+                // matches, whatever its name, so rebuilding replaces it instead of adding a
                 // duplicate.
-                if (ElevationViews.SheetNumber.Equals("2." + familyInstance.Symbol.Name) && e2.Name.Equals(viewName))
+                if (ElevationViews.SheetNumber.Equals("2." + familyInstance.Symbol.Name))
                 {
                     // The active view cannot be deleted, so when the old sheet is open, another
                     // view is made active first.

@@ -36,10 +36,10 @@ namespace PrivoNia
             foreach (Element e in elems)//删除的是伴生的视图，而不是图元
             {
                 ViewSheet sht = e as ViewSheet;
-                // An existing sheet counts as this drawing only when both its number ("1." plus
-                // the type name) and its title match. Matching sheets are deleted so each run
+                // An existing sheet counts as this drawing when its number ("1." plus the type
+                // name) matches, whatever its title. Matching sheets are deleted so each run
                 // rebuilds the sheet.
-                if (sht.SheetNumber.Equals("1." + famImp.Symbol.Name) && e.Name.Equals(str))
+                if (sht.SheetNumber.Equals("1." + famImp.Symbol.Name))
                 {
                     // The document's active view cannot be deleted, so another view must be made
                     // active first.

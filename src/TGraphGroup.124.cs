@@ -271,9 +271,9 @@ namespace PrivoNia
             foreach (Element pSheetEle in pEleColl)
             {
                 ViewSheet pSheet = pSheetEle as ViewSheet;
-                // Sheets are matched by both number and name. Only an earlier template for the
-                // same family type is replaced.
-                if (pSheet.SheetNumber.Equals("1." + pFamInst.Symbol.Name) && pSheetEle.Name.Equals(s))
+                // Sheets are matched by number, whatever their name. Only an earlier template for
+                // the same family type is replaced.
+                if (pSheet.SheetNumber.Equals("1." + pFamInst.Symbol.Name))
                 {
                     // Revit cannot change the active view inside an open transaction, and the
                     // sheet cannot be deleted while it is shown. The current transaction is

@@ -43,11 +43,9 @@ namespace PrivoNia
             {
                 ViewSheet vs = (element as ViewSheet);
                 string no = vs.SheetNumber;
-                // A sheet is rebuilt only when both its number equals the panel's type name and
-                // its name is the fixed drawing name. Every matching sheet is deleted, so
-                // duplicates are removed too.
-                if (no.Equals(fi.Symbol.Name) &&
-                    element.Name.Equals(name))
+                // A sheet is rebuilt when its number equals the panel's type name, whatever its
+                // name. Every matching sheet is deleted, so duplicates are removed too.
+                if (no.Equals(fi.Symbol.Name))
                 {
                     // Revit will not delete the view that is currently active. The active view
                     // also cannot be changed while a transaction is open. So the running

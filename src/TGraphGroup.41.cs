@@ -38,9 +38,9 @@ namespace PrivoNia
             foreach (Autodesk.Revit.DB.Element pE in pEleLs)
             {
                 pVS = pE as ViewSheet;
-                // Only a sheet whose number equals the column type name and whose name is the
-                // drawing title is replaced, so sheets of other column types stay untouched.
-                if (pVS.SheetNumber.Equals(pFI.Symbol.Name) && pE.Name.Equals(sName))
+                // Only a sheet whose number equals the column type name is replaced, whatever
+                // its name, so sheets of other column types stay untouched.
+                if (pVS.SheetNumber.Equals(pFI.Symbol.Name))
                 {
                     // Revit will not delete the active view, so when the old sheet is open another
                     // non-template plan view is activated first.

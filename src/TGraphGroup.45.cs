@@ -34,10 +34,10 @@ namespace PrivoNia
             foreach (Element pFloorEle in vSheetElements)
             {
                 ViewSheet pViewSheet = pFloorEle as ViewSheet;
-                // An old sheet is matched on both the number ("2." plus the type name) and the
+                // An old sheet is matched on the number ("2." plus the type name), whatever its
                 // name. Every match is deleted, so running this again replaces the sheet instead
                 // of adding a duplicate.
-                if (pViewSheet.SheetNumber.Equals("2." + pIns.Symbol.Name) && pFloorEle.Name.Equals(vSheetName))
+                if (pViewSheet.SheetNumber.Equals("2." + pIns.Symbol.Name))
                 {
                     // Revit will not delete the view that is currently active. If the old sheet is
                     // open, another view must become active first.
@@ -219,7 +219,7 @@ namespace PrivoNia
                 ViewSheet pViewSheet = pFloorEle as ViewSheet;
                 // The template sheet uses the "1." prefix, so it never collides with the
                 // reinforcement sheet ("2.").
-                if (pViewSheet.SheetNumber.Equals("1." + pIns.Symbol.Name) && pFloorEle.Name.Equals(vSheetName))
+                if (pViewSheet.SheetNumber.Equals("1." + pIns.Symbol.Name))
                 {
                     if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == pViewSheet.Id)
                     {

@@ -329,9 +329,9 @@ namespace PrivoNia
             foreach (Element ev in Iv)
             {
                 ViewSheet m_ViewSheet = ev as ViewSheet;
-                // An existing template sheet is matched by both the sheet number "1." plus the
-                // symbol name and the sheet name, and is deleted so it can be rebuilt.
-                if (m_ViewSheet.SheetNumber.Equals("1."+((FamilyInstance)pEle).Symbol.Name) && ev.Name.Equals(ViewName))
+                // An existing template sheet is matched by the sheet number "1." plus the symbol
+                // name, whatever its name, and is deleted so it can be rebuilt.
+                if (m_ViewSheet.SheetNumber.Equals("1."+((FamilyInstance)pEle).Symbol.Name))
                 {
                     // The active view cannot be deleted. The open transaction is committed so the
                     // active view can be switched to a non-template plan, and then it is restarted

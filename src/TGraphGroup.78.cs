@@ -35,10 +35,10 @@ namespace PrivoNia
             foreach (Element ele in pViewSheetEles)
             {
                 viewSheet = ele as ViewSheet;
-                // Every sheet whose number equals the family type name and whose name equals the
-                // sheet title is removed. Running again therefore replaces the sheet instead of
-                // adding a duplicate.
-                if (viewSheet.SheetNumber.Equals(pInstance.Symbol.Name) && ele.Name.Equals(strView))
+                // Every sheet whose number equals the family type name is removed, whatever its
+                // name. Running again therefore replaces the sheet instead of adding a
+                // duplicate.
+                if (viewSheet.SheetNumber.Equals(pInstance.Symbol.Name))
                 {
                     // A sheet that is the active view cannot be deleted, so another view is made
                     // active first. The active view cannot be changed while a transaction is open.

@@ -314,44 +314,41 @@ namespace PrivoNia
             FilteredElementCollector pFEC = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
             pFEC.OfClass(typeof(ViewSheet));
             IList<Element> pSDs = pFEC.ToElements();
-            // Remove any earlier sheet with the same number and name before creating a new one.
+            // Remove any earlier sheet with the same number, whatever its name, before making one.
             foreach (Element el in pSDs)
             {
                 ViewSheet pSD = el as ViewSheet;
                 if (pSD.SheetNumber.Equals("1." + pWall.Symbol.Name))
                 {
-                    if (el.Name.Equals(strDraw))
+                    // Revit cannot delete the active view, and the active view can only change
+                    // with no open transaction. So the current transaction is committed, a
+                    // non-template plan is activated, and a transaction with the same name is
+                    // restarted.
+                    if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == pSD.Id)
                     {
-                        // Revit cannot delete the active view, and the active view can only change
-                        // with no open transaction. So the current transaction is committed, a
-                        // non-template plan is activated, and a transaction with the same name is
-                        // restarted.
-                        if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == pSD.Id)
+                        FilteredElementCollector pFECP = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
+                        pFECP.OfClass(typeof(ViewPlan));
+                        foreach (Element el2 in pFECP.ToElements())
                         {
-                            FilteredElementCollector pFECP = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
-                            pFECP.OfClass(typeof(ViewPlan));
-                            foreach (Element el2 in pFECP.ToElements())
+                            ViewPlan pSD2 = el2 as ViewPlan;
+                            if (pSD2.IsTemplate)
+                                continue;
+
+                            if (pSD.Id != pSD2.Id)
                             {
-                                ViewPlan pSD2 = el2 as ViewPlan;
-                                if (pSD2.IsTemplate)
-                                    continue;
+                                string StrNameAction = TGsGlobal.States.m_ptransAction.GetName();
+                                TGsGlobal.States.m_ptransAction.Commit();
+                                m_activeUIDocument.ActiveView = pSD2;
 
-                                if (pSD.Id != pSD2.Id)
-                                {
-                                    string StrNameAction = TGsGlobal.States.m_ptransAction.GetName();
-                                    TGsGlobal.States.m_ptransAction.Commit();
-                                    m_activeUIDocument.ActiveView = pSD2;
-
-                                    TGsGlobal.States.Start(StrNameAction, false);
-                                    break;
-                                }
+                                TGsGlobal.States.Start(StrNameAction, false);
+                                break;
                             }
                         }
-
-                        // Deleting the sheet also removes its viewports. The views themselves
-                        // remain.
-                        TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Delete(pSD.Id);
                     }
+
+                    // Deleting the sheet also removes its viewports. The views themselves
+                    // remain.
+                    TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Delete(pSD.Id);
                 }
             }
 

@@ -415,9 +415,9 @@ namespace PrivoNia
             foreach (Element ele in viewList)
             { 
                 ViewSheet pSheet = ele as ViewSheet;
-                // An earlier sheet is found by both the sheet number and the name, so other sheets
-                // for the same symbol stay.
-                if (pSheet.SheetNumber.Equals("2." + pSteel.Symbol.Name)&& ele.Name.Equals(sID))
+                // An earlier sheet is found by the sheet number, whatever its name, since sheet
+                // numbers must be unique.
+                if (pSheet.SheetNumber.Equals("2." + pSteel.Symbol.Name))
                 {
                     // The active view cannot be changed while a transaction is open. The
                     // transaction is therefore committed, the first non-template plan is made

@@ -339,7 +339,7 @@ namespace PrivoNia
             FilteredElementCollector collector = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
             collector.OfClass(typeof(ViewSheet));
             IList<Element> viewSheets = collector.ToElements();
-            // An existing sheet with the same number ("1." + symbol name) and the same name is
+            // An existing sheet with the same number ("1." + symbol name), whatever its name, is
             // deleted, so each run rebuilds the sheet. If that sheet is active, another
             // non-template plan is activated first, because the active view cannot be deleted.
             foreach (Element vew in viewSheets)
@@ -347,34 +347,31 @@ namespace PrivoNia
                 ViewSheet vs = vew as ViewSheet;
                 if (vs.SheetNumber.Equals("1." + pBeam.Symbol.Name))
                 {
-                    if (vew.Name.Equals(strName))
+                    if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == vew.Id)
                     {
-                        if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == vew.Id)
-                        {
 
-                            FilteredElementCollector _collectorV = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
-                            _collectorV.OfClass(typeof(ViewPlan));
-                            //如果存在图层，那么将当前视图激活到主视图中
-                            foreach (Element vew1 in _collectorV.ToElements())
+                        FilteredElementCollector _collectorV = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
+                        _collectorV.OfClass(typeof(ViewPlan));
+                        //如果存在图层，那么将当前视图激活到主视图中
+                        foreach (Element vew1 in _collectorV.ToElements())
+                        {
+                            ViewPlan _v12 = vew1 as ViewPlan;
+                            if (!_v12.IsTemplate && vew.Id != _v12.Id)
                             {
-                                ViewPlan _v12 = vew1 as ViewPlan;
-                                if (!_v12.IsTemplate && vew.Id != _v12.Id)
-                                {
-                                    //激活
-                                    string strCurName = "";
-                                    // Changing the active view requires the open transaction to be
-                                    // committed. It is then restarted under the same name so later
-                                    // edits stay grouped.
-                                    strCurName = TGsGlobal.States.m_ptransAction.GetName();
-                                    TGsGlobal.States.m_ptransAction.Commit();
-                                    m_activeUIDocument.ActiveView = _v12 as View;
-                                    TGsGlobal.States.Start(strCurName, false);
-                                    break;
-                                }
+                                //激活
+                                string strCurName = "";
+                                // Changing the active view requires the open transaction to be
+                                // committed. It is then restarted under the same name so later
+                                // edits stay grouped.
+                                strCurName = TGsGlobal.States.m_ptransAction.GetName();
+                                TGsGlobal.States.m_ptransAction.Commit();
+                                m_activeUIDocument.ActiveView = _v12 as View;
+                                TGsGlobal.States.Start(strCurName, false);
+                                break;
                             }
                         }
-                        TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Delete(vew.Id);
                     }
+                    TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Delete(vew.Id);
                 }
             }
 

@@ -582,7 +582,7 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// This rebuilds the template sheet. It removes any sheet with the same number and name,
+        /// This rebuilds the template sheet. It removes any sheet with the same number,
         /// creates a new one, and places the named section views, the 3D view and the
         /// embedded-parts schedule at fixed offsets from the layout centre.
         /// </summary>
@@ -612,10 +612,10 @@ namespace PrivoNia
             foreach (Element pProj in pOList)
             {
                 ViewSheet pText = pProj as ViewSheet;
-                // Only a sheet matching both the number "1.<type name>" and this template name is
-                // removed. Deleting it first keeps the new sheet's number from clashing, because
-                // sheet numbers must be unique in the document.
-                if (pText.SheetNumber.Equals("1." + pWall.Symbol.Name) && pProj.Name.Equals(strViewName))//通过名字确定删除对象
+                // A sheet with the number "1.<type name>" is removed, whatever its name. Deleting
+                // it first keeps the new sheet's number from clashing, because sheet numbers must
+                // be unique in the document.
+                if (pText.SheetNumber.Equals("1." + pWall.Symbol.Name))
                 {
                     // A view that is currently active cannot be deleted, so the user is moved to
                     // another view first.

@@ -49,9 +49,9 @@ namespace PrivoNia
             foreach (Element ele in elem)
             {
                 ViewSheet vs = ele as ViewSheet;
-                // A sheet for this stair is matched by number "2." plus the type name together
-                // with its title. Any match is deleted so that a fresh sheet can be rebuilt.
-                if (vs.SheetNumber.Equals("2." + pInstance.Symbol.Name) && ele.Name.Equals(str))
+                // A sheet for this stair is matched by number "2." plus the type name, whatever
+                // its title. Any match is deleted so that a fresh sheet can be rebuilt.
+                if (vs.SheetNumber.Equals("2." + pInstance.Symbol.Name))
                 {
                     // The active view cannot be deleted. The open transaction is committed so a
                     // non-template plan can become active, then it is restarted under the same

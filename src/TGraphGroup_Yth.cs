@@ -616,8 +616,8 @@ namespace PrivoNia
             #endregion
             #region 如果已经创建则删除
             string strReportName = "";
-            // A sheet is treated as a duplicate only when both the sheet number "2.<type name>"
-            // and this sheet name match.
+            // A sheet is treated as a duplicate when its sheet number is "2.<type name>",
+            // whatever its name.
             strReportName = "预制凸窗配筋图";
 
             FilteredElementCollector col3 = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
@@ -629,34 +629,31 @@ namespace PrivoNia
                 eleHex = ele as ViewSheet;
                 if (eleHex.SheetNumber.Equals("2." + pInst.Symbol.Name) == true)
                 {
-                    if (ele.Name.Equals(strReportName) == true)
+                    // Revit cannot delete the active view and does not allow ActiveView to
+                    // change while a transaction is open. The current transaction is
+                    // committed, a non-template plan is activated, and a transaction is
+                    // restarted under the same name.
+                    if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == eleHex.Id)
                     {
-                        // Revit cannot delete the active view and does not allow ActiveView to
-                        // change while a transaction is open. The current transaction is
-                        // committed, a non-template plan is activated, and a transaction is
-                        // restarted under the same name.
-                        if (TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ActiveView.Id == eleHex.Id)
+                        FilteredElementCollector colPlan = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
+                        colPlan.OfClass(typeof(ViewPlan));
+                        foreach (Element ele2 in colPlan.ToElements())
                         {
-                            FilteredElementCollector colPlan = new FilteredElementCollector(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
-                            colPlan.OfClass(typeof(ViewPlan));
-                            foreach (Element ele2 in colPlan.ToElements())
+                            ViewPlan eleHex2 = ele2 as ViewPlan;
+                            if (!eleHex2.IsTemplate && eleHex.Id != eleHex2.Id)
                             {
-                                ViewPlan eleHex2 = ele2 as ViewPlan;
-                                if (!eleHex2.IsTemplate && eleHex.Id != eleHex2.Id)
-                                {
-                                    string renametransActName = TGsGlobal.States.m_ptransAction.GetName();
-                                    TGsGlobal.States.m_ptransAction.Commit();
-                                    m_activeUIDocument.ActiveView = eleHex2;
-                                    TGsGlobal.States.Start(renametransActName, false);
-                                    break;
-                                }
+                                string renametransActName = TGsGlobal.States.m_ptransAction.GetName();
+                                TGsGlobal.States.m_ptransAction.Commit();
+                                m_activeUIDocument.ActiveView = eleHex2;
+                                TGsGlobal.States.Start(renametransActName, false);
+                                break;
                             }
                         }
-                        // The old sheet must go first. A section or 3D view can sit on only one
-                        // sheet, so Viewport.Create below would fail while the old sheet still
-                        // held it.
-                        TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Delete(eleHex.Id);
                     }
+                    // The old sheet must go first. A section or 3D view can sit on only one
+                    // sheet, so Viewport.Create below would fail while the old sheet still
+                    // held it.
+                    TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Delete(eleHex.Id);
                 }
             }
             #endregion

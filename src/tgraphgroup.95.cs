@@ -14,7 +14,7 @@ namespace PrivoNia
     {
         /// <summary>
         /// Builds the reinforcement sheet for one precast beam-wall instance: it removes any
-        /// earlier sheet with the same number and name, then places the section views, the 3D rebar
+        /// earlier sheet with the same number, then places the section views, the 3D rebar
         /// view and the rebar schedule on a new sheet. A view or schedule is placed only when one
         /// with the expected name exists, and any number argument of zero or less is skipped.
         /// </summary>
@@ -41,9 +41,9 @@ namespace PrivoNia
             foreach (Element ele in viewSheets)
             {
                 viewSheetExist = ele as ViewSheet;
-                // A sheet counts as this element's only when both its number ("2." plus the type
-                // name) and its name match, so sheets of other types are kept.
-                if (viewSheetExist.SheetNumber.Equals("2." + pFamilyIns.Symbol.Name) && ele.Name.Equals(strSheetName))
+                // A sheet counts as this element's when its number ("2." plus the type name)
+                // matches, whatever its name, so sheets of other types are kept.
+                if (viewSheetExist.SheetNumber.Equals("2." + pFamilyIns.Symbol.Name))
                 {
                     // The open view is not deleted directly. The code first switches to a
                     // non-template plan view.
