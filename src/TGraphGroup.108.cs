@@ -161,11 +161,11 @@ namespace PrivoNia
             //窗1边际标注
             fPosX = -0.5f * fPreWallLen;
             fPosZ = fUsrZ;
-            fPosY = 0.5f * fPreWallWidth + fBoxOffset + 10f;
+            fPosY = 0.5f * fPreWallWidth + fBoxOffset;
             fEndY = fPosY;
             fEndZ = fPosZ;
             fEndX = 0.5f * fPreWallLen;
-            // Overall length line, placed 10 beyond the panel face plus one spacing unit. Every
+            // Overall length line, placed one spacing unit beyond the panel face. Every
             // MarkInter call in this method passes points in instance-local coordinates together
             // with the instance transform, followed by the offset witness-line points.
             MarkInter( pOldTransform, pFam,

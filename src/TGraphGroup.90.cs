@@ -355,7 +355,7 @@ namespace PrivoNia
             float x1, y1, x2, y2;
             x1 = (-0.5f * fBeamLen);
             x2 =(0.5f * fBeamLen);
-            y1 = y2 = 0.5f * fBeamB + MxlBeamStretchLen + 10.0f;
+            y1 = y2 = 0.5f * fBeamB + MxlBeamStretchLen + 2.0f * MxlBeamStretchLen;
             float z = fBeamH + 0.5f * TEleSteelBeamWall.m_fBeamH;
             MarkInter(trans, pEle, x1, y1, z, x2, y2, z, x1, y1 + 6.0f * MxlBeamStretchLen, z, x2, y2 + 6.0f * MxlBeamStretchLen, z, null);
             x1 = (-0.5f * fBeamLen);

@@ -575,9 +575,9 @@ namespace PrivoNia
             if (pParameter != null) pParameter.Set("俯视图");
             SetSteelShowInView(pEle, pView, false);
 
-            // The constant 10 here is in model units, not a multiple of dPreview, so this line is
-            // placed far from the element.
-            float x_ = -0.5f * fBeamW, y_ = 0.5f * fBeamL + dPreview + 10, z_ = z;
+            // The outer top dimension lies two dPreview beyond the inner one below, inside the
+            // section box, so the two chains do not overlap.
+            float x_ = -0.5f * fBeamW, y_ = 0.5f * fBeamL + dPreview + 2 * dPreview, z_ = z;
             float x1_ = 0.5f * fBeamW, y1_ = y_, z1_ = z_;
             MarkInter(pMainTransform, pEle, x_, y_, z_, x1_, y1_, z1_, x_, y_ + 6 * dPreview, z_, x1_, y1_ + 6 * dPreview, z1_, null);
 

@@ -236,9 +236,7 @@ namespace PrivoNia
             SetSteelShowInView(pEle, pView, false);
 
             float x1 = -0.5f * fBayWindowDepth;
-            // This adds 10 model units, not 10 drawing mm, so this overall dimension sits far from
-            // the others.
-            float y1 = 0.5f * fBayWindowWidth + fCoeUse + 10;
+            float y1 = 0.5f * fBayWindowWidth + fCoeUse;
             float z1 = changeX;
             float x2 = 0.5f * fBayWindowDepth;
             float y2 = y1;

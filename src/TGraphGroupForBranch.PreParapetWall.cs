@@ -247,8 +247,8 @@ namespace PrivoNia
 
             float x1, x2, y1, y2, z1, z2;
             x1 = -0.5f * depth;
-            // y1 here lies beyond half the width by hinterval plus 10.
-            y1 = 0.5f * width + hinterval + 10;
+            // y1 here lies beyond half the width by hinterval.
+            y1 = 0.5f * width + hinterval;
             z1 = vertical;
             x2 = 0.5f * depth;
             y2 = y1;

@@ -165,7 +165,7 @@ namespace PrivoNia
             float p0z, p1z;
             float p0x, p1x;
             float p0y, p1y;
-            float vTep = 0.5F * thick + prop + 10;
+            float vTep = 0.5F * thick + prop + 4 * prop;
             float posHS = -0.5F * width;             //横标
             float posLev = zz;						//标高
             p0x = posLev; p1x = posLev;

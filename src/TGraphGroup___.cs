@@ -445,9 +445,7 @@ namespace PrivoNia
 
             #region 横筋与纵筋
 
-            // The added 10 puts this dimension line far outside the wall, unlike the other offsets
-            // that are fractions of a metre.
-            var s13 = 0.5f * wallThickness + l + 10f;
+            var s13 = 0.5f * wallThickness + l;
             var s12 = -0.5f * wallWidth;
             var s11 = wallHeight - 0.05f;
             var s14 = s13;

@@ -422,7 +422,7 @@ namespace PrivoNia
             //
             SetSteelShowInView(pEle, pView, false);
 
-            float fStartX = 0.500f * width + fUnit + 10;
+            float fStartX = 0.500f * width + fUnit + 4.0f * fUnit;
             float fStartY = -0.500f * height;
             float fStartZ = fMarkZ;
             float fEndX = fStartX;
