@@ -185,6 +185,7 @@ namespace PrivoNia
             {
                 vd = 300;
                 vst = st_sgend;
+                vf = GetSteelDiam(vst, 3);
                 vty = ty_sgend;
                 sz = "2Za";
                 sz1 = "2Zb";
