@@ -365,6 +365,7 @@ namespace PrivoNia
                 // Three column bars are placed on each face, at x0, x0+0.15 and x0+0.3, all marked
                 // 2Za.
                 y = -0.5f * fWallW + dis_to_edge;
+                chaiDia = 1.5f * st_sgend * 0.001f;
                 z = xh_left - 1.5f * st_sgend * 0.001f;
                 y1 = y;
                 z1 = fWallH + TEleSteelWall.m_fUpLen;
