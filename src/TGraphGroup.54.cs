@@ -798,7 +798,7 @@ namespace PrivoNia
                         {
                             bHenmid = true;
                         }
-                        xcur_interval += 0.001f * d2;
+                        xcur_interval += 0.001f * d;
 
                         // The last level does not step down, so z stays at the final level for the
                         // fixed rows below.
