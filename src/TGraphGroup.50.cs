@@ -12,7 +12,8 @@ namespace PrivoNia
         //空调板脱模验算 .ktb
         public void OutKTBDeModelComp(StreamWriter pstreamWriter, TLinkedList<Element> eList)
         {
-            // kd, ws and hd are the outputs of GetCTBSize and keep 0 when it returns false.
+            // kd, ws and hd are the outputs of GetCTBSize; a slab for which it returns false is
+            // skipped after its header.
             float yz = 0;
             float kd;
             float ws = yz;
@@ -39,6 +40,10 @@ namespace PrivoNia
                             szText = string.Format("  空调板跨长={0}mm,板宽={1}mm,板厚={2}mm\n", TGsGlobal.mTomm(ws), TGsGlobal.mTomm(kd), TGsGlobal.mTomm(hd));
                             pstreamWriter.WriteLine(szText);
                         }
+                        else
+                        {
+                            continue;
+                        }
 
                         pstreamWriter.WriteLine("1)脱模荷载计算:\n");
 
@@ -54,7 +59,7 @@ namespace PrivoNia
                             pstreamWriter.WriteLine(szText);
                         }
                         // kd and ws are in metres here, because they are converted to mm only for
-                        // printing. They stay 0 when GetCTBSize fails, which makes the area 0.
+                        // printing.
                         float area = kd * ws;
                         szText = string.Format("  面积={0:F3}m2,脱模吸附力={1:F3}kN\n", area, area * TEleDeModelComp.m_fAtractiveForce);
                         pstreamWriter.WriteLine(szText);
@@ -275,8 +280,8 @@ namespace PrivoNia
                         float hk = zew;
                         sk = zew;
                         xxk = zew;                       
-                        // These defaults stay in use when GetPreStairSize returns false, because
-                        // the step sizes are read only after the overall size succeeds.
+                        // The step sizes are read only after the overall size succeeds; a stair
+                        // for which GetPreStairSize returns false is skipped after its header.
                         int stepcount = 16;
                         float step_zk = 0.2f;
                         float szc = 0.22f;
@@ -291,6 +296,10 @@ namespace PrivoNia
                                 ref step_zk, ref szc, ref zc, ref zkw, ref szc2, ref zc2, ref zkw2);
                             szText = string.Format("  梯段板宽={0}mm,楼梯高={1}mm,水平投影长={2}mm,梯段板厚={3}mm\n", TGsGlobal.mTomm(xxk), TGsGlobal.mTomm(sk), TGsGlobal.mTomm(hk), TGsGlobal.mTomm(step_zk));
                             pstreamWriter.WriteLine(szText);
+                        }
+                        else
+                        {
+                            continue;
                         }
                         // The stair slab thickness taken from the step sizes is the depth used in
                         // the stress check.

@@ -319,6 +319,10 @@ namespace PrivoNia
                             strText = string.Format("  空调板跨度长={0}mm,空调板宽={1}mm,空调板板厚={2}mm\n", TGsGlobal.mTomm(A), TGsGlobal.mTomm(B), TGsGlobal.mTomm(C));
                             pstreamWriter.WriteLine(strText);
                         }
+                        else
+                        {
+                            continue;
+                        }
                         pstreamWriter.WriteLine("1)吊装荷载计算:\n");
                         Parameter par = v.get_Parameter(BuiltInParameter.HOST_VOLUME_COMPUTED);
                         float fWeight = 0;             //自重
@@ -363,8 +367,7 @@ namespace PrivoNia
                             float fMc, fWm, fMk;
                             fMc = fWm = 0;
                             float fArea = A * B;
-                            // As for balconies, the load is spread over the plan area. A zero area
-                            // makes fq infinite or NaN instead of throwing an exception.
+                            // As for balconies, the load is spread over the plan area.
                             float fq = fZZ / fArea;
                             strText = string.Format("  1米宽板简支梁上线荷载q=吊装总荷载/面积={0:F3}/{1:F3}={2:F3}kN/m", fZZ, fArea, fq);
                             pstreamWriter.WriteLine(strText);

@@ -52,7 +52,8 @@ namespace PrivoNia
                         float fLength = 0;
 
                         // These defaults remain whenever GetPreStairStepSize does not overwrite
-                        // them.
+                        // them; a stair for which GetPreStairSize fails is skipped after its
+                        // header.
                         float fLThick = 0.2f;
                         float fLPlat1Heith = 0.22f;
                         float fLPlat1Wid = 1.125f;
@@ -73,9 +74,12 @@ namespace PrivoNia
                                 TGsGlobal.mTomm(fLThick));
                             pstreamWriter.WriteLine(str);
                         }
+                        else
+                        {
+                            continue;
+                        }
 
-                        // Stress uses the flight thickness. If GetPreStairSize fails, this stays
-                        // at the 0.2 m default and width, height and length stay 0.
+                        // Stress uses the flight thickness.
                         float fHThick = fLThick;
 
                         pstreamWriter.WriteLine("1)吊装荷载计算:\n");
