@@ -185,6 +185,7 @@ namespace PrivoNia
             {
                 vd = 300;
                 vst = st_sgend;
+                vf = GetSteelDiam(vst, 3);
                 vty = ty_sgend;
                 sz = "2Za";
                 sz1 = "2Zb";
@@ -364,6 +365,7 @@ namespace PrivoNia
                 // Three column bars are placed on each face, at x0, x0+0.15 and x0+0.3, all marked
                 // 2Za.
                 y = -0.5f * fWallW + dis_to_edge;
+                chaiDia = 1.5f * st_sgend * 0.001f;
                 z = xh_left - 1.5f * st_sgend * 0.001f;
                 y1 = y;
                 z1 = fWallH + TEleSteelWall.m_fUpLen;
@@ -796,7 +798,7 @@ namespace PrivoNia
                         {
                             bHenmid = true;
                         }
-                        xcur_interval += 0.001f * d2;
+                        xcur_interval += 0.001f * d;
 
                         // The last level does not step down, so z stays at the final level for the
                         // fixed rows below.
