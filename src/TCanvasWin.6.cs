@@ -512,9 +512,9 @@ namespace PrivoNia
             {
                 if (element.Name.Equals(scheduleName))
                 {
-                    // Because the active schedule cannot be deleted, the first plan view found is
-                    // activated first. A commit and restart around the switch keeps the
-                    // transaction name. If there is no ViewPlan, no switch happens.
+                    // Because the active schedule cannot be deleted, the first plan view found that
+                    // is not a template is activated first. A commit and restart around the switch
+                    // keeps the transaction name. If there is no ViewPlan, no switch happens.
                     if (document.ActiveView.Id == element.Id)
                     {
                         FilteredElementCollector fec1 = new FilteredElementCollector(document);
@@ -523,7 +523,7 @@ namespace PrivoNia
                         foreach (Element element1 in elements1)
                         {
                             ViewPlan pViewPlan = element1 as ViewPlan;
-                            if (element.Id != pViewPlan.Id)
+                            if (element.Id != pViewPlan.Id && !pViewPlan.IsTemplate)
                             {
                                 string strName = TGsGlobal.States.m_ptransAction.GetName();
                                 TGsGlobal.States.m_ptransAction.Commit();
@@ -608,7 +608,7 @@ namespace PrivoNia
                         foreach (Element element1 in elements1)
                         {
                             ViewPlan pViewPlan = element1 as ViewPlan;
-                            if (element.Id != pViewPlan.Id)
+                            if (element.Id != pViewPlan.Id && !pViewPlan.IsTemplate)
                             {
                                 string strName = TGsGlobal.States.m_ptransAction.GetName();
                                 TGsGlobal.States.m_ptransAction.Commit();
