@@ -68,7 +68,7 @@ namespace PrivoNia
             Boolean bXL = false;
             // Cell 0 holds text. When that text contains "A" and the chain has a single segment,
             // the beam is numbered as an XL.
-            if (gb.GBContBeam.Cell[0] != null)
+            if (gb.GBContBeam != null && gb.GBContBeam.Cell[0] != null)
                 if (gb.GBContBeam.Cell[0].GetCellType() == 2)
                 {
                     if (gb.GBContBeam.number == null)
