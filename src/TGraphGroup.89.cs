@@ -135,10 +135,12 @@ namespace PrivoNia
             pReBar = this.Create_reber_Bylines(transform, pPts, pEle, m_activeUIDocument.Document, pVertBarType, "垂直分布筋", "4a");
             pPts.Clear();
 
-            // The slots in m_pDownSpanSteels hold specific bars for later use. The left-edge "4a"
-            // bar always goes to slot 0. The other slots depend on bLeftFlag: 1/4/5/3/2 when it is
-            // true, and 7/11/9/8 when it is false.
-            TEleSteelBeamWall.m_pDownSpanSteels[0] = pReBar;
+            // The slots in m_pDownSpanSteels hold specific bars for later use. They depend on
+            // bLeftFlag: 0/1/4/5/3/2 when it is true, and 6/7/11/9/8 when it is false.
+            if (bLeftFlag)
+                TEleSteelBeamWall.m_pDownSpanSteels[0] = pReBar;
+            else
+                TEleSteelBeamWall.m_pDownSpanSteels[6] = pReBar;
 
             pReBar = this.Create_reber_Byline(transform, fX, fB, fC, fX, fD - 0.01f, fC, pEle, transform.BasisX, m_activeUIDocument.Document, pRShape, pVertBarType, null, null, "垂直分布筋", "4b");
             if (bLeftFlag)
