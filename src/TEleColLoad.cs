@@ -60,7 +60,6 @@ namespace PrivoNia
     {
       // The finalizer runs on the finalizer thread, not the UI thread, so touching the forms here
       // is outside the thread that created them.
-      m_pFemLoad = null;
       if (m_formParamTable != null)
       {
         if (m_formParamTable.Visible)

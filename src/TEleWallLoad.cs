@@ -48,8 +48,6 @@ namespace PrivoNia
     ~TEleWallLoad()
     {
       // This finalizer may run off the UI thread, where the forms were created.
-      if (m_pFemLoad != null)
-        m_pFemLoad = null;
       if (m_formParamTable != null)
       {
         if (m_formParamTable.Visible)
