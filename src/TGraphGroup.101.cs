@@ -299,7 +299,7 @@ namespace PrivoNia
             dSY = 0.5f * dHeight2 - 0.03f;
             MarkInter(t1, pEle, dLX, dSY, dMinY, dLX, 0.5f * dHeight2, dMinY, dLX - 6.0f * dProportion, dSY, dMinY, dLX - 6.0f * dProportion, 0.5f * dHeight2, dMinY, null);
             // 水平钢筋       
-            dLX = -0.5f * dLength + dLeftHoleLength - dMinDoorHeight1 - dProportion;
+            dLX = -0.5f * dLength + (bDoor ? dLeftHoleLength - dMinDoorHeight1 : dLeftHoleLength1 - dMinDoorHeight3) - dProportion;
             float dR11W = 0.0f;
             if (bDoor)
                 dR11W = dMinDoorWidth - 0.05f - 0.05f;
