@@ -60,7 +60,6 @@ namespace PrivoNia
     {
       // The finalizer runs on the finalizer thread, not the UI thread, so the forms are closed
       // on the thread that created them.
-      m_pFemLoad = null;
       if (m_formParamTable != null)
       {
         TGsGlobal.CloseOnUiThread(m_formParamTable);
