@@ -20,7 +20,7 @@ namespace PrivoNia
   {
     /// <summary>
     /// Static, so the tag family symbol looked up once is reused by every later run of this command
-    /// until it is null again.
+    /// on the same document; it is looked up again when it is null or of another document.
     /// </summary>
     public static FamilySymbol m_familySymbol = null;
     /// <summary>
