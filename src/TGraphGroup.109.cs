@@ -105,7 +105,6 @@ namespace PrivoNia
             // values, plus 8*fCol, sets the half-width.
             if (fMaxBagLen < fLeftWidth) fMaxBagLen = fLeftWidth;
             if (fMaxBagLen < fLeftThick) fMaxBagLen = fLeftThick;
-            if (fMaxBagLen < fRightWidth) fMaxBagLen = fRightWidth;
             if (fMaxBagLen < fRightThick) fMaxBagLen = fRightThick;
             if (fMaxBagLen < fRightHeight) fMaxBagLen = fRightHeight;
             //  左包边宽度作为视图宽度度量单位
