@@ -47,29 +47,15 @@ namespace PrivoNia
 		/// </summary>
 		~TElePartWall()
 		{
-			HideAndDisposeOnOwnerThread(m_formParamTable);
-			m_formParamTable = null;
-			HideAndDisposeOnOwnerThread(m_formParam);
-			m_formParam = null;
-		}
-		private static void HideAndDisposeOnOwnerThread(Control form)
-		{
-			// The finalizer runs on its own thread, so the work is posted to the thread that owns the form.
-			if (form == null || form.IsDisposed || !form.IsHandleCreated)
-				return;
-			try
+			if (m_formParamTable != null)
 			{
-				form.BeginInvoke((MethodInvoker)delegate
-				{
-					if (form.IsDisposed)
-						return;
-					if (form.Visible)
-						form.Visible = false;
-					form.Dispose();
-				});
+				TGsGlobal.CloseOnUiThread(m_formParamTable);
+				m_formParamTable = null;
 			}
-			catch (System.InvalidOperationException)
+			if (m_formParam != null)
 			{
+				TGsGlobal.CloseOnUiThread(m_formParam);
+				m_formParam = null;
 			}
 		}
 		protected override Result BeforeSelect(ExternalCommandData commandData, ref string message)

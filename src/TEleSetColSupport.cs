@@ -150,25 +150,11 @@ namespace PrivoNia
         /// </summary>
         ~TEleSetColSupport()
         {
-            FormGJColSupport form = m_formParam;
-            if (form != null && form.IsHandleCreated && !form.IsDisposed)
+            if (m_formParam != null)
             {
-                try
-                {
-                    form.BeginInvoke(new MethodInvoker(delegate
-                    {
-                        if (form.Visible == true)
-                        {
-                            form.Visible = false;
-                        }
-                        form.Dispose();
-                    }));
-                }
-                catch (System.InvalidOperationException)
-                {
-                }
+                TGsGlobal.CloseOnUiThread(m_formParam);
+                m_formParam = null;
             }
-            m_formParam = null;
         }
 
         protected override Result BeforeSelect(ExternalCommandData commandData, ref string message)

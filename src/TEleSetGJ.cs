@@ -2,7 +2,6 @@ using Autodesk.Revit.Attributes;
 using Autodesk.Revit.UI;
 using Autodesk.Revit.DB;
 using CyriLin;
-using System;
 using System.Windows.Forms;
 using System.IO;
 
@@ -61,25 +60,8 @@ namespace PrivoNia
         {
             if (m_formParam != null)
             {
-                FormParamGj form = m_formParam;
+                TGsGlobal.CloseOnUiThread(m_formParam);
                 m_formParam = null;
-                if (!form.IsDisposed && form.IsHandleCreated)
-                {
-                    try
-                    {
-                        form.BeginInvoke(new MethodInvoker(() =>
-                        {
-                            if (form.Visible == true)
-                            {
-                                form.Visible = false;
-                            }
-                            form.Dispose();
-                        }));
-                    }
-                    catch (InvalidOperationException)
-                    {
-                    }
-                }
             }
         }
 

@@ -97,7 +97,7 @@ namespace PrivoNia
         /// <summary>
         /// 在窗体所属的界面线程上隐藏并释放窗体（供终结器调用）；窗体已释放或未建句柄时不做处理
         /// </summary>
-        public static void CloseOnUiThread(System.Windows.Forms.Form form)
+        public static void CloseOnUiThread(Form form)
         {
             if (form.IsDisposed || !form.IsHandleCreated)
             {
