@@ -97,8 +97,7 @@ namespace PrivoNia
             // 获得族符号
             try
             {
-                if (m_familySymbol == null || !m_familySymbol.IsValidObject
-                    || !m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
+                if (!TGsGlobal.IsValidIn(m_familySymbol, commandData.Application.ActiveUIDocument.Document))
                 {
                     // Beam tags use the structural framing tag category, and the tag group number
                     // is 3 throughout this command.

@@ -106,8 +106,7 @@ namespace PrivoNia
       try
       {
         // Looked up when null or when it does not belong to the active document.
-        if (m_familySymbol == null || !m_familySymbol.IsValidObject
-          || !m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
+        if (!TGsGlobal.IsValidIn(m_familySymbol, commandData.Application.ActiveUIDocument.Document))
           m_familySymbol = TGsGlobal.States.GraphGroup.GetLoadFamilySymbol(BuiltInCategory.OST_StructuralColumnTags);
         TGsGlobal.States.GraphGroup.AddLoadShareParams(BuiltInCategory.OST_StructuralColumnTags);
         TGsGlobal.States.GraphGroup.ShowTag(BuiltInCategory.OST_StructuralColumnTags, 1);

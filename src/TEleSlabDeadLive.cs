@@ -104,8 +104,7 @@ namespace PrivoNia
             {
                 // The tag symbol is fetched again whenever the cached one is missing or belongs to
                 // another document; if the lookup throws, the command fails with the exception message.
-                if (TEleSlabDeadLive.m_familySymbol == null || !TEleSlabDeadLive.m_familySymbol.IsValidObject
-                    || !TEleSlabDeadLive.m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
+                if (!TGsGlobal.IsValidIn(TEleSlabDeadLive.m_familySymbol, commandData.Application.ActiveUIDocument.Document))
                 {
                     TEleSlabDeadLive.m_familySymbol = TGsGlobal.States.GraphGroup.GetLoadFamilySymbol(SlabLoadTagCategory);
                 }

@@ -93,8 +93,7 @@ namespace PrivoNia
             // 获得族符号
             try
             {
-                if (m_familySymbol == null || !m_familySymbol.IsValidObject
-                    || !m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
+                if (!TGsGlobal.IsValidIn(m_familySymbol, commandData.Application.ActiveUIDocument.Document))
                 {
                     m_familySymbol = TGsGlobal.States.GraphGroup.GetLoadFamilySymbol(BuiltInCategory.OST_FloorTags);
                 }

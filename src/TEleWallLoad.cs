@@ -90,8 +90,7 @@ namespace PrivoNia
 
       try
       {
-        if (m_familySymbol == null || !m_familySymbol.IsValidObject
-          || !m_familySymbol.Document.Equals(commandData.Application.ActiveUIDocument.Document))
+        if (!TGsGlobal.IsValidIn(m_familySymbol, commandData.Application.ActiveUIDocument.Document))
           m_familySymbol = TGsGlobal.States.GraphGroup.GetLoadFamilySymbol(BuiltInCategory.OST_WallTags);
         TGsGlobal.States.GraphGroup.AddLoadShareParams(BuiltInCategory.OST_WallTags);
         TGsGlobal.States.GraphGroup.ShowTag(BuiltInCategory.OST_WallTags, 2);

@@ -120,6 +120,14 @@ namespace PrivoNia
             if (ids.Count > 0) GetDocument().Delete(ids);
         }
 
+        /// <summary>
+        /// 元素存在、有效且属于该文档（静态缓存的族类型在换文档后须重取）
+        /// </summary>
+        public static bool IsValidIn(Element element, Document doc)
+        {
+            return element != null && element.IsValidObject && element.Document.Equals(doc);
+        }
+
         public static Parameter FindParameter(Element element, string sParamName)
         {
             return element.LookupParameter(sParamName);
