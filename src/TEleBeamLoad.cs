@@ -178,6 +178,24 @@ namespace PrivoNia
         }
 
        
+        /// <summary>
+        /// 读取荷载表当前行的荷载：只取第一个荷载；不合法时提示，m_pFemLoad 为空，返回 false
+        /// </summary>
+        private bool ReadLoadFromTable()
+        {
+            String sStr = m_formParamTable.GetCurLoadParameter();
+            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
+            m_pFemLoad = null;
+            if (TGsGlobal.States.GraphGroup.FormBeamLoadFromStr(sStr, pFemLoadList))
+            {
+                m_pFemLoad = pFemLoadList.First.Value;
+                pFemLoadList.Clear();
+                return true;
+            }
+            MessageBox.Show("参数表中荷载参数不合法！");
+            return false;
+        }
+
         // 选择点处理
         protected override Result SingleProcess(float x, float y, Level downlevel, Level uplevel)
         {
@@ -195,21 +213,8 @@ namespace PrivoNia
                 MessageBox.Show("标记族为空!");
                 return nRes;
             }
-            String sStr = m_formParamTable.GetCurLoadParameter();
-            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
-            // Cleared first so a rejected table row cannot reuse the previous load.
-            m_pFemLoad = null;
-            if (TGsGlobal.States.GraphGroup.FormBeamLoadFromStr(sStr, pFemLoadList))
-            {
-                // Only the first parsed load is applied.
-                m_pFemLoad = pFemLoadList.First.Value;
-                pFemLoadList.Clear();
-            }
-            else
-            {
-                MessageBox.Show("参数表中荷载参数不合法！");
+            if (!ReadLoadFromTable())
                 return Result.Succeeded;
-            }
             TLinkedListNode<TGraph> pNode;
             // 查找选择处是否存在相应构件
             if ((pNode = TGsGlobal.States.GraphGroup.OnBeam(x, y, uplevel,null)) != null)
@@ -259,20 +264,8 @@ namespace PrivoNia
                 MessageBox.Show("标记族为空!");
                 return nRes;
             }
-            String sStr = m_formParamTable.GetCurLoadParameter();
-            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
-            // Reset before parsing so an invalid row applies nothing.
-            m_pFemLoad = null;
-            if (TGsGlobal.States.GraphGroup.FormBeamLoadFromStr(sStr, pFemLoadList))
-            {
-                m_pFemLoad = pFemLoadList.First.Value;
-                pFemLoadList.Clear();
-            }
-            else
-            {
-                MessageBox.Show("参数表中荷载参数不合法！");
+            if (!ReadLoadFromTable())
                 return Result.Succeeded;
-            }
 
             // 遍历图元添加荷载
             TGsGlobal.States.GraphGroup.RectModBeamLoad(x1, y1, x2, y2, bRectCross, uplevel, m_pFemLoad, m_familySymbol);
@@ -300,19 +293,8 @@ namespace PrivoNia
                 MessageBox.Show("当前荷载表中没有荷载，请先增加荷载!");
                 return Result.Succeeded;
             }
-            String sStr = m_formParamTable.GetCurLoadParameter();
-            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
-            m_pFemLoad = null;
-            if (TGsGlobal.States.GraphGroup.FormBeamLoadFromStr(sStr, pFemLoadList))
-            {
-                m_pFemLoad = pFemLoadList.First.Value;
-                pFemLoadList.Clear();
-            }
-            else
-            {
-                MessageBox.Show("参数表中荷载参数不合法！");
+            if (!ReadLoadFromTable())
                 return Result.Succeeded;
-            }
 
             // 遍历图元添加荷载
             TGsGlobal.States.GraphGroup.AddBeamLoadForElement(eList, m_pFemLoad, m_familySymbol);

@@ -173,6 +173,24 @@ namespace PrivoNia
             return Result.Succeeded;
         }
 
+        /// <summary>
+        /// 读取荷载表当前行的荷载：只取第一个荷载；不合法时提示，m_pFemLoad 为空，返回 false
+        /// </summary>
+        private bool ReadLoadFromTable()
+        {
+            String sStr = m_formParamTable.GetCurLoadParameter();
+            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
+            m_pFemLoad = null;
+            if (TGsGlobal.States.GraphGroup.FormSlabLoadFromStr(sStr, pFemLoadList))
+            {
+                m_pFemLoad = pFemLoadList.First.Value;
+                pFemLoadList.Clear();
+                return true;
+            }
+            MessageBox.Show("参数表中荷载参数不合法！");
+            return false;
+        }
+
         // 选择点处理
         protected override Result SingleProcess(float x, float y, Level downlevel, Level uplevel)
         {
@@ -191,21 +209,8 @@ namespace PrivoNia
                 return nRes;
             }
 
-            String sStr = m_formParamTable.GetCurLoadParameter();
-            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
-            // Cleared first so a failed parse never leaves the previous pick's load in place.
-            m_pFemLoad = null;
-            if (TGsGlobal.States.GraphGroup.FormSlabLoadFromStr(sStr, pFemLoadList))
-            {
-                // Only the first parsed load is used; any further entries in the list are dropped.
-                m_pFemLoad = pFemLoadList.First.Value;
-                pFemLoadList.Clear();
-            }
-            else
-            {
-                MessageBox.Show("参数表中荷载参数不合法！");
+            if (!ReadLoadFromTable())
                 return Result.Succeeded;
-            }
             TLinkedListNode<TGraph> pNode;
             // 查找选择处是否存在相应构件
             if ((pNode = TGsGlobal.States.GraphGroup.OnSlab(x, y, uplevel)) != null)
@@ -257,20 +262,8 @@ namespace PrivoNia
                 MessageBox.Show("标记族为空!");
                 return nRes;
             }
-            String sStr = m_formParamTable.GetCurLoadParameter();
-            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
-            // Reset before parsing, as in SingleProcess, so a bad table row applies nothing.
-            m_pFemLoad = null;
-            if (TGsGlobal.States.GraphGroup.FormSlabLoadFromStr(sStr, pFemLoadList))
-            {
-                m_pFemLoad = pFemLoadList.First.Value;
-                pFemLoadList.Clear();
-            }
-            else
-            {
-                MessageBox.Show("参数表中荷载参数不合法！");
+            if (!ReadLoadFromTable())
                 return Result.Succeeded;
-            }
 
             // 遍历图元添加荷载
             TGsGlobal.States.GraphGroup.RectModSlabLoad(x1, y1, x2, y2, bRectCross, uplevel, m_pFemLoad, m_familySymbol);
@@ -298,19 +291,8 @@ namespace PrivoNia
                 MessageBox.Show("当前荷载表中没有荷载，请先增加荷载!");
                 return Result.Succeeded;
             }
-            String sStr = m_formParamTable.GetCurLoadParameter();
-            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
-            m_pFemLoad = null;
-            if (TGsGlobal.States.GraphGroup.FormSlabLoadFromStr(sStr, pFemLoadList))
-            {
-                m_pFemLoad = pFemLoadList.First.Value;
-                pFemLoadList.Clear();
-            }
-            else
-            {
-                MessageBox.Show("参数表中荷载参数不合法！");
+            if (!ReadLoadFromTable())
                 return Result.Succeeded;
-            }
             // 遍历图元添加荷载
             TGsGlobal.States.GraphGroup.AddSlabLoadForElement(eList, m_pFemLoad, m_familySymbol);
 

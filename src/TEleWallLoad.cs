@@ -155,6 +155,24 @@ namespace PrivoNia
       return Result.Succeeded;
     }
 
+    /// <summary>
+    /// 读取荷载表当前行的荷载：只取第一个荷载；不合法时提示，m_pFemLoad 为空，返回 false
+    /// </summary>
+    private bool ReadLoadFromTable()
+    {
+      string strLoad = m_formParamTable.GetCurLoadParameter();
+      TLinkedList<CFemLoad> arrLoad = new TLinkedList<CFemLoad>();
+      m_pFemLoad = null;
+      if (TGsGlobal.States.GraphGroup.FormWallLoadFromStr(strLoad, arrLoad, 1))
+      {
+        m_pFemLoad = arrLoad.First.Value;
+        arrLoad.Clear();
+        return true;
+      }
+      MessageBox.Show("参数表中荷载参数不合法！");
+      return false;
+    }
+
     protected override Result SingleProcess(float x, float y, Level downlevel, Level uplevel)
     {
       Result rlt = Result.Succeeded;
@@ -168,20 +186,8 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return rlt;
       }
-      string strLoad = m_formParamTable.GetCurLoadParameter();
-      TLinkedList<CFemLoad> arrLoad = new TLinkedList<CFemLoad>();
-      m_pFemLoad = null;
-      // Only the first parsed load is used; a parse failure leaves m_pFemLoad null and stops.
-      if (TGsGlobal.States.GraphGroup.FormWallLoadFromStr(strLoad, arrLoad, 1))
-      {
-        m_pFemLoad = arrLoad.First.Value;
-        arrLoad.Clear();
-      }
-      else
-      {
-        MessageBox.Show("参数表中荷载参数不合法！");
+      if (!ReadLoadFromTable())
         return Result.Succeeded;
-      }
 
       //布置墙荷载 
       TLinkedListNode<TGraph> on;
@@ -232,19 +238,8 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return rlt;
       }
-      string strLoad = m_formParamTable.GetCurLoadParameter();
-      TLinkedList<CFemLoad> arrLoad = new TLinkedList<CFemLoad>();
-      m_pFemLoad = null;
-      if (TGsGlobal.States.GraphGroup.FormWallLoadFromStr(strLoad, arrLoad, 1))
-      {
-        m_pFemLoad = arrLoad.First.Value;
-        arrLoad.Clear();
-      }
-      else
-      {
-        MessageBox.Show("参数表中荷载参数不合法！");
+      if (!ReadLoadFromTable())
         return Result.Succeeded;
-      }
       //组合修改
       TGsGlobal.States.GraphGroup.RectModWallLoad(x1, y1, x2, y2, bRectCross, uplevel,
           m_pFemLoad, m_familySymbol);
@@ -269,19 +264,8 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return Result.Succeeded;
       }
-      string strLoad = m_formParamTable.GetCurLoadParameter();
-      TLinkedList<CFemLoad> arrLoad = new TLinkedList<CFemLoad>();
-      m_pFemLoad = null;
-      if (TGsGlobal.States.GraphGroup.FormWallLoadFromStr(strLoad, arrLoad, 1))
-      {
-        m_pFemLoad = arrLoad.First.Value;
-        arrLoad.Clear();
-      }
-      else
-      {
-        MessageBox.Show("参数表中荷载参数不合法！");
+      if (!ReadLoadFromTable())
         return Result.Succeeded;
-      }
       // The load parsed from the current table entry is applied.
       TGsGlobal.States.GraphGroup.AddWallLoadForElement(eList, m_pFemLoad, m_familySymbol);
       return Result.Succeeded;
