@@ -170,24 +170,6 @@ namespace PrivoNia
       return Result.Succeeded;
     }
     /// <summary>
-    /// 读取荷载表当前行的荷载：只取第一个荷载；不合法时提示，m_pFemLoad 为空，返回 false
-    /// </summary>
-    private bool ReadLoadFromTable()
-    {
-      string strLoad = m_formParamTable.GetCurLoadParameter();
-      TLinkedList<CFemLoad> arrLoad = new TLinkedList<CFemLoad>();
-      m_pFemLoad = null;
-      if (TGsGlobal.States.GraphGroup.FormColumnLoadFromStr(strLoad, arrLoad))
-      {
-        m_pFemLoad = arrLoad.First.Value;
-        arrLoad.Clear();
-        return true;
-      }
-      MessageBox.Show("参数表中荷载参数不合法！");
-      return false;
-    }
-
-    /// <summary>
     /// Order matters: empty table, missing tag symbol and unparsable load each stop here before any
     /// element is touched.
     /// </summary>
@@ -204,7 +186,8 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return rlt;
       }
-      if (!ReadLoadFromTable())
+      m_pFemLoad = TGsGlobal.ReadTableLoad(m_formParamTable, TGsGlobal.States.GraphGroup.FormColumnLoadFromStr);
+      if (m_pFemLoad == null)
         return Result.Succeeded;
 
       //布置柱荷载
@@ -252,7 +235,8 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return rlt;
       }
-      if (!ReadLoadFromTable())
+      m_pFemLoad = TGsGlobal.ReadTableLoad(m_formParamTable, TGsGlobal.States.GraphGroup.FormColumnLoadFromStr);
+      if (m_pFemLoad == null)
         return Result.Succeeded;
 
       //组合修改
@@ -279,7 +263,8 @@ namespace PrivoNia
         MessageBox.Show("当前荷载表中没有荷载，请先增加荷载!");
         return Result.Succeeded;
       }
-      if (!ReadLoadFromTable())
+      m_pFemLoad = TGsGlobal.ReadTableLoad(m_formParamTable, TGsGlobal.States.GraphGroup.FormColumnLoadFromStr);
+      if (m_pFemLoad == null)
         return Result.Succeeded;
       TGsGlobal.States.GraphGroup.AddColLoadForElement(eList, m_pFemLoad, m_familySymbol);
       return Result.Succeeded;

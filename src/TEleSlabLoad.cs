@@ -173,24 +173,6 @@ namespace PrivoNia
             return Result.Succeeded;
         }
 
-        /// <summary>
-        /// 读取荷载表当前行的荷载：只取第一个荷载；不合法时提示，m_pFemLoad 为空，返回 false
-        /// </summary>
-        private bool ReadLoadFromTable()
-        {
-            String sStr = m_formParamTable.GetCurLoadParameter();
-            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
-            m_pFemLoad = null;
-            if (TGsGlobal.States.GraphGroup.FormSlabLoadFromStr(sStr, pFemLoadList))
-            {
-                m_pFemLoad = pFemLoadList.First.Value;
-                pFemLoadList.Clear();
-                return true;
-            }
-            MessageBox.Show("参数表中荷载参数不合法！");
-            return false;
-        }
-
         // 选择点处理
         protected override Result SingleProcess(float x, float y, Level downlevel, Level uplevel)
         {
@@ -209,7 +191,8 @@ namespace PrivoNia
                 return nRes;
             }
 
-            if (!ReadLoadFromTable())
+            m_pFemLoad = TGsGlobal.ReadTableLoad(m_formParamTable, TGsGlobal.States.GraphGroup.FormSlabLoadFromStr);
+            if (m_pFemLoad == null)
                 return Result.Succeeded;
             TLinkedListNode<TGraph> pNode;
             // 查找选择处是否存在相应构件
@@ -262,7 +245,8 @@ namespace PrivoNia
                 MessageBox.Show("标记族为空!");
                 return nRes;
             }
-            if (!ReadLoadFromTable())
+            m_pFemLoad = TGsGlobal.ReadTableLoad(m_formParamTable, TGsGlobal.States.GraphGroup.FormSlabLoadFromStr);
+            if (m_pFemLoad == null)
                 return Result.Succeeded;
 
             // 遍历图元添加荷载
@@ -291,7 +275,8 @@ namespace PrivoNia
                 MessageBox.Show("当前荷载表中没有荷载，请先增加荷载!");
                 return Result.Succeeded;
             }
-            if (!ReadLoadFromTable())
+            m_pFemLoad = TGsGlobal.ReadTableLoad(m_formParamTable, TGsGlobal.States.GraphGroup.FormSlabLoadFromStr);
+            if (m_pFemLoad == null)
                 return Result.Succeeded;
             // 遍历图元添加荷载
             TGsGlobal.States.GraphGroup.AddSlabLoadForElement(eList, m_pFemLoad, m_familySymbol);

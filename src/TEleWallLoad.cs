@@ -155,24 +155,6 @@ namespace PrivoNia
       return Result.Succeeded;
     }
 
-    /// <summary>
-    /// 读取荷载表当前行的荷载：只取第一个荷载；不合法时提示，m_pFemLoad 为空，返回 false
-    /// </summary>
-    private bool ReadLoadFromTable()
-    {
-      string strLoad = m_formParamTable.GetCurLoadParameter();
-      TLinkedList<CFemLoad> arrLoad = new TLinkedList<CFemLoad>();
-      m_pFemLoad = null;
-      if (TGsGlobal.States.GraphGroup.FormWallLoadFromStr(strLoad, arrLoad, 1))
-      {
-        m_pFemLoad = arrLoad.First.Value;
-        arrLoad.Clear();
-        return true;
-      }
-      MessageBox.Show("参数表中荷载参数不合法！");
-      return false;
-    }
-
     protected override Result SingleProcess(float x, float y, Level downlevel, Level uplevel)
     {
       Result rlt = Result.Succeeded;
@@ -186,7 +168,8 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return rlt;
       }
-      if (!ReadLoadFromTable())
+      m_pFemLoad = TGsGlobal.ReadTableLoad(m_formParamTable, (s, l) => TGsGlobal.States.GraphGroup.FormWallLoadFromStr(s, l, 1));
+      if (m_pFemLoad == null)
         return Result.Succeeded;
 
       //布置墙荷载 
@@ -238,7 +221,8 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return rlt;
       }
-      if (!ReadLoadFromTable())
+      m_pFemLoad = TGsGlobal.ReadTableLoad(m_formParamTable, (s, l) => TGsGlobal.States.GraphGroup.FormWallLoadFromStr(s, l, 1));
+      if (m_pFemLoad == null)
         return Result.Succeeded;
       //组合修改
       TGsGlobal.States.GraphGroup.RectModWallLoad(x1, y1, x2, y2, bRectCross, uplevel,
@@ -264,7 +248,8 @@ namespace PrivoNia
         MessageBox.Show("标记族为空!");
         return Result.Succeeded;
       }
-      if (!ReadLoadFromTable())
+      m_pFemLoad = TGsGlobal.ReadTableLoad(m_formParamTable, (s, l) => TGsGlobal.States.GraphGroup.FormWallLoadFromStr(s, l, 1));
+      if (m_pFemLoad == null)
         return Result.Succeeded;
       // The load parsed from the current table entry is applied.
       TGsGlobal.States.GraphGroup.AddWallLoadForElement(eList, m_pFemLoad, m_familySymbol);

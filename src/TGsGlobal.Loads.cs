@@ -79,6 +79,20 @@ namespace PrivoNia
             return null;
         }
 
+        /// <summary>
+        /// 荷载表当前行的荷载，只取解析出的第一个；不合法时提示并返回 null
+        /// </summary>
+        public static CFemLoad ReadTableLoad(FormParamTable pTable, System.Func<string, TLinkedList<CFemLoad>, bool> parse)
+        {
+            TLinkedList<CFemLoad> pFemLoadList = new TLinkedList<CFemLoad>();
+            if (parse(pTable.GetCurLoadParameter(), pFemLoadList))
+            {
+                return pFemLoadList.First.Value;
+            }
+            System.Windows.Forms.MessageBox.Show("参数表中荷载参数不合法！");
+            return null;
+        }
+
         public static List<TLoadRecord> GetLoadTable(int type)
         {
             TGeneralInform inform = States.m_cGeneralInform;
