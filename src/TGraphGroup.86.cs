@@ -113,7 +113,7 @@ namespace PrivoNia
             fx = fy = fz = ex = ey = ez = 0.0f;
             // 画墙面纵筋标注
             int iIndex;
-            float fSize = fz - 0.04f - 0.025f - fCutRange;
+            float fSize = fArcZ - 0.04f - 0.025f - fCutRange;
             // The cast truncates, so subtracting 0.001 keeps an exact multiple from counting one
             // interval too many. For example, fSize 0.8 at 200 mm gives 4 - 0.001, which becomes
             // 3. iIndex is then held at 1 or more, so (iIndex - 1) below is never negative.
