@@ -174,6 +174,8 @@ namespace PrivoNia
                     }
                 }
             }
+            else
+                n1 = 0;
 
             //箍筋布置范围
             x0 = -0.5f * fL + 0.05f;
