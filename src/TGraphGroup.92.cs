@@ -214,7 +214,7 @@ namespace PrivoNia
                 MarkInter(pInstTrans, pEle, x1, y1, z1, x2, y2, z2, x1 - 6 * fProp, y1, z1, x2 - 6 * fProp, y2, z2);
             }
             y1 = y2;
-            y2 = -0.5F * fPreBeamWallWidth - fBindBarWidthMin + 0.05F;
+            y2 = -0.5F * fPreBeamWallWidth - fBindBarWidthMin;
             //标注终点并打印文字
             MarkInter(pInstTrans, pEle, x1, y1, z1, x2, y2, z2, x1 - 6 * fProp, y1, z1, x2 - 6 * fProp, y2, z2);
 
@@ -473,7 +473,7 @@ namespace PrivoNia
                 MarkInter(pInstTrans, pEle, x1, y1, z1, x2, y2, z2, x1 - 6 * fProp, y1, z1, x2 - 6 * fProp, y2, z2);
             }
             y1 = y2;
-            y2 = -0.5F * fPreBeamWallWidth - fBindBarWidthMin + 0.05F;
+            y2 = -0.5F * fPreBeamWallWidth - fBindBarWidthMin;
             //标注终点并打印文字
             MarkInter(pInstTrans, pEle, x1, y1, z1, x2, y2, z2, x1 - 6 * fProp, y1, z1, x2 - 6 * fProp, y2, z2);
 
