@@ -881,8 +881,11 @@ namespace PrivoNia
 					TEleSteelBeamWall.m_pHornSteels[6] = rebar;
 				}
 			}
-			fZ = 0.025f;
-			rebar = Create_reber_Byline(transform, fX1 + 0.025f, fSideLeft, fZ, fX2 - 0.025f, fSideLeft, fZ, pEle, transform.BasisY, m_activeUIDocument.Document, rebarShape, bTyp, null, null, "水平分布筋", "2gM");
+			if (fZ1 < 0.001f)
+			{
+				fZ = 0.025f;
+				rebar = Create_reber_Byline(transform, fX1 + 0.025f, fSideLeft, fZ, fX2 - 0.025f, fSideLeft, fZ, pEle, transform.BasisY, m_activeUIDocument.Document, rebarShape, bTyp, null, null, "水平分布筋", "2gM");
+			}
 		}
 	}
 }
