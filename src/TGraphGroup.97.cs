@@ -457,8 +457,9 @@ namespace PrivoNia
             //第二洞口竖向尺寸
             _errOutZ_1 = 0; _errOutZ_2 = _errOutZ_1;
             // The second hole's vertical chain is placed one dimz left of that hole's left edge.
-            // _errOutX still holds the left-chain value and is passed as the second point's X.
+            // _errOutX takes the same value and is passed as the second point's X.
             errorIn = -0.5f * slabWidth + windowOffSetX1 - dimz;
+            _errOutX = errorIn;
             if (bRet2 && span2Width > 0.001f)
             {
                 _errOutZ_2 = windowSillHeight1 - span2Width;//设定标注位置
