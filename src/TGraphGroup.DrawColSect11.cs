@@ -137,19 +137,12 @@ namespace PrivoNia
 
             float fX1, fY1, fZ1, fX2, fY2, fZ2;
             //左侧
-            fX1 = -(0.5f * fCWidth + c1) + 10;
+            fX1 = -(0.5f * fCWidth + c1);
             fY1 = -0.5f * fCHeight;
             fZ1 = ex;
             fX2 = fX1;
             // This mark runs from the face to the cover, less half of barDist and half of the
             // stirrup size. It is then repeated on the opposite end.
-            fY2 = fY1 + fDimCover - 0.5f * barDist - 0.5f * steelG * 0.001f;
-            fZ2 = fZ1;
-            MarkInter(elemTransform, pEle, fX1, fY1, fZ1, fX2, fY2, fZ2, fX1 - 6 * c1, fY1, fZ1, fX2 - 6 * c1, fY2, fZ2, null);
-            fX1 = -(0.5f * fCWidth + c1);
-            fY1 = -0.5f * fCHeight;
-            fZ1 = ex;
-            fX2 = fX1;
             fY2 = fY1 + fDimCover - 0.5f * barDist - 0.5f * steelG * 0.001f;
             fZ2 = fZ1;
             MarkInter(elemTransform, pEle, fX1, fY1, fZ1, fX2, fY2, fZ2, fX1 - 6 * c1, fY1, fZ1, fX2 - 6 * c1, fY2, fZ2, null);
