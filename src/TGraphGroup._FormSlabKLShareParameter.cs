@@ -55,7 +55,15 @@ namespace PrivoNia
         {
           PelraLor.States.m_ptransAction.Start();
         }
-        FormStairSeg(fScale, fFirstLayerHeight, pSlabInfoAboutStair, newStairsId, uplevel, downlevel);
+        if (!FormStairSeg(fScale, fFirstLayerHeight, pSlabInfoAboutStair, newStairsId, uplevel, downlevel))
+        {
+          if (PelraLor.States.m_ptransAction != null)
+          {
+            PelraLor.States.m_ptransAction.RollBack();
+          }
+          editScope.Cancel();
+          return false;
+        }
         Element pEleStair = PelraLor.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
 
         // Loads below 0.01 in magnitude are skipped. Case 1 holds dead load and case 2 live load.
@@ -88,9 +96,16 @@ namespace PrivoNia
         {
           PelraLor.States.m_ptransAction.Start();
         }
-        // On failure this returns while the edit scope and outer transaction are still open.
+        // On failure the outer transaction is rolled back and the edit scope cancelled.
         if (!FormStairPlate(fScale, fFirstLayerHeight, pSlabInfoAboutStair, newStairsId, uplevel, downlevel))
+        {
+          if (PelraLor.States.m_ptransAction != null)
+          {
+            PelraLor.States.m_ptransAction.RollBack();
+          }
+          editScope.Cancel();
           return false;
+        }
         Element pEleStair = PelraLor.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
 
         if (Math.Abs(pSlabInfoAboutStair.m_fStairDeadLoad) > 0.01f)

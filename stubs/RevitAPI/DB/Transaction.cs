@@ -57,6 +57,7 @@ namespace Autodesk.Revit.DB
             if (p?.PreprocessFailures(new FailuresAccessor(m_name)) == FailureProcessingResult.ProceedWithRollBack) { Dispose(); return TransactionStatus.RolledBack; }
             m_snapshot = null; return TransactionStatus.Committed;
         }
+        public void Cancel() => Dispose();
         public void Dispose() { if (IsActive) { m_doc.m_elements = m_snapshot; m_doc.m_nextId = m_nextId; m_snapshot = null; } }
     }
 
