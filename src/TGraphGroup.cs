@@ -584,7 +584,7 @@ namespace PrivoNia
                                 pNode = pNode.Next;
                             } while (pNode != null);
 
-                            return pNode1.Value;                           
+                            return pNode1 != null ? pNode1.Value : null;
                         }
                     }
                 }
@@ -816,7 +816,7 @@ namespace PrivoNia
 
             Autodesk.Revit.DB.XYZ pt1 = new Autodesk.Revit.DB.XYZ(x1, y1, z1);
 
-            UserToDevice(fRadius, ref r);
+            r = fRadius * m_fScaler;
 
             // When the start angle is larger than the end angle it is moved back by 360, so the
             // arc runs counterclockwise from start to end. For example, 350 to 10 becomes -10 to
