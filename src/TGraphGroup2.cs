@@ -1150,9 +1150,9 @@ namespace PrivoNia
 
                 foreach (IndependentTag pTag in collector.ToElements())
                 {
-                    // This matches on the .NET type name of the tag object, not the Revit tag
-                    // family or type name.
-                    if (pTag.GetType().Name.Contains(sTagName))
+                    // This matches on the name of the tag's Revit type.
+                    Element pTagType = pTag.Document.GetElement(pTag.GetTypeId());
+                    if (pTagType != null && pTagType.Name.Contains(sTagName))
                     {
                         if (pView == null || pView.Id == pTag.OwnerViewId)//一个图可能被多个视图所有，但只是其中的一个视图可见
                         {
