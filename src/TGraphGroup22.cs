@@ -145,7 +145,7 @@ namespace PrivoNia
             }
             float lenSteel = GetSteelDiam(diam, 3);
          
-            x = -(0.5f * width + printProportion) + 10;
+            x = -(0.5f * width + printProportion);
             y = -0.5f * height;
             z = zOffset;
             yThis = x;
@@ -153,14 +153,6 @@ namespace PrivoNia
             // stirrup diameter. The diameters are in millimetres, hence the 0.001. For example,
             // height 0.5, cover 0.035, bar 20 and stirrup 8 give -0.25 + 0.035 - 0.010 - 0.004 =
             // -0.229.
-            zThis = y + length - 0.5f * lenSteel * 0.001f - 0.5f * lenJj * 0.001f;
-            xThis = z;         
-            MarkInter(transOld, pEle, x, y, z, yThis, zThis, xThis, x - 6 * printProportion, y, z, yThis -6 * printProportion, zThis, xThis, null);
-
-            x = -(0.5f * width + printProportion) ;
-            y = -0.5f * height;
-            z = zOffset;
-            yThis = x;
             zThis = y + length - 0.5f * lenSteel * 0.001f - 0.5f * lenJj * 0.001f;
             xThis = z;
             MarkInter(transOld, pEle, x, y, z, yThis, zThis, xThis, x - 6 * printProportion, y, z, yThis - 6 * printProportion, zThis, xThis, null);
@@ -501,12 +493,12 @@ namespace PrivoNia
                 }
                 int anInterval = (int)(range / (jj2 * 0.001f) + 0.99f);
                 if (anInterval < 1) anInterval = 1;
-                // The range is capped at half the depth so the two zones, measured from opposite
-                // ends, cannot overlap.
+                // The range is capped at 0.18 below half the depth so the two zones, measured from
+                // opposite ends, cannot overlap.
                 range = 0.001f * TEleSteelCol.m_oJMRange;
-                if (range > (0.5f * depth))
+                if (range > (0.5f * depth - 0.18f))
                 {
-                    range = 0.5f * depth;
+                    range = (0.5f * depth - 0.18f);
                 }
                 // This is a ceiling division with a floor of 2 stirrups. For example, range 0.45
                 // with spacing 100 gives (0.4 / 0.1) + 0.99, which truncates to 4.
