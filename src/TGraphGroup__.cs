@@ -220,11 +220,11 @@ namespace PrivoNia
 
             float fStirDia = GetSteelDiam(dia1, 3);
 
-            // fL2 is the clear width available to the bar centres, which is the beam width less
-            // the cover on both sides and one stirrup diameter. Diameters are in millimetres, and
-            // 0.001 converts them to metres.
-            float fL2 = fBeamW - 2 * footh - fStirDia * 0.001f;    //下筋线最大宽度
+            // fL2 is the span between the outer bar centres, which is the beam width less the
+            // cover, one stirrup diameter and half a bar diameter on each side. Diameters are in
+            // millimetres, and 0.001 converts them to metres.
             float fDia = GetSteelDiam(m1, 3);
+            float fL2 = fBeamW - 2 * footh - 2 * fStirDia * 0.001f - fDia * 0.001f;    //下筋线最大宽度
 
             //下层主筋水平间距
             fX1 = fZ; fY1 = -0.5f * fBeamW; fZ1 = -fBeamH - R;
