@@ -901,8 +901,8 @@ namespace PrivoNia
 
         #region  ***************************************墙荷载***************************************
         /// <summary>
-        /// Walls whose type name contains "砖墙" are skipped. The cast to Wall throws if m_ele is
-        /// null or not a Wall.
+        /// Walls whose type name contains "砖墙" are skipped, and so are walls with no element. The
+        /// cast to Wall throws if m_ele is not a Wall.
         /// </summary>
         public void RectModWallYZ(float x1, float y1, float x2, float y2, bool bRectCross, Level uplevel, string sDescribe)
         {
@@ -914,7 +914,7 @@ namespace PrivoNia
                 do
                 {
                     if (t.Value.IsLayerGraph(uplevel) && t.Value.InRect(x1, y1, x2, y2, bRectCross)
-                        && !((Wall)t.Value.m_ele).WallType.Name.Contains("砖墙"))
+                        && t.Value.m_ele != null && !((Wall)t.Value.m_ele).WallType.Name.Contains("砖墙"))
                     {
                         ((TWall)t.Value).ModWallYZ(sDescribe);
                         itag = TGsGlobal.States.GraphGroup.GetTagForGraph(tagList, t.Value.m_ele, null);
