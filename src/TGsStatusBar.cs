@@ -33,7 +33,16 @@ namespace PrivoNia
             categories.Add(new ElementId(BuiltInCategory.OST_GenericAnnotation));
 
             // The filter is limited to generic annotation elements.
-            m_parameterFilterElementForSlabLoad = ParameterFilterElement.Create(doc, "GS-板荷载过滤器", categories);
+            ParameterFilterElement existing = null;
+            foreach (ParameterFilterElement pfe in new FilteredElementCollector(doc).OfClass(typeof(ParameterFilterElement)))
+            {
+                if (pfe.Name == "GS-板荷载过滤器")
+                {
+                    existing = pfe;
+                    break;
+                }
+            }
+            m_parameterFilterElementForSlabLoad = existing ?? ParameterFilterElement.Create(doc, "GS-板荷载过滤器", categories);
 
             ElementId epid = new ElementId(BuiltInParameter.SYMBOL_NAME_PARAM);        // 类型名称参数
 
@@ -56,14 +65,15 @@ namespace PrivoNia
                 if (m_parameterFilterElementForSlabLoad == null)
                 {
                     CreateViewFilterForSlabLoad(doc);
-                    view.AddFilter(m_parameterFilterElementForSlabLoad.Id);
+                    if (!view.GetFilters().Contains(m_parameterFilterElementForSlabLoad.Id))
+                        view.AddFilter(m_parameterFilterElementForSlabLoad.Id);
                 }
 
                 bool currentStatus = true;
                 try
                 {   //是否有SLAB LOAD的过滤器
                     // GetFilterVisibility throws ArgumentException when the filter is not on this
-                    // view; the catch adds it and leaves currentStatus true, so it is then hidden.
+                    // view; the catch adds it.
                     currentStatus = view.GetFilterVisibility(m_parameterFilterElementForSlabLoad.Id);
                 }
                 catch (Autodesk.Revit.Exceptions.ArgumentException)
@@ -71,8 +81,8 @@ namespace PrivoNia
                     view.AddFilter(m_parameterFilterElementForSlabLoad.Id);
                 }
 
-                // Visibility is toggled from its current state.
-                if (currentStatus)
+                // Visibility is set to the requested state.
+                if (!bShow)
                 {//隐藏
                     view.SetFilterVisibility(m_parameterFilterElementForSlabLoad.Id, false);
                 }

@@ -36,6 +36,7 @@ namespace Autodesk.Revit.DB
         public void SetCategoryOverrides(ElementId id, OverrideGraphicSettings o) => m_catOverrides[id] = o;
         public OverrideGraphicSettings GetCategoryOverrides(ElementId id) => m_catOverrides.TryGetValue(id, out var o) ? o : new OverrideGraphicSettings();
         public void AddFilter(ElementId f) => m_filters[f] = true;
+        public ICollection<ElementId> GetFilters() => m_filters.Keys.ToList();
         public void SetFilterVisibility(ElementId f, bool v) { if (!m_filters.ContainsKey(f)) throw new Exceptions.ArgumentException("The filter is not applied to the view."); m_filters[f] = v; }
         public bool GetFilterVisibility(ElementId f) => m_filters.TryGetValue(f, out bool v) && v;
         public void ShowActiveWorkPlane() { }
