@@ -91,6 +91,7 @@ namespace PrivoNia
                     TGsGlobal.States.GraphGroup.DeviceToUser(ref fZ1, dHeigh1);
                     TGsGlobal.States.GraphGroup.DeviceToUser(ref fX2, ref fY2, pXYZ2.X, pXYZ2.Y);
                     TGsGlobal.States.GraphGroup.DeviceToUser(ref fZ2, dHeigh2);
+                    GetBHFromEle(ref m_fB, ref m_fH);
                     TGsGlobal.States.GraphGroup.ModEndForBeamJust(m_ele, m_fB, ref fX1, ref fY1, ref fX2, ref fY2);
                     m_End1.x = fX1;
                     m_End1.y = fY1;
@@ -811,7 +812,7 @@ namespace PrivoNia
         public override bool MergeBeam(TBeam pBeam)
         {
             if (!(Math.Abs(this.m_End1.z - this.m_End2.z) < 0.01 && Math.Abs(pBeam.m_End1.z - this.m_End2.z) < 0.01
-                && Math.Abs(pBeam.m_End1.z - this.m_End2.z) < 0.01))
+                && Math.Abs(pBeam.m_End2.z - this.m_End2.z) < 0.01))
                 return false;
             bool bcaozuo1;  //true:连接本线的m_End2;false:连接本线的m_End1
             bool bcaozuo2;  //true:连接另一线的m_End2;false:连接另一线的m_End1
