@@ -34,11 +34,11 @@ namespace PrivoNia
             
         }
          /// <summary>
-         /// The finalizer closes the file in case CloseFile was never called explicitly.
+         /// The finalizer leaves the file alone; the writer flushes on every write, and the stream
+         /// releases its own handle if CloseFile was never called explicitly.
          /// </summary>
          ~TMess()
          {
-            CloseFile();
          }
          public void CloseFile()
          {
@@ -93,7 +93,7 @@ namespace PrivoNia
                     // Add tries to open the file again.
                     return;
                 }
-                m_streamWriter = new StreamWriter(m_stream);
+                m_streamWriter = new StreamWriter(m_stream) { AutoFlush = true };
 
             }
             m_sMessages.Add(message);
@@ -113,7 +113,7 @@ namespace PrivoNia
                 {
                     return;
                 }
-                m_streamWriter = new StreamWriter(m_stream);
+                m_streamWriter = new StreamWriter(m_stream) { AutoFlush = true };
 
             }
             m_sMessages.Add(message);
