@@ -137,9 +137,10 @@ namespace PrivoNia
             if (param != null)
             {
                 m_fAngle = (float)TGsGlobal.huDuToDu(param.AsDouble());
-                // The bend angle is read from radians into degrees and its sign flipped; values
-                // within 0.01 of zero are left as they are so a zero angle stays non-negative.
-                if (Math.Abs(m_fAngle) > 0.01) m_fAngle = -m_fAngle; 
+                // The bend angle is read from radians into degrees, its sign flipped and a negative
+                // result moved into 0..360; values within 0.01 of zero are left as they are so a
+                // zero angle stays non-negative.
+                if (Math.Abs(m_fAngle) > 0.01) { m_fAngle = -m_fAngle; if (m_fAngle < 0) m_fAngle += 360; }
             }
             else
             {
