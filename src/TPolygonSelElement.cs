@@ -117,7 +117,8 @@ namespace PrivoNia
                     {
                         foreach (Element ele in m_pELeFromSel)
                         {
-                            commandData.Application.ActiveUIDocument.Document.Delete(ele.Id);
+                            if (ele.IsValidObject)
+                                commandData.Application.ActiveUIDocument.Document.Delete(ele.Id);
                         }
                     }
                     m_pELeFromSel.Clear();
@@ -151,7 +152,7 @@ namespace PrivoNia
         public virtual void DrawElement(ExternalCommandData commandData)
         {
             //当前点的数量
-            int np = m_pSelCornerpoint.Count + 1;
+            int np = m_pSelCornerpoint.Count;
             if (np > 1)
             {
                 //如果点数大于3
