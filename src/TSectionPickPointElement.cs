@@ -29,9 +29,11 @@ namespace PrivoNia
         {
             if (IsPlanView())
             {
-                // The plan result is not returned, so a view that counts as both plan and section
-                // also runs DoForLM.
-                DoForPM(commandData, ref message, elements);
+                // DoForPM opens the section of the picked grid, where DoForLM then picks the
+                // points; with no section opened (e.g. Esc), the plan result is returned.
+                Result result = DoForPM(commandData, ref message, elements);
+                if (!IsSectionView())
+                    return result;
             }
             if (IsSectionView())
                 return DoForLM(commandData, ref message, elements);

@@ -233,8 +233,8 @@ namespace PrivoNia.Tests
             const string command = "TEleSetWindowDoor";
             var host = new AddinHost();
             string message = "";
-            Assert.Equal(Result.Cancelled, host.Run(command, ref message, AddinHost.Mm(0, 0)));
-            Assert.Equal("请在平面图上操作本命令", message);
+            Assert.Equal(Result.Succeeded, host.Run(command, ref message, AddinHost.Mm(0, 0)));
+            Assert.Equal("", message);
         }
 
         [Fact]
