@@ -69,7 +69,7 @@ namespace PrivoNia
             List<object> graphs = new List<object>();
             Selection pSel = commandData.Application.ActiveUIDocument.Selection;
 
-            if (m_selectMethod == TSelectMethod.toSelectOneObject)
+            if (m_selectMethod == TSelectMethod.Single)
             {
                 Reference pRefer = null;
                 //获取用户的一次选择对象，由具体功能确定选择的内容或提示内容
@@ -125,7 +125,12 @@ namespace PrivoNia
             {
                 // An exception thrown by DoForObjects rolls back the whole transaction, and
                 // AfterSelect is skipped.
-                DoForObjects(commandData, ref message, elements, ref graphs);
+                Result result = DoForObjects(commandData, ref message, elements, ref graphs);
+                if (result != Result.Succeeded)
+                {
+                    transaction.RollBack();
+                    return result;
+                }
             }
             catch (Exception e)
             {
