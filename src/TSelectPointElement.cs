@@ -171,9 +171,9 @@ namespace PrivoNia
                     MessageBox.Show("当前楼层没有找到下层楼层!");
                     return Result.Succeeded;
                 }
-                // DownLayerInform can still be null here when m_bAllWindow is set, and then this
-                // dereference throws.
-                downlevel = (Level)DownLayerInform.m_ele;
+                // DownLayerInform can still be null here when m_bAllWindow is set, and then
+                // downlevel stays null.
+                downlevel = DownLayerInform != null ? (Level)DownLayerInform.m_ele : null;
                 if (downlevel == null && !m_bAllWindow)
                 {
                     MessageBox.Show("当前楼层没有找到下层楼层!");
