@@ -508,14 +508,11 @@ namespace PrivoNia
                 }
                 else bInRange = false;
 
-                if (bInRange)
+                // At least one shifted bar end must lie inside the adjusted slab outline.
+                if (bInRange &&
+                    (TGsGlobal.WStates.GraphGroup.PointRgn(ax + oldcx, ay + oldcy, pSlab.edgenum, r) ||
+                     TGsGlobal.WStates.GraphGroup.PointRgn(bx + oldcx, by + oldcy, pSlab.edgenum, r)))
                 {
-                    // At least one shifted bar end must lie inside the adjusted slab outline.
-                    if (!TGsGlobal.WStates.GraphGroup.PointRgn(ax + oldcx, ay + oldcy, pSlab.edgenum, r) &&
-                        !TGsGlobal.WStates.GraphGroup.PointRgn(bx + oldcx, by + oldcy, pSlab.edgenum, r))
-                    {
-                        continue;
-                    }
                     steelpos.x = temp1 + oldcx;
                     steelpos.y = temp2 + oldcy; steelpos.h = temp4;
                     steelpos.l = temp3;
