@@ -718,8 +718,9 @@ namespace PrivoNia
             //改变缺省视图族类别为结构
             TGsGlobal.States.GraphGroup.m_commandData.Application.Application.DefaultViewDiscipline = ViewDiscipline.Structural;
 
-            // Every exception is caught and dropped below, so a failure part way leaves whatever
-            // work already succeeded in the open transaction.
+            // Every exception is caught and passed on to the caller below, so a failure part way
+            // leaves whatever work already succeeded in the open transaction for the caller to
+            // roll back.
             try
             {
                 bool bChangLevel = false;
@@ -1028,6 +1029,7 @@ namespace PrivoNia
             catch (Exception ex)
             {
                 string s = ex.Message;
+                throw;
             }
 
 
