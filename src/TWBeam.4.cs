@@ -371,7 +371,7 @@ namespace PrivoNia
                         TGsGlobal.WStates.DrawWindow.CanvasWin.SetFont("仿宋体", 0, TGsGlobal.WStates.ShowFont.beamAg, angle1, TGsGlobal.WStates.GraphColor.Picked, "GS_Rein");
                     }
                     //不旋转集中标注后不显示
-                    if (LineHead.First.Value.GetLineType() != 3 && bShowXZ != false)
+                    if (LineHead.First.Value.GetLineType() != 3 && bShowXZ != false && !bSingleBeam)
                     {
                         if (!bSingleBeam)
                         {
@@ -632,7 +632,7 @@ namespace PrivoNia
                         TGsGlobal.WStates.DrawWindow.CanvasWin.SetFont("仿宋体", 0, TGsGlobal.WStates.ShowFont.beamAg, angle1, TGsGlobal.WStates.GraphColor.Picked, "GS_Rein");
                     }
                     float fNameX, fNameY;
-                    if (LineHead.First.Value.GetLineType() != 3 && bShowXZ != false)
+                    if (LineHead.First.Value.GetLineType() != 3 && bShowXZ != false && !bSingleBeam)
                     {
                         if (!bSingleBeam)
                         {
@@ -1226,7 +1226,7 @@ namespace PrivoNia
                             str2 = string.Format("/{0}", TGsGlobal.WStates.Parameter.Integer.i);
                             str += str2;
                         }
-                        strBXZ = str2;
+                        strBXZ = str;
                     }
                     
                 }
@@ -1402,7 +1402,7 @@ namespace PrivoNia
                     }
                     float tx1, ty1;
                     
-                    if (LineHead.First.Value.GetLineType() != 3 && bShowXZ != false)
+                    if (LineHead.First.Value.GetLineType() != 3 && bShowXZ != false && !bSingleBeam)
                     {
                         if (!bSingleBeam)
                         {
