@@ -652,6 +652,8 @@ namespace PrivoNia
                                 this.angle -= 360;
                             }
                         }
+                        try
+                        {
                         // Side labels run along the side, which lies 90 degrees before the column
                         // angle; the result is kept in 0 to 360.
                         angle = this.angle - 90;
@@ -807,8 +809,12 @@ namespace PrivoNia
                                 }
                             }
                         }
-                        if (dm)
-                            this.angle = fa;
+                        }
+                        finally
+                        {
+                            if (dm)
+                                this.angle = fa;
+                        }
                     }
                     else if (numcornerpoint == 6)
                     {
@@ -1626,10 +1632,10 @@ namespace PrivoNia
                         s += n;
                         if (m_chYZNames.Length > 0)
                         {
-                            TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnULeft(x, y, m_chYZNames, out w, out l);
+                            TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnULeft(x, y, s, out w, out l);
                             float left = x + l + 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
                             float y2;
-                            TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnULeft(left, y, s, out w, out y2);
+                            TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnULeft(left, y, m_chYZNames, out w, out y2);
                             l += y2;
                         }
                         else
