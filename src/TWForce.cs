@@ -285,8 +285,8 @@ namespace PrivoNia
 
             m_oDivideSec = stream.ReadInt16();
             m_iWorkNum = stream.ReadInt16();
-            // m_pPreForce is not reallocated here, so it must already be sized to at least
-            // m_iWorkNum before Read is called.
+            // m_pPreForce is reallocated here to hold m_iWorkNum entries.
+            m_pPreForce = new SFORCE[m_iWorkNum];
             for (short i = 0; i < m_iWorkNum; i++)
             {
                 m_pPreForce[i].N = stream.ReadSingle();    //每种组合下，长度等于所段梁的段个数
@@ -358,8 +358,9 @@ namespace PrivoNia
             m_cQuasiForceForBase.T = stream.ReadSingle();
             m_cQuasiForceForBase.chType = stream.ReadByte();
 
-            // m_pBasicMaxMinForce and m_pStdMaxMinForce are not allocated in this class and must
-            // already hold 20 entries.
+            // m_pBasicMaxMinForce and m_pStdMaxMinForce are reallocated here to hold 20 entries.
+            m_pBasicMaxMinForce = new SFORCE[20];
+            m_pStdMaxMinForce = new SFORCE[20];
             for (short i = 0; i < 20; i++)
             {
                 m_pBasicMaxMinForce[i].N = stream.ReadSingle();   //长度等于所段梁的段个数
