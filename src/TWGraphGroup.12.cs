@@ -264,12 +264,14 @@ namespace PrivoNia
                         {
                             float value1 = GetAs(temp1.Cell[0], 0, -1);
                             float value2 = GetAs(temp2.Cell[0], 0, -1);
-                            // Both areas near zero count as equal; the angle change is not applied
-                            // on this return, only the direction flip.
+                            // Both areas near zero count as equal; the pending direction and angle
+                            // changes are applied on this return.
                             if (Math.Abs(value1) < 0.001 && Math.Abs(value1 - value2) < 0.001)
                             {
                                 if (ischangedc)
                                     ChangeDC(temp1);
+                                if (ischangeangle)
+                                    ChangeAColAngle(temp1, newangle);
                                 return true;
                             }
                             float value = (float)Math.Min(value1, value2);
