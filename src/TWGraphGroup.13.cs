@@ -638,7 +638,8 @@ namespace PrivoNia
                 }
                 if (!bFound) break;
             }
-            GBAColHead.Last.Value.number = (Int16) sortnum;
+            if (GBAColHead.Last.Value.number == 0)
+                GBAColHead.Last.Value.number = (Int16) sortnum;
 
             // Swapping node values keeps the list nodes in place and sorts them by number in
             // ascending order.
