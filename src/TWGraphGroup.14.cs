@@ -441,9 +441,9 @@ namespace PrivoNia
                         node2 = node2.Next;
                     }
 
-                    // The second pass starts again from the beam after the current one. The marks
-                    // set above are cleared implicitly, because the beams carrying them are
-                    // removed or renumbered later.
+                    // The second pass starts again from the beam after the current one. A marked
+                    // beam is either removed here or has its mark taken off again, so a later
+                    // outer beam never sees a stale mark.
                     node2 = node.Next;
                     while (node2 != null)
                     {
@@ -515,6 +515,20 @@ namespace PrivoNia
                                                 node2 = tmp;
                                                 continue;
                                             }
+                                            short mark = (short)(isRight ? 4000 : 8000);
+                                            if (type2 == TC.CELL_TYPE_MAJORNUM)
+                                            {
+                                                TGsGlobal.WStates.Parameter.MajorNum.number = (short)(TGsGlobal.WStates.Parameter.MajorNum.number - mark);
+                                            }
+                                            else if (type2 == TC.CELL_TYPE_JKMAJORNUM)
+                                            {
+                                                TGsGlobal.WStates.Parameter.JKMajorNum.number = (short)(TGsGlobal.WStates.Parameter.JKMajorNum.number - mark);
+                                            }
+                                            else if (type2 == TC.CELL_TYPE_WMAJORNUM)
+                                            {
+                                                TGsGlobal.WStates.Parameter.WMajorNum.number = (short)(TGsGlobal.WStates.Parameter.WMajorNum.number - mark);
+                                            }
+                                            node2.Value.number.StatesToSize();
                                         }
                                     }
                                     break;
