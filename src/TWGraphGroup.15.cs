@@ -186,9 +186,9 @@ namespace PrivoNia
 												}
 												else
 												{
-													// If the Max check fails, the node keeps its tag and
-													// is not removed. Its number is then overwritten
-													// during renumbering.
+													// If the Max check fails, the node is not removed and
+													// its tag is cleared below. Its number is then
+													// overwritten during renumbering.
 													if (MaxAntGBContBeam(pNode1.Value, pNode2.Value))
 													{
 														TLinkedListNode<TGBContBeam> pp = pNode2.Next;
@@ -198,6 +198,19 @@ namespace PrivoNia
 														continue;
 													}
 												}
+												if (nType == 14)
+												{
+													TGsGlobal.WStates.Parameter.SecondNum.number = (short)(TGsGlobal.WStates.Parameter.SecondNum.number % 4000);
+												}
+												else if (nType == 21)
+												{
+													TGsGlobal.WStates.Parameter.JKSecondNum.number = (short)(TGsGlobal.WStates.Parameter.JKSecondNum.number % 4000);
+												}
+												else if (nType == 23)
+												{
+													TGsGlobal.WStates.Parameter.WSecondNum.number = (short)(TGsGlobal.WStates.Parameter.WSecondNum.number % 4000);
+												}
+												pNode2.Value.number.StatesToSize();
 											}
 										}
 									}
