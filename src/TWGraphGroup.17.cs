@@ -465,7 +465,7 @@ namespace PrivoNia
 
 										Ml2[i] = Ml2[i] + 0.5f * q2 * b2 * aa2 * (1 - aa[i] / l);
 
-										Dj[i] = Dj[i] + q2 * b2 / 72 / Ec / INow * (6 * bb2 * (l - bb2 * bb2 / l) * aa[i] - 6 * bb2 * aa[i] * aa[i] * aa[i] / l + 6 * (aa[i] - aa2) * (aa[i] - aa2) * (aa[i] - aa2) - (aa2 * b2 * b2 - 2 * b2 * b2 / 45) * (1 - aa[i] / l));
+										Dj[i] = Dj[i] + q2 * b2 / 72 / Ec / INow * (6 * bb2 * (l - bb2 * bb2 / l) * aa[i] - 6 * bb2 * aa[i] * aa[i] * aa[i] / l + 6 * (aa[i] - aa2) * (aa[i] - aa2) * (aa[i] - aa2) - (aa2 * b2 * b2 - 2 * b2 * b2 * b2 / 45) * (1 - aa[i] / l));
 
 									}
 
@@ -477,7 +477,7 @@ namespace PrivoNia
 
 										Ml2[4 - i] = Ml2[4 - i] + 0.5f * q2 * b2 * aa2 * (1 - aa[i] / l);
 
-										Dj[4 - i] = Dj[4 - i] + q2 * b2 / 72 / Ec / INow * (6 * bb2 * (l - bb2 * bb2 / l) * aa[i] - 6 * bb2 * aa[i] * aa[i] * aa[i] / l + 6 * (aa[i] - aa2) * (aa[i] - aa2) * (aa[i] - aa2) - (aa2 * b2 * b2 - 2 * b2 * b2 / 45) * (1 - aa[i] / l));
+										Dj[4 - i] = Dj[4 - i] + q2 * b2 / 72 / Ec / INow * (6 * bb2 * (l - bb2 * bb2 / l) * aa[i] - 6 * bb2 * aa[i] * aa[i] * aa[i] / l + 6 * (aa[i] - aa2) * (aa[i] - aa2) * (aa[i] - aa2) - (aa2 * b2 * b2 - 2 * b2 * b2 * b2 / 45) * (1 - aa[i] / l));
 
 									}
 
@@ -828,7 +828,7 @@ namespace PrivoNia
 
 										Ml2[i] = Ml2[i] + TGsGlobal.WStates.GeneralInform.discountcoef * 0.5f * q2 * b2 * aa2 * (1 - aa[i] / l);
 
-										Dj[i] = Dj[i] + q2 * b2 / 72 / Ec / INow * (6 * bb2 * (l - bb2 * bb2 / l) * aa[i] - 6 * bb2 * aa[i] * aa[i] * aa[i] / l + 6 * (aa[i] - aa2) * (aa[i] - aa2) * (aa[i] - aa2) - (aa2 * b2 * b2 - 2 * b2 * b2 / 45) * (1 - aa[i] / l));
+										Dj[i] = Dj[i] + q2 * b2 / 72 / Ec / INow * (6 * bb2 * (l - bb2 * bb2 / l) * aa[i] - 6 * bb2 * aa[i] * aa[i] * aa[i] / l + 6 * (aa[i] - aa2) * (aa[i] - aa2) * (aa[i] - aa2) - (aa2 * b2 * b2 - 2 * b2 * b2 * b2 / 45) * (1 - aa[i] / l));
 
 									}
 
@@ -840,7 +840,7 @@ namespace PrivoNia
 
 										Ml2[4 - i] = Ml2[4 - i] + TGsGlobal.WStates.GeneralInform.discountcoef * 0.5f * q2 * b2 * aa2 * (1 - aa[i] / l);
 
-										Dj[4 - i] = Dj[4 - i] + q2 * b2 / 72 / Ec / INow * (6 * bb2 * (l - bb2 * bb2 / l) * aa[i] - 6 * bb2 * aa[i] * aa[i] * aa[i] / l + 6 * (aa[i] - aa2) * (aa[i] - aa2) * (aa[i] - aa2) - (aa2 * b2 * b2 - 2 * b2 * b2 / 45) * (1 - aa[i] / l));
+										Dj[4 - i] = Dj[4 - i] + q2 * b2 / 72 / Ec / INow * (6 * bb2 * (l - bb2 * bb2 / l) * aa[i] - 6 * bb2 * aa[i] * aa[i] * aa[i] / l + 6 * (aa[i] - aa2) * (aa[i] - aa2) * (aa[i] - aa2) - (aa2 * b2 * b2 - 2 * b2 * b2 * b2 / 45) * (1 - aa[i] / l));
 
 									}
 
