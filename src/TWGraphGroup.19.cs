@@ -104,9 +104,9 @@ namespace PrivoNia
 
                 do
                 {
-                    // This skips only a missing list. An empty BeamHead would leave p1 null and
-                    // fail at the next line.
-                    if (p.Value.BeamHead != null)
+                    // This skips a missing or empty list, so p1 is never null at the next
+                    // line.
+                    if (p.Value.BeamHead != null && p.Value.BeamHead.First != null)
                     {
                         TLinkedListNode<TWBeam> p1 = p.Value.BeamHead.First;
                         val = null;
@@ -173,7 +173,7 @@ namespace PrivoNia
                                 // The required area is never taken below a quarter of maxAg[2]. A
                                 // span with leftright other than 1 reads minAg from the mirrored
                                 // station 4-i, so station indices follow the span's direction.
-                                if (val.minAg[i] < 0.25f * val.maxAg[2]) temp = 0.25f * val.maxAg[2] + ast * val.Ast;
+                                if (val.minAg[val.leftright == 1 ? i : 4 - i] < 0.25f * val.maxAg[2]) temp = 0.25f * val.maxAg[2] + ast * val.Ast;
                                 else if (val.leftright == 1) temp = val.minAg[i] + ast * val.Ast;
                                 else temp = val.minAg[4 - i] + ast * val.Ast;
                                 if (fAs < temp) fAs = temp;
@@ -204,7 +204,7 @@ namespace PrivoNia
 
                 do
                 {
-                    if (p.Value.BeamHead != null)
+                    if (p.Value.BeamHead != null && p.Value.BeamHead.First != null)
                     {
                         TLinkedListNode<TWBeam> p1 = p.Value.BeamHead.First;
                         val = null;
