@@ -682,13 +682,36 @@ namespace PrivoNia
             // the group record at a fixed size up to the graph count.
             byte[] nklMissing = new byte[88];
             stream.Write(nklMissing);
-            // The graph count and records are written only when the group has graphs, while Read
-            // always reads a count at this position.
+            // The graph count is always written, because Read always reads a count at this
+            // position; it covers every list that Read fills.
+            ushort count = 0;
+            if (GraphHead != null)
+                count += (ushort)GraphHead.Count;
+            if (ColWallHead != null)
+                count += (ushort)ColWallHead.Count;
+            if (ContBeamHead != null)
+                count += (ushort)ContBeamHead.Count;
+            if (ContSlabHead != null)
+                count += (ushort)ContSlabHead.Count;
+            stream.Write(count);
             if (GraphHead != null && GraphHead.First != null) 
             {
-                ushort count = (ushort)GraphHead.Count;
-                stream.Write(count);
                 WriteGraph(stream);
+            }
+            if (ColWallHead != null)
+            {
+                foreach (TColumnWall pTColumnWall in ColWallHead)
+                    pTColumnWall.Write(stream);
+            }
+            if (ContBeamHead != null)
+            {
+                foreach (TContBeam pTContBeam in ContBeamHead)
+                    pTContBeam.Write(stream);
+            }
+            if (ContSlabHead != null)
+            {
+                foreach (TContSlab pTContSlab in ContSlabHead)
+                    pTContSlab.Write(stream);
             }
             // The layer table is written even when the group has no graphs, so a reader always
             // finds it at the end of the record.
