@@ -368,7 +368,7 @@ public partial class TWGraphGroup: TWGraph
             for (no = 0; no < TGsGlobal.WStates.ShowParameter.chSlabInterNum; no++)
             {
                 if (TGsGlobal.WStates.ShowParameter.chSlabInterStrs[no].Length > 0 && 
-                    pSteel == TGsGlobal.WStates.ShowParameter.chSlabInterStrs[no])
+                    pSteel.StartsWith(TGsGlobal.WStates.ShowParameter.chSlabInterStrs[no], StringComparison.Ordinal))
                 {
                     oInters = (short)(TGsGlobal.WStates.ShowParameter.oSlabInters[no]);
                     bExist = true;
@@ -407,7 +407,7 @@ public partial class TWGraphGroup: TWGraph
                 for (no = 0; no < TGsGlobal.WStates.ShowParameter.chSlabDiamNum; no++)
                 {
                     if (TGsGlobal.WStates.ShowParameter.chSlabDiamStrs[no].Length > 0 && 
-                        pSteel == TGsGlobal.WStates.ShowParameter.chSlabDiamStrs[no])
+                        pSteel.StartsWith(TGsGlobal.WStates.ShowParameter.chSlabDiamStrs[no], StringComparison.Ordinal))
                     {
                         chDiam = TGsGlobal.WStates.ShowParameter.oSlabDiam[no];
                         bExist = true;
