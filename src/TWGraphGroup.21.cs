@@ -166,8 +166,8 @@ namespace PrivoNia
 				}
 			}
 			// The main X view stands in as the view for the whole drawing. It is set in every
-			// branch above.
-			view = m_pMajorXBeamSteelView;
+			// branch above, and only used when a working drawing was requested.
+			view = bGraphSteelWorkingDrawing ? m_pMajorXBeamSteelView : null;
 			// Beams are formed and merged when a view was created, or when no working drawing was
 			// requested.
 			if (view != null || !bGraphSteelWorkingDrawing)
