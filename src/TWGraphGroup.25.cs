@@ -114,7 +114,7 @@ namespace PrivoNia
                         xs = ww.ShowParameter.oSlabFillsScale[i];
 
                         Autodesk.Revit.DB.Color fillcolor = ww.BLUE;
-                        if (ww.ShowParameter.szSlabTFills[i] == "DOTS")
+                        if (ww.ShowParameter.szSlabFills[i] == "DOTS")
                             fillcolor = ww.YELLOW;
 
                         // An empty pattern name, or the literal string "null", means no hatch. The
