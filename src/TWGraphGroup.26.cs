@@ -665,9 +665,9 @@ namespace PrivoNia
                 righttopx = x0 - (rightwidth) * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
             }
 
-            // GBAColHead is dereferenced without a null check; the early returns above only
+            // A null GBAColHead gives a null start node; the early returns above only
             // guarantee it is non-null when IsColShowInAColTable() is false.
-            TLinkedListNode<TGBACol> node = GBAColHead.First;
+            TLinkedListNode<TGBACol> node = (GBAColHead != null) ? GBAColHead.First : null;
             bool fin_11G101ALineDD = false;
             TLinkedListNode<TGBContColumn> node1 = (ColumnTableHead != null) ? ColumnTableHead.First : null;
             TLinkedListNode<TGBColumn> node_GBCol_aline;
