@@ -106,11 +106,11 @@ namespace PrivoNia
                 x1 = x0 + xx0;
                 pgbdd.Value.m_fShowDownRightX = x1;
                 pgbdd.Value.m_fShowDownRightY = pgbdd.Value.m_fShowUpLeftY - fheigh;
+                x0 = x1;
                 if ((pgbdd.Next == null) || (pgbdd.Next.Value.m_oShowNoInACell == 1))
                 {
                     ii++;
 
-                    x0 = x1;
                     if ((ii >= oCol) || ((pgbdd.Next != null) && (x1 + pgbdd.Next.Value.m_fShowDownRightX - pgbdd.Next.Value.m_fShowUpLeftX > fMaxRight + 0.1f)))
                     {
                         oFromCol = 0;
@@ -273,6 +273,7 @@ namespace PrivoNia
             //允许的最大行数
             short maxrow = (short)((TGsGlobal.WStates.DrawWindow.CanvasWin.y_maxsize -
                                     TGsGlobal.WStates.DrawWindow.CanvasWin.y_minsize) / fheigh);
+            if (maxrow < 1) maxrow = 1;
             float x0,x1;
             float y0,y1;
             
@@ -367,9 +368,8 @@ namespace PrivoNia
             temp1 = ColumnTableHead.First;
             do
             {
-                // Count is read before the null check below, so a group with a null GBColumnHead
-                // throws here.
-                temp2 = (short)temp1.Value.GBColumnHead.Count;
+                // A group with a null GBColumnHead counts as zero.
+                temp2 = (short)((temp1.Value.GBColumnHead == null) ? 0 : temp1.Value.GBColumnHead.Count);
                 if ((temp1.Value.GBColumnHead != null) && (temp1.Value.GBColumnHead.First != null))
                 {
                     if ((temp1.Value.GBColumnHead.First.Value.Cell[0] != null) &&
@@ -448,6 +448,7 @@ namespace PrivoNia
                 iColuNum =
                     (short)(((w0 - TGsGlobal.WStates.pPageInform.fPageLefts[ii]
                                   - TGsGlobal.WStates.pPageInform.fPageRights[ii]-fOnTableWidth) / fSingleTableWidth));
+                if (iColuNum < 1) iColuNum = 1;
                 
                 //以此来求个表，从高度方向到行单个单元的高度中去查找
                 fActuallyHeight =  fSingleTableHeight * ((iNumber - 1) / iColuNum + 1.0f);
@@ -458,8 +459,8 @@ namespace PrivoNia
                     w = w0;
                     h = h0;
                     if (fLimitHeight < h * fProportion - 0.01) return false;
-                    // The clamp runs only after the height test, so a zero column count must
-                    // already have passed through the division above.
+                    // The column count was already clamped to at least 1 before the division
+                    // above.
                     if (iColuNum < 1) iColuNum = 1;
                 
                     fFrameWidth = w*fProportion;
