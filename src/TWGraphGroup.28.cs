@@ -427,8 +427,9 @@ namespace PrivoNia
         public void SetColGraphInfo(CColGraphInfo Info)
         {
             // The old array is dropped first, so when the incoming list is empty geostdfloor stays
-            // null while number keeps its old value.
+            // null and number is 0.
             TGsGlobal.WStates.GeneralInform.ColSteel.geostdfloor = null; // 删除原有 信息
+            TGsGlobal.WStates.GeneralInform.ColSteel.number = 0;
             if (Info.ColSteel.geostdfloor.Count > 0)
             {
                 TGsGlobal.WStates.GeneralInform.ColSteel.number = (short) Info.ColSteel.geostdfloor.Count;
@@ -716,8 +717,8 @@ namespace PrivoNia
                 tmp = tmps.Substring(ipos + 1);
                 sbyte_seat = GetSteelClass(head);
                 // Splitting on any of the four class marks leaves the bar count before the mark
-                // and the diameter after it. With no mark, splitted has one element and the read
-                // of splitted[1] throws.
+                // and the diameter after it. With no mark, splitted has one element and the
+                // diameter keeps its default.
                 string[] splitted = head.Split(new char[] {'$', '%', '&', '#'});
                 if (splitted[0].Length > 0 && sbyte.TryParse(splitted[0], out tmpsbyte))
                 {
@@ -729,7 +730,7 @@ namespace PrivoNia
                 {
                     b1 = 1;
                 }
-                head = splitted[1];
+                head = splitted.Length > 1 ? splitted[1] : "";
                 string diameter;
                 ipos = head.IndexOf("/");
                 if (ipos >= 0)
