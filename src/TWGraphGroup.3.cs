@@ -561,9 +561,9 @@ namespace PrivoNia
                 // Sizes may differ by up to 0.21. If the widths differ, the cells may still match
                 // with s2 turned 90 degrees, so "turn" triggers that try.
                 bool turn = Math.Abs(deltax1 - maxsizex2 + minsizex2) > 0.21;
-                // Width matches but depth does not: a two-way slab cannot match turned either, so
-                // it fails now. Other types go on to the turn check, which rejects them.
-                if (!turn && Math.Abs(deltay1 - maxsizey2 + minsizey2) > 0.21 && s1.type == 2)
+                // Width matches but depth does not: no slab can match, turned or not, so it
+                // fails now.
+                if (!turn && Math.Abs(deltay1 - maxsizey2 + minsizey2) > 0.21)
                     return false;
                 // This loop runs at most twice: first as laid out, then once turned. After the
                 // turn b is true, so it cannot retry again.
@@ -826,7 +826,7 @@ namespace PrivoNia
                 //板图的尺寸比较
                 b = false;
                 bool turn = Math.Abs(deltax1 - maxsizex2 + minsizex2) > 0.21f;
-                if (!turn && Math.Abs(deltay1 - maxsizey2 + minsizey2) > 0.21f && s1.type == 2)
+                if (!turn && Math.Abs(deltay1 - maxsizey2 + minsizey2) > 0.21f)
                     return false;
                 while (true)
                 {
