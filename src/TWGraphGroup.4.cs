@@ -138,18 +138,20 @@ namespace PrivoNia
             if (Math.Abs(TGsGlobal.WStates.Parameter.Srein.rl2) > 0.01)
             {
                 bOnGraph2 = s2.OnGraph(x1 + TGsGlobal.WStates.Parameter.Srein.rl2 * (float)Math.Cos(x2), y1 + TGsGlobal.WStates.Parameter.Srein.rl2 * (float)Math.Sin(x2));
-                bS金字塔 = false;
+                if (bS金字塔)
+                    return false;
             }
             else if (Math.Abs(TGsGlobal.WStates.Parameter.Srein.ll2) > 0.01)
             {
                 bOnGraph2 = s2.OnGraph(x1 + TGsGlobal.WStates.Parameter.Srein.ll2 * (float)Math.Cos(x2 + 3.1415925f), y1 + TGsGlobal.WStates.Parameter.Srein.ll2 * (float)Math.Sin(x2 + 3.1415925f));
                 bOnGraph2 = !bOnGraph2;
-                bS金字塔 = false;
+                if (bS金字塔)
+                    return false;
             }
             else
             {
                 // g1 had no extensions but g2 has none either only when this branch runs with the
-                // flag still set. The flag is cleared by either g2 branch, so a g1 with no
+                // flag still set. Either g2 branch rejects when the flag is set, so a g1 with no
                 // extensions matches only a g2 with none.
                 if (bS金字塔 == false)
                     return false;
