@@ -298,6 +298,7 @@ namespace PrivoNia
                                 tGBContC = p.Value;
                                 p.Value = q.Value;
                                 q.Value = tGBContC;
+                                sFirstGeoLayerNo = p.Value.GBColumnHead.First.Value.PointHead.First.Value.fgeolayer;
                             }
 
                             q = q.Next;
