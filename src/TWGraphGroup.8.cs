@@ -102,8 +102,8 @@ namespace PrivoNia
                 {
                     // Here iNum is even and Num is odd. For Num = 5 (iNum = 2) the loop used k,
                     // k+1, k+3 and k+4, so the entry left over is k+2.
-                    pCoord1[0].x = pDensityCorner[2, oDensityNos[k + 2 * (iNum - 1)]].x; pCoord1[0].y = pDensityCorner[2, oDensityNos[k + 2 * (iNum - 1)]].y;
-                    pCoord1[1].x = pDensityCorner[0, oDensityNos[k + 2 * (iNum - 1)]].x; pCoord1[1].y = pDensityCorner[0, oDensityNos[k + 2 * (iNum - 1)]].y;
+                    pCoord1[0].x = pDensityCorner[2, oDensityNos[k + iNum]].x; pCoord1[0].y = pDensityCorner[2, oDensityNos[k + iNum]].y;
+                    pCoord1[1].x = pDensityCorner[0, oDensityNos[k + iNum]].x; pCoord1[1].y = pDensityCorner[0, oDensityNos[k + iNum]].y;
                 }
                 pDensityCorner1[0, oDensityNum1].x = pCoord1[0].x; pDensityCorner1[0, oDensityNum1].y = pCoord1[0].y;
                 pDensityCorner1[1, oDensityNum1].x = pCoord1[0].x; pDensityCorner1[1, oDensityNum1].y = pCoord1[0].y;
