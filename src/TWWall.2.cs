@@ -167,8 +167,8 @@ namespace PrivoNia
                                 {
                                     xxx1 = xx;
                                     yyy1 = yy;
-                                    xxx2 = x0;
-                                    yyy2 = y0;
+                                    xxx2 = x1;
+                                    yyy2 = y1;
                                     return 1;
                                 }
                                 xx1 = x1 + branchpos[i].h * (Single)Math.Sin((a * 3.1415925f / 180));
