@@ -196,9 +196,9 @@ namespace PrivoNia
                 List<XYZ> xyzs = new List<XYZ>();
                 List<int[]> faces = new List<int[]>();
 
-               // Only solids at the top level of the element geometry are read. Nested
-               // GeometryInstance objects and other geometry types are skipped.
-               foreach (GeometryObject geometryObject in geometryElement)
+               // Solids at the top level of the element geometry and those inside a
+               // GeometryInstance (in model coordinates) are read. Other geometry types are skipped.
+               foreach (GeometryObject geometryObject in FlattenInstances(geometryElement))
                {
                     Solid solid = geometryObject as Solid;
                     if (solid == null)
@@ -263,6 +263,23 @@ namespace PrivoNia
 
             }
 
+        }
+
+        private static IEnumerable<GeometryObject> FlattenInstances(GeometryElement geometryElement)
+        {
+            foreach (GeometryObject geometryObject in geometryElement)
+            {
+                GeometryInstance geometryInstance = geometryObject as GeometryInstance;
+                if (geometryInstance == null)
+                {
+                    yield return geometryObject;
+                    continue;
+                }
+                foreach (GeometryObject geoObject in geometryInstance.GetInstanceGeometry())
+                {
+                    yield return geoObject;
+                }
+            }
         }
 
         private void GetRevitWallData(Document document, ref List<WebGLGeometry> geometrys)
