@@ -136,7 +136,7 @@ namespace PrivoNia
             pPts.Clear();
 
             // The slots in m_pDownSpanSteels hold specific bars for later use. They depend on
-            // bLeftFlag: 0/1/4/5/3/2 when it is true, and 6/7/11/9/8 when it is false.
+            // bLeftFlag: 0/1/4/5/3/2 when it is true, and 6/7/10/11/9/8 when it is false.
             if (bLeftFlag)
                 TEleSteelBeamWall.m_pDownSpanSteels[0] = pReBar;
             else
@@ -182,7 +182,7 @@ namespace PrivoNia
             }
             else
             {
-                TEleSteelBeamWall.m_pDownSpanSteels[11] = pReBar;
+                TEleSteelBeamWall.m_pDownSpanSteels[10] = pReBar;
             }
             pReBar = this.Create_reber_Byline(transform, fX, fB, fC, fX, fD - 0.01f, fC, pEle, transform.BasisX, m_activeUIDocument.Document, pRShape, pVertBarType, null, null, "垂直分布筋", "4b");
             if (bLeftFlag)
