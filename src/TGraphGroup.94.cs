@@ -323,7 +323,7 @@ namespace PrivoNia
 						fStartZ - 6.0f * fMyProportion, fEndX, fEndY, fEndZ - 6.0f * fMyProportion);
 				}
 				fStartY = fEndY;
-				fEndY = -0.5f * fLength - fWinHeight + 0.05f;
+				fEndY = -0.5f * fLength - fWinHeight;
 				MarkInter(inst, pEle, fStartX, fStartY, fStartZ, fEndX, fEndY, fEndZ, fStartX, fStartY,
 					fStartZ - 6.0f * fMyProportion, fEndX, fEndY, fEndZ - 6.0f * fMyProportion);
 				fStartY = fEndY = -0.5f * fLength - fWinHeight - fMyProportion;
@@ -368,7 +368,7 @@ namespace PrivoNia
 						fStartZ - 6.0f * fMyProportion, fEndX, fEndY, fEndZ - 6.0f * fMyProportion);
 				}
 				fStartY = fEndY;
-				fEndY = -0.5f * fLength - fWinHeight + 0.05f;
+				fEndY = -0.5f * fLength - fWinHeight;
 				MarkInter(inst, pEle, fStartX, fStartY, fStartZ, fEndX, fEndY, fEndZ, fStartX, fStartY,
 					fStartZ - 6.0f * fMyProportion, fEndX, fEndY, fEndZ - 6.0f * fMyProportion);
 				fStartY = fEndY = -0.5f * fLength - fWinHeight - fMyProportion;
