@@ -332,7 +332,7 @@ namespace PrivoNia
             }
             dSY = -0.5f * dHeight2;
             // The chain runs downward from the beam bottom: the 0.05 cover first, then the bar
-            // gaps, then the remainder down to the span bottom plus 0.05.
+            // gaps, then the 0.05 cover down to the span bottom.
             dTmpHorz1 = -0.5f * dHeight2 - 0.05f;
             MarkInter(t1, pEle, dLX, dSY, dMinY, dLX, dTmpHorz1, dMinY, dLX - 6.0f * dProportion, dSY, dMinY, dLX - 6.0f * dProportion, dTmpHorz1, dMinY, null);
             int t622 = 0;
@@ -343,7 +343,7 @@ namespace PrivoNia
              MarkInter(t1, pEle, dLX, dSY, dMinY, dLX, dTmpHorz1, dMinY, dLX - 6.0f * dProportion, dSY, dMinY, dLX - 6.0f * dProportion, dTmpHorz1, dMinY, null);
             }
             dSY = dTmpHorz1;
-            dTmpHorz1 = -0.5f * dHeight2 - (bDoor ? dMinDoorWidth : dMinDoorWidth1) + 0.05f;
+            dTmpHorz1 = -0.5f * dHeight2 - (bDoor ? dMinDoorWidth : dMinDoorWidth1);
             MarkInter(t1, pEle, dLX, dSY, dMinY, dLX, dTmpHorz1, dMinY, dLX - 6.0f * dProportion, dSY, dMinY, dLX - 6.0f * dProportion, dTmpHorz1, dMinY, null);
             // 终止钢筋标注尺寸
             dSY = 0.5f * dHeight2 + dProportion;
