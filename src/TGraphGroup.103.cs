@@ -279,7 +279,7 @@ namespace PrivoNia
                 MarkInter(myTransform, pEle, fLeft, fRight, fBottom, fDownLen, fTop, fBottom, fLeft - 6 * deltaRate, fRight, fBottom, fDownLen - 6 * deltaRate, fTop, fBottom);
             }
             fRight = fTop;
-            fTop = -0.5f * dWidth - dWallSpaceWidth + 0.05f;
+            fTop = -0.5f * dWidth - dWallSpaceWidth;
             MarkInter(myTransform, pEle, fLeft, fRight, fBottom, fDownLen, fTop, fBottom, fLeft - 6 * deltaRate, fRight, fBottom, fDownLen - 6 * deltaRate, fTop, fBottom);
             //左边
             fRight = 0.5f * dWidth + deltaRate;
