@@ -276,9 +276,9 @@ namespace PrivoNia
                 }
                 fStartDev = fEndDev;
                 if (bFirstSpan)
-                    fEndDev = -0.5f * fWidth - fWindowSpanSpace + 0.05f;
+                    fEndDev = -0.5f * fWidth - fWindowSpanSpace;
                 else
-                    fEndDev = -0.5f * fWidth - fWindowSpanSpace2 + 0.05f;
+                    fEndDev = -0.5f * fWidth - fWindowSpanSpace2;
                 MarkInter(transMain, pEle, fStart1, fStartDev, fZValue, fEnd1, fEndDev, fZValue2, fStart1, fStartDev, fZValue - 6 * fDrawProp, fEnd1, fEndDev, fZValue2 - 6 * fDrawProp);
                 if (bFirstSpan)
                     fStartDev = fEndDev = -0.5f * fWidth - fWindowSpanSpace - fDrawProp;
@@ -348,9 +348,9 @@ namespace PrivoNia
                 }
                 fStartDev = fEndDev;
                 if (bFirstSpan)
-                    fEndDev = -0.5f * fWidth - fWindowSpanSpace + 0.05f;
+                    fEndDev = -0.5f * fWidth - fWindowSpanSpace;
                 else
-                    fEndDev = -0.5f * fWidth - fWindowSpanSpace2 + 0.05f;
+                    fEndDev = -0.5f * fWidth - fWindowSpanSpace2;
                 MarkInter(transMain, pEle, fStart1, fStartDev, fZValue, fEnd1, fEndDev, fZValue2, fStart1, fStartDev, fZValue - 6 * fDrawProp, fEnd1, fEndDev, fZValue2 - 6 * fDrawProp);
                 if (bFirstSpan)
                     fStartDev = fEndDev = -0.5f * fWidth - fWindowSpanSpace - fDrawProp;
