@@ -286,7 +286,7 @@ namespace PrivoNia
             MarkInter(pInstTransform, pEle, x1, y1, z1, x2, y2, z2, x1, y1 + 6 * fCoeUse, z1, x2, y2 + 6 * fCoeUse, z2, null);
 
             // The eave-depth dimensions sit at mid eave. The third segment runs from the right
-            // edge inward, reusing fLEaveLength for both halves.
+            // edge inward, using fREaveLength for both halves.
             y1 = -0.5f * fBayWindowWidth - 0.5f * fBEaveHeight - 3 * fCoeUse;
             z1 = changeX;
             y2 = y1;
@@ -298,10 +298,10 @@ namespace PrivoNia
             x2 = -0.5f * fBayWindowDepth + fLEaveLength;
             MarkInter(pInstTransform, pEle, x1, y1, z1, x2, y2, z2, x1, y1 + 6 * fCoeUse, z1, x2, y2 + 6 * fCoeUse, z2, null);
             x1 = 0.5f * fBayWindowDepth;
-            x2 = 0.5f * fBayWindowDepth - 0.5f * fLEaveLength;
+            x2 = 0.5f * fBayWindowDepth - 0.5f * fREaveLength;
             MarkInter(pInstTransform, pEle, x1, y1, z1, x2, y2, z2, x1, y1 + 6 * fCoeUse, z1, x2, y2 + 6 * fCoeUse, z2, null);
             x1 = x2;
-            x2 = 0.5f * fBayWindowDepth - fLEaveLength;
+            x2 = 0.5f * fBayWindowDepth - fREaveLength;
             MarkInter(pInstTransform, pEle, x1, y1, z1, x2, y2, z2, x1, y1 + 6 * fCoeUse, z1, x2, y2 + 6 * fCoeUse, z2, null);
 
             x1 = -0.5f * fBayWindowDepth;
@@ -586,7 +586,7 @@ namespace PrivoNia
             // The lower band is spliced so its end gaps sit in the middle: the first half of the
             // regular gaps, then the end gaps, then the rest. (_nDownSteelCount+1)/2 is integer
             // division, so an odd count puts the extra gap before the end gaps.
-            for (nIndex = nDownSteelInsert; nIndex < nDownSteelInsert + (_nDownSteelCount + 1) / 2; nIndex++)
+            for (nIndex = nDownSteelInsert; nIndex < nDownSteelInsert + (_nDownSteelCount + 1) / 2 && nIndex <= _nDownSteelCount; nIndex++)
             {
                 fSteelLayoutAll[nSp] = fDownSteelLayout[nIndex];
                 nSp++;
