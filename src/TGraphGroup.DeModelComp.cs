@@ -19,9 +19,9 @@ namespace PrivoNia
     {
         public bool RectPMDeModelComp(FilteredElementCollector collector, double dx1, double dy1, double dx2, double dy2, Autodesk.Revit.DB.Level pLevel, bool bRectCross, bool bCol, bool bWall, bool bBeam, bool bSlab, bool bStair, bool bGraph)
         {
-            // The stair flag is not part of this early exit, so a call that selects stairs only
-            // returns false without scanning.
-            if (!bCol && !bWall && !bBeam && !bSlab && !bGraph) { return false; }
+            // The stair flag is part of this early exit, so a call that selects stairs only
+            // still scans.
+            if (!bCol && !bWall && !bBeam && !bSlab && !bStair && !bGraph) { return false; }
             TLinkedList<Autodesk.Revit.DB.Element> tempeList = new TLinkedList<Autodesk.Revit.DB.Element>();
             ICollection<Element> ees = collector.ToElements();
             foreach (Element e in ees)
