@@ -164,6 +164,23 @@ namespace PrivoNia.Tests
             Assert.Equal(2, host.All<Autodesk.Revit.DB.Architecture.StairsLanding>().Count());
         }
 
+        [Fact]
+        public void MakeStairWithoutAStairTypeWarnsAndLeavesNoStairs()
+        {
+            AddinHost host = Bay(2700, 6000);
+            TSelectPointElement.m_selectMethod = TSelectMethod.One;
+            host.Run("TEleAutoSlab", AddinHost.Mm(1350, 3000));
+            using (var t = new Transaction(host.Doc, "no stair type"))
+            {
+                t.Start();
+                host.Doc.Delete(host.All<Autodesk.Revit.DB.Architecture.StairsType>().Single().Id);
+                t.Commit();
+            }
+            Assert.Equal(Result.Succeeded, host.Run("TEleMakeStair", AddinHost.Mm(200, 200)));
+            Assert.Contains(host.Shown, s => s.StartsWith("MessageBoxForm"));
+            Assert.Empty(host.All<Autodesk.Revit.DB.Architecture.Stairs>());
+        }
+
         static List<CFloat3DPoint> Room(float w, float h) => new List<CFloat3DPoint> { new CFloat3DPoint(0, 0, 0), new CFloat3DPoint(w, 0, 0), new CFloat3DPoint(w, h, 0), new CFloat3DPoint(0, h, 0) };
 
         [Theory]
