@@ -181,6 +181,32 @@ namespace PrivoNia.Tests
             Assert.DoesNotContain("Infinity", report);
         }
 
+        /// <summary>脱模计算 with only 预制楼梯 ticked, by a window in plan round a precast stair (the library's bay window family under a
+        /// stair's name) on 标高 1: the stair's report is written.</summary>
+        [Fact]
+        public void DeModelCompOfStairsAloneReportsTheStair()
+        {
+            var host = new AddinHost();
+            string file = Path.Combine(Path.GetTempPath(), "GS-预制楼梯.rfa");
+            File.WriteAllText(file, File.ReadAllText(TGsGlobal.Application.FamilyLibDir + "/装配/预制凸窗/GS-预制凸窗.rfa").Replace("GS-预制凸窗", "GS-预制楼梯"));
+            Level l1 = host.All<Level>().OrderBy(l => l.Elevation).First();
+            using (var t = new Transaction(host.Doc, "stair"))
+            {
+                t.Start();
+                host.Doc.LoadFamily(file, out Family f);
+                host.Doc.Create.NewFamilyInstance(Mm(0, 0), (FamilySymbol)host.Doc.GetElement(f.GetFamilySymbolIds().First()), l1, StructuralType.NonStructural);
+                t.Commit();
+            }
+            host.Doc.ActiveView = host.All<View>().First(v => v.Name == "标高 1");
+            string[] kinds = { "m_bCol", "m_bWall", "m_bBeam", "m_bSlab", "m_bGraph" };
+            Type cmd = typeof(TGsGlobal).Assembly.GetType("PrivoNia.TEleDeModelComp");
+            string report = Path.Combine("C:", "renvevel", "GS-预制楼梯_脱模计算书.txt");   // a single part's report is named after it, in the host's new working folder
+            foreach (string k in kinds) cmd.GetField(k).SetValue(null, false);
+            try { Assert.Equal(Result.Succeeded, host.Run("TEleDeModelComp", new PickedBox(Mm(-3000, -3000), Mm(3000, 3000)))); }
+            finally { foreach (string k in kinds) cmd.GetField(k).SetValue(null, true); }
+            Assert.Contains("预制楼梯=", File.ReadAllText(report));
+        }
+
         [Theory]
         [InlineData("TEleZPRatio", "renvevel_结构装配率.txt", "1.800")]   // a 300 × 600 beam's plan area, 6 m long
         [InlineData("TEleYZRatio", "renvevel_结构预制率.txt", "标高")]
