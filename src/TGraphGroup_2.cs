@@ -282,7 +282,7 @@ namespace PrivoNia
             if (vHornSlabSteelCount < 1)
                 vHornSlabSteelCount = 1;
             p0z = -0.5F * thick - prop; p1z = p0z;
-            p0x = yy; p1x = p0x;
+            p0x = posLev; p1x = p0x;
             p0y = -0.5F * width; p1y = p0y + 0.04F;
             MarkInter(trans, pEle, p0z, p0y, p0x, p1z, p1y, p1x,
                 p0z - 6 * prop, p0y, p0x, p1z - 6 * prop, p1y, p1x,
@@ -330,7 +330,7 @@ namespace PrivoNia
             // The same transverse chain is repeated on the opposite face, at +0.5*thick+prop, with
             // its text pushed outward.
             p0z = 0.5F * thick + prop; p1z = p0z;
-            p0x = yy; p1x = p0x;
+            p0x = posLev; p1x = p0x;
             p0y = -0.5F * width; p1y = p0y + 0.04F;
             MarkInter(trans, pEle, p0z, p0y, p0x, p1z, p1y, p1x,
                 p0z + 6 * prop, p0y, p0x, p1z + 6 * prop, p1y, p1x,
@@ -577,7 +577,7 @@ namespace PrivoNia
                     float width, height, thick, protect;
                     width = height = thick = protect = 0F;
                     if (!TGsGlobal.States.GraphGroup.GetPreSlabSize(pFi, ref width, ref height, ref thick, ref protect))
-                        return;
+                        continue;
                     Transform trans = pFi.GetTransform();				//转化矩阵	局部坐标系到世界坐标系
                 }
             }
