@@ -561,7 +561,7 @@ namespace PrivoNia
 
             s13 = -0.5f * wallThickness - l;
             s12 = s13;
-            s11 = x;
+            s11 = y;
             s10 = s11;
             s6 = -0.5f * wallWidth;
             s14 = s6 + 0.04f;
