@@ -711,7 +711,7 @@ namespace PrivoNia
                     // handled only by the brick-wall methods. The cast assumes every node in the
                     // wall list holds a Wall.
                     if (pCurWallNode.Value.IsLayerGraph(uplevel) && pCurWallNode.Value.InRect(x1, y1, x2, y2, bRectCross) &&
-                        !((Wall)pCurWallNode.Value.m_ele).WallType.Name.Contains("砖墙"))
+                        null != pCurWallNode.Value.m_ele && !((Wall)pCurWallNode.Value.m_ele).WallType.Name.Contains("砖墙"))
                     {
 
                         pCurWallNode.Value.FormFemLoadFromShareParam();
@@ -799,7 +799,7 @@ namespace PrivoNia
                 do
                 {
                     if (pCurWallNode.Value.IsLayerGraph(uplevel) && pCurWallNode.Value.InRect(x1, y1, x2, y2, bRectCross) &&
-                        ((Wall)pCurWallNode.Value.m_ele).WallType.Name.Contains("砖墙"))
+                        null != pCurWallNode.Value.m_ele && ((Wall)pCurWallNode.Value.m_ele).WallType.Name.Contains("砖墙"))
                     {
 
                         pCurWallNode.Value.FormFemLoadFromShareParam();
