@@ -451,7 +451,7 @@ namespace PrivoNia
                 do
                 {
                     if (pNode.Value.IsLayerGraph(uplevel) && pNode.Value.InRect(x1, y1, x2, y2, bRectCross)
-                        && !((Wall)pNode.Value.m_ele).WallType.Name.Contains("砖墙"))
+                        && pNode.Value.m_ele != null && !((Wall)pNode.Value.m_ele).WallType.Name.Contains("砖墙"))
                     {
                         TGsGlobal.States.GraphGroup.ModGraphProperty(pNode.Value, szTitles, szValues, szDefaults, pTagHead, cProperty);
                     }
@@ -556,7 +556,7 @@ namespace PrivoNia
                     if (pNode.Value.IsLayerGraph(uplevel) &&
                         pNode.Value.m_chFlag == 0 &&
                         pNode.Value.InRect(x1, y1, x2, y2, bRectCross)
-                        && !((Wall)pNode.Value.m_ele).WallType.Name.Contains("砖墙"))
+                        && pNode.Value.m_ele != null && !((Wall)pNode.Value.m_ele).WallType.Name.Contains("砖墙"))
                     {
                         // When OneToTwo1 reports success the old wall is deleted from the document
                         // and unlinked from the list. The next node is saved first, because the
