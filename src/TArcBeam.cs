@@ -133,6 +133,7 @@ namespace PrivoNia
 						m_fCenterZ = h2;
 					}
 					
+					GetBHFromEle(ref m_fB, ref m_fH);
 					//剖面弧形要特殊判断
 					if (CyriLin.IsZPlane(pOldArc.XDirection, pOldArc.YDirection) == true)
 					{
