@@ -94,6 +94,32 @@ namespace PrivoNia.Tests
                 .Select(b => string.Join(",", new[] { b.Min.X, b.Min.Y, b.Max.X, b.Max.Y }.Select(v => Math.Round(v * 304.8)))).OrderBy(v => v));
         }
 
+        /// <summary>A bay of 300x600 beams on 标高 2, the one on y = 4500 left-justified: the slab reaches its centre line, 150 off the location line.</summary>
+        [Fact]
+        public void AutoSlabReachesTheCentreOfASideJustifiedBeam()
+        {
+            var host = new AddinHost();
+            Document doc = host.Doc;
+            Level l2 = host.All<Level>().First(l => l.Name == "标高 2");
+            doc.ActiveView = host.All<ViewPlan>().First(v => v.GenLevel?.Id == l2.Id);
+            using (var t = new Transaction(doc, "beams"))
+            {
+                t.Start();
+                doc.LoadFamily(Path.Combine(Path.GetDirectoryName(host.Addin.Location), "FamilyLib", "框架", "混凝土", "GS-矩形框架-混凝土.rfa"), out Family f);
+                var s = (FamilySymbol)doc.GetElement(f.GetFamilySymbolIds().First());
+                foreach (double[] b in new[] { new[] { 0.0, 0, 6000, 0 }, new[] { 6000.0, 0, 6000, 4500 }, new[] { 6000.0, 4500, 0, 4500 }, new[] { 0.0, 4500, 0, 0 } })
+                {
+                    FamilyInstance beam = doc.Create.NewFamilyInstance(Line.CreateBound(AddinHost.Mm(b[0], b[1], 3000), AddinHost.Mm(b[2], b[3], 3000)), s, l2, Autodesk.Revit.DB.Structure.StructuralType.Beam);
+                    if (b[1] == 4500 && b[3] == 4500) beam.get_Parameter(BuiltInParameter.Y_JUSTIFICATION).Set(0);   // YJustification.Left
+                }
+                t.Commit();
+            }
+            TSelectPointElement.m_selectMethod = TSelectMethod.Rectangle;
+            Assert.Equal(Result.Succeeded, host.Run("TEleAutoSlab", new Autodesk.Revit.UI.Selection.PickedBox(AddinHost.Mm(-500, -500), AddinHost.Mm(6500, 5000))));
+            BoundingBoxXYZ box = host.All<Floor>().Single().get_BoundingBox(null);
+            Assert.Equal("0,0,6000,4650", string.Join(",", new[] { box.Min.X, box.Min.Y, box.Max.X, box.Max.Y }.Select(v => Math.Round(v * 304.8))));
+        }
+
         static void Click<T>(string text) where T : System.Windows.Forms.Form =>
             System.Windows.Forms.Application.OpenForms.OfType<T>().Single().Controls.Cast<System.Windows.Forms.Control>().SelectMany(c => c.Controls.Cast<System.Windows.Forms.Control>().Prepend(c))
                 .OfType<System.Windows.Forms.Button>().Single(b => b.Text == text).PerformClick();
