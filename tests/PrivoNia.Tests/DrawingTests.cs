@@ -131,6 +131,31 @@ namespace PrivoNia.Tests
             Assert.Equal("$8@200(2)", beam.LookupParameter("梁箍筋").AsString());
         }
 
+        // A one-span prestressed beam (branch number with P) has its bottom bars drawn and tagged in the centred layout
+        [Fact]
+        public void OneSpanPrestressedBeamTagsItsBottomBars()
+        {
+            var host = new AddinHost();
+            Draw(host, c => c.Text == "绘制板梁墙柱钢筋图" || c.Text.EndsWith("平法施工图"));
+            FamilyInstance beam = host.All<FamilyInstance>().First(f => f.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Beam);
+            ViewPlan view = host.All<ViewPlan>().First(v => v.Name == "2层梁钢筋图");
+            var gb = new TGBBeam { GBContBeam = new TGBContBeam() };
+            gb.GBContBeam.GBBeamHead.AddLast(gb);
+            gb.Cell[0] = new TBranchNum { number = "P1" };
+            gb.Cell[13] = new TSteel(3, 3, 20);
+            var wb = new TWBeam { GBBeam = gb, innerpoint1 = new TCoord[2] };
+            wb.innerpoint1[1].x = 6;
+            wb.LineHead.AddLast(new TBeamSeg());
+            var before = new HashSet<ElementId>(host.All<IndependentTag>().Select(g => g.Id));
+            using (var t = new Transaction(host.Doc, "span"))
+            {
+                t.Start();
+                wb.ShowSteel(null, new TBeam { m_ele = beam }, view);
+                t.Commit();
+            }
+            Assert.Contains(223, host.All<IndependentTag>().Where(g => !before.Contains(g.Id)).Select(g => TGsGlobal.States.GraphGroup.GetEleUseType(g)));
+        }
+
         // The wall drawings look up their 暗柱 tag families by the tag category their family files are under: each one is found and activated
         [Fact]
         public void ColumnTagTypesFindTheirFamilies()
