@@ -156,6 +156,20 @@ namespace PrivoNia.Tests
             Assert.Contains(223, host.All<IndependentTag>().Where(g => !before.Contains(g.Id)).Select(g => TGsGlobal.States.GraphGroup.GetEleUseType(g)));
         }
 
+        // A column in the ground system (chdir 1) turns by 90 degrees only while its bar labels are tested against another label
+        [Fact]
+        public void GroundColumnKeepsItsAngleWhenItsBarLabelIsHit()
+        {
+            new AddinHost();
+            var gb = new TGBColumn();
+            gb.Cell[9] = new TSteel(2, 3, 20);
+            var col = new TWColumn { number = 1, numshow = 1, chdir = 1, numcornerpoint = 4, GBColumn = gb, scaler = 1 };
+            col.steelpos[2].x = col.steelpos[2].y = 0;
+            col.steelpos[2].h = col.steelpos[2].l = 1;
+            Assert.True(col.OverLap(new TStrPos(), -2, 2, 4, 4, 1, 0));
+            Assert.Equal(0, col.angle);
+        }
+
         // The wall drawings look up their 暗柱 tag families by the tag category their family files are under: each one is found and activated
         [Fact]
         public void ColumnTagTypesFindTheirFamilies()
