@@ -1047,7 +1047,7 @@ namespace PrivoNia
 											p3 = ContBeamHead.First;
 											do
 											{
-												if (p3.Value.BeamHead != null)
+												if (p3.Value.BeamHead != null && p3.Value.BeamHead.First != null)
 												{
 													p = p3.Value.BeamHead.First;
 													do
@@ -1117,7 +1117,7 @@ namespace PrivoNia
 												p3 = ContBeamHead.First;
 												do
 												{
-													if (p3.Value.BeamHead != null)
+													if (p3.Value.BeamHead != null && p3.Value.BeamHead.First != null)
 													{
 														p = p3.Value.BeamHead.First;
 														do
