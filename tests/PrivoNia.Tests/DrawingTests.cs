@@ -47,8 +47,9 @@ namespace PrivoNia.Tests
 
         /// <summary>Behind the licence check, on a project that GS has drawn: one standard floor (.PFD) whose column 1 (KZ1 400x400,
         /// corner bars 4 of 25 in grade 3, hoops 10 in grade 1 @100/200) stands at the model's column at (0,0) (.F1, .PCT), with the
-        /// drawing settings that ship with the add-in in the Windows folder; the dialog's boxes are ticked as tick says.</summary>
-        static void Draw(AddinHost host, Func<CheckBox, bool> tick)
+        /// drawing settings that ship with the add-in in the Windows folder; the dialog's boxes are ticked as tick says; the column
+        /// carries GS's detail block, if one is given.</summary>
+        static void Draw(AddinHost host, Func<CheckBox, bool> tick, TWGraphGroup block = null)
         {
             string prj = ExchangeTests.Prj("model.prj");
             ExchangeTests.Model(host.Doc);
@@ -77,7 +78,7 @@ namespace PrivoNia.Tests
             table.GBColumnHead.AddLast(gb);
             ws.GraphGroup.ColumnTableHead.AddLast(table);
             ws.GraphGroup.ColWallHead.AddLast(new TWColumn { number = 1, layer = 1, numcornerpoint = 4, cornerpoint = new[] {
-                new TCoord { x = -0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = 0.2f }, new TCoord { x = -0.2f, y = 0.2f } } });
+                new TCoord { x = -0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = 0.2f }, new TCoord { x = -0.2f, y = 0.2f } }, m_pBlock = block });
             ws.GraphGroup.WriteWorkDraw(1);
             ws.GraphGroup.WriteColTable();
             host.Answer<FormMakeSGT>(f =>
@@ -99,6 +100,18 @@ namespace PrivoNia.Tests
             FamilyInstance col = host.All<FamilyInstance>().First(c => c.LookupParameter("柱编号")?.AsString() == "KZ1");
             Assert.Equal("4&25", col.LookupParameter("柱角筋").AsString());
             Assert.Equal("$10@100/200", col.LookupParameter("柱箍筋").AsString());
+        }
+
+        // A column whose detail block holds no graphs keeps it through the drawing's save: the storey's data reads back whole
+        [Fact]
+        public void FormWorkDrawSavesAColumnsEmptyBlock()
+        {
+            var host = new AddinHost();
+            Draw(host, c => c.Text != "绘制梁柱模板图", new TWGraphGroup());
+            var saved = new TWGraphGroup();
+            using (var f = File.OpenRead("model.F1"))
+                Assert.True(saved.LoadWorkDraw(f, new BinaryReader(f)));
+            Assert.NotNull(((TWColumn)saved.ColWallHead.Single()).m_pBlock);
         }
 
         // The box 绘制板梁墙柱钢筋图 is the one that has the slab, beam and column rebar views drawn
