@@ -275,8 +275,8 @@ namespace PrivoNia
                 }
             }
 
-            // The period items differ by library. The code below reads characters 2 and 3 of these
-            // labels as the period digits, so labels must keep the "0.xx秒" form.
+            // The period items differ by library. The code below reads characters 0, 2 and 3 of these
+            // labels as the period digits, so labels must keep the "x.xx秒" form.
             cmbEqWave.Items.Clear();
             if (m_sEqWaveDataNames[iCurEqWaveDataIndex] == "2010版")
             {
@@ -596,8 +596,8 @@ namespace PrivoNia
             else
             {
                 // Builds the period tag from the label's decimals. For example, "0.35秒" gives
-                // "035", and names containing "035" are listed. "1.10秒" gives "010".
-                string sRHNo = "0";
+                // "035", and names containing "035" are listed. "1.10秒" gives "110".
+                string sRHNo = sTemp.Substring(0, 1);
                 sRHNo += sTemp.Substring(2, 2);
 
                 // 人工波
