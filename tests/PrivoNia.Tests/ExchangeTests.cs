@@ -144,6 +144,9 @@ namespace PrivoNia.Tests
             var host = new AddinHost();
             string prj = Prj("model.prj");
             Model(host.Doc);
+            var t = new Transaction(host.Doc, "预制柱"); t.Start();   // a precast column, placed as the precast commands place it: its solids sit in its instance geometry
+            host.Doc.Create.NewFamilyInstance(AddinHost.Mm(3000, 2000), Symbol(host.Doc, @"装配/预制柱/GS-预制柱.rfa"), host.All<Level>().OrderBy(l => l.Elevation).First(), StructuralType.NonStructural);
+            t.Commit();
             Assert.Equal(Result.Succeeded, host.Run("TEleWebGLOut"));
             string html = Directory.GetFiles(Path.GetDirectoryName(prj), "*.html").Single();
             Assert.Contains("THREE.", File.ReadAllText(html));
