@@ -183,6 +183,34 @@ namespace PrivoNia.Tests
             Assert.Equal(0, col.angle);
         }
 
+        // Merging a floor's slabs gives one number only to slabs of the same size: two one-way slabs of the same width and
+        // bars, 3 m and 5 m deep, keep their own numbers
+        [Fact]
+        public void SlabsOfAnotherDepthKeepTheirOwnNumbers()
+        {
+            new AddinHost();
+            TWStates saved = TGsGlobal.WStates;
+            TGsGlobal.WStates = new TWStates();
+            try
+            {
+                TWGraphGroup g = TGsGlobal.WStates.GraphGroup;
+                foreach (float depth in new[] { 3f, 5f })
+                {
+                    var s = new TWSlab { type = 1, T = 0.12f };
+                    s.SetEdgeNum(4);
+                    s.cornerpoint = new[] { new TCoord { x = 0, y = 0 }, new TCoord { x = 3, y = 0 }, new TCoord { x = 3, y = depth }, new TCoord { x = 0, y = depth } };
+                    s.Breinforce[0] = new TBreinforce { x1 = 0, y1 = 1, x2 = 3, y2 = 1, type = 3, diameter = 8, interval = 200 };
+                    var cs = new TContSlab { number = (short)(g.ContSlabHead.Count + 1) };
+                    cs.SlabHead.AddLast(s);
+                    s.ContSlab = cs;
+                    g.ContSlabHead.AddLast(cs);
+                }
+                g.MergeTheLayerSlab(false);
+                Assert.Equal(new short[] { 1, 2 }, g.ContSlabHead.Select(c => c.number));
+            }
+            finally { TGsGlobal.WStates = saved; }
+        }
+
         // The wall drawings look up their 暗柱 tag families by the tag category their family files are under: each one is found and activated
         [Fact]
         public void ColumnTagTypesFindTheirFamilies()
