@@ -211,6 +211,33 @@ namespace PrivoNia.Tests
             finally { TGsGlobal.WStates = saved; }
         }
 
+        // With the column table split by standard floor (国标柱表底部同构造层), the tables run from the lowest floor up:
+        // columns starting on floors 5, 2 and 3 come out as 2, 3, 5
+        [Fact]
+        public void ColumnTablesSplitByFloorRunFromTheLowestFloorUp()
+        {
+            new AddinHost();
+            TWStates saved = TGsGlobal.WStates;
+            TWStates ws = TGsGlobal.WStates = new TWStates();
+            try
+            {
+                ws.GeneralInform.StdFloor.number = 5;
+                ws.GeneralInform.StdFloor.geostdfloor = new short[] { 1, 2, 3, 4, 5 };
+                ws.JJRelation = Enumerable.Range(2, 5).Select(j => new TJJRelation { jian = (short)j }).ToArray();
+                foreach (short floor in new short[] { 5, 2, 3 })
+                {
+                    var gb = new TGBColumn();
+                    gb.PointHead.AddLast(new TColPoint { fgeolayer = floor, tgeolayer = floor, number = 1 });
+                    var table = new TGBContColumn { number = new TColumnNum(1) };
+                    table.GBColumnHead.AddLast(gb);
+                    ws.GraphGroup.ColumnTableHead.AddLast(table);
+                }
+                ws.GraphGroup.DisGBContColumnForEveryLayer();
+                Assert.Equal(new short[] { 2, 3, 5 }, ws.GraphGroup.ColumnTableHead.Select(t => t.GetFirstGeoLayerNo()));
+            }
+            finally { TGsGlobal.WStates = saved; }
+        }
+
         // The wall drawings look up their 暗柱 tag families by the tag category their family files are under: each one is found and activated
         [Fact]
         public void ColumnTagTypesFindTheirFamilies()
