@@ -593,6 +593,7 @@ namespace PrivoNia
             // Number of table bands that fit in the frame height; integer truncation drops any
             // partial band, e.g. height 100 with cellHeight 30 gives 3.
             short chWidthMaxNum = (short)((m_fMaxsizeY - m_fMinsizeY) / cellHeight);
+            if (chWidthMaxNum < 1) chWidthMaxNum = 1;
             bool needgroup = false;
             // Too many bands for the frame: cap the band count and widen each band instead, e.g.
             // 25 entries capped at 3 bands gives ceil(25/3) = 9 per band.
