@@ -47,8 +47,9 @@ namespace PrivoNia.Tests
 
         /// <summary>Behind the licence check, on a project that GS has drawn: one standard floor (.PFD) whose column 1 (KZ1 400x400,
         /// corner bars 4 of 25 in grade 3, hoops 10 in grade 1 @100/200) stands at the model's column at (0,0) (.F1, .PCT), with the
-        /// drawing settings that ship with the add-in in the Windows folder; the dialog's boxes are ticked as tick says.</summary>
-        static void Draw(AddinHost host, Func<CheckBox, bool> tick)
+        /// drawing settings that ship with the add-in in the Windows folder; the dialog's boxes are ticked as tick says; the column
+        /// carries GS's detail block, if one is given.</summary>
+        static void Draw(AddinHost host, Func<CheckBox, bool> tick, TWGraphGroup block = null)
         {
             string prj = ExchangeTests.Prj("model.prj");
             ExchangeTests.Model(host.Doc);
@@ -77,7 +78,7 @@ namespace PrivoNia.Tests
             table.GBColumnHead.AddLast(gb);
             ws.GraphGroup.ColumnTableHead.AddLast(table);
             ws.GraphGroup.ColWallHead.AddLast(new TWColumn { number = 1, layer = 1, numcornerpoint = 4, cornerpoint = new[] {
-                new TCoord { x = -0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = 0.2f }, new TCoord { x = -0.2f, y = 0.2f } } });
+                new TCoord { x = -0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = -0.2f }, new TCoord { x = 0.2f, y = 0.2f }, new TCoord { x = -0.2f, y = 0.2f } }, m_pBlock = block });
             ws.GraphGroup.WriteWorkDraw(1);
             ws.GraphGroup.WriteColTable();
             host.Answer<FormMakeSGT>(f =>
@@ -99,6 +100,18 @@ namespace PrivoNia.Tests
             FamilyInstance col = host.All<FamilyInstance>().First(c => c.LookupParameter("柱编号")?.AsString() == "KZ1");
             Assert.Equal("4&25", col.LookupParameter("柱角筋").AsString());
             Assert.Equal("$10@100/200", col.LookupParameter("柱箍筋").AsString());
+        }
+
+        // A column whose detail block holds no graphs keeps it through the drawing's save: the storey's data reads back whole
+        [Fact]
+        public void FormWorkDrawSavesAColumnsEmptyBlock()
+        {
+            var host = new AddinHost();
+            Draw(host, c => c.Text != "绘制梁柱模板图", new TWGraphGroup());
+            var saved = new TWGraphGroup();
+            using (var f = File.OpenRead("model.F1"))
+                Assert.True(saved.LoadWorkDraw(f, new BinaryReader(f)));
+            Assert.NotNull(((TWColumn)saved.ColWallHead.Single()).m_pBlock);
         }
 
         // The box 绘制板梁墙柱钢筋图 is the one that has the slab, beam and column rebar views drawn
@@ -129,6 +142,100 @@ namespace PrivoNia.Tests
             }
             Assert.Equal("$10@100(2)", beam.LookupParameter("梁左箍筋").AsString());
             Assert.Equal("$8@200(2)", beam.LookupParameter("梁箍筋").AsString());
+        }
+
+        // A one-span prestressed beam (branch number with P) has its bottom bars drawn and tagged in the centred layout
+        [Fact]
+        public void OneSpanPrestressedBeamTagsItsBottomBars()
+        {
+            var host = new AddinHost();
+            Draw(host, c => c.Text == "绘制板梁墙柱钢筋图" || c.Text.EndsWith("平法施工图"));
+            FamilyInstance beam = host.All<FamilyInstance>().First(f => f.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Beam);
+            ViewPlan view = host.All<ViewPlan>().First(v => v.Name == "2层梁钢筋图");
+            var gb = new TGBBeam { GBContBeam = new TGBContBeam() };
+            gb.GBContBeam.GBBeamHead.AddLast(gb);
+            gb.Cell[0] = new TBranchNum { number = "P1" };
+            gb.Cell[13] = new TSteel(3, 3, 20);
+            var wb = new TWBeam { GBBeam = gb, innerpoint1 = new TCoord[2] };
+            wb.innerpoint1[1].x = 6;
+            wb.LineHead.AddLast(new TBeamSeg());
+            var before = new HashSet<ElementId>(host.All<IndependentTag>().Select(g => g.Id));
+            using (var t = new Transaction(host.Doc, "span"))
+            {
+                t.Start();
+                wb.ShowSteel(null, new TBeam { m_ele = beam }, view);
+                t.Commit();
+            }
+            Assert.Contains(223, host.All<IndependentTag>().Where(g => !before.Contains(g.Id)).Select(g => TGsGlobal.States.GraphGroup.GetEleUseType(g)));
+        }
+
+        // A column in the ground system (chdir 1) turns by 90 degrees only while its bar labels are tested against another label
+        [Fact]
+        public void GroundColumnKeepsItsAngleWhenItsBarLabelIsHit()
+        {
+            new AddinHost();
+            var gb = new TGBColumn();
+            gb.Cell[9] = new TSteel(2, 3, 20);
+            var col = new TWColumn { number = 1, numshow = 1, chdir = 1, numcornerpoint = 4, GBColumn = gb, scaler = 1 };
+            col.steelpos[2].x = col.steelpos[2].y = 0;
+            col.steelpos[2].h = col.steelpos[2].l = 1;
+            Assert.True(col.OverLap(new TStrPos(), -2, 2, 4, 4, 1, 0));
+            Assert.Equal(0, col.angle);
+        }
+
+        // Merging a floor's slabs gives one number only to slabs of the same size: two one-way slabs of the same width and
+        // bars, 3 m and 5 m deep, keep their own numbers
+        [Fact]
+        public void SlabsOfAnotherDepthKeepTheirOwnNumbers()
+        {
+            new AddinHost();
+            TWStates saved = TGsGlobal.WStates;
+            TGsGlobal.WStates = new TWStates();
+            try
+            {
+                TWGraphGroup g = TGsGlobal.WStates.GraphGroup;
+                foreach (float depth in new[] { 3f, 5f })
+                {
+                    var s = new TWSlab { type = 1, T = 0.12f };
+                    s.SetEdgeNum(4);
+                    s.cornerpoint = new[] { new TCoord { x = 0, y = 0 }, new TCoord { x = 3, y = 0 }, new TCoord { x = 3, y = depth }, new TCoord { x = 0, y = depth } };
+                    s.Breinforce[0] = new TBreinforce { x1 = 0, y1 = 1, x2 = 3, y2 = 1, type = 3, diameter = 8, interval = 200 };
+                    var cs = new TContSlab { number = (short)(g.ContSlabHead.Count + 1) };
+                    cs.SlabHead.AddLast(s);
+                    s.ContSlab = cs;
+                    g.ContSlabHead.AddLast(cs);
+                }
+                g.MergeTheLayerSlab(false);
+                Assert.Equal(new short[] { 1, 2 }, g.ContSlabHead.Select(c => c.number));
+            }
+            finally { TGsGlobal.WStates = saved; }
+        }
+
+        // With the column table split by standard floor (国标柱表底部同构造层), the tables run from the lowest floor up:
+        // columns starting on floors 5, 2 and 3 come out as 2, 3, 5
+        [Fact]
+        public void ColumnTablesSplitByFloorRunFromTheLowestFloorUp()
+        {
+            new AddinHost();
+            TWStates saved = TGsGlobal.WStates;
+            TWStates ws = TGsGlobal.WStates = new TWStates();
+            try
+            {
+                ws.GeneralInform.StdFloor.number = 5;
+                ws.GeneralInform.StdFloor.geostdfloor = new short[] { 1, 2, 3, 4, 5 };
+                ws.JJRelation = Enumerable.Range(2, 5).Select(j => new TJJRelation { jian = (short)j }).ToArray();
+                foreach (short floor in new short[] { 5, 2, 3 })
+                {
+                    var gb = new TGBColumn();
+                    gb.PointHead.AddLast(new TColPoint { fgeolayer = floor, tgeolayer = floor, number = 1 });
+                    var table = new TGBContColumn { number = new TColumnNum(1) };
+                    table.GBColumnHead.AddLast(gb);
+                    ws.GraphGroup.ColumnTableHead.AddLast(table);
+                }
+                ws.GraphGroup.DisGBContColumnForEveryLayer();
+                Assert.Equal(new short[] { 2, 3, 5 }, ws.GraphGroup.ColumnTableHead.Select(t => t.GetFirstGeoLayerNo()));
+            }
+            finally { TGsGlobal.WStates = saved; }
         }
 
         // The wall drawings look up their 暗柱 tag families by the tag category their family files are under: each one is found and activated
