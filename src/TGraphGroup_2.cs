@@ -141,9 +141,8 @@ namespace PrivoNia
             sectionTranfrom.BasisZ = new XYZ(-trans.BasisZ.X, -trans.BasisZ.Y, -trans.BasisZ.Z);   
             sectionTranfrom.BasisY = new XYZ(-trans.BasisY.X, -trans.BasisY.Y, -trans.BasisY.Z);    
             double ex = 0, ey = 0, ez = 0;
-            float xx, yy, zz;
+            float xx, zz;
             xx = 0;
-            yy = 0;
             zz = height - 0.05F;
             UserToDevice(zz, ref ex);
             XYZ pt = new XYZ(ey, ez, ex);

@@ -406,7 +406,6 @@ namespace PrivoNia
             viewBasisTransform.BasisY = new XYZ(-visibleBasisTransform.BasisY.X, -visibleBasisTransform.BasisY.Y,
                 -visibleBasisTransform.BasisY.Z);
 
-            var x = 0f;
             // The 1-1 section is a horizontal cut 50 mm below the top, looking down along minus
             // family Z.
             var y = wallHeight - 0.05f;
