@@ -9,8 +9,6 @@ namespace PrivoNia
 
         One = Single,
 
-        toSelectOneObject = Single,
-
         Rectangle,
 
         Cross
