@@ -459,9 +459,6 @@ namespace PrivoNia
                     w = w0;
                     h = h0;
                     if (fLimitHeight < h * fProportion - 0.01) return false;
-                    // The column count was already clamped to at least 1 before the division
-                    // above.
-                    if (iColuNum < 1) iColuNum = 1;
                 
                     fFrameWidth = w*fProportion;
                     fFrameHeight = h*fProportion;
