@@ -1,5 +1,3 @@
-using RalvoRo = PrivoNia.GsProgressBar;
-using PelraLor = PrivoNia.TGsGlobal;
 namespace PrivoNia
 {
     /// <summary>
@@ -11,7 +9,7 @@ namespace PrivoNia
     [Autodesk.Revit.Attributes.Journaling(Autodesk.Revit.Attributes.JournalingMode.NoCommandData)]
     public class TEleLayerCopy : TElement
     {//层间拷贝命令
-        protected RalvoRo m_progressBar;      //进度对话框
+        protected GsProgressBar m_progressBar;      //进度对话框
 
         public TEleLayerCopy()
         {//标注名称
@@ -38,7 +36,7 @@ namespace PrivoNia
         {
             // With no open transaction there is nothing to write into, so the command quietly does
             // nothing.
-            if (null == PelraLor.States.m_ptransAction)
+            if (null == TGsGlobal.States.m_ptransAction)
                 return Autodesk.Revit.UI.Result.Succeeded;    //没有事务对象
 
             Autodesk.Revit.DB.Level level = null;           //当前视图的标高
@@ -55,13 +53,13 @@ namespace PrivoNia
                 return Autodesk.Revit.UI.Result.Succeeded;
             }
 
-            layer = PelraLor.States.GetLayerInformForLevel(level);
+            layer = TGsGlobal.States.GetLayerInformForLevel(level);
             if (layer == null)
             {
                 System.Windows.Forms.MessageBox.Show("当前没有楼层可操作!");
                 return Autodesk.Revit.UI.Result.Succeeded;
             }
-            downlayer = PelraLor.States.GetDownLayerInform(layer);
+            downlayer = TGsGlobal.States.GetDownLayerInform(layer);
             if (downlayer == null)
             {
                 System.Windows.Forms.MessageBox.Show("当前楼层没有找到下层楼层!");
@@ -89,7 +87,7 @@ namespace PrivoNia
 
             //进度条
             System.IntPtr hParent = RenveVelApplication.GetRevitMainHandle();
-            m_progressBar = new RalvoRo(hParent, "开始层间复制...", false);
+            m_progressBar = new GsProgressBar(hParent, "开始层间复制...", false);
             m_progressBar.Start();
 
             int step = 0;
@@ -116,11 +114,11 @@ namespace PrivoNia
                 FormGraphListNode(commandData, null);
                 foreach (string sname in names)
                 {
-                    TLayerInform toLayer = PelraLor.States.GetLayerInformForJianName(sname);
+                    TLayerInform toLayer = TGsGlobal.States.GetLayerInformForJianName(sname);
                     // GetLayerInformForJianName or GetDownLayerInform may return null for a target
                     // floor. Reading .m_ele then throws, and the catch below turns that into
                     // Failed.
-                    TLayerInform toDownLayer = PelraLor.States.GetDownLayerInform(toLayer);
+                    TLayerInform toDownLayer = TGsGlobal.States.GetDownLayerInform(toLayer);
                     Autodesk.Revit.DB.Level tolevel = (Autodesk.Revit.DB.Level)toLayer.m_ele;        //要复制到的标高
                     Autodesk.Revit.DB.Level todownlevel = (Autodesk.Revit.DB.Level)toDownLayer.m_ele;    //要复制到的下一层标高
                     // Skip the source floor itself, so it is never cleared and then copied onto
@@ -132,16 +130,16 @@ namespace PrivoNia
                     m_progressBar.SetProgress(s, persent);
                     // The target floor is cleared before copying, so the copied elements replace,
                     // not join, what was there.
-                    PelraLor.States.GraphGroup.DelBeam(tolevel);
-                    PelraLor.States.GraphGroup.DelWall(tolevel);
-                    PelraLor.States.GraphGroup.DelCol(tolevel);
-                    PelraLor.States.GraphGroup.DelSlab(tolevel);
+                    TGsGlobal.States.GraphGroup.DelBeam(tolevel);
+                    TGsGlobal.States.GraphGroup.DelWall(tolevel);
+                    TGsGlobal.States.GraphGroup.DelCol(tolevel);
+                    TGsGlobal.States.GraphGroup.DelSlab(tolevel);
 
                     //复制梁
                     if ((persent += step) > 100) persent = 100;
                     s = string.Format("拷贝---梁---到{0}...", toLayer.m_sJianName);
                     m_progressBar.SetProgress(s, persent);
-                    PelraLor.States.GraphGroup.LayerCopyBeam(level, tolevel);
+                    TGsGlobal.States.GraphGroup.LayerCopyBeam(level, tolevel);
 
                     //复制墙
                     if ((persent += step) > 100) persent = 100;
@@ -149,19 +147,19 @@ namespace PrivoNia
                     m_progressBar.SetProgress(s, persent);
                     // Walls and columns span two levels, so the source and target lower levels are
                     // passed as well.
-                    PelraLor.States.GraphGroup.LayerCopyWall(downlevel, level, todownlevel, tolevel);
+                    TGsGlobal.States.GraphGroup.LayerCopyWall(downlevel, level, todownlevel, tolevel);
 
                     //复制柱
                     if ((persent += step) > 100) persent = 100;
                     s = string.Format("拷贝---柱---到{0}...", toLayer.m_sJianName);
                     m_progressBar.SetProgress(s, persent);
-                    PelraLor.States.GraphGroup.LayerCopyCol(downlevel, level, todownlevel, tolevel);
+                    TGsGlobal.States.GraphGroup.LayerCopyCol(downlevel, level, todownlevel, tolevel);
 
                     //复制板
                     if ((persent += step) > 100) persent = 100;
                     s = string.Format("拷贝---板---到{0}...", toLayer.m_sJianName);
                     m_progressBar.SetProgress(s, persent);
-                    PelraLor.States.GraphGroup.LayerCopySlab(level, tolevel);
+                    TGsGlobal.States.GraphGroup.LayerCopySlab(level, tolevel);
                 }
                 // If an exception is thrown, this node-list cleanup and the progress bar finish
                 // below are both skipped.

@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 namespace PrivoNia
 {
     /// <summary>
@@ -56,11 +55,11 @@ namespace PrivoNia
             {//截面尺寸表修改体单实例模式
                 // Path of the rectangular concrete frame family that backs the section table. Its
                 // folder is passed as the table directory.
-                string sFile = PelraLor.Application.FamilyLibDir + "\\框架\\混凝土\\GS-矩形框架-混凝土.rfa";
+                string sFile = TGsGlobal.Application.FamilyLibDir + "\\框架\\混凝土\\GS-矩形框架-混凝土.rfa";
                 string sDir = System.IO.Path.GetDirectoryName(sFile);
                 m_formParamTable = new FormParamTable(EParameterTableType.Beam,
                      "梁截面尺寸表", sFile, sDir, null);
-                m_formParamTable.Show(PelraLor.Application.MdiClientWindowHandle);
+                m_formParamTable.Show(TGsGlobal.Application.MdiClientWindowHandle);
             }
             if (!m_formParamTable.Visible)
                 m_formParamTable.Visible = true;
@@ -69,10 +68,10 @@ namespace PrivoNia
             {//参数修改体单实例模式
 
                 m_formParam = new FormParamModify(m_formParamTable, FormParamModify.TParamModifyType.eBeam);
-                m_formParam.Show(PelraLor.Application.MdiClientWindowHandle);
+                m_formParam.Show(TGsGlobal.Application.MdiClientWindowHandle);
             }
             if (!m_formParam.Visible) m_formParam.Visible = true;
-            CyriLin.WinAPI.SetFocus(PelraLor.Application.MdiClientWindowHandle.Handle);
+            CyriLin.WinAPI.SetFocus(TGsGlobal.Application.MdiClientWindowHandle.Handle);
 
             return Autodesk.Revit.UI.Result.Succeeded;
         }
@@ -92,7 +91,7 @@ namespace PrivoNia
                 m_formParam = null;
             }
             // Framing tags with code 43 are deleted when the command ends.
-            PelraLor.States.GraphGroup.DeleteTag(
+            TGsGlobal.States.GraphGroup.DeleteTag(
                             Autodesk.Revit.DB.BuiltInCategory.OST_StructuralFramingTags,
                             43
                          );
@@ -124,7 +123,7 @@ namespace PrivoNia
             if (!m_familySymbol.IsActive)
                 m_familySymbol.Activate();
 
-            TLinkedListNode<TGraph> graph = PelraLor.States.GraphGroup.OnBeam(x, y, uplevel, null);
+            TLinkedListNode<TGraph> graph = TGsGlobal.States.GraphGroup.OnBeam(x, y, uplevel, null);
             if (graph != null)
             {
                 // A direct cast throws on a non-FamilyInstance and never yields null, so the null
@@ -161,7 +160,7 @@ namespace PrivoNia
             if (!m_familySymbol.IsActive)
                 m_familySymbol.Activate();
 
-            PelraLor.States.GraphGroup.RectModBeam(x1, y1, x2, y2, bRectCross, uplevel, m_familySymbol);
+            TGsGlobal.States.GraphGroup.RectModBeam(x1, y1, x2, y2, bRectCross, uplevel, m_familySymbol);
             return result;
         }
 
@@ -188,7 +187,7 @@ namespace PrivoNia
             if (!m_familySymbol.IsActive)
                 m_familySymbol.Activate();
 
-            PelraLor.States.GraphGroup.ModBeamForElement(eList, m_familySymbol);
+            TGsGlobal.States.GraphGroup.ModBeamForElement(eList, m_familySymbol);
 
             return Autodesk.Revit.UI.Result.Succeeded;
         }

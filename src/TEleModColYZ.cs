@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 namespace PrivoNia
 {
     /// <summary>
@@ -55,20 +54,20 @@ namespace PrivoNia
             if (m_formParam == null)
             {
                 m_formParam = new FormParamColYZ(null);
-                m_formParam.Show(PelraLor.Application.MdiClientWindowHandle);
+                m_formParam.Show(TGsGlobal.Application.MdiClientWindowHandle);
             }
             if (!m_formParam.Visible)
                 m_formParam.Visible = true;
             // Give focus back to the main window so the next pick goes to the model view, not the
             // form.
-            CyriLin.WinAPI.SetFocus(PelraLor.Application.MdiClientWindowHandle.Handle);
+            CyriLin.WinAPI.SetFocus(TGsGlobal.Application.MdiClientWindowHandle.Handle);
 
             try
             {
                 // The shared number parameters must exist before any tag can show or store a
                 // number, so they are added first.
-                PelraLor.States.GraphGroup.AddNumberShareParams();
-                PelraLor.States.GraphGroup.ShowTag(
+                TGsGlobal.States.GraphGroup.AddNumberShareParams();
+                TGsGlobal.States.GraphGroup.ShowTag(
                     Autodesk.Revit.DB.BuiltInCategory.OST_StructuralColumnTags,
                     31);
             }
@@ -79,11 +78,11 @@ namespace PrivoNia
             }
             // Commit the parameter setup under its own name, then start a new transaction for the
             // picks, so a later failure does not undo the setup.
-            if (null != PelraLor.States.m_ptransAction)
+            if (null != TGsGlobal.States.m_ptransAction)
             {
-                PelraLor.States.m_ptransAction.SetName("墙柱梁板加编号共享参数");
-                PelraLor.States.m_ptransAction.Commit();
-                PelraLor.States.Start(m_sCommandName, false);
+                TGsGlobal.States.m_ptransAction.SetName("墙柱梁板加编号共享参数");
+                TGsGlobal.States.m_ptransAction.Commit();
+                TGsGlobal.States.Start(m_sCommandName, false);
             }
 
             return Autodesk.Revit.UI.Result.Succeeded;
@@ -98,19 +97,19 @@ namespace PrivoNia
             Autodesk.Revit.DB.Level uplevel)
         {//第一次要增加标记，有可能上次未加上
          //文档中增加记录标记族
-            if (PelraLor.States.GraphGroup.AddAllColNumTag(uplevel))
+            if (TGsGlobal.States.GraphGroup.AddAllColNumTag(uplevel))
             {
                 // Only when tags were added is the tag type reset and the transaction split, so a
                 // level that already has tags costs no extra undo step.
-                PelraLor.States.GraphGroup.ChangeNumTagType(false, false, false, true, null);
-                PelraLor.States.GraphGroup.ShowTag(
+                TGsGlobal.States.GraphGroup.ChangeNumTagType(false, false, false, true, null);
+                TGsGlobal.States.GraphGroup.ShowTag(
                     Autodesk.Revit.DB.BuiltInCategory.OST_StructuralColumnTags,
                     31);
-                if (null != PelraLor.States.m_ptransAction)
+                if (null != TGsGlobal.States.m_ptransAction)
                 {//在选择之前加入标记
-                    PelraLor.States.m_ptransAction.SetName("增加柱预制编号标记");
-                    PelraLor.States.m_ptransAction.Commit();
-                    PelraLor.States.Start(m_sCommandName, false);
+                    TGsGlobal.States.m_ptransAction.SetName("增加柱预制编号标记");
+                    TGsGlobal.States.m_ptransAction.Commit();
+                    TGsGlobal.States.Start(m_sCommandName, false);
                 }
             }
             return Autodesk.Revit.UI.Result.Succeeded;
@@ -123,7 +122,7 @@ namespace PrivoNia
             if (m_formParam.Visible) m_formParam.Visible = false;
             m_formParam.Dispose();
             m_formParam = null;
-            PelraLor.States.GraphGroup.HideTag(
+            TGsGlobal.States.GraphGroup.HideTag(
                 Autodesk.Revit.DB.BuiltInCategory.OST_StructuralColumnTags,
                 31, null);
 
@@ -133,7 +132,7 @@ namespace PrivoNia
         protected override Autodesk.Revit.UI.Result AfterSelect()
         {
             // Per-pick cleanup: the column tag type is set again after each selection.
-            PelraLor.States.GraphGroup.ChangeNumTagType(false, false, false, true, null);
+            TGsGlobal.States.GraphGroup.ChangeNumTagType(false, false, false, true, null);
             return Autodesk.Revit.UI.Result.Succeeded;
         }
 
@@ -147,16 +146,16 @@ namespace PrivoNia
             Autodesk.Revit.DB.Level uplevel)
         {
             Autodesk.Revit.UI.Result result = Autodesk.Revit.UI.Result.Succeeded;
-            TLinkedListNode<TGraph> graph = PelraLor.States.GraphGroup.OnColumn(x, y, uplevel);
+            TLinkedListNode<TGraph> graph = TGsGlobal.States.GraphGroup.OnColumn(x, y, uplevel);
             if (null != graph)
             {//判断图元是否为空
                 ((TO)graph.Value).ModColYZ(m_sPrecastColNo);
                 TLinkedList<Autodesk.Revit.DB.IndependentTag> tags =
-                    PelraLor.States.GraphGroup.GetAllTag(
+                    TGsGlobal.States.GraphGroup.GetAllTag(
                         Autodesk.Revit.DB.BuiltInCategory.OST_StructuralColumnTags,
                         31);
                 Autodesk.Revit.DB.IndependentTag tag =
-                    PelraLor.States.GraphGroup.GetTagForGraph(
+                    TGsGlobal.States.GraphGroup.GetTagForGraph(
                         tags,
                         graph.Value.m_ele, null
                     );
@@ -175,7 +174,7 @@ namespace PrivoNia
                 {//找到编号标记
                     if (!((TO)graph.Value).IsYZ())
                     {//如果不是预制构件则删除预制标记
-                        PelraLor.States.GraphGroup.m_activeUIDocument.Document.Delete(tag.Id);
+                        TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Delete(tag.Id);
                         tags.Remove(tag);
                     }
                 }
@@ -196,7 +195,7 @@ namespace PrivoNia
         {
             Autodesk.Revit.UI.Result result = Autodesk.Revit.UI.Result.Succeeded;
             //非跨窗
-            PelraLor.States.GraphGroup.RectModColYZ(x1, y1, x2, y2, bRectCross, uplevel, m_sPrecastColNo);
+            TGsGlobal.States.GraphGroup.RectModColYZ(x1, y1, x2, y2, bRectCross, uplevel, m_sPrecastColNo);
             return result;
         }
 
@@ -206,7 +205,7 @@ namespace PrivoNia
         }
         protected override Autodesk.Revit.UI.Result ProcessFor3D(System.Collections.Generic.IList<Autodesk.Revit.DB.Element> eList)
         {
-            PelraLor.States.GraphGroup.ModColYZForElement(eList, m_sPrecastColNo);
+            TGsGlobal.States.GraphGroup.ModColYZForElement(eList, m_sPrecastColNo);
             return Autodesk.Revit.UI.Result.Succeeded;
         }
     }

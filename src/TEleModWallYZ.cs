@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 namespace PrivoNia
 {
     /// <summary>
@@ -45,21 +44,21 @@ namespace PrivoNia
             if (m_formParam == null)
             {
                 m_formParam = new FormParamWallYZ(null);
-                m_formParam.Show(PelraLor.Application.MdiClientWindowHandle);
+                m_formParam.Show(TGsGlobal.Application.MdiClientWindowHandle);
             }
             if (!m_formParam.Visible)
                 m_formParam.Visible = true;
-            CyriLin.WinAPI.SetFocus(PelraLor.Application.MdiClientWindowHandle.Handle);
+            CyriLin.WinAPI.SetFocus(TGsGlobal.Application.MdiClientWindowHandle.Handle);
 
             try
             { //增加参数
                 // fSymbol is not used after this. The call stays inside the try, so if it throws,
                 // the command ends Failed before parameters are added.
                 Autodesk.Revit.DB.FamilySymbol fSymbol =
-                    PelraLor.States.GraphGroup.GetNumFamilySymbol(
+                    TGsGlobal.States.GraphGroup.GetNumFamilySymbol(
                         Autodesk.Revit.DB.BuiltInCategory.OST_WallTags);
-                PelraLor.States.GraphGroup.AddNumberShareParams();
-                PelraLor.States.GraphGroup.ShowTag(
+                TGsGlobal.States.GraphGroup.AddNumberShareParams();
+                TGsGlobal.States.GraphGroup.ShowTag(
                     Autodesk.Revit.DB.BuiltInCategory.OST_WallTags,
                     32
                 );
@@ -71,11 +70,11 @@ namespace PrivoNia
             }
             // The setup is committed as its own undo step before picking starts in a new
             // transaction.
-            if (null != PelraLor.States.m_ptransAction)
+            if (null != TGsGlobal.States.m_ptransAction)
             {
-                PelraLor.States.m_ptransAction.SetName("墙柱梁板加编号共享参数");
-                PelraLor.States.m_ptransAction.Commit();
-                PelraLor.States.Start(m_sCommandName, false);
+                TGsGlobal.States.m_ptransAction.SetName("墙柱梁板加编号共享参数");
+                TGsGlobal.States.m_ptransAction.Commit();
+                TGsGlobal.States.Start(m_sCommandName, false);
             }
 
             return Autodesk.Revit.UI.Result.Succeeded;
@@ -86,20 +85,20 @@ namespace PrivoNia
             Autodesk.Revit.DB.Level uplevel)
         {
             //文档中增加记录标记族
-            if (PelraLor.States.GraphGroup.AddAllWallNumTag(uplevel))
+            if (TGsGlobal.States.GraphGroup.AddAllWallNumTag(uplevel))
             {
                 // The tag type flags differ from the column command: the second flag is set here,
                 // the fourth there.
-                PelraLor.States.GraphGroup.ChangeNumTagType(false, true, false, false, null);
-                PelraLor.States.GraphGroup.ShowTag(
+                TGsGlobal.States.GraphGroup.ChangeNumTagType(false, true, false, false, null);
+                TGsGlobal.States.GraphGroup.ShowTag(
                     Autodesk.Revit.DB.BuiltInCategory.OST_WallTags,
                     32
                 );
-                if (null != PelraLor.States.m_ptransAction)
+                if (null != TGsGlobal.States.m_ptransAction)
                 {//在选择之前加入标记
-                    PelraLor.States.m_ptransAction.SetName("增加墙预制编号标记");
-                    PelraLor.States.m_ptransAction.Commit();
-                    PelraLor.States.Start(m_sCommandName, false);
+                    TGsGlobal.States.m_ptransAction.SetName("增加墙预制编号标记");
+                    TGsGlobal.States.m_ptransAction.Commit();
+                    TGsGlobal.States.Start(m_sCommandName, false);
                 }
             }
             return Autodesk.Revit.UI.Result.Succeeded;
@@ -110,7 +109,7 @@ namespace PrivoNia
             if (m_formParam.Visible) m_formParam.Visible = false;
             m_formParam.Dispose();
             m_formParam = null;
-            PelraLor.States.GraphGroup.HideTag(
+            TGsGlobal.States.GraphGroup.HideTag(
                 Autodesk.Revit.DB.BuiltInCategory.OST_WallTags,
                 32, null
             );
@@ -120,7 +119,7 @@ namespace PrivoNia
 
         protected override Autodesk.Revit.UI.Result AfterSelect()
         {
-            PelraLor.States.GraphGroup.ChangeNumTagType(false, true, false, false, null);
+            TGsGlobal.States.GraphGroup.ChangeNumTagType(false, true, false, false, null);
             return Autodesk.Revit.UI.Result.Succeeded;
         }
 
@@ -130,7 +129,7 @@ namespace PrivoNia
         {
             Autodesk.Revit.UI.Result result = Autodesk.Revit.UI.Result.Succeeded;
 
-            TLinkedListNode<TGraph> graph = PelraLor.States.GraphGroup.OnWall(
+            TLinkedListNode<TGraph> graph = TGsGlobal.States.GraphGroup.OnWall(
                     x, y, uplevel, null);
             // The wall is cast before the name test, so the node's element must be a Wall, or this
             // throws.
@@ -138,12 +137,12 @@ namespace PrivoNia
             {//判断是图元为空
                 ((TWall)graph.Value).ModWallYZ(m_sPrecastWallNo);
                 TLinkedList<Autodesk.Revit.DB.IndependentTag> tags =
-                    PelraLor.States.GraphGroup.GetAllTag(
+                    TGsGlobal.States.GraphGroup.GetAllTag(
                         Autodesk.Revit.DB.BuiltInCategory.OST_WallTags,
                         32
                     );
                 Autodesk.Revit.DB.IndependentTag tag =
-                    PelraLor.States.GraphGroup.GetTagForGraph(
+                    TGsGlobal.States.GraphGroup.GetTagForGraph(
                         tags,
                         graph.Value.m_ele, null
                     );
@@ -164,7 +163,7 @@ namespace PrivoNia
                     // in line with the document.
                     if (!((TWall)graph.Value).IsYZ())
                     {//如果不是预制构件则删除预制标记
-                        PelraLor.States.GraphGroup.m_activeUIDocument.Document.Delete(tag.Id);
+                        TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.Delete(tag.Id);
                         tags.Remove(tag);
                     }
                 }
@@ -187,7 +186,7 @@ namespace PrivoNia
         {
             Autodesk.Revit.UI.Result result = Autodesk.Revit.UI.Result.Succeeded;
             //非跨窗
-            PelraLor.States.GraphGroup.RectModWallYZ(x1, y1, x2, y2, bRectCross, uplevel, m_sPrecastWallNo);
+            TGsGlobal.States.GraphGroup.RectModWallYZ(x1, y1, x2, y2, bRectCross, uplevel, m_sPrecastWallNo);
             return result;
         }
 
@@ -197,7 +196,7 @@ namespace PrivoNia
         }
         protected override Autodesk.Revit.UI.Result ProcessFor3D(System.Collections.Generic.IList<Autodesk.Revit.DB.Element> eList)
         {
-            PelraLor.States.GraphGroup.ModWallYZForElement(eList, m_sPrecastWallNo);
+            TGsGlobal.States.GraphGroup.ModWallYZForElement(eList, m_sPrecastWallNo);
             return Autodesk.Revit.UI.Result.Succeeded;
         }
     }

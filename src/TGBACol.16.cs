@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 using System;
 using PrivoNiaTools;
 
@@ -19,12 +18,12 @@ namespace PrivoNia
 				return;
 			}
 			//色块大样图
-			if ((PelraLor.WStates.DrawWindow.CanvasWin).m_chQuantWin == 1)
+			if ((TGsGlobal.WStates.DrawWindow.CanvasWin).m_chQuantWin == 1)
 			{
-				PelraLor.WStates.DrawWindow.CanvasWin.DrawADensity(pos, numpos);
+				TGsGlobal.WStates.DrawWindow.CanvasWin.DrawADensity(pos, numpos);
 				return;
 			}
-			if ((PelraLor.WStates.DrawWindow.CanvasWin).m_pView==null)
+			if ((TGsGlobal.WStates.DrawWindow.CanvasWin).m_pView==null)
 			{
 				return;
 			}
@@ -32,7 +31,7 @@ namespace PrivoNia
 			// When chSPullSteel is 1, a two-point tie is switched to the -2 branch (hooked pull
 			// bar drawn as lines and arcs). Otherwise a -2 input is switched back to the 2 branch.
 			// A pair therefore always takes the branch that matches the setting.
-			if (PelraLor.WStates.ShowParameter.chSPullSteel == 1)
+			if (TGsGlobal.WStates.ShowParameter.chSPullSteel == 1)
 			{
 				if (numpos == 2)
 				{
@@ -54,10 +53,10 @@ namespace PrivoNia
 			// Half of the summed steel and density line widths, scaled by the canvas proportion
 			// and fScale, is the offset of the drawn tie from the given points. The 1e-5 factor
 			// matches the 0.001 * 0.01 used for the hook lengths below.
-			Single fWTick = (PelraLor.WStates.ShowParameter.chAColSteelWide + PelraLor.WStates.ShowParameter.chAColDensityWide) *0.5f*1e-5f 
-				* PelraLor.WStates.DrawWindow.CanvasWin.proportion * fScale;
+			Single fWTick = (TGsGlobal.WStates.ShowParameter.chAColSteelWide + TGsGlobal.WStates.ShowParameter.chAColDensityWide) *0.5f*1e-5f 
+				* TGsGlobal.WStates.DrawWindow.CanvasWin.proportion * fScale;
 			
-			temp = PelraLor.GetAngle(pos[0].x, pos[0].y, pos[1].x, pos[1].y);
+			temp = TGsGlobal.GetAngle(pos[0].x, pos[0].y, pos[1].x, pos[1].y);
 			if (numpos == 2)
 			{
 				Single dwx1, dwy1;
@@ -75,26 +74,26 @@ namespace PrivoNia
 				posX22 = pos[1].x+fWTick*fDely;
 				posY22 = pos[1].y-fWTick*fDelx;
 
-				fLen = PelraLor.WStates.ShowParameter.chArcHookLen * 0.001f * 0.01f 
-					* PelraLor.WStates.DrawWindow.CanvasWin.proportion*fScale ;
+				fLen = TGsGlobal.WStates.ShowParameter.chArcHookLen * 0.001f * 0.01f 
+					* TGsGlobal.WStates.DrawWindow.CanvasWin.proportion*fScale ;
 				dwx1 = fLen*fDely;
 				dwy1 = fLen*fDelx;
 
 				
-				if (PelraLor.WStates.ShowParameter.ch135Hook == 0)
+				if (TGsGlobal.WStates.ShowParameter.ch135Hook == 0)
 				{
 					xx1 = posX11 - 2 * fDxx;
 					yy1 = posY11 + 2 * fDyy;
 					xx2 = posX22 - 2 * fDxx;
 					yy2 = posY22 + 2 * fDyy;
-					if (PelraLor.WStates.ShowParameter.chWallSectMark == 1)
+					if (TGsGlobal.WStates.ShowParameter.chWallSectMark == 1)
 					{
-						PelraLor.WStates.DrawWindow.CanvasWin.PBLine(temp, fW, xx1 + 0.6f * dwy1, yy1 + 0.6f * dwx1, xx1, yy1,
+						TGsGlobal.WStates.DrawWindow.CanvasWin.PBLine(temp, fW, xx1 + 0.6f * dwy1, yy1 + 0.6f * dwx1, xx1, yy1,
 							posX11, posY11, posX22, posY22, xx2, yy2, xx2 - 0.6f * dwy1, yy2 - 0.6f * dwx1, 1);
 					}
 					else
 					{
-						PelraLor.WStates.DrawWindow.CanvasWin.PBLine(temp, fW, xx1 + dwy1, yy1 + dwx1, xx1, yy1,
+						TGsGlobal.WStates.DrawWindow.CanvasWin.PBLine(temp, fW, xx1 + dwy1, yy1 + dwx1, xx1, yy1,
 							posX11, posY11, posX22, posY22, xx2, yy2, xx2 - dwy1, yy2 - dwx1, 1);
 					}
 				}
@@ -117,18 +116,18 @@ namespace PrivoNia
 					dwx1 = fLen * (Single)Math.Cos(angle);
 					dwy1 = fLen * (Single)Math.Sin(angle);
 					
-					if (PelraLor.WStates.ShowParameter.chWallSectMark == 1)
+					if (TGsGlobal.WStates.ShowParameter.chWallSectMark == 1)
 					{
-						PelraLor.WStates.DrawWindow.CanvasWin.YHArc(fAngle, 135, 0.85f * fWTick, pos[0].x, pos[0].y);
-						PelraLor.WStates.DrawWindow.CanvasWin.YHArc(temp - 90, 135, 0.85f * fWTick, pos[1].x, pos[1].y);
-						PelraLor.WStates.DrawWindow.CanvasWin.Hook135PBLine(temp, fW, xx1 + 0.85f * dwy1, yy1 - 0.85f * dwx1, xx1, yy1,
+						TGsGlobal.WStates.DrawWindow.CanvasWin.YHArc(fAngle, 135, 0.85f * fWTick, pos[0].x, pos[0].y);
+						TGsGlobal.WStates.DrawWindow.CanvasWin.YHArc(temp - 90, 135, 0.85f * fWTick, pos[1].x, pos[1].y);
+						TGsGlobal.WStates.DrawWindow.CanvasWin.Hook135PBLine(temp, fW, xx1 + 0.85f * dwy1, yy1 - 0.85f * dwx1, xx1, yy1,
 							posX11, posY11, posX22, posY22, xx2, yy2, xx2 + 0.85f * dwx1, yy2 + 0.85f * dwy1, 1);
 					}
 					else
 					{
-						PelraLor.WStates.DrawWindow.CanvasWin.YHArc(fAngle, 135, fWTick, pos[0].x, pos[0].y);
-						PelraLor.WStates.DrawWindow.CanvasWin.YHArc(temp - 90, 135, fWTick, pos[1].x, pos[1].y);
-						PelraLor.WStates.DrawWindow.CanvasWin.Hook135PBLine(temp, fW, xx1 + dwy1, yy1 - dwx1, xx1, yy1,
+						TGsGlobal.WStates.DrawWindow.CanvasWin.YHArc(fAngle, 135, fWTick, pos[0].x, pos[0].y);
+						TGsGlobal.WStates.DrawWindow.CanvasWin.YHArc(temp - 90, 135, fWTick, pos[1].x, pos[1].y);
+						TGsGlobal.WStates.DrawWindow.CanvasWin.Hook135PBLine(temp, fW, xx1 + dwy1, yy1 - dwx1, xx1, yy1,
 							posX11, posY11, posX22, posY22, xx2, yy2, xx2 + dwx1, yy2 + dwy1, 1);
 					}
 				}
@@ -156,7 +155,7 @@ namespace PrivoNia
 				}
 				// The corners are moved by their extension lengths before being copied into the
 				// outline.
-				PelraLor.WStates.GraphGroup.ModCornerForOutLen(numpos, ref pTempPos, fTempExt);
+				TGsGlobal.WStates.GraphGroup.ModCornerForOutLen(numpos, ref pTempPos, fTempExt);
 
 				// Two extra slots in front hold the opening hook end and bend point, and three
 				// behind hold the repeated first corner, the closing bend and the closing hook
@@ -176,7 +175,7 @@ namespace PrivoNia
 				pVarShowPos[numpos + 2].x = pTempPos[0].x;
 				pVarShowPos[numpos + 2].y = pTempPos[0].y;
 
-				fAngle = PelraLor.GetAngle(
+				fAngle = TGsGlobal.GetAngle(
 					pos[0].x, pos[0].y, pos[numpos - 1].x, pos[numpos - 1].y);
 			
 				angle = fAngle * 3.1415925f / 180;
@@ -191,11 +190,11 @@ namespace PrivoNia
 
 				// The 0.707 factor (cos 45°) turns the hook length into equal components along and
 				// across the edge, so each hook leaves at 45°.
-				fLen = (Single)(0.707f * PelraLor.WStates.ShowParameter.chZXHookLen * 0.001f * 0.01f 
-							* PelraLor.WStates.DrawWindow.CanvasWin.proportion * fScale);
+				fLen = (Single)(0.707f * TGsGlobal.WStates.ShowParameter.chZXHookLen * 0.001f * 0.01f 
+							* TGsGlobal.WStates.DrawWindow.CanvasWin.proportion * fScale);
 				// With section marking on, hooks are shortened to 85% here as in the other
 				// branches.
-				if (PelraLor.WStates.ShowParameter.chWallSectMark == 1)
+				if (TGsGlobal.WStates.ShowParameter.chWallSectMark == 1)
 				{
 					fLen = 0.85f * fLen;
 				}
@@ -211,12 +210,12 @@ namespace PrivoNia
 
 				pVarShowPos[numpos + 4].x = pVarShowPos[numpos + 3].x + fLen * fDelx - fLen * fDely;
 				pVarShowPos[numpos + 4].y = pVarShowPos[numpos + 3].y + fLen * fDely + fLen * fDelx;
-				PelraLor.WStates.DrawWindow.CanvasWin.DrawAPolyline(pVarShowPos, (Int16)(numpos + 5), 256);
+				TGsGlobal.WStates.DrawWindow.CanvasWin.DrawAPolyline(pVarShowPos, (Int16)(numpos + 5), 256);
 			}
 			else if (numpos == -2)
 			{
-				fLen = PelraLor.WStates.ShowParameter.chArcHookLen * 0.001f * 0.01f 
-					* PelraLor.WStates.DrawWindow.CanvasWin.proportion * fScale;
+				fLen = TGsGlobal.WStates.ShowParameter.chArcHookLen * 0.001f * 0.01f 
+					* TGsGlobal.WStates.DrawWindow.CanvasWin.proportion * fScale;
 				fAngle = temp + 135;
 				if (fAngle >= 360)
 				{
@@ -229,7 +228,7 @@ namespace PrivoNia
 				Single x1, y1, x2, y2, x3, y3;
 				x1 = pos[0].x + fWTick*fDelx;
 				y1 = pos[0].y + fWTick*fDely;
-				if (PelraLor.WStates.ShowParameter.chWallSectMark == 1)
+				if (TGsGlobal.WStates.ShowParameter.chWallSectMark == 1)
 				{
 					x2 = x1 + 0.85f * fLen * fDely;
 					y2 = y1 - 0.85f * fLen * fDelx;
@@ -239,8 +238,8 @@ namespace PrivoNia
 					x2 = x1 + fLen * fDely;
 					y2 = y1 - fLen * fDelx;
 				}                
-                PelraLor.WStates.DrawWindow.CanvasWin.Line(x2, y2, x1, y1, 256);
-				PelraLor.WStates.DrawWindow.CanvasWin.YHArc(fAngle, 135, fWTick, pos[0].x, pos[0].y);
+                TGsGlobal.WStates.DrawWindow.CanvasWin.Line(x2, y2, x1, y1, 256);
+				TGsGlobal.WStates.DrawWindow.CanvasWin.YHArc(fAngle, 135, fWTick, pos[0].x, pos[0].y);
 
 				fAngle = temp - 90;
 				if (fAngle < 0.0)
@@ -255,7 +254,7 @@ namespace PrivoNia
 				y11 = pos[0].y + fWTick*fDely;
 				x22 = pos[1].x - fWTick*fDelx;
 				y22 = pos[1].y - fWTick*fDely;
-				PelraLor.WStates.DrawWindow.CanvasWin.Line(x11, y11, x22, y22, 256);
+				TGsGlobal.WStates.DrawWindow.CanvasWin.Line(x11, y11, x22, y22, 256);
 
 				fAngle = temp - 45;
 				if (fAngle < 0.0)
@@ -268,7 +267,7 @@ namespace PrivoNia
 				Single x33, y33;
 				x33 = pos[1].x + fWTick*fDelx;
 				y33 = pos[1].y + fWTick*fDely;
-				if (PelraLor.WStates.ShowParameter.chWallSectMark == 1)
+				if (TGsGlobal.WStates.ShowParameter.chWallSectMark == 1)
 				{
 					x3 = x33 + 0.85f * fLen * fDely;
 					y3 = y33 - 0.85f * fLen * fDelx;
@@ -283,8 +282,8 @@ namespace PrivoNia
 				{
 					fAngle += 360;
 				}
-				PelraLor.WStates.DrawWindow.CanvasWin.YHArc(fAngle, 135, fWTick, pos[1].x, pos[1].y);
-				PelraLor.WStates.DrawWindow.CanvasWin.Line(x33, y33, x3, y3, 256);
+				TGsGlobal.WStates.DrawWindow.CanvasWin.YHArc(fAngle, 135, fWTick, pos[1].x, pos[1].y);
+				TGsGlobal.WStates.DrawWindow.CanvasWin.Line(x33, y33, x3, y3, 256);
 			}
 		}
 
@@ -298,8 +297,8 @@ namespace PrivoNia
 		public Boolean InsertXY(Single xx0, Single yy0, ref Int16 oNumXY, Single[] XY, Single an, Single ang, 
 			Single x0, Single y0, Boolean flag, Single fB, SByte[] chFlags = null, SByte chFlag = 1)
 		{
-			if (PelraLor.WStates.GraphGroup.m_chFormWallSteelSize == 2
-				|| PelraLor.WStates.ShowParameter.chMarkAColSize == 0)
+			if (TGsGlobal.WStates.GraphGroup.m_chFormWallSteelSize == 2
+				|| TGsGlobal.WStates.ShowParameter.chMarkAColSize == 0)
 			{
 				return InsertXYForWallSize(xx0, yy0, ref oNumXY, XY, an, ang, x0, y0, flag, fB, chFlags, chFlag);
 			}
@@ -469,7 +468,7 @@ namespace PrivoNia
 				xx2 = postemp[i].x;
 				yy2 = postemp[i].y;
 
-				fExt = PelraLor.GetAngle(xx1, yy1, xx2, yy2);
+				fExt = TGsGlobal.GetAngle(xx1, yy1, xx2, yy2);
 				fExt = Math.Abs(fExt - an);
 				// Edge angles differ from an by about 0, 180 or 360 for parallel edges in either
 				// direction, so all three are accepted.
@@ -478,12 +477,12 @@ namespace PrivoNia
 					xxT = (xx1 - xx0) * fCos + (yy1 - yy0) * fSin;
 					if (Math.Abs(-(xx1 - xx0) * fSin + (yy1 - yy0) * fCos) < fP)
 					{
-						PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+						TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 					}
 					xxT = (xx2 - xx0) * fCos + (yy2 - yy0) * fSin;
 					if (Math.Abs(-(xx2 - xx0) * fSin + (yy2 - yy0) * fCos) < fP)
 					{
-						PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+						TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 					}
 				}
 
@@ -580,7 +579,7 @@ namespace PrivoNia
 				xx2 = postemp[i].x;
 				yy2 = postemp[i].y;
 
-				fAngle2 = PelraLor.GetAngle(xx1, yy1, xx2, yy2);
+				fAngle2 = TGsGlobal.GetAngle(xx1, yy1, xx2, yy2);
 				fExt = Math.Abs(fAngle2 - an);
 				if (fExt < 5 || Math.Abs(fExt - 180) < 5 || Math.Abs(fExt - 360) < 5)
 				{
@@ -589,7 +588,7 @@ namespace PrivoNia
 					{
 						if (InStretch(t))
 						{
-							PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+							TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 						}
 						else
 						{
@@ -600,11 +599,11 @@ namespace PrivoNia
 							}
 							if (!InStretch(j))
 							{
-								PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+								TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 							}
 							else
 							{
-								fAngle = PelraLor.GetAngle(xx1, yy1, postemp[j].x, postemp[j].y);
+								fAngle = TGsGlobal.GetAngle(xx1, yy1, postemp[j].x, postemp[j].y);
 								fAngle = fAngle - fAngle2;
 								if (fAngle < 0)
 								{
@@ -617,7 +616,7 @@ namespace PrivoNia
 									{
 										j2 = (Int16)(k - 1);
 									}
-									fAngle = PelraLor.GetAngle(postemp[j].x, postemp[j].y, postemp[j2].x, postemp[j2].y);
+									fAngle = TGsGlobal.GetAngle(postemp[j].x, postemp[j].y, postemp[j2].x, postemp[j2].y);
 									fAngle = fAngle - fAngle2;
 									if (fAngle < 0)
 									{
@@ -631,12 +630,12 @@ namespace PrivoNia
 									}
 									else
 									{
-										PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+										TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 									}
 								}
 								else
 								{
-									PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+									TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 								}
 							}
 						}
@@ -648,7 +647,7 @@ namespace PrivoNia
 						// forward.
 						if (InStretch(t))
 						{
-							PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+							TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 						}
 						else
 						{
@@ -659,11 +658,11 @@ namespace PrivoNia
 							}
 							if (!InStretch(i))
 							{
-								PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+								TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 							}
 							else
 							{							
-								fAngle = PelraLor.GetAngle(xx2, yy2, postemp[j].x, postemp[j].y);
+								fAngle = TGsGlobal.GetAngle(xx2, yy2, postemp[j].x, postemp[j].y);
 								fAngle = fAngle - fAngle2;
 								if (fAngle < 0)
 								{
@@ -676,7 +675,7 @@ namespace PrivoNia
 									{
 										j2 = 0;
 									}
-									fAngle = PelraLor.GetAngle(postemp[j].x, postemp[j].y, postemp[j2].x, postemp[j2].y);
+									fAngle = TGsGlobal.GetAngle(postemp[j].x, postemp[j].y, postemp[j2].x, postemp[j2].y);
 									fAngle = fAngle - fAngle2;
 									if (fAngle < 0)
 									{
@@ -688,12 +687,12 @@ namespace PrivoNia
 									}
 									else
 									{
-										PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+										TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 									}
 								}
 								else
 								{
-									PelraLor.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
+									TGsGlobal.WStates.GraphGroup.InsertXY(xxT, ref oNumXY, XY, chFlags, chFlag, 0.01f);
 								}
 							}
 						}					
@@ -814,13 +813,13 @@ namespace PrivoNia
 		public Boolean CJOverLap(Single ang, Single x0, Single y0,bool flag)
 		{
 			// scaler is the proportion in hundredths, capped at 1.
-			if(PelraLor.WStates.DrawWindow.CanvasWin.proportion >= 100)
+			if(TGsGlobal.WStates.DrawWindow.CanvasWin.proportion >= 100)
 			{
 				scaler = 1;
 			}
 			else
 			{
-				scaler = PelraLor.WStates.DrawWindow.CanvasWin.proportion * 1.0f / 100;
+				scaler = TGsGlobal.WStates.DrawWindow.CanvasWin.proportion * 1.0f / 100;
 			}
 
 			if(type == 2)
@@ -836,16 +835,16 @@ namespace PrivoNia
 			{
 				_ang += 360 ;
 			}
-			PelraLor.WStates.DrawWindow.CanvasWin.m_chRot = 1;
-			PelraLor.WStates.DrawWindow.CanvasWin.xrot = 0;
-			PelraLor.WStates.DrawWindow.CanvasWin.yrot = 0;
-			PelraLor.WStates.DrawWindow.CanvasWin.arot = _ang;
-			PelraLor.WStates.DrawWindow.CanvasWin.delxrot = x0;
-			PelraLor.WStates.DrawWindow.CanvasWin.delyrot = y0;
+			TGsGlobal.WStates.DrawWindow.CanvasWin.m_chRot = 1;
+			TGsGlobal.WStates.DrawWindow.CanvasWin.xrot = 0;
+			TGsGlobal.WStates.DrawWindow.CanvasWin.yrot = 0;
+			TGsGlobal.WStates.DrawWindow.CanvasWin.arot = _ang;
+			TGsGlobal.WStates.DrawWindow.CanvasWin.delxrot = x0;
+			TGsGlobal.WStates.DrawWindow.CanvasWin.delyrot = y0;
 
-            Int16 tempPro = PelraLor.WStates.DrawWindow.CanvasWin.proportion;
+            Int16 tempPro = TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
             // Tests run at 30% of the current proportion; tempPro restores it after the switch.
-            PelraLor.WStates.DrawWindow.CanvasWin.proportion = (Int16)(0.3f * PelraLor.WStates.DrawWindow.CanvasWin.proportion);
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = (Int16)(0.3f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion);
 			Boolean bReadValue = false;
 			switch(type)
 			{
@@ -866,8 +865,8 @@ namespace PrivoNia
 					break;
 			}
 
-            PelraLor.WStates.DrawWindow.CanvasWin.proportion = tempPro;
-			PelraLor.WStates.DrawWindow.CanvasWin.m_chRot = 0;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = tempPro;
+			TGsGlobal.WStates.DrawWindow.CanvasWin.m_chRot = 0;
               
 			return bReadValue;
 		}
@@ -886,9 +885,9 @@ namespace PrivoNia
 					// get the origin, unit edge direction and both side lengths. They are then
 					// mapped back with rotation off. Lengths are turned into user units by
 					// subtracting the mapped device origin.
-					PelraLor.WStates.DrawWindow.CanvasWin.UserToDevice(-a2,-b1,out a2,out b1);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.UserToDevice(-a2,-b1,out a2,out b1);
 
-					PelraLor.WStates.DrawWindow.CanvasWin.UserToDevice(B*0.5f,-H*0.5f,out temp2x,out temp2y);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.UserToDevice(B*0.5f,-H*0.5f,out temp2x,out temp2y);
 					a1 = (Single)Math.Sqrt((temp2x-a2)*(temp2x-a2) + (temp2y-b1)*(temp2y-b1) );
 					// A zero-length edge falls back to the x axis, which keeps the division
 					// finite.
@@ -902,39 +901,39 @@ namespace PrivoNia
 						a1r1 = 1;
 						a1r2 = 0;
 					}
-					PelraLor.WStates.DrawWindow.CanvasWin.UserToDevice(-B*0.5f,H*0.5f,out temp2x,out temp2y);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.UserToDevice(-B*0.5f,H*0.5f,out temp2x,out temp2y);
 					fscr = (Single)Math.Sqrt((temp2x-a2)*(temp2x-a2) + (temp2y-b1)*(temp2y-b1) );
 
 					float newx, newy;
-					PelraLor.WStates.DrawWindow.CanvasWin.m_chRot = 0;
-					PelraLor.WStates.DrawWindow.CanvasWin.DeviceToUser(out newx, out newy, a2, b1);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.m_chRot = 0;
+					TGsGlobal.WStates.DrawWindow.CanvasWin.DeviceToUser(out newx, out newy, a2, b1);
 					a2 = newx;
 					b1 = newy;
 
-					PelraLor.WStates.DrawWindow.CanvasWin.DeviceToUser(out newx, out newy, a1, fscr);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.DeviceToUser(out newx, out newy, a1, fscr);
 					a1 = newx;
 					fscr = newy;
 
-					PelraLor.WStates.DrawWindow.CanvasWin.DeviceToUser(out newx, out newy, 0, 0);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.DeviceToUser(out newx, out newy, 0, 0);
 					a1 -= newx;
 					fscr -= newy;
 
 					// Rotation is switched back on before the overlap queries, which run in the
 					// rotated frame.
-					PelraLor.WStates.DrawWindow.CanvasWin.m_chRot = 1;
-					if (PelraLor.WStates.GraphGroup.OverLapColWallAndInter(a2,b1,fscr,a1,a1r1,a1r2,5))
+					TGsGlobal.WStates.DrawWindow.CanvasWin.m_chRot = 1;
+					if (TGsGlobal.WStates.GraphGroup.OverLapColWallAndInter(a2,b1,fscr,a1,a1r1,a1r2,5))
 					{
 						return true;
 					}
 
-					if (PelraLor.WStates.GraphGroup.OverLapWall(a2, b1, fscr, a1, a1r1, a1r2, 5,true))
+					if (TGsGlobal.WStates.GraphGroup.OverLapWall(a2, b1, fscr, a1, a1r1, a1r2, 5,true))
 					{
 						return true;
 					}	
 				
 					// Beam and concentrated-annotation checks run only when beams on column walls
 					// are enabled.
-					if(PelraLor.WStates.ShowParameter.chLLBeamOnColWall == 1)
+					if(TGsGlobal.WStates.ShowParameter.chLLBeamOnColWall == 1)
 					{
 						TStrPos strPos = new TStrPos();
 						strPos.x = a2;
@@ -943,13 +942,13 @@ namespace PrivoNia
 						strPos.l = a1;
 						strPos.m_pfHs[0] = fscr;
 						strPos.m_pfLs[0] = a1;
-						if(PelraLor.WStates.GraphGroup.ConcentrateOverLap(null,strPos,a2,b1,fscr,a1,a1r1,a1r2,5,10))
+						if(TGsGlobal.WStates.GraphGroup.ConcentrateOverLap(null,strPos,a2,b1,fscr,a1,a1r1,a1r2,5,10))
 						{
 							strPos = null;
 							return true;
 						}
                         strPos = null;
-						if (PelraLor.WStates.GraphGroup.OverLapLLBeam(a2,b1,fscr,a1,a1r1,a1r2,5,false))
+						if (TGsGlobal.WStates.GraphGroup.OverLapLLBeam(a2,b1,fscr,a1,a1r1,a1r2,5,false))
 						{
 							return true;
 						}
@@ -973,8 +972,8 @@ namespace PrivoNia
                     float _x, _y;
 
 					Single tempa1, tempb1, _temp;
-					PelraLor.WStates.DrawWindow.CanvasWin.UserToDevice(m_pDensityCorner[0, i].x,m_pDensityCorner[0,i].y,out tempa1,out tempb1);
-					PelraLor.WStates.DrawWindow.CanvasWin.UserToDevice(m_pDensityCorner[1, i].x,m_pDensityCorner[1,i].y,out _x,out _y);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.UserToDevice(m_pDensityCorner[0, i].x,m_pDensityCorner[0,i].y,out tempa1,out tempb1);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.UserToDevice(m_pDensityCorner[1, i].x,m_pDensityCorner[1,i].y,out _x,out _y);
 
 					_temp = (Single)Math.Sqrt((_x - tempa1) * (_x - tempa1) + (_y - tempb1) * (_y - tempb1) );
 					if(_temp > 0.001)
@@ -988,34 +987,34 @@ namespace PrivoNia
 						b1=0;
 					}
 
-					PelraLor.WStates.DrawWindow.CanvasWin.UserToDevice(m_pDensityCorner[3, i].x, m_pDensityCorner[3, i].y,out _x,out _y);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.UserToDevice(m_pDensityCorner[3, i].x, m_pDensityCorner[3, i].y,out _x,out _y);
 					a1=(Single)Math.Sqrt((_x - tempa1) * (_x - tempa1) + (_y - tempb1) * (_y - tempb1) );
 
-					PelraLor.WStates.DrawWindow.CanvasWin.m_chRot = 0;
+					TGsGlobal.WStates.DrawWindow.CanvasWin.m_chRot = 0;
 
 					Single newTemp21, newTemp22;
-					PelraLor.WStates.DrawWindow.CanvasWin.DeviceToUser(out newTemp21, out newTemp22, tempa1, tempb1);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.DeviceToUser(out newTemp21, out newTemp22, tempa1, tempb1);
 					tempa1 = newTemp21;
 					tempb1 = newTemp22;
 
 					Single newTemp11, newTemp12;
 					// Outputs are in y, x order here, so _temp gets the mapped length along the
 					// edge and a1 the mapped width.
-					PelraLor.WStates.DrawWindow.CanvasWin.DeviceToUser(out newTemp12, out newTemp11, _temp, a1);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.DeviceToUser(out newTemp12, out newTemp11, _temp, a1);
 					_temp = newTemp12;
 					a1 = newTemp11;
 
-					PelraLor.WStates.DrawWindow.CanvasWin.DeviceToUser(out newTemp12, out newTemp11, 0, 0);
+					TGsGlobal.WStates.DrawWindow.CanvasWin.DeviceToUser(out newTemp12, out newTemp11, 0, 0);
 					_temp -= newTemp12;
 					a1 -= newTemp11;
 
-					PelraLor.WStates.DrawWindow.CanvasWin.m_chRot = 1;
-					if (PelraLor.WStates.GraphGroup.OverLapColWallAndInter(tempa1,tempb1,a1,_temp,a2,b1,5))
+					TGsGlobal.WStates.DrawWindow.CanvasWin.m_chRot = 1;
+					if (TGsGlobal.WStates.GraphGroup.OverLapColWallAndInter(tempa1,tempb1,a1,_temp,a2,b1,5))
 					{
 						return true;
 					}	
 
-					if (PelraLor.WStates.GraphGroup.OverLapWall(tempa1,tempb1,a1,_temp,a2,b1,5,true))
+					if (TGsGlobal.WStates.GraphGroup.OverLapWall(tempa1,tempb1,a1,_temp,a2,b1,5,true))
 					{
 						return true;
 					}	

@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 using System;
 using System.Windows.Forms;
 using System.IO;
@@ -205,7 +204,7 @@ namespace PrivoNia
             {
                 // ReadACell fills the shared local cell by ref, and each slot takes whatever value
                 // it holds after its own read.
-                if (!PelraLor.WStates.GraphGroup.ReadACell(stream, ref cell))
+                if (!TGsGlobal.WStates.GraphGroup.ReadACell(stream, ref cell))
                 {
                     return false;
                 }
@@ -314,7 +313,7 @@ namespace PrivoNia
             // replaced through ref.
             if (this.type == 5 && m_chYSBY == 1)
             {
-                PelraLor.WStates.GraphGroup.FormFHDensity(
+                TGsGlobal.WStates.GraphGroup.FormFHDensity(
                                         ref this.m_oDensityNum,   //这个暗柱中的 点密度分布点数量
                                         ref this.m_pDensityCorner,// 点密度分布点坐标
                                         ref this.m_pchFHDensitys); //判断是否是 相应方向的 H形加密
@@ -329,7 +328,7 @@ namespace PrivoNia
             // Same cut as FormFHDensity, but for any polygon column, whatever m_chYSBY holds.
             if (this.type == 5)
             {
-                PelraLor.WStates.GraphGroup.FormFHDensity(
+                TGsGlobal.WStates.GraphGroup.FormFHDensity(
                                         ref this.m_oDensityNum,   //这个暗柱中的 点密度分布点数量
                                         ref this.m_pDensityCorner,// 点密度分布点坐标
                                         ref this.m_pchFHDensitys); //判断是否是 相应方向的 H形加密
@@ -483,7 +482,7 @@ namespace PrivoNia
                 }
                 // ModCornerForOutLen moves the corners in coord outward by the widths in fmin
                 // before the point-in-region test.
-                PelraLor.WStates.GraphGroup.ModCornerForOutLen(m_oCornerNum, ref coord, fmin);  //获得外扩的角点坐标以及最小外扩距离数组
+                TGsGlobal.WStates.GraphGroup.ModCornerForOutLen(m_oCornerNum, ref coord, fmin);  //获得外扩的角点坐标以及最小外扩距离数组
                 PointStruct[] pointOut = new PointStruct[m_oCornerNum];
                 for (j = 0; j < m_oCornerNum; j++)
                 {
@@ -493,7 +492,7 @@ namespace PrivoNia
                     pointOut[j].z = 0;
                     pointOut[j].bCross = false;
                 }
-                bool bResult = PelraLor.WStates.GraphGroup.PointRgn(xx, yy, m_oCornerNum, pointOut);
+                bool bResult = TGsGlobal.WStates.GraphGroup.PointRgn(xx, yy, m_oCornerNum, pointOut);
                 coord = null;
                 fmin = null;
                 pointOut = null;
@@ -677,9 +676,9 @@ namespace PrivoNia
                 Cell[0].GetCellType() == 42)
             {
                 //设置与 显示 矩形构件 网格线功能 有关联------------------------------------------
-                float bbias = (0.5f * PelraLor.WStates.ShowParameter.chAColSteelWide + PelraLor.WStates.ShowParameter.chAColDensityWide
-                               + PelraLor.WStates.ShowParameter.chWallProtect)
-                              * 0.00001f * PelraLor.WStates.DrawWindow.CanvasWin.proportion / this.scaler;
+                float bbias = (0.5f * TGsGlobal.WStates.ShowParameter.chAColSteelWide + TGsGlobal.WStates.ShowParameter.chAColDensityWide
+                               + TGsGlobal.WStates.ShowParameter.chWallProtect)
+                              * 0.00001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion / this.scaler;
 
                 x = this.B * 0.5f - bbias;
                 y = this.H * 0.5f - bbias;
@@ -768,9 +767,9 @@ namespace PrivoNia
                 // Side bars per edge are half the total bar count less the bars already on the top
                 // and bottom rows; a result of zero or less adds no side bars.
                 if (this.Cell[0].GetCellType() == 8)
-                    times1 = (short)(Math.Abs(PelraLor.WStates.Parameter.Steel.number) / 2 - times);
+                    times1 = (short)(Math.Abs(TGsGlobal.WStates.Parameter.Steel.number) / 2 - times);
                 else if (this.Cell[0].GetCellType() == 5)
-                    times1 = (short)((PelraLor.WStates.Parameter.PlusSteel.number1 + PelraLor.WStates.Parameter.PlusSteel.number2) / 2 - times);
+                    times1 = (short)((TGsGlobal.WStates.Parameter.PlusSteel.number1 + TGsGlobal.WStates.Parameter.PlusSteel.number2) / 2 - times);
                 else
                     times1 = (short)(((TPlusSteels)(object)this.Cell[0]).GetSteelTotalNum() / 2 - times);
 
@@ -790,7 +789,7 @@ namespace PrivoNia
                     bool conditionnodependity = false;
                     // A free column (m_chYSBY == -1) gets a zone at every side pair only when
                     // twice the scaled gap is wider than fNoDensityMaxDist.
-                    if (this.m_chYSBY == -1 && 2.0f * dty * scaler > PelraLor.WStates.ShowParameter.fNoDensityMaxDist * 1.0f)
+                    if (this.m_chYSBY == -1 && 2.0f * dty * scaler > TGsGlobal.WStates.ShowParameter.fNoDensityMaxDist * 1.0f)
                     {
                         conditionnodependity = true;
                     }

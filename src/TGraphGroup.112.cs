@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 using System;
 using Autodesk.Revit;
 using Autodesk.Revit.DB;
@@ -19,22 +18,22 @@ namespace PrivoNia
             FamilyInstance FInst = pEle as FamilyInstance;
             float fA, fB, fC;
             fA = fB = fC = 0;
-            if (!PelraLor.States.GraphGroup.GetPreWallSize(pEle, ref fA, ref fB, ref fC))
+            if (!TGsGlobal.States.GraphGroup.GetPreWallSize(pEle, ref fA, ref fB, ref fC))
             {
                 return false;
             }
             //获取外围板的宽度
             float fWidth, fDepth, fThick, fHeight, fLeft, fRight, fWidthAll;
             fWidth = fDepth = fThick = fHeight = fLeft = fRight = fWidthAll = 0;
-            PelraLor.States.GraphGroup.GetPreOutWallSize(pEle,
+            TGsGlobal.States.GraphGroup.GetPreOutWallSize(pEle,
                 ref fWidth, ref fDepth, ref fThick, ref fHeight, ref fLeft, ref fRight, ref fWidthAll);
             //取得洞口的位置
             float fLeftHoleX, fLeftHoleZ, fLeftHoleWid, fLeftHoleHei;
             fLeftHoleX = fLeftHoleZ = fLeftHoleWid = fLeftHoleHei = 0;
-            PelraLor.States.GraphGroup.GetPreWallHoleSize(pEle, ref fLeftHoleX, ref fLeftHoleZ, ref fLeftHoleWid, ref fLeftHoleHei);
+            TGsGlobal.States.GraphGroup.GetPreWallHoleSize(pEle, ref fLeftHoleX, ref fLeftHoleZ, ref fLeftHoleWid, ref fLeftHoleHei);
             float fRightHoleX, fRightHoleZ, fRightHoleWid, fRightHoleHei;
             fRightHoleX = fRightHoleZ = fRightHoleWid = fRightHoleHei = 0;
-            PelraLor.States.GraphGroup.GetPreWallSecondHoleSize(pEle, ref fRightHoleX, ref fRightHoleZ, ref fRightHoleWid, ref fRightHoleHei);
+            TGsGlobal.States.GraphGroup.GetPreWallSecondHoleSize(pEle, ref fRightHoleX, ref fRightHoleZ, ref fRightHoleWid, ref fRightHoleHei);
 
             // The opening read first becomes "left" only if its right edge is left of the other
             // one's right edge; otherwise all four values are swapped together so each X, Z, width
@@ -61,13 +60,13 @@ namespace PrivoNia
             sbyte sDiam = 8;
             float dia = GetSteelDiam(sDiam, 3);
             sbyte sDiam1 = 16;
-            if (PelraLor.WStates.GraphGroup.TransSteel(TEleSteelWall.m_sAColSteel, ref pCell, true) != false && pCell != null)
+            if (TGsGlobal.WStates.GraphGroup.TransSteel(TEleSteelWall.m_sAColSteel, ref pCell, true) != false && pCell != null)
             {
                 pCell.SizeToStates();
                 if (pCell.GetCellType() == (int)TGsCmd.ConstDefine.Steel)
                 {
-                    int t = PelraLor.WStates.Parameter.Steel.type;
-                    sDiam1 = PelraLor.WStates.Parameter.Steel.diameter;
+                    int t = TGsGlobal.WStates.Parameter.Steel.type;
+                    sDiam1 = TGsGlobal.WStates.Parameter.Steel.diameter;
                 }   
             }
             float dia1 = GetSteelDiam(sDiam1, 3);
@@ -148,7 +147,7 @@ namespace PrivoNia
             sText = "";
             // Drawing scale 20, so f1 below is 0.02, the unit step used for dimension line
             // offsets.
-            PelraLor.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             sText = iSectNo.ToString();
             BoundingBoxXYZ pBox = new BoundingBoxXYZ();
             Transform t1 = FInst.GetTransform();
@@ -175,7 +174,7 @@ namespace PrivoNia
             }
             myT1.Origin = p;
             pBox.Transform = myT1;
-            float f1 = 0.001f * PelraLor.WStates.DrawWindow.CanvasWin.proportion;
+            float f1 = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
             // Half sizes, because Min and Max are mirrored about the origin. In X the box covers
             // half the gap between the openings plus a margin; in Y it covers the wall plus the
             // outer leaf.
@@ -185,8 +184,8 @@ namespace PrivoNia
             UserToDevice(0.5f * nInterval1 * 0.001f, ref r3);
             pBox.Min = new XYZ(-r2, -r4, -r3);
             pBox.Max = new XYZ(r2, r4, r3);
-            View pTempView = PelraLor.States.GraphGroup.FormPartSectView("预制墙剖面图", sText, pBox);
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = pTempView;
+            View pTempView = TGsGlobal.States.GraphGroup.FormPartSectView("预制墙剖面图", sText, pBox);
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pTempView;
             pTempView.DisplayStyle = DisplayStyle.Wireframe;
             Parameter pPara = pTempView.get_Parameter(BuiltInParameter.VIEW_DESCRIPTION);
             if (pPara != null)
@@ -270,7 +269,7 @@ namespace PrivoNia
             }
             // Clears the shared target view so later drawing does not land in this section. It is
             // cleared only on success; the early returns happen before the view is set.
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
             return true;
         }
 
@@ -283,22 +282,22 @@ namespace PrivoNia
             FamilyInstance FInst = pEle as FamilyInstance;
             float fA, fB, fC;
             fA = fB = fC = 0;
-            if (!PelraLor.States.GraphGroup.GetPreWallSize(pEle, ref fA, ref fB, ref fC))
+            if (!TGsGlobal.States.GraphGroup.GetPreWallSize(pEle, ref fA, ref fB, ref fC))
             {
                 return false;
             }
             //获取外侧板的宽度
             float fWidth, fDepth, fThick, fHeight, fLeft, fRight, fWidthAll;
             fWidth = fDepth = fThick = fHeight = fLeft = fRight = fWidthAll = 0;
-            PelraLor.States.GraphGroup.GetPreOutWallSize(pEle,
+            TGsGlobal.States.GraphGroup.GetPreOutWallSize(pEle,
                 ref fWidth, ref fDepth, ref fThick, ref fHeight, ref fLeft, ref fRight, ref fWidthAll);
             //取得洞口的位置
             float fLeftHoleX, fLeftHoleZ, fLeftHoleWid, fLeftHoleHei;
             fLeftHoleX = fLeftHoleZ = fLeftHoleWid = fLeftHoleHei = 0;
-            PelraLor.States.GraphGroup.GetPreWallHoleSize(pEle, ref fLeftHoleX, ref fLeftHoleZ, ref fLeftHoleWid, ref fLeftHoleHei);
+            TGsGlobal.States.GraphGroup.GetPreWallHoleSize(pEle, ref fLeftHoleX, ref fLeftHoleZ, ref fLeftHoleWid, ref fLeftHoleHei);
             float fRightHoleX, fRightHoleZ, fRightHoleWid, fRightHoleHei;
             fRightHoleX = fRightHoleZ = fRightHoleWid = fRightHoleHei = 0;
-            PelraLor.States.GraphGroup.GetPreWallSecondHoleSize(pEle, ref fRightHoleX, ref fRightHoleZ, ref fRightHoleWid, ref fRightHoleHei);
+            TGsGlobal.States.GraphGroup.GetPreWallSecondHoleSize(pEle, ref fRightHoleX, ref fRightHoleZ, ref fRightHoleWid, ref fRightHoleHei);
             if (fLeftHoleX + fLeftHoleWid > fRightHoleX + fRightHoleWid)
             {
                 float temp = fLeftHoleX;
@@ -328,7 +327,7 @@ namespace PrivoNia
           
             string sText;
             sText = "";
-            PelraLor.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             sText = iSectNo.ToString();
             BoundingBoxXYZ pBox = new BoundingBoxXYZ();
             Transform t1 = FInst.GetTransform();
@@ -370,7 +369,7 @@ namespace PrivoNia
             pBox.Transform = myT1;
 
             float fCurUpWid = TEleSteelWall.m_fUpLen;
-            float f1 = 0.001f * PelraLor.WStates.DrawWindow.CanvasWin.proportion;
+            float f1 = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
 
             // r2 gives the 0.05 half depth of the cut, and r1 half the width across the wall plus
             // the outer leaf and a margin. They are used as view Z and view X below.
@@ -381,8 +380,8 @@ namespace PrivoNia
             UserToDevice(0.5f * (fC + fCurUpWid) + 8 * f1, ref r4);
             pBox.Min = new XYZ(-r1, -r4, -r2);
             pBox.Max = new XYZ(r1, r4, r2);
-            View pTempView = PelraLor.States.GraphGroup.FormPartSectView("预制墙剖面图", sText, pBox);
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = pTempView;
+            View pTempView = TGsGlobal.States.GraphGroup.FormPartSectView("预制墙剖面图", sText, pBox);
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pTempView;
             Parameter pPara = pTempView.get_Parameter(BuiltInParameter.VIEW_DESCRIPTION);
             if (pPara != null)
             {
@@ -394,24 +393,24 @@ namespace PrivoNia
 
             short nInterval = 200;
             sbyte sDiam = 8;
-            if (PelraLor.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sAColDensitySteel, ref pCell, ref pCell1, ref sUpInterval) != false && pCell != null
+            if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sAColDensitySteel, ref pCell, ref pCell1, ref sUpInterval) != false && pCell != null
                 && pCell.GetCellType() == (int)TGsCmd.ConstDefine.Density)
             {
                 pCell.SizeToStates();
-                sDiam = PelraLor.WStates.Parameter.Density.diameter;
-                nInterval = PelraLor.WStates.Parameter.Density.interval;
-                int type = PelraLor.WStates.Parameter.Density.type;
+                sDiam = TGsGlobal.WStates.Parameter.Density.diameter;
+                nInterval = TGsGlobal.WStates.Parameter.Density.interval;
+                int type = TGsGlobal.WStates.Parameter.Density.type;
             }
             float dia = GetSteelDiam(sDiam, 3);
 
             sbyte sDiam1 = 16;
-            if (PelraLor.WStates.GraphGroup.TransSteel(TEleSteelWall.m_sAColSteel, ref pCell, true) != false && pCell != null)
+            if (TGsGlobal.WStates.GraphGroup.TransSteel(TEleSteelWall.m_sAColSteel, ref pCell, true) != false && pCell != null)
             {
                 pCell.SizeToStates();
                 if (pCell.GetCellType() == (int)TGsCmd.ConstDefine.Steel)
                 {
-                    int t = PelraLor.WStates.Parameter.Steel.type;
-                    sDiam1 = PelraLor.WStates.Parameter.Steel.diameter;
+                    int t = TGsGlobal.WStates.Parameter.Steel.type;
+                    sDiam1 = TGsGlobal.WStates.Parameter.Steel.diameter;
                 }
             }
             float dia1 = GetSteelDiam(sDiam1, 3);
@@ -554,7 +553,7 @@ namespace PrivoNia
                 firstX, firstY - 6 * f1, firstZ, secondX, secondY - 6 * f1, secondZ, null);
             // Clears the shared target view as in the horizontal section; early returns happen
             // before it is set.
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
             return true;
         }
     }

@@ -1,4 +1,3 @@
-using TEvneVio = PrivoNia.TGsGlobal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -246,7 +245,7 @@ namespace PrivoNia
             TGraph cb1 = null, cb2 = null;  // 作为对比的得第一对象和第二对象
             TLinkedListNode<TGraph> pNode;
                                    // 判断第一端点在柱\梁\墙体的哪里，及其角度
-            fAngle = TEvneVio.GetAngle(x1, y1, x2, y2);
+            fAngle = TGsGlobal.GetAngle(x1, y1, x2, y2);
             // 先判断第一端点
             if ((pNode = OnColumn(x1, y1, uplevel)) != null
                  || (pNode = OnWall(x1, y1, uplevel)) != null)
@@ -331,7 +330,7 @@ namespace PrivoNia
             }
 
             // The angle is recomputed because the ends may have been snapped onto beams above.
-            float fAngleDegree = TEvneVio.GetAngle(x1, y1, x2, y2);
+            float fAngleDegree = TGsGlobal.GetAngle(x1, y1, x2, y2);
 
             float fAngleRadian = fAngleDegree * 3.1415925f / 180;  // 弧度
             float deltax, deltay;
@@ -942,7 +941,7 @@ namespace PrivoNia
 
                         // The angle uses the original crossing points, not the adjusted ends, so
                         // the offset direction follows the axis.
-                        fAngle = TEvneVio.GetAngle(curNode.Value.x, curNode.Value.y,
+                        fAngle = TGsGlobal.GetAngle(curNode.Value.x, curNode.Value.y,
                                curNode.Next.Value.x, curNode.Next.Value.y);
                         // Offsets of 0.001 or less in size are treated as zero.
                         if ((float)Math.Abs(fOffset) > 0.001f)
@@ -1090,9 +1089,9 @@ namespace PrivoNia
                     else
                     {
                         // Arc angles are measured from the centre to each crossing point.
-                        fAngle1 = TEvneVio.GetAngle(fCenterX, fCenterY,
+                        fAngle1 = TGsGlobal.GetAngle(fCenterX, fCenterY,
                                     curNode.Value.x, curNode.Value.y);
-                        fAngle2 = TEvneVio.GetAngle(fCenterX, fCenterY,
+                        fAngle2 = TGsGlobal.GetAngle(fCenterX, fCenterY,
                                     curNode.Next.Value.x, curNode.Next.Value.y);
 
                         // The offset is applied as a change in radius.
@@ -1171,7 +1170,7 @@ namespace PrivoNia
                         {
                             // 调用重叠问题
                             if (pBeam.GetBeamLength() > 0.1f &&
-                                TEvneVio.JudgeOverLap(pBeam.m_End1.x, pBeam.m_End1.y, pBeam.m_End2.x, pBeam.m_End2.y,
+                                TGsGlobal.JudgeOverLap(pBeam.m_End1.x, pBeam.m_End1.y, pBeam.m_End2.x, pBeam.m_End2.y,
                                             End1.x, End1.y, End2.x, End2.y, fxPDis))
                             {
                                 // 这是重叠
@@ -1210,7 +1209,7 @@ namespace PrivoNia
 
                         // 调用重叠问题
                         if (pBeam.GetBeamLength() > 0.1f &&
-                            TEvneVio.JudgeOverLap(fCenterX, fCenterY, fRadius, fAngle1, fAngle2,
+                            TGsGlobal.JudgeOverLap(fCenterX, fCenterY, fRadius, fAngle1, fAngle2,
                                         pBeam.m_fCenterX, pBeam.m_fCenterY, pBeam.m_fRadius,
                                         pBeam.m_fAngle1, pBeam.m_fAngle2, fxPDis))
                         {   // 这是重叠
@@ -1267,7 +1266,7 @@ namespace PrivoNia
                             && (End2.y > pBeam.m_End2.y + xpdis)))
                         { // 调用重叠问题
                             if (pBeam.GetBeamLength() > 0.1f &&
-                                TEvneVio.JudgeOverLap(pBeam.m_End1.x, pBeam.m_End1.y, pBeam.m_End2.x, pBeam.m_End2.y,
+                                TGsGlobal.JudgeOverLap(pBeam.m_End1.x, pBeam.m_End1.y, pBeam.m_End2.x, pBeam.m_End2.y,
 
                                             End1.x, End1.y, End2.x, End2.y, xpdis))
                             {   // 这是重叠

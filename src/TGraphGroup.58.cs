@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 using System.Linq;
 using System;
 using Autodesk.Revit.DB;
@@ -17,21 +16,21 @@ namespace PrivoNia
             FamilyInstance pFamInst = (FamilyInstance)pEle;
 
             float length = 0, height = 0, depth = 0;
-            if (PelraLor.States.GraphGroup.GetPreWallSize(pFamInst, ref height, ref length, ref depth) == false)
+            if (TGsGlobal.States.GraphGroup.GetPreWallSize(pFamInst, ref height, ref length, ref depth) == false)
                 return;
 
             float dim = 0;
             float wallLeft, wallRight, wallBottom, remainingLeft, remainingTop, remainingRight, remainingBottom;
             remainingBottom = remainingRight = remainingTop = remainingLeft = wallBottom = wallRight = wallLeft = dim;
-            bool bDealLRLen = PelraLor.States.GraphGroup.GetPreOutWallSize(pFamInst, ref wallLeft, ref wallRight, ref wallBottom,
+            bool bDealLRLen = TGsGlobal.States.GraphGroup.GetPreOutWallSize(pFamInst, ref wallLeft, ref wallRight, ref wallBottom,
                                                     ref remainingLeft, ref remainingTop, ref remainingRight, ref remainingBottom);
             float mm = 0;
             float holeLeft, holeBottom, holeWidth, holeHeight;
             holeHeight = holeWidth = holeBottom = holeLeft = mm;
-            PelraLor.States.GraphGroup.GetPreWallHoleSize(pFamInst, ref holeLeft, ref holeBottom, ref holeWidth, ref holeHeight);
+            TGsGlobal.States.GraphGroup.GetPreWallHoleSize(pFamInst, ref holeLeft, ref holeBottom, ref holeWidth, ref holeHeight);
             string name = "";
 
-            PelraLor.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             name = "俯视图";
 
             BoundingBoxXYZ box = new BoundingBoxXYZ();
@@ -73,7 +72,7 @@ namespace PrivoNia
             box.Transform = t;
             // Chain spacing unit scales with the drawing proportion, e.g. 0.001 * 20 = 0.02, so 6
             // * oneCm = 0.12.
-            float oneCm = 0.001f * PelraLor.WStates.DrawWindow.CanvasWin.proportion;
+            float oneCm = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
             float railLRmax;
             // Take the widest of the side margins so the crop box covers whichever margin chain is
             // drawn further out.
@@ -104,10 +103,10 @@ namespace PrivoNia
             UserToDevice(0.045f, ref tmpZ);
             box.Min = new XYZ(-tmpX, -tmpY, -tmpZ);
             box.Max = new XYZ(tmpX, tmpY, tmpZ);
-            View pView = PelraLor.States.GraphGroup.FormPartSectView("预制墙剖面图", name, box);
+            View pView = TGsGlobal.States.GraphGroup.FormPartSectView("预制墙剖面图", name, box);
             // The canvas points at this view only while drawing and is reset to null at the end of
             // the method.
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = pView;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pView;
             pView.DisplayStyle = DisplayStyle.HLR;
             Parameter pPara = pView.get_Parameter(BuiltInParameter.VIEW_DESCRIPTION);
             if (pPara != null)
@@ -261,7 +260,7 @@ namespace PrivoNia
                 AddATag(trf, pView, TEleSteelWall.m_pMJ1s[1], startX, startY, planY, 800);
             }
 
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
         }
 
         public void DrawWallRightViewForOneHole(Element pEle)
@@ -274,22 +273,22 @@ namespace PrivoNia
             FamilyInstance pFamInst = (FamilyInstance)pEle;
 
             float length = 0, height = 0, depth = 0;
-            if (PelraLor.States.GraphGroup.GetPreWallSize(pFamInst, ref height, ref length, ref depth) == false)
+            if (TGsGlobal.States.GraphGroup.GetPreWallSize(pFamInst, ref height, ref length, ref depth) == false)
                 return;
             float dim = 0;
             float wallLeft, wallRight, wallBottom, remainingLeft, remainingTop, remainingRight, remainingBottom;
             remainingBottom = remainingRight = remainingTop = remainingLeft = wallBottom = wallRight = wallLeft = dim;
             bool bDealLRLen =
-                PelraLor.States.GraphGroup.GetPreOutWallSize(pFamInst, ref wallLeft, ref wallRight, ref wallBottom,
+                TGsGlobal.States.GraphGroup.GetPreOutWallSize(pFamInst, ref wallLeft, ref wallRight, ref wallBottom,
                     ref remainingLeft, ref remainingTop, ref remainingRight, ref remainingBottom);
 
             float mm = 0;
             float holeLeft, holeBottom, holeWidth, holeHeight;
             holeHeight = holeWidth = holeBottom = holeLeft = mm;
-            PelraLor.States.GraphGroup.GetPreWallHoleSize(pFamInst, ref holeLeft, ref holeBottom, ref holeWidth, ref holeHeight);
+            TGsGlobal.States.GraphGroup.GetPreWallHoleSize(pFamInst, ref holeLeft, ref holeBottom, ref holeWidth, ref holeHeight);
             string name = "";
 
-            PelraLor.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             name = "右视图";
 
             BoundingBoxXYZ box = new BoundingBoxXYZ();
@@ -333,7 +332,7 @@ namespace PrivoNia
             float upLen;
             upLen = TEleSteelWall.m_fUpLen;
 
-            float dimZ = 0.001f * PelraLor.WStates.DrawWindow.CanvasWin.proportion;
+            float dimZ = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
             // The output order is swapped on purpose: the side extent goes to tmpZ (box depth) and
             // the height extent goes to tmpX (view width).
             UserToDevice(TEleSteelWall.m_fLeftRightLen + 0.3f + 5 * dimZ, 0.5f * height + wallLeft + remainingTop + 10 * dimZ, ref tmpZ, ref tmpX);
@@ -342,8 +341,8 @@ namespace PrivoNia
 
             box.Min = new XYZ(-tmpX, -tmpY, -tmpZ);
             box.Max = new XYZ(tmpX, tmpY, tmpZ);
-            View pView = PelraLor.States.GraphGroup.FormPartSectView("预制墙剖面图", name, box);
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = pView;
+            View pView = TGsGlobal.States.GraphGroup.FormPartSectView("预制墙剖面图", name, box);
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pView;
 
             Parameter pPara = pView.get_Parameter(BuiltInParameter.VIEW_DESCRIPTION);
             if (pPara != null)
@@ -440,7 +439,7 @@ namespace PrivoNia
             MarkInter(trf, pEle, startX, startY, planY, startX, startY, dim, startX, startY - 6 * dimZ, planY,
                       startX, startY - 6 * dimZ, dim);
 
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
         }
     }
 }

@@ -11,7 +11,6 @@ using Autodesk.Revit.DB.Structure;
 using Autodesk.Revit.UI.Selection;
 using PrivoNiaTools;
 using PrivoNia;
-using PelraLor = PrivoNia.TGsGlobal;
 
 namespace PrivoNia
 {
@@ -33,7 +32,7 @@ namespace PrivoNia
             float wp = 0;
             float hp = hc;
             // Gives up without drawing when the panel thickness, width and height cannot be read.
-            if (!PelraLor.States.GraphGroup.GetPreWallSize(pFam, ref hc, ref wp, ref hp))
+            if (!TGsGlobal.States.GraphGroup.GetPreWallSize(pFam, ref hc, ref wp, ref hp))
                 return;
 
             float pleftfirst = 0;
@@ -43,7 +42,7 @@ namespace PrivoNia
             float pupfirst = prightfirst;
             float pupsecond = pupfirst;
             float pdownfirst = 0;
-            PelraLor.States.GraphGroup.GetPreOutWallSize(pFam,
+            TGsGlobal.States.GraphGroup.GetPreOutWallSize(pFam,
                 ref pleftfirst,
                 ref pleftsecond,
                 ref prightfirst,
@@ -55,11 +54,11 @@ namespace PrivoNia
             float ppos = 0;
             float pshape = 0;
             float pstand = 0;
-            PelraLor.States.GraphGroup.GetPreWallHoleSize(pFam, ref pshape, ref psty, ref ppos, ref pstand);
+            TGsGlobal.States.GraphGroup.GetPreWallHoleSize(pFam, ref pshape, ref psty, ref ppos, ref pstand);
             string strgrouptitle = "";
 
             // Paper scale for this drawing. Every text and offset below is sized from it.
-            PelraLor.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             strgrouptitle = "配筋图";
 
             BoundingBoxXYZ bb = new BoundingBoxXYZ();
@@ -96,7 +95,7 @@ namespace PrivoNia
             float heightplus = TEleSteelWall.m_fUpLen;
             // One paper unit in model length. At proportion 20 it is 0.02, and all dimension
             // offsets are multiples of it.
-            float fPaperPropotionTimeDevConst = 0.001f * PelraLor.WStates.DrawWindow.CanvasWin.proportion;
+            float fPaperPropotionTimeDevConst = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
 
             // The widest side projection decides the half width of the crop box, so that no chain
             // drawn outside the panel is clipped.
@@ -117,8 +116,8 @@ namespace PrivoNia
             UserToDevice(0.5f * (hp + heightplus) + 5 * fPaperPropotionTimeDevConst, ref dcenterY);
             bb.Min = new XYZ(-dcenterX, -dcenterY, -dcenterZ);
             bb.Max = new XYZ(dcenterX, dcenterY, dcenterZ);
-            Autodesk.Revit.DB.View noergview = PelraLor.States.GraphGroup.FormPartElevationView("预制墙剖面图", strgrouptitle, bb, false);
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = noergview;
+            Autodesk.Revit.DB.View noergview = TGsGlobal.States.GraphGroup.FormPartElevationView("预制墙剖面图", strgrouptitle, bb, false);
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = noergview;
             noergview.DisplayStyle = DisplayStyle.Wireframe;
             Parameter par = noergview.get_Parameter(BuiltInParameter.VIEW_DESCRIPTION);
             if (par != null)
@@ -135,23 +134,23 @@ namespace PrivoNia
             short diaCol = 200;
             // The vertical spacing defaults to 200 when the density text has no interval cell. The
             // horizontal spacing below defaults to 300.
-            if (PelraLor.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sAColDensitySteel, ref pInterval, ref pDiameter, ref nvert))
+            if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sAColDensitySteel, ref pInterval, ref pDiameter, ref nvert))
             {
                 if (pInterval != null && pInterval.GetCellType() == (short)TDensityCell.CellType.CellT_Density_Interval)
                 {
                     // SizeToStates writes the parsed cell into the shared Density state, so the
                     // interval has to be read right after it, before the next parse overwrites it.
                     pInterval.SizeToStates();
-                    diaCol = PelraLor.WStates.Parameter.Density.interval;
+                    diaCol = TGsGlobal.WStates.Parameter.Density.interval;
                 }
             }
             short diaVert = 300;
-            if (PelraLor.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sVertSteel, ref pInterval, ref pDiameter, ref nvert))
+            if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sVertSteel, ref pInterval, ref pDiameter, ref nvert))
             {
                 if (pInterval != null && pInterval.GetCellType() == (short)TDensityCell.CellType.CellT_Density_Interval)
                 {
                     pInterval.SizeToStates();
-                    diaVert = PelraLor.WStates.Parameter.Density.interval;
+                    diaVert = TGsGlobal.WStates.Parameter.Density.interval;
                 }
             }
 
@@ -744,12 +743,12 @@ namespace PrivoNia
                 short diaVert1 = 100;
 
                 ////处理箍筋的间距
-                if (PelraLor.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sDensitySteel, ref pInterval, ref pDiameter, ref nvert))
+                if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sDensitySteel, ref pInterval, ref pDiameter, ref nvert))
                 {
                     if (pInterval != null && pInterval.GetCellType() == (short)TDensityCell.CellType.CellT_Density_Interval)
                     {
                         pInterval.SizeToStates();
-                        diaVert1 = PelraLor.WStates.Parameter.Density.interval;
+                        diaVert1 = TGsGlobal.WStates.Parameter.Density.interval;
                     }
                     if (pDiameter != null && pDiameter.GetCellType() == (short)TDensityCell.CellType.CellT_Density_Interval)
                     {
@@ -851,7 +850,7 @@ namespace PrivoNia
                     fendX, fendY, fendZ + 6 * fPaperPropotionTimeDevConst, null);
             }
             // Clears the canvas target so that later drawing does not go into this elevation view.
-            PelraLor.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
         }
     }
 }

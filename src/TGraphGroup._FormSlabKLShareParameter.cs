@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -49,22 +48,22 @@ namespace PrivoNia
       {
         // The stairs edit scope must be started before the outer transaction is started and
         // committed after it is committed, so the inner transaction nests inside the scope.
-        StairsEditScope editScope = new StairsEditScope(PelraLor.States.GraphGroup.m_activeUIDocument.Document, "布置楼梯");
+        StairsEditScope editScope = new StairsEditScope(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document, "布置楼梯");
         ElementId newStairsId = editScope.Start(downlevel.Id, uplevel.Id);
-        if (PelraLor.States.m_ptransAction != null)
+        if (TGsGlobal.States.m_ptransAction != null)
         {
-          PelraLor.States.m_ptransAction.Start();
+          TGsGlobal.States.m_ptransAction.Start();
         }
         if (!FormStairSeg(fScale, fFirstLayerHeight, pSlabInfoAboutStair, newStairsId, uplevel, downlevel))
         {
-          if (PelraLor.States.m_ptransAction != null)
+          if (TGsGlobal.States.m_ptransAction != null)
           {
-            PelraLor.States.m_ptransAction.RollBack();
+            TGsGlobal.States.m_ptransAction.RollBack();
           }
           editScope.Cancel();
           return false;
         }
-        Element pEleStair = PelraLor.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
+        Element pEleStair = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
 
         // Loads below 0.01 in magnitude are skipped. Case 1 holds dead load and case 2 live load.
         if (Math.Abs(pSlabInfoAboutStair.m_fStairDeadLoad) > 0.01f)
@@ -72,7 +71,7 @@ namespace PrivoNia
           CFemPlainUniForce pFemLoad = new CFemPlainUniForce();// 壳恒载
           pFemLoad.m_oCaseNo = 1;
           pFemLoad.m_fF = pSlabInfoAboutStair.m_fStairDeadLoad;
-          PelraLor.States.GraphGroup.AddFemLoad(pFemLoad, 1, pEleStair);
+          TGsGlobal.States.GraphGroup.AddFemLoad(pFemLoad, 1, pEleStair);
         }
 
         if (Math.Abs(pSlabInfoAboutStair.m_fStairLiveLoad) > 0.01f)
@@ -80,40 +79,40 @@ namespace PrivoNia
           CFemPlainUniForce pFemLoad = new CFemPlainUniForce();// 壳活载
           pFemLoad.m_oCaseNo = 2;
           pFemLoad.m_fF = pSlabInfoAboutStair.m_fStairLiveLoad;
-          PelraLor.States.GraphGroup.AddFemLoad(pFemLoad, 2, pEleStair);
+          TGsGlobal.States.GraphGroup.AddFemLoad(pFemLoad, 2, pEleStair);
         }
-        if (PelraLor.States.m_ptransAction != null)
+        if (TGsGlobal.States.m_ptransAction != null)
         {
-          PelraLor.States.m_ptransAction.Commit();
+          TGsGlobal.States.m_ptransAction.Commit();
         }
         editScope.Commit(new FailuresPreprocessor());
       }
       else
       {
-        StairsEditScope editScope = new StairsEditScope(PelraLor.States.GraphGroup.m_activeUIDocument.Document, "布置楼梯");
+        StairsEditScope editScope = new StairsEditScope(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document, "布置楼梯");
         ElementId newStairsId = editScope.Start(downlevel.Id, uplevel.Id);
-        if (PelraLor.States.m_ptransAction != null)
+        if (TGsGlobal.States.m_ptransAction != null)
         {
-          PelraLor.States.m_ptransAction.Start();
+          TGsGlobal.States.m_ptransAction.Start();
         }
         // On failure the outer transaction is rolled back and the edit scope cancelled.
         if (!FormStairPlate(fScale, fFirstLayerHeight, pSlabInfoAboutStair, newStairsId, uplevel, downlevel))
         {
-          if (PelraLor.States.m_ptransAction != null)
+          if (TGsGlobal.States.m_ptransAction != null)
           {
-            PelraLor.States.m_ptransAction.RollBack();
+            TGsGlobal.States.m_ptransAction.RollBack();
           }
           editScope.Cancel();
           return false;
         }
-        Element pEleStair = PelraLor.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
+        Element pEleStair = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
 
         if (Math.Abs(pSlabInfoAboutStair.m_fStairDeadLoad) > 0.01f)
         {
           CFemPlainUniForce pFemLoad = new CFemPlainUniForce();// 壳恒载
           pFemLoad.m_oCaseNo = 1;
           pFemLoad.m_fF = pSlabInfoAboutStair.m_fStairDeadLoad;
-          PelraLor.States.GraphGroup.AddFemLoad(pFemLoad, 1, pEleStair);
+          TGsGlobal.States.GraphGroup.AddFemLoad(pFemLoad, 1, pEleStair);
         }
 
         if (Math.Abs(pSlabInfoAboutStair.m_fStairLiveLoad) > 0.01f)
@@ -121,11 +120,11 @@ namespace PrivoNia
           CFemPlainUniForce pFemLoad = new CFemPlainUniForce();// 壳活载
           pFemLoad.m_oCaseNo = 2;
           pFemLoad.m_fF = pSlabInfoAboutStair.m_fStairLiveLoad;
-          PelraLor.States.GraphGroup.AddFemLoad(pFemLoad, 2, pEleStair);
+          TGsGlobal.States.GraphGroup.AddFemLoad(pFemLoad, 2, pEleStair);
         }
-        if (PelraLor.States.m_ptransAction != null)
+        if (TGsGlobal.States.m_ptransAction != null)
         {
-          PelraLor.States.m_ptransAction.Commit();
+          TGsGlobal.States.m_ptransAction.Commit();
         }
         editScope.Commit(new FailuresPreprocessor());
 
@@ -136,7 +135,7 @@ namespace PrivoNia
 
     public bool FormStairPlate(float fScale, float fFirstLayerHeight, CSlabInfoAboutStair pSlabInfoAboutStair, ElementId newStairsId, Level uplevel, Level downlevel)
     {
-      Stairs pStair = (Stairs)PelraLor.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
+      Stairs pStair = (Stairs)TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
 
       double zz = 0;
       double x, y;
@@ -144,7 +143,7 @@ namespace PrivoNia
       double dTemp = zz;
       y = zz;
       x = zz;
-      PelraLor.States.GraphGroup.UserToDevice(((CFloat3DPoint)pSlabInfoAboutStair.pCorners[0]).x, ((CFloat3DPoint)pSlabInfoAboutStair.pCorners[0]).y, ref x, ref y);
+      TGsGlobal.States.GraphGroup.UserToDevice(((CFloat3DPoint)pSlabInfoAboutStair.pCorners[0]).x, ((CFloat3DPoint)pSlabInfoAboutStair.pCorners[0]).y, ref x, ref y);
       z = ((CFloat3DPoint)pSlabInfoAboutStair.pCorners[0]).z * fScale;
 
       // A landing lower than twice the slab thickness is raised: the stairs base is dropped by
@@ -157,19 +156,19 @@ namespace PrivoNia
         if (pParam != null)
         {
           double dValue = 0;
-          PelraLor.States.GraphGroup.UserToDevice(-2 * pSlabInfoAboutStair.m_fThick, ref dValue);
+          TGsGlobal.States.GraphGroup.UserToDevice(-2 * pSlabInfoAboutStair.m_fThick, ref dValue);
           pParam.Set(dValue);
           z += 2 * pSlabInfoAboutStair.m_fThick;
         }
       }
-      PelraLor.States.GraphGroup.UserToDevice(z, ref dTemp);
+      TGsGlobal.States.GraphGroup.UserToDevice(z, ref dTemp);
 
       // A flat landing needs no riser, so a fixed 0.05 riser is used only to fill the type and its
       // name.
       float fMaxThreHeight = 0.05f;
-      string szStairsTypeName = "GS-" + PelraLor.mTomm(fMaxThreHeight) + "最大踢面" + PelraLor.mTomm(pSlabInfoAboutStair.m_fThick) + "结构厚现浇平台";
+      string szStairsTypeName = "GS-" + TGsGlobal.mTomm(fMaxThreHeight) + "最大踢面" + TGsGlobal.mTomm(pSlabInfoAboutStair.m_fThick) + "结构厚现浇平台";
       // A zero tread width leaves the template's minimum tread depth as it is.
-      StairsType stairsType = GetStairType(PelraLor.States.GraphGroup.m_activeUIDocument.Document,
+      StairsType stairsType = GetStairType(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document,
                  new List<string>() { "整体浇筑楼梯", "Monolithic Stair" },
                  szStairsTypeName, 0, fMaxThreHeight, pSlabInfoAboutStair.m_fThick);
       if (stairsType == null)
@@ -187,13 +186,13 @@ namespace PrivoNia
       {
         int NextCurveNodeNum = i + 1;
         if (NextCurveNodeNum == pSlabInfoAboutStair.pCorners.Count) { NextCurveNodeNum = 0; }
-        PelraLor.States.GraphGroup.UserToDevice(((CFloat3DPoint)pSlabInfoAboutStair.pCorners[NextCurveNodeNum]).x, ((CFloat3DPoint)pSlabInfoAboutStair.pCorners[NextCurveNodeNum]).y, ref x, ref y);
+        TGsGlobal.States.GraphGroup.UserToDevice(((CFloat3DPoint)pSlabInfoAboutStair.pCorners[NextCurveNodeNum]).x, ((CFloat3DPoint)pSlabInfoAboutStair.pCorners[NextCurveNodeNum]).y, ref x, ref y);
         curPoint3 = new XYZ(x, y, (double)0);
         Line geomLine = Line.CreateBound(orgPoint3, curPoint3);
         curveLoop.Append(geomLine);
         orgPoint3 = curPoint3;
       }
-      StairsLanding.CreateSketchedLanding(PelraLor.States.GraphGroup.m_activeUIDocument.Document, newStairsId, curveLoop, dTemp);
+      StairsLanding.CreateSketchedLanding(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document, newStairsId, curveLoop, dTemp);
       return true;
     }
 
@@ -291,10 +290,10 @@ namespace PrivoNia
       d = (dY2 = d);
       d = (dX1 = d);
       d = (dY1 = d);
-      PelraLor.States.GraphGroup.UserToDevice(fLineXb, fLineYb, ref dX1, ref dY1);
-      PelraLor.States.GraphGroup.UserToDevice(fLineXe, fLineYe, ref dX2, ref dY2);
-      PelraLor.States.GraphGroup.UserToDevice(fLineXp, fLineYp, ref dX3, ref dY3);
-      PelraLor.States.GraphGroup.UserToDevice(fLineXe1, fLineYe1, ref dX4, ref dY4);
+      TGsGlobal.States.GraphGroup.UserToDevice(fLineXb, fLineYb, ref dX1, ref dY1);
+      TGsGlobal.States.GraphGroup.UserToDevice(fLineXe, fLineYe, ref dX2, ref dY2);
+      TGsGlobal.States.GraphGroup.UserToDevice(fLineXp, fLineYp, ref dX3, ref dY3);
+      TGsGlobal.States.GraphGroup.UserToDevice(fLineXe1, fLineYe1, ref dX4, ref dY4);
       XYZ _basePo1 = new XYZ(dX1, dY1, (double)0), _basePo2 = new XYZ(dX2, dY2, (double)0);
       XYZ _basePo3 = new XYZ(dX3, dY3, (double)0), _basePo4 = new XYZ(dX4, dY4, (double)0);
       list_baseCurve.Add(Line.CreateBound(_basePo1, _basePo2));
@@ -319,12 +318,12 @@ namespace PrivoNia
         jj = jj - pSlabInfoAboutStair.pCorners.Count;
       }
       fEndZ = 0.5f * (((CFloat3DPoint)pSlabInfoAboutStair.pCorners[jj]).z + ((CFloat3DPoint)pSlabInfoAboutStair.pCorners[j]).z) * fScale;
-      PelraLor.States.GraphGroup.UserToDevice(fStartZ, ref fStart);
-      PelraLor.States.GraphGroup.UserToDevice(fEndZ, ref fEnd);
-      Stairs pStair = (Stairs)PelraLor.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
+      TGsGlobal.States.GraphGroup.UserToDevice(fStartZ, ref fStart);
+      TGsGlobal.States.GraphGroup.UserToDevice(fEndZ, ref fEnd);
+      Stairs pStair = (Stairs)TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(newStairsId);
       // This type is fetched only to read its minimum tread depth, which sets the step count
       // below.
-      StairsType stairsType = GetStairType(PelraLor.States.GraphGroup.m_activeUIDocument.Document,
+      StairsType stairsType = GetStairType(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document,
                          new List<string>() { "整体浇筑楼梯", "Monolithic Stair" }, "GS-整体浇筑楼梯");
       if (stairsType == null)
       {
@@ -346,8 +345,8 @@ namespace PrivoNia
       }
       // The type name encodes riser, tread and thickness in millimetres, so a later call with the
       // same sizes reuses that type instead of duplicating another.
-      string szStairsTypeName = "GS-" + PelraLor.mTomm(fMaxThreHeight) + "最大踢面" + PelraLor.mTomm(fMaxThreWidth) + "最小踏板" + PelraLor.mTomm(pSlabInfoAboutStair.m_fThick) + "结构厚现浇梯段";
-      stairsType = GetStairType(PelraLor.States.GraphGroup.m_activeUIDocument.Document,
+      string szStairsTypeName = "GS-" + TGsGlobal.mTomm(fMaxThreHeight) + "最大踢面" + TGsGlobal.mTomm(fMaxThreWidth) + "最小踏板" + TGsGlobal.mTomm(pSlabInfoAboutStair.m_fThick) + "结构厚现浇梯段";
+      stairsType = GetStairType(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document,
                   new List<string>() { "整体浇筑楼梯", "Monolithic Stair" },
                   szStairsTypeName, fMaxThreWidth, fMaxThreHeight, pSlabInfoAboutStair.m_fThick);
       if (stairsType == null)
@@ -388,7 +387,7 @@ namespace PrivoNia
           dValue = 0;
         pParam.Set(dValue);
       }
-      StairsRun.CreateSketchedRun(PelraLor.States.GraphGroup.m_activeUIDocument.Document, newStairsId, (double)0, list_baseCurve, list_runCurve, list_landingCurve);
+      StairsRun.CreateSketchedRun(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document, newStairsId, (double)0, list_baseCurve, list_runCurve, list_landingCurve);
       return true;
     }
     /// <summary>
@@ -487,13 +486,13 @@ namespace PrivoNia
           }
           if (fThick > 0f)
           {
-            string szStairsRunTypeName = "GS-" + PelraLor.mTomm(fThick) + "整体梯段";
+            string szStairsRunTypeName = "GS-" + TGsGlobal.mTomm(fThick) + "整体梯段";
             StairsRunType stairsRunType = GetStairsRunType(Doc, szStairsRunTypeName, fThick);
             if (stairsRunType != null)
             {
               stairsType2.RunType = stairsRunType.Id;
             }
-            string szStairsLandingTypeName = "GS-" + PelraLor.mTomm(fThick) + "整体平台";
+            string szStairsLandingTypeName = "GS-" + TGsGlobal.mTomm(fThick) + "整体平台";
             StairsLandingType stairsLandingType = GetStairsLandingType(Doc, szStairsLandingTypeName, fThick);
             if (stairsLandingType != null)
             {
@@ -606,7 +605,7 @@ namespace PrivoNia
           if (pParam != null)
           {
             szTemp = pParam.AsString();
-            if (PelraLor.States.GraphGroup.FormSlabLoadFromStr(szTemp, pLoadHead))
+            if (TGsGlobal.States.GraphGroup.FormSlabLoadFromStr(szTemp, pLoadHead))
             {
               pLoadHead.Last.Value.m_ele = pEle;
               pLoadHead.Last.Value.m_oNum = oNum;
@@ -740,7 +739,7 @@ namespace PrivoNia
       // Type parameters are tried first; instance parameters are read only when the type lacks one
       // of them. The element must be a family instance or the cast throws.
       FamilySymbol element = ((FamilyInstance)pEle).Symbol;
-      if (PelraLor.States.GraphGroup.GetPreSlabSize(element, ref fB, ref fH, ref fT, ref fTw))
+      if (TGsGlobal.States.GraphGroup.GetPreSlabSize(element, ref fB, ref fH, ref fT, ref fTw))
         return true;
       bool bRet = false;
       IList<Parameter> pParamList = pEle.GetParameters("B");

@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -7,7 +6,7 @@ using Autodesk.Revit.DB.Structure;
 
 namespace PrivoNia
 {
-    using TGs = PelraLor;
+    using TGs = TGsGlobal;
     public partial class TGraphGroup
     {
 		#region create SteelBeamWall

@@ -1,4 +1,3 @@
-using TEvneVio = PrivoNia.TGsGlobal;
 #region
 
 using System.Resources;
@@ -30,7 +29,7 @@ namespace PrivoNia
             var wallThickness = wallWidth;
             var wallHeight = wallWidth;
             if (
-                TEvneVio.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
+                TGsGlobal.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
                     ref wallThickness) == false)
             {
                 return;
@@ -39,7 +38,7 @@ namespace PrivoNia
             var strViewName = "";
             // Drawing proportion fixed at 20 for every view here; all dimension offsets are
             // derived from it.
-            TEvneVio.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             strViewName = "右侧立面图";
             var viewRange = new BoundingBoxXYZ();
             var visibleBasisTransform = parapetWall.GetTransform();
@@ -72,7 +71,7 @@ namespace PrivoNia
             viewRange.Transform = viewBasisTransform;
             // Dimension offset unit scales with drawing proportion: 0.001 * 20 = 0.02 m, so 6
             // units puts dimension text 0.12 m from the geometry.
-            var xl = 0.001f * TEvneVio.WStates.DrawWindow.CanvasWin.proportion;
+            var xl = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
 
             // Crop half-depth is only 1 mm past the wall face so the elevation shows this face
             // alone; width and height get margin for dimensions.
@@ -84,11 +83,11 @@ namespace PrivoNia
             viewRange.Min = new XYZ(-x1, -y1, -z1);
             viewRange.Max = new XYZ(x1, y1, z1);
 
-            var pView = TEvneVio.States.GraphGroup.FormPartSectView("非保温式预制女儿墙压顶-无拐角剖面图", strViewName,
+            var pView = TGsGlobal.States.GraphGroup.FormPartSectView("非保温式预制女儿墙压顶-无拐角剖面图", strViewName,
                 viewRange);
             // Must be set before the MarkInter calls, which draw into this view; reset to null at
             // the end so later drawing does not target it.
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = pView;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pView;
             var pParam = pView.get_Parameter(BuiltInParameter.VIEWER_VOLUME_OF_INTEREST_CROP);
             if (pParam != null)
             {
@@ -132,7 +131,7 @@ namespace PrivoNia
             MarkInter(visibleBasisTransform, pEle, x3, y3, y2, x2, y5, z3, x3, y3 - 6f * xl, y2, x2, y5 - 6f * xl,
                 z3, null);
 
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
         }
 
         public void DrawParapetWallLeftViewForSlab(Autodesk.Revit.DB.Element pEle)
@@ -147,14 +146,14 @@ namespace PrivoNia
             var wallThickness = wallWidth;
             var wallHeight = wallWidth;
             if (
-                TEvneVio.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
+                TGsGlobal.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
                     ref wallThickness) == false)
             {
                 return;
             }
 
             var strViewName = "";
-            TEvneVio.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             strViewName = "左侧立面图";
             var viewRange = new BoundingBoxXYZ();
             var visibleBasisTransform = parapetWall.GetTransform();
@@ -183,16 +182,16 @@ namespace PrivoNia
 
             viewBasisTransform.Origin = origin;
             viewRange.Transform = viewBasisTransform;
-            var l = 0.001f * TEvneVio.WStates.DrawWindow.CanvasWin.proportion;
+            var l = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
 
             UserToDevice(0.5f * wallThickness + 0.001f, 0.5f * wallWidth + 10f * l, ref x1, ref z1);
             UserToDevice(0.5f * wallHeight + 5f * l, ref y1);
             viewRange.Min = new XYZ(-z1, -y1, -x1);
             viewRange.Max = new XYZ(z1, y1, x1);
 
-            var pView = TEvneVio.States.GraphGroup.FormPartSectView("非保温式预制女儿墙压顶-无拐角剖面图", strViewName,
+            var pView = TGsGlobal.States.GraphGroup.FormPartSectView("非保温式预制女儿墙压顶-无拐角剖面图", strViewName,
                 viewRange);
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = pView;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pView;
             var pParam = pView.get_Parameter(BuiltInParameter.VIEWER_VOLUME_OF_INTEREST_CROP);
             if (pParam != null)
             {
@@ -235,7 +234,7 @@ namespace PrivoNia
             MarkInter(visibleBasisTransform, pEle, x3, y3, y2, x2, y5, y4, x3, y3 - 6f * l, y2, x2, y5 - 6f * l,
                 wallHeight, null);
 
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
         }
 
         /// <summary>绘制现浇带预制女儿墙钢筋布置图(走向图)
@@ -253,14 +252,14 @@ namespace PrivoNia
             var wallThickness = wallWidth;
             var wallHeight = wallWidth;
             if (
-                TEvneVio.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
+                TGsGlobal.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
                     ref wallThickness) == false)
             {
                 return;
             }
 
             var strViewName = "";
-            TEvneVio.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             strViewName = "配筋图";
             var viewRange = new BoundingBoxXYZ();
             var visibleBasisTransform = parapetWall.GetTransform();
@@ -290,7 +289,7 @@ namespace PrivoNia
 
             viewBasisTransform.Origin = origin;
             viewRange.Transform = viewBasisTransform;
-            var l = 0.001f * TEvneVio.WStates.DrawWindow.CanvasWin.proportion;
+            var l = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
 
             // Crop depth is a fixed 71 mm from that face, enough to show the bars nearest to it.
             UserToDevice(0.5f * wallThickness + 10f * l, 71f / 1000, ref z1, ref x1);
@@ -298,9 +297,9 @@ namespace PrivoNia
             viewRange.Min = new XYZ(-z1, -y1, -x1);
             viewRange.Max = new XYZ(z1, y1, x1);
 
-            var pView = TEvneVio.States.GraphGroup.FormPartElevationView("非保温式预制女儿墙压顶-无拐角剖面图",
+            var pView = TGsGlobal.States.GraphGroup.FormPartElevationView("非保温式预制女儿墙压顶-无拐角剖面图",
                 strViewName, viewRange, false);
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = pView;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pView;
             pView.DisplayStyle = DisplayStyle.Wireframe;
             var pParam = pView.get_Parameter(BuiltInParameter.VIEWER_VOLUME_OF_INTEREST_CROP);
             if (pParam != null)
@@ -315,25 +314,25 @@ namespace PrivoNia
 
             // Reads the vertical-bar specification only for a type-9 cell; the values read are not
             // used in this view.
-            if (TEvneVio.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabVertSteel,
+            if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabVertSteel,
                     ref startAttr, ref EndAttr, ref nIsBuff)
                 && startAttr != null && startAttr.GetCellType() == 9)
             {
                 startAttr.SizeToStates();
-                var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
-                short interval = TEvneVio.WStates.Parameter.Density.interval;
-                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
+                var nDiameter = TGsGlobal.WStates.Parameter.Density.diameter;
+                short interval = TGsGlobal.WStates.Parameter.Density.interval;
+                sbyte strType = TGsGlobal.WStates.Parameter.Density.type;
             }
 
-            if (TEvneVio.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabHornSteel,
+            if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabHornSteel,
                     ref startAttr, ref EndAttr,
                     ref nIsBuff)
                 && startAttr != null && startAttr.GetCellType() == 9)
             {
                 startAttr.SizeToStates();
-                var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
-                short interval = TEvneVio.WStates.Parameter.Density.interval;
-                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
+                var nDiameter = TGsGlobal.WStates.Parameter.Density.diameter;
+                short interval = TGsGlobal.WStates.Parameter.Density.interval;
+                sbyte strType = TGsGlobal.WStates.Parameter.Density.type;
             }
 
             //高度尺寸标注
@@ -372,7 +371,7 @@ namespace PrivoNia
             MarkInter(visibleBasisTransform, pEle, x3, y3, z2, x2, y2, z3, x3, y3, z2 + 6f * l, x2, y2, z3 + 6f * l,
                 null);
 
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
         }
 
         public void DrawParapetWall11ViewForSlab(Autodesk.Revit.DB.Element pEle)
@@ -387,14 +386,14 @@ namespace PrivoNia
             var wallThickness = wallWidth;
             var wallHeight = wallWidth;
             if (
-                TEvneVio.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
+                TGsGlobal.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
                     ref wallThickness) == false)
             {
                 return;
             }
 
             var strViewName = "";
-            TEvneVio.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             strViewName = "1";
             var viewRange = new BoundingBoxXYZ();
             var visibleBasisTransform = parapetWall.GetTransform();
@@ -421,7 +420,7 @@ namespace PrivoNia
 
             viewBasisTransform.Origin = origin;
             viewRange.Transform = viewBasisTransform;
-            var l = 0.001f * TEvneVio.WStates.DrawWindow.CanvasWin.proportion;
+            var l = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
 
             UserToDevice(0.5f * wallThickness + 8f * l, 0.5f * wallWidth + 6f * l,
                 ref z1, ref x1);
@@ -430,9 +429,9 @@ namespace PrivoNia
             viewRange.Min = new XYZ(-z1, -x1, -y1);
             viewRange.Max = new XYZ(z1, x1, y1);
 
-            var pView = TEvneVio.States.GraphGroup.FormPartSectView("非保温式预制女儿墙压顶-无拐角剖面图", strViewName,
+            var pView = TGsGlobal.States.GraphGroup.FormPartSectView("非保温式预制女儿墙压顶-无拐角剖面图", strViewName,
                 viewRange);
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = pView;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pView;
             pView.DisplayStyle = DisplayStyle.Wireframe;
             var pParam = pView.get_Parameter(BuiltInParameter.VIEWER_VOLUME_OF_INTEREST_CROP);
             if (pParam != null)
@@ -460,14 +459,14 @@ namespace PrivoNia
             // type-9 cell.
             short interval = 200;
 
-            if (TEvneVio.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabVertSteel,
+            if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabVertSteel,
                     ref startAttr, ref eendAttr, ref nIsBuff)
                 && startAttr != null && startAttr.GetCellType() == 9)
             {
                 startAttr.SizeToStates();
-                var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
-                interval = TEvneVio.WStates.Parameter.Density.interval;
-                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
+                var nDiameter = TGsGlobal.WStates.Parameter.Density.diameter;
+                interval = TGsGlobal.WStates.Parameter.Density.interval;
+                sbyte strType = TGsGlobal.WStates.Parameter.Density.type;
             }
 
 
@@ -538,15 +537,15 @@ namespace PrivoNia
 
             //竖向钢筋
             short hornInterval = 200;
-            if (TEvneVio.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabHornSteel,
+            if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sSlabHornSteel,
                     ref startAttr, ref eendAttr,
                     ref nIsBuff)
                 && startAttr != null && startAttr.GetCellType() == 9)
             {
                 startAttr.SizeToStates();
-                var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
-                hornInterval = TEvneVio.WStates.Parameter.Density.interval;
-                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
+                var nDiameter = TGsGlobal.WStates.Parameter.Density.diameter;
+                hornInterval = TGsGlobal.WStates.Parameter.Density.interval;
+                sbyte strType = TGsGlobal.WStates.Parameter.Density.type;
             }
 
 
@@ -632,7 +631,7 @@ namespace PrivoNia
 
             #endregion
 
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
         }
 
         /// <summary>绘制现浇带预制女儿墙（2-2）
@@ -650,29 +649,29 @@ namespace PrivoNia
             var wallThickness = wallWidth;
             var wallHeight = wallWidth;
             if (
-                TEvneVio.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
+                TGsGlobal.States.GraphGroup.GetPreParapetWallSize(parapetWall, ref wallWidth, ref wallHeight,
                     ref wallThickness) == false)
             {
                 return;
             }
 
             var strViewName = "";
-            TEvneVio.WStates.DrawWindow.CanvasWin.proportion = 20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             short interval = 200;
             short nIsBuff = 2;
             TCell startAttr;
             TCell eendAttr = null;
             startAttr = null;
 
-            if (TEvneVio.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sVertSteel,
+            if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelParapetWall.m_sVertSteel,
                     ref startAttr, ref eendAttr,
                     ref nIsBuff)
                 && startAttr != null && startAttr.GetCellType() == 9)
             {
                 startAttr.SizeToStates();
-                var nDiameter = TEvneVio.WStates.Parameter.Density.diameter;
-                interval = TEvneVio.WStates.Parameter.Density.interval;
-                sbyte strType = TEvneVio.WStates.Parameter.Density.type;
+                var nDiameter = TGsGlobal.WStates.Parameter.Density.diameter;
+                interval = TGsGlobal.WStates.Parameter.Density.interval;
+                sbyte strType = TGsGlobal.WStates.Parameter.Density.type;
             }
 
 
@@ -722,7 +721,7 @@ namespace PrivoNia
 
             viewBasisTransform.Origin = origin;
             viewRange.Transform = viewBasisTransform;
-            var l = 0.001f * TEvneVio.WStates.DrawWindow.CanvasWin.proportion;
+            var l = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
             // Crop depth is half a spacing plus 3 mm each side of the cut, narrow enough to show
             // one bar layer only.
             UserToDevice(0.5f * interval * 0.001f + 0.003f, 0.5f * wallWidth + 10f * l,
@@ -731,9 +730,9 @@ namespace PrivoNia
             viewRange.Min = new XYZ(-x1, -y1, -z1);
             viewRange.Max = new XYZ(x1, y1, z1);
 
-            var pView = TEvneVio.States.GraphGroup.FormPartSectView("非保温式预制女儿墙压顶-无拐角剖面图", strViewName,
+            var pView = TGsGlobal.States.GraphGroup.FormPartSectView("非保温式预制女儿墙压顶-无拐角剖面图", strViewName,
                 viewRange);
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = pView;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = pView;
             var pParam = pView.get_Parameter(BuiltInParameter.VIEWER_VOLUME_OF_INTEREST_CROP);
             if (pParam != null)
             {
@@ -749,7 +748,7 @@ namespace PrivoNia
                     midFlagY, midFlagZ, 810);
             }
 
-            TEvneVio.WStates.DrawWindow.CanvasWin.m_pView = null;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.m_pView = null;
         }
 
         #endregion

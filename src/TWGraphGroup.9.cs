@@ -1,4 +1,3 @@
-using TEvneVio = PrivoNia.TGsGlobal;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -117,8 +116,8 @@ namespace PrivoNia
                 float fw = 4 / 10f;
                 float fh = 4 / 10f;
                 fh = fw = 12 / 10f;
-                fh = 0.6f * TEvneVio.WStates.Width.DDWidth.sect / fh;
-                fw = 0.6f * TEvneVio.WStates.Width.DDWidth.width / fw;
+                fh = 0.6f * TGsGlobal.WStates.Width.DDWidth.sect / fh;
+                fw = 0.6f * TGsGlobal.WStates.Width.DDWidth.width / fw;
                 // The smaller scale is taken so the section fits in both width and height.
                 if (fw > fh)
                 {
@@ -131,7 +130,7 @@ namespace PrivoNia
                 // With the first proportion below 10, the scale snaps down to the nearest of 1/20,
                 // 1/25, about 1/30, or 1/40. Example: 0.045 becomes 0.04. A scale of 0.025 or less
                 // is left as it is.
-                if (TEvneVio.WStates.ShowParameter.oAColPorportions[0] < 10)
+                if (TGsGlobal.WStates.ShowParameter.oAColPorportions[0] < 10)
                 {
                     if (scaler > 0.05f)
                     {
@@ -158,9 +157,9 @@ namespace PrivoNia
                     // ...} with a scale of 0.08 give 0.05.
                     for (int l = 0; l < 4; l++)
                     {
-                        if (TEvneVio.WStates.ShowParameter.oAColPorportions[l] >= 10 && scaler > 1f / TEvneVio.WStates.ShowParameter.oAColPorportions[l])
+                        if (TGsGlobal.WStates.ShowParameter.oAColPorportions[l] >= 10 && scaler > 1f / TGsGlobal.WStates.ShowParameter.oAColPorportions[l])
                         {
-                            scaler = 1f / TEvneVio.WStates.ShowParameter.oAColPorportions[l];
+                            scaler = 1f / TGsGlobal.WStates.ShowParameter.oAColPorportions[l];
                             bOk = true;
                             break;
                         }
@@ -171,12 +170,12 @@ namespace PrivoNia
                     if (bOk == false)
                     {
                         float f = 0.0f;
-                        f = 1f / TEvneVio.WStates.ShowParameter.oAColPorportions[0];
+                        f = 1f / TGsGlobal.WStates.ShowParameter.oAColPorportions[0];
                         for (int l = 1; l < 4; l++)
                         {
-                            if (TEvneVio.WStates.ShowParameter.oAColPorportions[l] >= 10 && f > 1f / TEvneVio.WStates.ShowParameter.oAColPorportions[l])
+                            if (TGsGlobal.WStates.ShowParameter.oAColPorportions[l] >= 10 && f > 1f / TGsGlobal.WStates.ShowParameter.oAColPorportions[l])
                             {
-                                f = 1f / TEvneVio.WStates.ShowParameter.oAColPorportions[l];
+                                f = 1f / TGsGlobal.WStates.ShowParameter.oAColPorportions[l];
                                 bOk = true;
                                 break;
                             }
@@ -186,20 +185,20 @@ namespace PrivoNia
                 }
                 // With chWallSectMark set to 1, the canvas proportion is ignored and the scale is
                 // 1.
-                if (TEvneVio.WStates.ShowParameter.chWallSectMark == 1)
+                if (TGsGlobal.WStates.ShowParameter.chWallSectMark == 1)
                 {
                     scaler = 1;
                 }
                 else
                 {
-                    scaler *= TEvneVio.WStates.DrawWindow.CanvasWin.proportion;
+                    scaler *= TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
                 }
                 // Both source columns get the same scale, so their drawn sizes match.
                 pA.scaler = scaler;
                 pB.scaler = scaler;
                 // Inset distance used for bar deletion and bar placement. It shrinks as the scale
                 // grows. Example: proportion 1 and scale 0.05 give 0.0014 / 0.05 = 0.028.
-                float fOffianDis = 0.0014f * TEvneVio.WStates.DrawWindow.CanvasWin.proportion / scaler;
+                float fOffianDis = 0.0014f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion / scaler;
                 TGBACol pNew;
                 pNew = new TGBACol();
                 if (pNew != null)
@@ -289,7 +288,7 @@ namespace PrivoNia
                     k = 0;
                     // fLeft is the angle of A's joint edge, turned by 90 degrees and normalised to
                     // the range 0 to 360. The corner tests below compare against it.
-                    fLeft = TEvneVio.GetAngle(pCorner1[oInsA].x,
+                    fLeft = TGsGlobal.GetAngle(pCorner1[oInsA].x,
                                                                 pCorner1[oInsA].y,
                                                                 pCorner1[oInsB].x,
                                                                 pCorner1[oInsB].y);
@@ -318,7 +317,7 @@ namespace PrivoNia
                                 m = (Int16)(oInsB + 1);
                                 if (m == oCorner1) { m = 0; }
                             }
-                            fLcLen3 = TEvneVio.GetAngle(pCorner1[i].x,
+                            fLcLen3 = TGsGlobal.GetAngle(pCorner1[i].x,
                                                                         pCorner1[i].y,
                                                                         pCorner1[m].x,
                                                                         pCorner1[m].y);
@@ -339,7 +338,7 @@ namespace PrivoNia
                             {
                                 m = (Int16)(oMaxB + 1);
                                 if (m == oCorner2) { m = 0; }
-                                fLcLen3 = TEvneVio.GetAngle(pCorner2[oMaxB].x,
+                                fLcLen3 = TGsGlobal.GetAngle(pCorner2[oMaxB].x,
                                                                         pCorner2[oMaxB].y,
                                                                         pCorner2[m].x,
                                                                         pCorner2[m].y);
@@ -406,7 +405,7 @@ namespace PrivoNia
 
                                 m = (Int16)(oMinB - 1);
                                 if (m < 0) { m = (Int16)(oCorner2 - 1); }
-                                fLcLen3 = TEvneVio.GetAngle(pCorner2[oMinB].x,
+                                fLcLen3 = TGsGlobal.GetAngle(pCorner2[oMinB].x,
                                                                         pCorner2[oMinB].y,
                                                                         pCorner2[m].x,
                                                                         pCorner2[m].y);
@@ -426,7 +425,7 @@ namespace PrivoNia
                                 m = (Int16)(oInsB + 1);
                                 if (m == oCorner1)
                                 { m = 0; }
-                                fLcLen3 = TEvneVio.GetAngle(pCorner1[oInsB].x,
+                                fLcLen3 = TGsGlobal.GetAngle(pCorner1[oInsB].x,
                                                                         pCorner1[oInsB].y,
                                                                         pCorner1[m].x,
                                                                         pCorner1[m].y);
@@ -460,10 +459,10 @@ namespace PrivoNia
                     // the pairs of intermediate bars added across the joint and for anything
                     // MergeEnd4Steel adds.
                     pNew.m_oSteelNum = (Int16)((oNum3 + oNum4) * 2);
-                    float fRANDOM_STEEL_CL_DIST = 0.001f * TEvneVio.WStates.WorkDrawCtrl.oAColMaxSteelDist;
+                    float fRANDOM_STEEL_CL_DIST = 0.001f * TGsGlobal.WStates.WorkDrawCtrl.oAColMaxSteelDist;
                     if (pA.m_chYSBY == 1 || pB.m_chYSBY == 1)
                     {
-                        fRANDOM_STEEL_CL_DIST = 0.001f * TEvneVio.WStates.WorkDrawCtrl.oYAColMaxSteelDist;
+                        fRANDOM_STEEL_CL_DIST = 0.001f * TGsGlobal.WStates.WorkDrawCtrl.oYAColMaxSteelDist;
                     }
                     // One extra pair of slots per maximum bar spacing that fits in the joint,
                     // rounded to nearest. Example: joint 0.6 with spacing 0.2 gives k = 3, so 6
@@ -576,7 +575,7 @@ namespace PrivoNia
                     // Intermediate bars are added only when the widened joint exceeds 0.01.
                     if (fMERGE_STEEL_LC_DIST > 0.01f)
                     {
-                        fLen = TEvneVio.GetAngle(pCorner1[oInsA].x,
+                        fLen = TGsGlobal.GetAngle(pCorner1[oInsA].x,
                                                             pCorner1[oInsA].y,
                                                             pCorner1[oInsB].x,
                                                             pCorner1[oInsB].y);
@@ -588,10 +587,10 @@ namespace PrivoNia
                         fLcLen4 = 0.5f * (pCorner1[oInsA].y + pCorner1[oInsB].y);
                         fLen = (float)Math.Sqrt((pCorner1[oInsA].x - pCorner1[oInsB].x) * (pCorner1[oInsA].x - pCorner1[oInsB].x)
                                                                 + (pCorner1[oInsA].y - pCorner1[oInsB].y) * (pCorner1[oInsA].y - pCorner1[oInsB].y));
-                        float last = (float)(0.001f * TEvneVio.WStates.WorkDrawCtrl.oAColMaxSteelDist);
+                        float last = (float)(0.001f * TGsGlobal.WStates.WorkDrawCtrl.oAColMaxSteelDist);
                         if (pA.m_chYSBY == 1 || pB.m_chYSBY == 1)
                         {
-                            last = (float)(0.001f * TEvneVio.WStates.WorkDrawCtrl.oYAColMaxSteelDist);
+                            last = (float)(0.001f * TGsGlobal.WStates.WorkDrawCtrl.oYAColMaxSteelDist);
                         }
                         // k is the number of spacings; truncation drops any remainder. Pairs are
                         // placed for i = 1 to k-1 only. Example: width 0.8 and spacing 0.2 give
@@ -658,27 +657,27 @@ namespace PrivoNia
                     if (pA.Cell[0] != null && pA.Cell[0].GetCellType() == 8)
                     {
                         pA.Cell[0].SizeToStates();
-                        cSteel1 = TEvneVio.WStates.Parameter.Steel.type;
-                        if (cSteel2 < TEvneVio.WStates.Parameter.Steel.diameter)
+                        cSteel1 = TGsGlobal.WStates.Parameter.Steel.type;
+                        if (cSteel2 < TGsGlobal.WStates.Parameter.Steel.diameter)
                         {
-                            cSteel2 = TEvneVio.WStates.Parameter.Steel.diameter;
+                            cSteel2 = TGsGlobal.WStates.Parameter.Steel.diameter;
                         }
-                        if (cLimitSteel > TEvneVio.WStates.Parameter.Steel.diameter)
+                        if (cLimitSteel > TGsGlobal.WStates.Parameter.Steel.diameter)
                         {
-                            cLimitSteel = TEvneVio.WStates.Parameter.Steel.diameter;
+                            cLimitSteel = TGsGlobal.WStates.Parameter.Steel.diameter;
                         }
                     }
                     else if (pA.Cell[0] != null && pA.Cell[0].GetCellType() == 5)
                     {
                         pA.Cell[0].SizeToStates();
-                        cSteel1 = TEvneVio.WStates.Parameter.PlusSteel.type1;
-                        if (cSteel2 < TEvneVio.WStates.Parameter.PlusSteel.diameter1)
+                        cSteel1 = TGsGlobal.WStates.Parameter.PlusSteel.type1;
+                        if (cSteel2 < TGsGlobal.WStates.Parameter.PlusSteel.diameter1)
                         {
-                            cSteel2 = TEvneVio.WStates.Parameter.PlusSteel.diameter1;
+                            cSteel2 = TGsGlobal.WStates.Parameter.PlusSteel.diameter1;
                         }
-                        if (cLimitSteel > TEvneVio.WStates.Parameter.PlusSteel.diameter2)
+                        if (cLimitSteel > TGsGlobal.WStates.Parameter.PlusSteel.diameter2)
                         {
-                            cLimitSteel = TEvneVio.WStates.Parameter.PlusSteel.diameter2;
+                            cLimitSteel = TGsGlobal.WStates.Parameter.PlusSteel.diameter2;
                         }
                     }
                     else if (pA.Cell[0] != null && pA.Cell[0].GetCellType() == 42)//--------多重箍筋
@@ -705,27 +704,27 @@ namespace PrivoNia
                     if (pB.Cell[0] != null && pB.Cell[0].GetCellType() == 8)
                     {
                         pB.Cell[0].SizeToStates();
-                        cSteel1 = TEvneVio.WStates.Parameter.Steel.type;
-                        if (cSteel2 < TEvneVio.WStates.Parameter.Steel.diameter)
+                        cSteel1 = TGsGlobal.WStates.Parameter.Steel.type;
+                        if (cSteel2 < TGsGlobal.WStates.Parameter.Steel.diameter)
                         {
-                            cSteel2 = TEvneVio.WStates.Parameter.Steel.diameter;
+                            cSteel2 = TGsGlobal.WStates.Parameter.Steel.diameter;
                         }
-                        if (cLimitSteel > TEvneVio.WStates.Parameter.Steel.diameter)
+                        if (cLimitSteel > TGsGlobal.WStates.Parameter.Steel.diameter)
                         {
-                            cLimitSteel = TEvneVio.WStates.Parameter.Steel.diameter;
+                            cLimitSteel = TGsGlobal.WStates.Parameter.Steel.diameter;
                         }
                     }
                     else if (pB.Cell[0] != null && pB.Cell[0].GetCellType() == 5)
                     {
                         pB.Cell[0].SizeToStates();
-                        cSteel1 = TEvneVio.WStates.Parameter.PlusSteel.type1;
-                        if (cSteel2 < TEvneVio.WStates.Parameter.PlusSteel.diameter1)
+                        cSteel1 = TGsGlobal.WStates.Parameter.PlusSteel.type1;
+                        if (cSteel2 < TGsGlobal.WStates.Parameter.PlusSteel.diameter1)
                         {
-                            cSteel2 = TEvneVio.WStates.Parameter.PlusSteel.diameter1;
+                            cSteel2 = TGsGlobal.WStates.Parameter.PlusSteel.diameter1;
                         }
-                        if (cLimitSteel > TEvneVio.WStates.Parameter.PlusSteel.diameter2)
+                        if (cLimitSteel > TGsGlobal.WStates.Parameter.PlusSteel.diameter2)
                         {
-                            cLimitSteel = TEvneVio.WStates.Parameter.PlusSteel.diameter2;
+                            cLimitSteel = TGsGlobal.WStates.Parameter.PlusSteel.diameter2;
                         }
                     }
                     else if (pB.Cell[0] != null && pB.Cell[0].GetCellType() == 42)
@@ -769,7 +768,7 @@ namespace PrivoNia
                     {
                         pA.Cell[0].SizeToStates();
                         pB.Cell[0].SizeToStates();
-                        if (TEvneVio.WStates.Parameter.PlusSteel.diameter2 >= TEvneVio.WStates.Parameter.Steel.diameter)
+                        if (TGsGlobal.WStates.Parameter.PlusSteel.diameter2 >= TGsGlobal.WStates.Parameter.Steel.diameter)
                         {
                             bPointBar = true;
                         }
@@ -779,7 +778,7 @@ namespace PrivoNia
                     {
                         pA.Cell[0].SizeToStates();
                         pB.Cell[0].SizeToStates();
-                        if (TEvneVio.WStates.Parameter.PlusSteel.diameter2 >= TEvneVio.WStates.Parameter.Steel.diameter)
+                        if (TGsGlobal.WStates.Parameter.PlusSteel.diameter2 >= TGsGlobal.WStates.Parameter.Steel.diameter)
                         {
                             bPointBar = true;
                         }
@@ -802,13 +801,13 @@ namespace PrivoNia
                                         // and n = 12 give 17.84, so 18. GetSteel maps that
                                         // diameter to cSteel2, which is then raised to at least
                                         // cLimitSteel.
-                                        mm = TEvneVio.WStates.GraphGroup.GetAs(pA.Cell[0], 0, -1) + TEvneVio.WStates.GraphGroup.GetAs(pB.Cell[0], 0, -1);
+                                        mm = TGsGlobal.WStates.GraphGroup.GetAs(pA.Cell[0], 0, -1) + TGsGlobal.WStates.GraphGroup.GetAs(pB.Cell[0], 0, -1);
                                         if (pNew.m_oSteelNum > 0)
                                         {
                                             //随机钢筋面积
                                             sbyte ch = (sbyte)((float)Math.Sqrt(4 * mm / 3.1415925f / pNew.m_oSteelNum) + 0.99f);
 
-                                            if (TEvneVio.WStates.GraphGroup.GetSteel(ch, out cSteel2, 3) == true)
+                                            if (TGsGlobal.WStates.GraphGroup.GetSteel(ch, out cSteel2, 3) == true)
                                             {
                                                 if (cSteel2 < cLimitSteel)
                                                 {
@@ -860,9 +859,9 @@ namespace PrivoNia
                             && pB.Cell[0].GetCellType() == 5)
                         {
                             pA.Cell[0].SizeToStates();
-                            fd = (sbyte)TEvneVio.WStates.Parameter.PlusSteel.number1;
+                            fd = (sbyte)TGsGlobal.WStates.Parameter.PlusSteel.number1;
                             pB.Cell[0].SizeToStates();
-                            fd += (sbyte)TEvneVio.WStates.Parameter.PlusSteel.number1;
+                            fd += (sbyte)TGsGlobal.WStates.Parameter.PlusSteel.number1;
                             fd -= 4;
                         }
                         else
@@ -881,22 +880,22 @@ namespace PrivoNia
                         {
                             if (pB.Cell[0] != null && (pB.Cell[0].GetCellType() == 8 || pB.Cell[0].GetCellType() == 5))
                             {
-                                float mm = TEvneVio.WStates.GraphGroup.GetAs(pA.Cell[0], 0, -1) + TEvneVio.WStates.GraphGroup.GetAs(pB.Cell[0], 0, -1);
+                                float mm = TGsGlobal.WStates.GraphGroup.GetAs(pA.Cell[0], 0, -1) + TGsGlobal.WStates.GraphGroup.GetAs(pB.Cell[0], 0, -1);
                                 if (pNew.m_oSteelNum > 0)
                                 {
                                     //随机钢筋面积
                                     sbyte ch = (sbyte)((float)Math.Sqrt(4 * mm / 3.1415925f / pNew.m_oSteelNum) + 0.99f);
 
-                                    if (TEvneVio.WStates.GraphGroup.GetSteel(ch, out cSteel2, 3) == true)
+                                    if (TGsGlobal.WStates.GraphGroup.GetSteel(ch, out cSteel2, 3) == true)
                                     {
                                         if (cSteel2 < cLimitSteel)
                                         {
                                             cSteel2 = cLimitSteel;
                                         }
-                                        cSteelClass = TEvneVio.WStates.GraphGroup.GetSteelClass(cSteel2);
+                                        cSteelClass = TGsGlobal.WStates.GraphGroup.GetSteelClass(cSteel2);
                                         if (cSteelClass > 1 && cSteel2 > cLimitSteel)
                                         {
-                                            cSteelClass1 = TEvneVio.WStates.SteelClass.clss[cSteelClass - 1];
+                                            cSteelClass1 = TGsGlobal.WStates.SteelClass.clss[cSteelClass - 1];
 
                                             // 0.7853981 is pi/4. If corner bars at cSteel2 plus
                                             // the other bars at the next class down give less area
@@ -911,14 +910,14 @@ namespace PrivoNia
                             }
                         }
 
-                        cSteelClass = TEvneVio.WStates.GraphGroup.GetSteelClass(cSteel2);
+                        cSteelClass = TGsGlobal.WStates.GraphGroup.GetSteelClass(cSteel2);
                         // Split form: oCornerSteel bars at cSteel2 and the rest one class smaller.
                         // It is used only when a smaller class exists and the area check above did
                         // not force a single size.
                         if (cSteelClass > 1 && bPointDirBar == false)
                         {
 
-                            cSteelClass1 = TEvneVio.WStates.SteelClass.clss[cSteelClass - 1];
+                            cSteelClass1 = TGsGlobal.WStates.SteelClass.clss[cSteelClass - 1];
                             pNew.Cell[0] = new TPlusSteel((sbyte)oCornerSteel, cSteel1, cSteel2, (sbyte)(pNew.m_oSteelNum - oCornerSteel), cSteel1,
                                                                             cSteelClass1);
                             if (pNew.Cell[0] == null)
@@ -949,34 +948,34 @@ namespace PrivoNia
                         if (GetAs(pA.Cell[1], 0, -1) > GetAs(pB.Cell[1], 0, -1))
                         {
                             pA.Cell[1].SizeToStates();
-                            cDensity1 = TEvneVio.WStates.Parameter.Density.number;
-                            cDensity2 = TEvneVio.WStates.Parameter.Density.diameter;
-                            oPlusSteelNumber = TEvneVio.WStates.Parameter.Density.interval;
+                            cDensity1 = TGsGlobal.WStates.Parameter.Density.number;
+                            cDensity2 = TGsGlobal.WStates.Parameter.Density.diameter;
+                            oPlusSteelNumber = TGsGlobal.WStates.Parameter.Density.interval;
                         }
                         else
                         {
                             pB.Cell[1].SizeToStates();
-                            cDensity1 = TEvneVio.WStates.Parameter.Density.number;
-                            cDensity2 = TEvneVio.WStates.Parameter.Density.diameter;
-                            oPlusSteelNumber = TEvneVio.WStates.Parameter.Density.interval;
+                            cDensity1 = TGsGlobal.WStates.Parameter.Density.number;
+                            cDensity2 = TGsGlobal.WStates.Parameter.Density.diameter;
+                            oPlusSteelNumber = TGsGlobal.WStates.Parameter.Density.interval;
                         }
-                        cDensityClass1 = TEvneVio.WStates.Parameter.Density.type;
+                        cDensityClass1 = TGsGlobal.WStates.Parameter.Density.type;
                     }
                     else if (pA.Cell[1] != null && pA.Cell[1].GetCellType() == 9)
                     {
                         pA.Cell[1].SizeToStates();
-                        cDensity1 = TEvneVio.WStates.Parameter.Density.number;
-                        cDensity2 = TEvneVio.WStates.Parameter.Density.diameter;
-                        oPlusSteelNumber = TEvneVio.WStates.Parameter.Density.interval;
-                        cDensityClass1 = TEvneVio.WStates.Parameter.Density.type;
+                        cDensity1 = TGsGlobal.WStates.Parameter.Density.number;
+                        cDensity2 = TGsGlobal.WStates.Parameter.Density.diameter;
+                        oPlusSteelNumber = TGsGlobal.WStates.Parameter.Density.interval;
+                        cDensityClass1 = TGsGlobal.WStates.Parameter.Density.type;
                     }
                     else if (pB.Cell[1] != null && pB.Cell[1].GetCellType() == 9)
                     {
                         pB.Cell[1].SizeToStates();
-                        cDensity1 = TEvneVio.WStates.Parameter.Density.number;
-                        cDensity2 = TEvneVio.WStates.Parameter.Density.diameter;
-                        oPlusSteelNumber = TEvneVio.WStates.Parameter.Density.interval;
-                        cDensityClass1 = TEvneVio.WStates.Parameter.Density.type;
+                        cDensity1 = TGsGlobal.WStates.Parameter.Density.number;
+                        cDensity2 = TGsGlobal.WStates.Parameter.Density.diameter;
+                        oPlusSteelNumber = TGsGlobal.WStates.Parameter.Density.interval;
+                        cDensityClass1 = TGsGlobal.WStates.Parameter.Density.type;
                     }
                     pNew.Cell[1] = new TDensity(cDensity1, cDensityClass1, cDensity2, oPlusSteelNumber);
                     if (pNew.Cell[1] == null)
@@ -985,7 +984,7 @@ namespace PrivoNia
                         return null;
                     }
                     // The number equals the list count before the new column is added.
-                    pNew.number = (Int16)(TEvneVio.WStates.GraphGroup.GBAColHead.Count);
+                    pNew.number = (Int16)(TGsGlobal.WStates.GraphGroup.GBAColHead.Count);
                     pNew.type = 5;
                     // The new column gets m_chYSBY = 1 when either source has 1.
                     pNew.m_chYSBY = pA.m_chYSBY;
@@ -1066,8 +1065,8 @@ namespace PrivoNia
                         pColWall.GetAColAndBranchNo();
                         pNew.GetCompMaxAsAndUv();
                         pNew.GetAColCellWidthInTable();
-                        TEvneVio.WStates.Prj.ModDD = true;
-                        TEvneVio.WStates.Prj.ModWD = true;
+                        TGsGlobal.WStates.Prj.ModDD = true;
+                        TGsGlobal.WStates.Prj.ModWD = true;
                         return pNew;
                     }
                     else

@@ -1,4 +1,3 @@
-using PelraLor = PrivoNia.TGsGlobal;
 using System;
 using PrivoNia;
 using Autodesk.Revit.DB;
@@ -35,12 +34,12 @@ namespace PrivoNia
             // update.
             if (pEle.GetType() == typeof(Wall))
             {
-                node = PelraLor.States.GraphGroup.GetWallNodeForEle(pEle);
+                node = TGsGlobal.States.GraphGroup.GetWallNodeForEle(pEle);
                 bWall = true;
             }
             else if (pEle.GetType() == typeof(Floor))
             {
-                node = PelraLor.States.GraphGroup.GetSlabNodeForEle(pEle);
+                node = TGsGlobal.States.GraphGroup.GetSlabNodeForEle(pEle);
                 bSlab = true;
             }
             else if (pEle.GetType() == typeof(FamilyInstance))
@@ -50,11 +49,11 @@ namespace PrivoNia
                 if (pFamilyInstance.StructuralType == StructuralType.Beam)
                 {//结构框架
                     bBeamAdt = true;
-                    node = PelraLor.States.GraphGroup.GetBeamNodeForEle(pEle);
+                    node = TGsGlobal.States.GraphGroup.GetBeamNodeForEle(pEle);
                 }
                 else if (pFamilyInstance.StructuralType == StructuralType.Column)
                 {//结构柱和建筑柱
-                    node = PelraLor.States.GraphGroup.GetColNodeForEle(pEle);
+                    node = TGsGlobal.States.GraphGroup.GetColNodeForEle(pEle);
                     bCol = true;
                 }
             }
@@ -87,20 +86,20 @@ namespace PrivoNia
             {
                 e.m_property.GetPropertyInfo(ref szNames, ref szValues, ref szStyles);
             }
-            PelraLor.States.GraphGroup.ModGraphProperty(node.Value, szNames, szValues, szStyles, null, null);
-            PelraLor.States.GraphGroup.ChangeTagType(bBeamAdt, bWall, bSlab, bCol, false, false, false, false, null);
+            TGsGlobal.States.GraphGroup.ModGraphProperty(node.Value, szNames, szValues, szStyles, null, null);
+            TGsGlobal.States.GraphGroup.ChangeTagType(bBeamAdt, bWall, bSlab, bCol, false, false, false, false, null);
             // The open transaction is renamed and committed so this edit becomes one named undo
             // step, then a new one is restarted under the old name; if it fails to start, the
             // shared transaction is dropped so later code does not use a dead one.
-            if (PelraLor.States.m_ptransAction != null)
+            if (TGsGlobal.States.m_ptransAction != null)
             {
                 string szName;
-                szName = PelraLor.States.m_ptransAction.GetName();
-                PelraLor.States.m_ptransAction.SetName("修改属性");
-                PelraLor.States.m_ptransAction.Commit();
-                if (PelraLor.States.m_ptransAction.Start(szName) != TransactionStatus.Started)
+                szName = TGsGlobal.States.m_ptransAction.GetName();
+                TGsGlobal.States.m_ptransAction.SetName("修改属性");
+                TGsGlobal.States.m_ptransAction.Commit();
+                if (TGsGlobal.States.m_ptransAction.Start(szName) != TransactionStatus.Started)
                 {
-                    PelraLor.States.m_ptransAction = null;
+                    TGsGlobal.States.m_ptransAction = null;
                 }
             }
         }
