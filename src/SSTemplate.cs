@@ -1691,7 +1691,7 @@ namespace PrivoNia
         /// <summary>
         /// 属性显示窗口
         /// </summary>
-        protected WelroNix m_propertys = new WelroNix();
+        protected CTagSyncPropertyManager m_propertys = new CTagSyncPropertyManager();
 
         /// <summary>
         /// 克隆

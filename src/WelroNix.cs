@@ -9,9 +9,9 @@ namespace PrivoNia
     /// Keeps a model element's drawing tag in step with property edits: each change is copied onto
     /// the matching tag graph and committed as its own undoable step.
     /// </summary>
-    public class WelroNix : CPropertyManager
+    public class CTagSyncPropertyManager : CPropertyManager
     {
-        public WelroNix()
+        public CTagSyncPropertyManager()
         {
             PropertyChangedEvent += new PropertyChangedEventHandler(OnPropertyChanged);
         }
