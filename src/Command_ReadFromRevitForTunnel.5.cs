@@ -30,14 +30,14 @@ namespace PrivoNia
 
 			if (elem.GetType() == typeof(Wall))
 			{
-				Parameter prmLayerMass = elem.get_Parameter((BuiltInParameter)(-1001103));
+				Parameter prmLayerMass = elem.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE);
 				if (prmLayerMass != null && TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(prmLayerMass.AsElementId()) is Level levelMass
 					&& levelMass.Name == m_LayerInfo[iStdLayerId].sTopLayerName)
 					return true;
 			}
 			else if (elem.GetType() == typeof(Floor))
 			{
-				Parameter prmLayerMass = elem.get_Parameter((BuiltInParameter)(-1001952));
+				Parameter prmLayerMass = elem.get_Parameter(BuiltInParameter.LEVEL_PARAM);
 				if (prmLayerMass != null && TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(prmLayerMass.AsElementId()) is Level levelMass
 						&& levelMass.Name == m_LayerInfo[iStdLayerId].sTopLayerName)
 					return true;
@@ -48,14 +48,14 @@ namespace PrivoNia
 
 				if (oFamilyInstance.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Column)
 				{
-					Parameter prmLayerMass = elem.get_Parameter((BuiltInParameter)(-1001351));
+					Parameter prmLayerMass = elem.get_Parameter(BuiltInParameter.FAMILY_TOP_LEVEL_PARAM);
 					if (prmLayerMass != null && TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(prmLayerMass.AsElementId()) is Level levelMass
 						&& levelMass.Name == m_LayerInfo[iStdLayerId].sTopLayerName)
 						return true;
 				}
 				else if (oFamilyInstance.StructuralType == Autodesk.Revit.DB.Structure.StructuralType.Beam)
 				{
-					Parameter prmLayerMass = elem.get_Parameter((BuiltInParameter)(-1001383));
+					Parameter prmLayerMass = elem.get_Parameter(BuiltInParameter.INSTANCE_REFERENCE_LEVEL_PARAM);
 					if (prmLayerMass != null && TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.GetElement(prmLayerMass.AsElementId()) is Level levelMass
 						  && levelMass.Name == m_LayerInfo[iStdLayerId].sTopLayerName)
 						return true;

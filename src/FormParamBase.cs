@@ -130,7 +130,7 @@ namespace PrivoNia
         /// </summary>
         protected ComboBox AddSelectMethod()
         {
-            TSelectMethod[] methods = { (TSelectMethod)0, TSelectMethod.Rectangle, TSelectMethod.Cross };
+            TSelectMethod[] methods = { TSelectMethod.Single, TSelectMethod.Rectangle, TSelectMethod.Cross };
             return AddChoice("选择方式", new string[] { "点选", "窗选", "交选" },
                 Array.IndexOf(methods, TSelectPointElement.m_selectMethod), delegate (int n)
                 {

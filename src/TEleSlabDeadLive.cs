@@ -35,7 +35,7 @@ namespace PrivoNia
         /// Raw category value cast directly to the enum; every tag lookup, show and hide in this
         /// class uses it.
         /// </summary>
-        private const BuiltInCategory SlabLoadTagCategory = (BuiltInCategory)(-2005026);
+        private const BuiltInCategory SlabLoadTagCategory = BuiltInCategory.OST_FloorTags;
 
         private FormParamSlabDeadLive m_formParam;
         public TEleSlabDeadLive()

@@ -20,7 +20,6 @@ namespace PrivoNia
 		/// every use checks for null, so an element without the parameter is skipped rather than
 		/// failing.
 		/// </summary>
-		private const BuiltInParameter ParamZJustification=(BuiltInParameter)(-1152364);
 		private const BuiltInParameter ParamEndCutback1=(BuiltInParameter)(-1152357);
 		private const BuiltInParameter ParamEndCutback2=(BuiltInParameter)(-1152358);
 		
@@ -167,7 +166,7 @@ namespace PrivoNia
 						}
 					}
 					element=TGsGlobal.States.GraphGroup.FormALineBeam(pBeamTypeSymbol,upLevel,cEnd1,cEnd2,fBeamAngle);
-					Parameter cParam=element.get_Parameter(ParamZJustification);
+					Parameter cParam=element.get_Parameter(BuiltInParameter.Z_JUSTIFICATION);
 					
 					if(cParam!=null)
 						cParam.Set(chZJust);
