@@ -26,22 +26,22 @@ namespace PrivoNia
                 TCell cellt = Cell[0];
                 if (cellt != null)
                 {
-                    if (cellt.GetCellType() == 8 || (cellt.GetCellType() == 5) || (cellt.GetCellType() == 42))
+                    if (cellt.GetCellType() == TCellType.CELL_COLUMN_STEEL || (cellt.GetCellType() == TCellType.CELL_PLUS_STEEL) || (cellt.GetCellType() == TCellType.CELL_COLUMN_PLUS_STEEL))
                     {	//TCELLSTEEL  //TCELLPLUSSTEEL		//TCELLPLUSSTEELS
-                        if (cellt.GetCellType() == 8)
+                        if (cellt.GetCellType() == TCellType.CELL_COLUMN_STEEL)
                         {
                             // The steel cell can hold a negative diameter, so its absolute value
                             // is taken; all bars then share one diameter.
                             diaA = diaB1 = System.Math.Abs(((TSteel)cellt).diameter);
                             type_L = ((TSteel)cellt).type;
                         }
-                        else if (cellt.GetCellType() == 5)
+                        else if (cellt.GetCellType() == TCellType.CELL_PLUS_STEEL)
                         {
                             diaA = ((TPlusSteel)cellt).diameter1;
                             diaB1 = ((TPlusSteel)cellt).diameter2;
                             type_L = ((TPlusSteel)cellt).type1;
                         }
-                        else if (cellt.GetCellType() == 42)
+                        else if (cellt.GetCellType() == TCellType.CELL_COLUMN_PLUS_STEEL)
                         {
                             diaA = ((TPlusSteels)cellt).diameter[0];
                             type_L = ((TPlusSteels)cellt).type[0];
@@ -57,7 +57,7 @@ namespace PrivoNia
                 cellt = Cell[1];
                 if (cellt != null)
                 {
-                    if (cellt.GetCellType() == 9)
+                    if (cellt.GetCellType() == TCellType.TCellType_Density)
                     {	//TCELLDENSITY
                         // SizeToStates fills the global density parameters, which are read on the
                         // next lines; it must be called before them.
@@ -453,21 +453,21 @@ namespace PrivoNia
                 TCell cellt = Cell[0];
                 if (cellt != null)
                 {
-                    if ((cellt.GetCellType() == 8) || (cellt.GetCellType() == 5)
-                                || (cellt.GetCellType() == 42))
+                    if ((cellt.GetCellType() == TCellType.CELL_COLUMN_STEEL) || (cellt.GetCellType() == TCellType.CELL_PLUS_STEEL)
+                                || (cellt.GetCellType() == TCellType.CELL_COLUMN_PLUS_STEEL))
                     {	//TCELLSTEEL  //TCELLPLUSSTEEL		//TCELLPLUSSTEELS
-                        if (cellt.GetCellType() == 8)
+                        if (cellt.GetCellType() == TCellType.CELL_COLUMN_STEEL)
                         {
                             diaA = diaB1 = System.Math.Abs(((TSteel)cellt).diameter);
                             typeA = ((TSteel)cellt).type;
                         }
-                        else if (cellt.GetCellType() == 5)
+                        else if (cellt.GetCellType() == TCellType.CELL_PLUS_STEEL)
                         {
                             diaA = ((TPlusSteel)cellt).diameter1;
                             diaB1 = ((TPlusSteel)cellt).diameter2;
                             typeA = ((TPlusSteel)cellt).type1;
                         }
-                        else if (cellt.GetCellType() == 42)
+                        else if (cellt.GetCellType() == TCellType.CELL_COLUMN_PLUS_STEEL)
                         {
                             diaA = ((TPlusSteels)cellt).diameter[0];
                             typeA = ((TPlusSteels)cellt).type[0];
@@ -482,7 +482,7 @@ namespace PrivoNia
                 cellt = Cell[1];
                 if (cellt != null)
                 {
-                    if (cellt.GetCellType() == 9)
+                    if (cellt.GetCellType() == TCellType.TCellType_Density)
                     {	//TCELLDENSITY
                         cellt.SizeToStates();
                         typeB1 = TGsGlobal.WStates.Parameter.Density.type;
@@ -506,8 +506,8 @@ namespace PrivoNia
             // draws nothing but still restores the mirror below.
             if (Cell[0] != null)
             {
-                if ((Cell[0].GetCellType() == 8) || (Cell[0].GetCellType() == 5) ||
-                            (Cell[0].GetCellType() == 42))
+                if ((Cell[0].GetCellType() == TCellType.CELL_COLUMN_STEEL) || (Cell[0].GetCellType() == TCellType.CELL_PLUS_STEEL) ||
+                            (Cell[0].GetCellType() == TCellType.CELL_COLUMN_PLUS_STEEL))
                 {
                     // Inset from the outline is half the bar width plus the stirrup width plus the
                     // cover, in units of 1e-5.
@@ -697,10 +697,10 @@ namespace PrivoNia
                     Cell[0].SizeToStates();
                     // The remaining bars are half the total minus those already placed across both
                     // leg ends; each one stands for a pair on opposite faces.
-                    if (Cell[0].GetCellType() == 8)
+                    if (Cell[0].GetCellType() == TCellType.CELL_COLUMN_STEEL)
                         iD = (short)(System.Math.Abs(TGsGlobal.WStates.Parameter.Steel.number) / 2
                                      - iD - iDB1);
-                    else if (Cell[0].GetCellType() == 5)
+                    else if (Cell[0].GetCellType() == TCellType.CELL_PLUS_STEEL)
                         iD = (short)((TGsGlobal.WStates.Parameter.PlusSteel.number1
                                       + TGsGlobal.WStates.Parameter.PlusSteel.number2) / 2 - iD - iDB1);
                     else
