@@ -73,7 +73,7 @@ namespace PrivoNia{
         /// </summary>
         public bool IsXBL()
         {
-            if (Cell[0] != null && Cell[0].GetCellType() == (int)CellType.hide)
+            if (Cell[0] != null && Cell[0].GetCellType() == CellType.hide)
             {
                 // SizeToStates loads the cell into the shared global parameter block. The checks
                 // below read that block, not the cell itself.
@@ -92,7 +92,7 @@ namespace PrivoNia{
                 return (sbyte)BeamType.R;
             // Only a string cell in slot 2 carries a section code. Any other cell type counts as a
             // rectangular section.
-            if (Cell[2].GetCellType() != (int)CellType.cString)
+            if (Cell[2].GetCellType() != CellType.cString)
                 return (sbyte)BeamType.R;
             // Loads the slot 2 string into the shared MyString state, which is read on the next
             // line.
@@ -123,7 +123,7 @@ namespace PrivoNia{
             if (Cell[13] == null)//底筋为空
                 return;
             // XBL spans, as tested in IsXBL, are never reduced.
-            if (Cell[0] != null && Cell[0].GetCellType() == (int)CellType.hide)
+            if (Cell[0] != null && Cell[0].GetCellType() == CellType.hide)
             {
                 //主筋判断
                 Cell[0].SizeToStates();
@@ -131,7 +131,7 @@ namespace PrivoNia{
                     return;
             }
             // Spans whose slot 4 length is 2000 or less keep their full bottom bars.
-            if (Cell[4] != null && Cell[4].GetCellType() == (int)CellType.Integer)
+            if (Cell[4] != null && Cell[4].GetCellType() == CellType.Integer)
             {
                 //梁跨对比
                 Cell[4].SizeToStates();
@@ -141,7 +141,7 @@ namespace PrivoNia{
             short oBottomNumLmt = 0;//底筋数量限制
             // The stirrup leg count is the floor for the bottom-bar count. With no legs, a floor
             // of 0, nothing is cut.
-            if (Cell[41] != null && Cell[41].GetCellType() == (int)CellType.Integer)
+            if (Cell[41] != null && Cell[41].GetCellType() == CellType.Integer)
             {
                 //箍筋肢数
                 Cell[41].SizeToStates();//处理
@@ -151,7 +151,7 @@ namespace PrivoNia{
                 return;
 
             //选底筋
-            if (Cell[13].GetCellType() == (int)CellType.Steel && ((TSteel)Cell[13]).number <= oBottomNumLmt)//直接钢筋底筋,根数已经小于等于箍筋了,退出
+            if (Cell[13].GetCellType() == CellType.Steel && ((TSteel)Cell[13]).number <= oBottomNumLmt)//直接钢筋底筋,根数已经小于等于箍筋了,退出
                 return;//其它钢筋形式不做控制
             // fDelta is the area that must stay at the bottom, in the same units as 0.25·π·d².
             float fDelta = 0f;//面积差
@@ -172,13 +172,13 @@ namespace PrivoNia{
                 else
                     fCoe = 0.3f;//中右取系数0.3
                 //比例则继续，确定两增强筋
-                if (Cell[24] != null && Cell[24].GetCellType() != (int)CellType.cString)
+                if (Cell[24] != null && Cell[24].GetCellType() != CellType.cString)
                 {
                     fMainSteelArea = TGsGlobal.WStates.GraphGroup.GetAs(Cell[24], 3, TGsGlobal.WStates.GeneralInform.beammainsteel); //钢筋面积，考虑整个跨
                     if (fDelta < fCoe * fMainSteelArea)
                         fDelta = fCoe * fMainSteelArea;
                 }
-                if (Cell[27] != null && Cell[27].GetCellType() != (int)CellType.cString)
+                if (Cell[27] != null && Cell[27].GetCellType() != CellType.cString)
                 {
                     fMainSteelArea = TGsGlobal.WStates.GraphGroup.GetAs(Cell[27], 3, TGsGlobal.WStates.GeneralInform.beammainsteel); //钢筋面积，考虑整个跨
                     if (fDelta < fCoe * fMainSteelArea)
@@ -550,7 +550,7 @@ namespace PrivoNia{
             if (IsXBL())//悬臂梁为非标准梁
                 return true;
             //验证是否两侧箍筋相同;
-            if (Cell[39] != null && Cell[39].GetCellType() == (int)CellType.Density && Cell[40] != null && Cell[40].GetCellType() == (int)CellType.Density)
+            if (Cell[39] != null && Cell[39].GetCellType() == CellType.Density && Cell[40] != null && Cell[40].GetCellType() == CellType.Density)
             {
                 Cell[39].SizeToStates();//处理
                 sbyte diameter = TGsGlobal.WStates.Parameter.Density.diameter;
@@ -593,11 +593,11 @@ namespace PrivoNia{
 				return;
 			TGsGlobal.States.GraphGroup.ModEleProperty(ele, "梁跨号", oSpanNo.ToString());//梁跨号
 			string chTmpStr;
-			if (Cell[3] != null && Cell[3].GetCellType() == (int)CellType.CompString)
+			if (Cell[3] != null && Cell[3].GetCellType() == CellType.CompString)
 			{
 				// Section text, with the slot 9 integer added after a slash when present.
 				chTmpStr = Cell[3].GetCellStr(false);//去掉以后的标注
-				if (Cell[9] != null && Cell[9].GetCellType() == (int)CellType.Integer)
+				if (Cell[9] != null && Cell[9].GetCellType() == CellType.Integer)
 				{
 					Cell[9].SizeToStates();
 					string chTmpStr1 = string.Format("/{0}", TGsGlobal.WStates.Parameter.Integer.i);
@@ -605,7 +605,7 @@ namespace PrivoNia{
 				}
 				TGsGlobal.States.GraphGroup.ModEleProperty(ele, "梁截面", chTmpStr);//梁截面
 			}
-			if (Cell[1] != null && Cell[1].GetCellType() == (int)CellType.EleHeigh)
+			if (Cell[1] != null && Cell[1].GetCellType() == CellType.EleHeigh)
 			{
 				Cell[1].SizeToStates();
 				// Elevations for secondary or table-listed beams always use three decimals. Other
@@ -702,7 +702,7 @@ namespace PrivoNia{
 			if (Cell[47] != null)
 			{
 				chTmpStr = "";
-				if (Cell[47].GetCellType() == (int)CellType.Steel)
+				if (Cell[47].GetCellType() == CellType.Steel)
 				{
 					Cell[47].SizeToStates();
 					// A non-negative count gets the prefix "G" and a negative count gets "N".
@@ -721,11 +721,11 @@ namespace PrivoNia{
 			// Separate end stirrup notations are written only when the ends differ.
 			if (!SameEndDensity())
 			{
-				if (Cell[39] != null && Cell[39].GetCellType() == (int)CellType.Density
-					&& (Cell[9] == null || (Cell[9] != null && Cell[9].GetCellType() == (int)CellType.Density))
-					&& Cell[41] != null && Cell[41].GetCellType() == (int)CellType.Integer)
+				if (Cell[39] != null && Cell[39].GetCellType() == CellType.Density
+					&& (Cell[9] == null || (Cell[9] != null && Cell[9].GetCellType() == CellType.Density))
+					&& Cell[41] != null && Cell[41].GetCellType() == CellType.Integer)
 				{
-					if (Cell[9] != null && Cell[9].GetCellType() == (int)CellType.Density)
+					if (Cell[9] != null && Cell[9].GetCellType() == CellType.Density)
 					{
 						Cell[39].SizeToStates();
 						// lm and sm2 are read right after each load, because the next SizeToStates
@@ -788,11 +788,11 @@ namespace PrivoNia{
 					// general stirrup string below.
 					bLeftUpperBarSet = true;//左边布上道箍筋
 				}
-				if (Cell[39] != null && Cell[39].GetCellType() == (int)CellType.Density
-					&& (Cell[10] == null || (Cell[10] != null && Cell[10].GetCellType() == (int)CellType.Density))
-					&& Cell[41] != null && Cell[41].GetCellType() == (int)CellType.Integer)
+				if (Cell[39] != null && Cell[39].GetCellType() == CellType.Density
+					&& (Cell[10] == null || (Cell[10] != null && Cell[10].GetCellType() == CellType.Density))
+					&& Cell[41] != null && Cell[41].GetCellType() == CellType.Integer)
 				{
-					if (Cell[10] != null && Cell[10].GetCellType() == (int)CellType.Density)
+					if (Cell[10] != null && Cell[10].GetCellType() == CellType.Density)
 					{
 						// The far end uses slot 21 when present and slot 39 otherwise.
 						if (Cell[21] == null)
@@ -856,9 +856,9 @@ namespace PrivoNia{
 				}
 			}
 			// General stirrup notation built from slots 39 and 40 with the leg count.
-			if (Cell[39] != null && Cell[39].GetCellType() == (int)CellType.Density
-				&& Cell[40] != null && Cell[40].GetCellType() == (int)CellType.Density
-				&& Cell[41] != null && Cell[41].GetCellType() == (int)CellType.Integer)
+			if (Cell[39] != null && Cell[39].GetCellType() == CellType.Density
+				&& Cell[40] != null && Cell[40].GetCellType() == CellType.Density
+				&& Cell[41] != null && Cell[41].GetCellType() == CellType.Integer)
 			{
 				chTmpStr = ""; //最后设置
 				Cell[39].SizeToStates();

@@ -146,7 +146,7 @@ namespace PrivoNia
             {
                 if (pMeDensityCell != null)
                 {
-                    if (pMeDensityCell.GetCellType() == (int)ECellType.e_ctDensity)
+                    if (pMeDensityCell.GetCellType() == ECellType.e_ctDensity)
                     {
                         pMeDensityCell.SizeToStates();
                         sAColMeDia = TGsGlobal.WStates.Parameter.Density.diameter;
@@ -163,7 +163,7 @@ namespace PrivoNia
                 if (pMeDensityCell != null)
                 {
                     pMeDensityCell.SizeToStates();
-                    if (pMeDensityCell.GetCellType() == (int)ECellType.e_ctSteel)
+                    if (pMeDensityCell.GetCellType() == ECellType.e_ctSteel)
                     {
                         sbyte size = TGsGlobal.WStates.Parameter.Steel.type;
                         sAColSDia = TGsGlobal.WStates.Parameter.Steel.diameter;
@@ -407,7 +407,7 @@ namespace PrivoNia
             {
                 if (pMeDensityCell != null)
                 {
-                    if (pMeDensityCell.GetCellType() == (int)ECellType.e_ctDensity)
+                    if (pMeDensityCell.GetCellType() == ECellType.e_ctDensity)
                     {
                         pMeDensityCell.SizeToStates();
                         sAColMeDia = TGsGlobal.WStates.Parameter.Density.diameter;
@@ -505,7 +505,7 @@ namespace PrivoNia
                 if (pMeDensityCell != null)
                 {
                     pMeDensityCell.SizeToStates();
-                    if (pMeDensityCell.GetCellType() == (int)ECellType.e_ctSteel)
+                    if (pMeDensityCell.GetCellType() == ECellType.e_ctSteel)
                     {
                         sbyte size = TGsGlobal.WStates.Parameter.Steel.type;
                         sAColSDia = TGsGlobal.WStates.Parameter.Steel.diameter;
@@ -549,7 +549,7 @@ namespace PrivoNia
             {
                 if (pMeDensityCell != null)
                 {
-                    if (pMeDensityCell.GetCellType() == (int)ECellType.e_ctDensity)
+                    if (pMeDensityCell.GetCellType() == ECellType.e_ctDensity)
                     {
                         pMeDensityCell.SizeToStates();
                         sZhuDia = TGsGlobal.WStates.Parameter.Density.diameter;
@@ -654,7 +654,7 @@ namespace PrivoNia
                 {
                     if (pMeDensityCell != null)
                     {
-                        if (pMeDensityCell.GetCellType() == (int)ECellType.e_ctDensity)
+                        if (pMeDensityCell.GetCellType() == ECellType.e_ctDensity)
                         {
                             pMeDensityCell.SizeToStates();
                             sbyte sSteelDia = TGsGlobal.WStates.Parameter.Density.diameter;

@@ -92,7 +92,7 @@ namespace PrivoNia
             // a density cell.
             if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sHornSteel, ref pInfor, ref pCell, ref sLen))
             {
-                if (pInfor != null && pInfor.GetCellType() == (int)TCellType.TCellType_Density)
+                if (pInfor != null && pInfor.GetCellType() == TCellType.TCellType_Density)
                 {
                     pInfor.SizeToStates();
                     sHproportion = TGsGlobal.WStates.Parameter.Density.interval;
@@ -272,7 +272,7 @@ namespace PrivoNia
             short sVsproportion = 300;
             if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sVertSteel, ref pInfor, ref pCell, ref sLen))
             {
-                if (pInfor != null && pInfor.GetCellType() == (int)TCellType.TCellType_Density)
+                if (pInfor != null && pInfor.GetCellType() == TCellType.TCellType_Density)
                 {
                     pInfor.SizeToStates();
                     sVsproportion = TGsGlobal.WStates.Parameter.Density.interval;
@@ -456,7 +456,7 @@ namespace PrivoNia
              TCell pCell = null;
              if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sVertSteel, ref pInfor, ref pCell, ref sLen))
              {
-                 if (pInfor != null && pInfor.GetCellType() == (int) TCellType.TCellType_Density)
+                 if (pInfor != null && pInfor.GetCellType() == TCellType.TCellType_Density)
                  {
                      pInfor.SizeToStates();
                      sVDiam = TGsGlobal.WStates.Parameter.Density.diameter;
@@ -528,7 +528,7 @@ namespace PrivoNia
              sbyte sHDiam=8;
              if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelWall.m_sHornSteel, ref pInfor, ref pCell, ref sLen))
              {
-                 if (pInfor != null && pInfor.GetCellType() == (int) TCellType.TCellType_Density)
+                 if (pInfor != null && pInfor.GetCellType() == TCellType.TCellType_Density)
                  {
                      pInfor.SizeToStates();
                      sHDiam = TGsGlobal.WStates.Parameter.Density.diameter;

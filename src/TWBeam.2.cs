@@ -32,7 +32,7 @@ namespace PrivoNia
             #endregion
             if (GBBeam == null)
                 return;
-            if (GBBeam != null && GBBeam.Cell[3] != null && GBBeam.Cell[3].GetCellType() == (int)CellType.UC_BEAMBASE)
+            if (GBBeam != null && GBBeam.Cell[3] != null && GBBeam.Cell[3].GetCellType() == CellType.UC_BEAMBASE)
             {
                 GBBeam.Cell[3].SizeToStates(); // Sectional Dimensions of Beam (mm)
                 fSectionWidth = TGsGlobal.WStates.Parameter.WSect.b * 0.001f;
@@ -78,7 +78,7 @@ namespace PrivoNia
             float pi = 3.1415925F;
             f = -1.0f;
             SByte uchSANK = 0;
-            if (GBBeam != null && GBBeam.Cell[0] != null && GBBeam.Cell[0].GetCellType() == (int)CellType.UC_BEAMNUM)
+            if (GBBeam != null && GBBeam.Cell[0] != null && GBBeam.Cell[0].GetCellType() == CellType.UC_BEAMNUM)
             {
                 GBBeam.Cell[0].SizeToStates();
                 // A beam number containing P or p skips the block below and goes to the cantilever
@@ -144,7 +144,7 @@ namespace PrivoNia
                 // 4 * area / perimeter is the equivalent bar diameter. For bars of one size it
                 // equals that diameter: with 3 bars of 20 mm, 4 * 9.42e-4 / 0.1885 = 0.02 m.
                 h = 4 * f / g;// unit:m
-                if (GBBeam.Cell[4] != null && GBBeam.Cell[4].GetCellType() == (int)CellType.UC_INTEGER)
+                if (GBBeam.Cell[4] != null && GBBeam.Cell[4].GetCellType() == CellType.UC_INTEGER)
                 {
                     GBBeam.Cell[4].SizeToStates();
                     // The integer in cell 4 is scaled by 0.001, so 6000 becomes 6.0. The limits
@@ -337,7 +337,7 @@ namespace PrivoNia
                 return;
             // This is the same equivalent diameter as above, in m.
             h = 4 * f / g;// unit:m
-            if (GBBeam.Cell[4] != null && GBBeam.Cell[4].GetCellType() == (int)CellType.UC_INTEGER)
+            if (GBBeam.Cell[4] != null && GBBeam.Cell[4].GetCellType() == CellType.UC_INTEGER)
             {
                 GBBeam.Cell[4].SizeToStates();
                 fFlexuralSteelStress = 0.001f * TGsGlobal.WStates.Parameter.Integer.i;
