@@ -49,8 +49,7 @@ namespace PrivoNia
                 {
                     if ((c[i] = Convert.ToChar(c[i] + 1)) == 'I') //  I 和 1 会的太像，要跳过它
                         c[i] = Convert.ToChar(c[i] + 1);
-                    string st = new string(c);
-                    return st;
+                    return new string(c);
                 }
             }
             int pos = sAxisNo.IndexOf("/");

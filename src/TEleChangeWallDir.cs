@@ -121,8 +121,7 @@ namespace PrivoNia
         protected override Result RectProcess(float x1, float y1, float x2, float y2, Level downlevel, Level uplevel, bool bRectCross )
         {
             // A window selection changes no walls; only a single pick reverses one.
-            Result ret = Result.Succeeded;
-            return ret;
+            return Result.Succeeded;
         }
     }
 }

@@ -766,8 +766,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -876,8 +875,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -980,8 +978,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1083,8 +1080,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1186,8 +1182,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1289,8 +1284,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1376,8 +1370,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1464,8 +1457,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1546,8 +1538,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1625,8 +1616,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1698,8 +1688,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1763,8 +1752,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1841,8 +1829,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1911,8 +1898,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -1988,8 +1974,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -2065,8 +2050,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;
@@ -2141,8 +2125,7 @@ namespace PrivoNia {
                 if (schema == null) return null;
                 Element element = TGsGlobal.States.GraphGroup.m_activeUIDocument.Document.ProjectInformation;//project info
                 Entity entity = element.GetEntity(schema);
-                IDictionary<string, string> retDic = entity.Get<IDictionary<string, string>>("GsParameters");
-                return retDic;
+                return entity.Get<IDictionary<string, string>>("GsParameters");
             }
             catch (System.Exception) {
                 return null;

@@ -683,8 +683,7 @@ namespace PrivoNia
 
             // Only an exact name match is used, and nothing is created. The result is null when
             // the document has no bar type with that name.
-            RebarBarType barType = collector.FirstOrDefault<Element>(t => t.Name == sSteel) as RebarBarType;
-            return barType;
+            return collector.FirstOrDefault<Element>(t => t.Name == sSteel) as RebarBarType;
         }
 
         /// <summary>

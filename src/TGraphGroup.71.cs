@@ -594,8 +594,7 @@ namespace PrivoNia
             UserToDevice(x, y + fHornLen, ref x0, ref y0);
             UserToDevice(z, ref z0);
             points.Add(new XYZ(x0, y0, z0));
-            Rebar pRebar = Create_reber_Bylines(pTransform, points, pEle, doc, bartype, name, sSteelNo);
-            return pRebar;
+            return Create_reber_Bylines(pTransform, points, pEle, doc, bartype, name, sSteelNo);
         }
 
 
@@ -641,8 +640,7 @@ namespace PrivoNia
             UserToDevice(z + fVertLen, ref z0);
             points.Add(new XYZ(x0, y0, z0));
 
-            Rebar pRebar = Create_reber_Bylines(pTransform, points, pEle, doc, bartype, name, sSteelNo);
-            return pRebar;
+            return Create_reber_Bylines(pTransform, points, pEle, doc, bartype, name, sSteelNo);
         }
 
         /**

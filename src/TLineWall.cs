@@ -2106,8 +2106,7 @@ namespace PrivoNia
                 if (yy2 < y1 - wid) return null;
                 if (yy2 > y2 + wid) return null;
             }
-            Reference pRef = TGsGlobal.States.GraphGroup.FindEleRefenceForParallel(m_ele, xx1, yy1, xx2, yy2, cosangle, sinangle, out fDist);
-            return pRef;
+            return TGsGlobal.States.GraphGroup.FindEleRefenceForParallel(m_ele, xx1, yy1, xx2, yy2, cosangle, sinangle, out fDist);
         }
         /// <summary>
         /// 预制墙体

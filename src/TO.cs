@@ -449,8 +449,7 @@ namespace PrivoNia
         }
         public override Level GetEleLevel()
         {
-            Level plevel = GetTopLevel();
-            return plevel;
+            return GetTopLevel();
         }
         public override bool IsSlantO()
         {

@@ -11,8 +11,7 @@ namespace Autodesk.Revit.Creation
         public DetailCurve NewDetailCurve(View v, Curve c)
         {
             if (v is View3D) throw new Exceptions.ArgumentException("Detail curves cannot be drawn in a 3D view.");
-            DetailCurve d = c is Line ? CurveElement.Make<DetailLine>(m_doc, c, v.SketchPlane, v) : c is Arc ? CurveElement.Make<DetailArc>(m_doc, c, v.SketchPlane, v) : c is Ellipse ? (DetailCurve)CurveElement.Make<DetailEllipse>(m_doc, c, v.SketchPlane, v) : CurveElement.Make<DetailNurbSpline>(m_doc, c, v.SketchPlane, v);
-            return d;
+            return c is Line ? CurveElement.Make<DetailLine>(m_doc, c, v.SketchPlane, v) : c is Arc ? CurveElement.Make<DetailArc>(m_doc, c, v.SketchPlane, v) : c is Ellipse ? (DetailCurve)CurveElement.Make<DetailEllipse>(m_doc, c, v.SketchPlane, v) : CurveElement.Make<DetailNurbSpline>(m_doc, c, v.SketchPlane, v);
         }
         public Dimension NewDimension(View v, Line l, ReferenceArray refs) => NewDimension(v, l, refs, m_doc.GetElement(m_doc.GetDefaultElementTypeId(ElementTypeGroup.LinearDimensionType)) as DimensionType);
         public Dimension NewDimension(View v, Line l, ReferenceArray refs, DimensionType t)
