@@ -124,7 +124,7 @@ namespace PrivoNia
             }
             if (!m_formParam.Visible)
                 m_formParam.Visible = true;
-            WinAPI.SetFocus((IntPtr)TGsGlobal.Application.MdiClientWindowHandle.Handle);
+            WinAPI.SetFocus(TGsGlobal.Application.MdiClientWindowHandle.Handle);
             //设置高亮颜色
             if (null == m_ogsLightColor || null == m_ogsDocument || !m_ogsDocument.Equals(commandData.Application.ActiveUIDocument.Document))
             {

@@ -137,7 +137,7 @@ namespace PrivoNia
             if (!m_formParam.Visible)
                 m_formParam.Visible = true;
             // Focus goes back to Revit so that picking and ESC reach it.
-            WinAPI.SetFocus((IntPtr)TGsGlobal.Application.MdiClientWindowHandle.Handle);
+            WinAPI.SetFocus(TGsGlobal.Application.MdiClientWindowHandle.Handle);
             // Cover, tags and shared parameters must exist before bars are created.
             TGsGlobal.States.GraphGroup.ZeroConcreteProtect(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);
             //载入标记

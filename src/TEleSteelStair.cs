@@ -137,7 +137,7 @@ namespace PrivoNia
                 m_formParam.Visible = true;
             // Focus goes back to the main window so that picks and ESC go to Revit and not to the
             // form.
-            WinAPI.SetFocus((IntPtr)TGsGlobal.Application.MdiClientWindowHandle.Handle);
+            WinAPI.SetFocus(TGsGlobal.Application.MdiClientWindowHandle.Handle);
             // Concrete cover, tag families and shared parameters are prepared before any rebar is
             // placed, because placing bars relies on them.
             TGsGlobal.States.GraphGroup.ZeroConcreteProtect(TGsGlobal.States.GraphGroup.m_activeUIDocument.Document);

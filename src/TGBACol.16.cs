@@ -723,7 +723,7 @@ namespace PrivoNia
 					k = (Int16)(i + m_pchStretch[i]);
 					if (k >= m_oCornerNum)
 					{
-						k = (Int16)(m_oCornerNum);
+						k = m_oCornerNum;
 					}
 					if (k > i)
 					{
@@ -734,7 +734,7 @@ namespace PrivoNia
 					}
 					else
 					{
-						if (oEdgeNo >= i && oEdgeNo < (Int16)(m_oCornerNum))
+						if (oEdgeNo >= i && oEdgeNo < m_oCornerNum)
 						{
 							return true;
 						}

@@ -57,7 +57,7 @@ namespace PrivoNia
             }
 
             //将2种形式柱的编辑框的值传送到矩形编辑结构来，如果打开“柱详”，那么也传给它二的值；
-            if (TGsGlobal.WStates.DrawWindow.CanvasWin.m_chQuantWin == (Char)1)
+            if (TGsGlobal.WStates.DrawWindow.CanvasWin.m_chQuantWin == 1)
             {
                 // Cell[12] feeds corner slots 0, 3, 6 and 7. For the plus type, slots 0 and 3 take
                 // the second type and diameter, and slots 6 and 7 take the first.
@@ -396,7 +396,7 @@ namespace PrivoNia
                 }
 
                 //下面读取密度值，绘制密度
-                if (TGsGlobal.WStates.DrawWindow.CanvasWin.m_chQuantWin == (Char)1)
+                if (TGsGlobal.WStates.DrawWindow.CanvasWin.m_chQuantWin == 1)
                 {
                     // Cell[16] and Cell[15] both write the shared Density. Type, diameter and the
                     // brush spacing are taken from Cell[16] before Cell[15] overwrites Density and
@@ -503,7 +503,7 @@ namespace PrivoNia
                         {
                             // Side bars always use the type of corner slot 0 with a fixed diameter
                             // of 12, not the diameter read from the cells.
-                            TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(type_flag[0], (SByte)12);
+                            TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(type_flag[0], 12);
                             // The layer is switched on every pass. The bars go on the
                             // longitudinal-bar layer and the stirrup line on the rebar layer;
                             // dropping either assignment puts the next item on the wrong layer.
@@ -561,7 +561,7 @@ namespace PrivoNia
                         tp[1].y = Side2 + i * fStepY;
                         if (bDrawACol)
                         {
-                            TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(type_flag[0], (SByte)12);
+                            TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(type_flag[0], 12);
                             TGsGlobal.WStates.GraphGroup.AssignDwgGraphLayer("柱纵筋");
                             TGsGlobal.WStates.DrawWindow.CanvasWin.Donut(0, diam, tp[0].x, tp[0].y, false);
                             TGsGlobal.WStates.DrawWindow.CanvasWin.Donut(0, diam, tp[1].x, tp[1].y, false);
@@ -604,7 +604,7 @@ namespace PrivoNia
                         tp[1].y = Side2 + i * fStepY;
                         if (bDrawACol)
                         {
-                            TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(type_flag[0], (SByte)12);
+                            TGsGlobal.WStates.DrawWindow.CanvasWin.SetSteelInform(type_flag[0], 12);
                             TGsGlobal.WStates.GraphGroup.AssignDwgGraphLayer("柱纵筋");
                             TGsGlobal.WStates.DrawWindow.CanvasWin.Donut(0, diam, tp[0].x, tp[0].y, false);
                             TGsGlobal.WStates.DrawWindow.CanvasWin.Donut(0, diam, tp[1].x, tp[1].y, false);

@@ -54,7 +54,7 @@ namespace PrivoNia
             Crack();
             a = 1.0f; b = 0.033f; c = 200000000;
             uchLayer10 = TGsGlobal.WStates.DrawWindow.geolayer;
-            uchnConcreteClass = (SByte)0;
+            uchnConcreteClass = 0;
             // The first entry whose floornum is at or above the current geolayer gives the
             // concrete class. If no entry matches, or the list is empty, class 0 is used.
             for (i = 0; i < TGsGlobal.WStates.GeneralInform.BeamConcreteClass.number; i++)
@@ -199,7 +199,7 @@ namespace PrivoNia
                     if (crack > fBeamBottomMDMaxCrack)
                     {
                         if (chao == 0 || chao == 12)
-                            chao = (SByte)3;
+                            chao = 3;
                     }
                     if (flex > 0.01)
                     {
@@ -223,7 +223,7 @@ namespace PrivoNia
                         if (flex > a2ospoa)
                         {
                             if (chao == 0 || chao == 12)
-                                chao = (SByte)3;
+                                chao = 3;
                         }
                     }
                     // This marks the project as modified whenever results were computed, flagged
@@ -389,7 +389,7 @@ namespace PrivoNia
                 if (crack > fMDCrackDist)
                 {
                     if (chao == 0 || chao == 12)
-                        chao = (SByte)3;
+                        chao = 3;
                 }
                 // crack is cleared after being stored in crackl or crackr. The cantilever result
                 // is therefore only available per side.
@@ -416,7 +416,7 @@ namespace PrivoNia
                     if (flex > a2ospoa)
                     {
                         if (chao == 0 || chao == 12)
-                            chao = (SByte)3;
+                            chao = 3;
                     }
                 }
                 // This marks the project as modified once cantilever results are computed.

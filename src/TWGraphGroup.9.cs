@@ -648,7 +648,7 @@ namespace PrivoNia
                     cDensityClass1 = 1;
                     cSteelClass1 = (sbyte)12;
                     cDensity2 = (sbyte)6;
-                    oPlusSteelNumber = (Int16)200;
+                    oPlusSteelNumber = 200;
                     cLimitSteel = 100;
 
                     // Each branch first loads the cell into the shared WStates.Parameter with
@@ -842,9 +842,9 @@ namespace PrivoNia
                         }
                         // Counts the corner bars from the bar positions and stirrup regions. The
                         // flags it fills are not used afterwards.
-                        oCornerSteel = GetCornerSteelNum((Int16)pNew.m_oSteelNum,
+                        oCornerSteel = GetCornerSteelNum(pNew.m_oSteelNum,
                                                                             pNew.m_pSteelPos,
-                                                                            (Int16)pNew.m_oDensityNum,
+                                                                            pNew.m_oDensityNum,
                                                                             pNew.m_pDensityCorner,
                                                                             pNew.m_pchFHDensitys,
                                                                             pchFBFlag);
