@@ -135,7 +135,7 @@ namespace PrivoNia
             chType = 3; chDiam = 8; nInterval = 200;
             TCell pCell = null, pCell1 = null;
             short nPos = 2;
-            if (TGsGlobal.WStates.GraphGroup.TransDensity(s, ref pCell, ref pCell1, ref nPos) && pCell != null && pCell.GetCellType() == 9)
+            if (TGsGlobal.WStates.GraphGroup.TransDensity(s, ref pCell, ref pCell1, ref nPos) && pCell != null && pCell.GetCellType() == TGsGlobal.CELL_DENSITY)
             {
                 pCell.SizeToStates();
                 chType = TGsGlobal.WStates.Parameter.Density.type;

@@ -17,7 +17,7 @@ namespace PrivoNia
 
         public TWArcInterval()
         {
-            graphtype = 12;
+            graphtype = (sbyte)EGraphType.gt_CraInterval;
         }
 
         public override void Write(BinaryWriter stream)

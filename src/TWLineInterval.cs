@@ -17,7 +17,7 @@ namespace PrivoNia
 
         public TWLineInterval()
         {
-            graphtype = 11;
+            graphtype = (sbyte)EGraphType.gt_GLinInterval;
         }
 
         public override void Write(BinaryWriter stream)
