@@ -48,7 +48,7 @@ namespace PrivoNia
             PointStruct pointStruct = this;
             PointStruct pointStruct2 = this;
             PointStruct pointStruct3 = this;
-            short num = (short)1;
+            short num = 1;
             // Chained assignment sets nRgnIndex, nIndex and nIndex_self all to 1.
             short num4 = (pointStruct3.nRgnIndex = (short)num);
             short num5 = (pointStruct2.nIndex = (short)num4);

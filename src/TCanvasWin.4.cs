@@ -184,9 +184,9 @@ namespace PrivoNia
             // draws nothing and leaves strpos.h and strpos.l unset by this call.
             if (flag == 1)
                 TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnULeft(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
-            else if (flag == (sbyte)2)
+            else if (flag == 2)
                 TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnUMiddle(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
-            else if (flag == (sbyte)3)
+            else if (flag == 3)
                 TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnURight(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
         }
         /// <summary>
@@ -354,9 +354,9 @@ namespace PrivoNia
             // point.
             if (flag == 1)
                 TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnDLeft(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
-            else if (flag == (sbyte)2)
+            else if (flag == 2)
                 TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnDMiddle(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
-            else if (flag == (sbyte)3)
+            else if (flag == 3)
                 TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnDRight(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
         }
         /// <summary>
@@ -533,18 +533,18 @@ namespace PrivoNia
                 str += waist;
                 if (flag == 1)
                     TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnULeft(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
-                else if (flag == (sbyte)2)
+                else if (flag == 2)
                     TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnUMiddle(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
-                else if (flag == (sbyte)3)
+                else if (flag == 3)
                     TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnURight(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
             }
             else
             {
                 if (flag == 1)
                     TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnULeft(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
-                else if (flag == (sbyte)2)
+                else if (flag == 2)
                     TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnUMiddle(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
-                else if (flag == (sbyte)3)
+                else if (flag == 3)
                     TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnURight(strpos.x, strpos.y, str, out strpos.h, out strpos.l, 256);
                 // This records the per-line sizes, so that strpos holds one entry per drawn line.
                 // It assumes m_pfHs and m_pfLs have room for at least two entries.
@@ -566,9 +566,9 @@ namespace PrivoNia
                     m_oShowNo2 += 50;
                     if (flag == 1)
                         TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnULeft(xx, yy, waist, out hh, out ll, 256);
-                    else if (flag == (sbyte)2)
+                    else if (flag == 2)
                         TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnUMiddle(xx, yy, waist, out hh, out ll, 256);
-                    else if (flag == (sbyte)3)
+                    else if (flag == 3)
                         TGsGlobal.WStates.DrawWindow.CanvasWin.DrawOnURight(xx, yy, waist, out hh, out ll, 256);
                     // The total height grows by the second line plus one scaled gap. The width
                     // becomes the wider of the two lines.

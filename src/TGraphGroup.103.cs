@@ -105,7 +105,7 @@ namespace PrivoNia
             string strTempSectNo = "";
             // The scale is set before deltaRate is taken from it. At 20, deltaRate = 0.02, which
             // is used as the offset step for the marks below.
-            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = (int)20;
+            TGsGlobal.WStates.DrawWindow.CanvasWin.proportion = 20;
             strTempSectNo = iSectNo.ToString();
             Autodesk.Revit.DB.BoundingBoxXYZ boundingbox = new Autodesk.Revit.DB.BoundingBoxXYZ();
             Autodesk.Revit.DB.Transform myTransform = pInstance.GetTransform();

@@ -315,9 +315,9 @@ namespace PrivoNia
             float fx1 = LX, fx2 = LX, fy1 = LX, fy2 = LX;
             float tx1 = LX, tx2 = LX, ty1 = LX, ty2 = LX;
             float itemWide = 0.001f * TGsGlobal.WStates.DrawWindow.CanvasWin.proportion;
-            int id = (int)0;
+            int id = 0;
             TCell tCell = null, preCell = null;
-            short style = (short)0;
+            short style = 0;
             // The value 200 is used when the density string cannot be parsed or is not cell type
             // 9. Multiplied by 0.001, it becomes the bar spacing in the same units as preWide.
             short diameter = 200;
@@ -612,7 +612,7 @@ namespace PrivoNia
             var upInter = TEleSteelSlab.m_fUpInterval;
             var endDist = TEleSteelSlab.m_fEndDist;
             float protect = 0.025f;
-            short sStyle = (short)0;
+            short sStyle = 0;
             TCell tempCell = null, preCell = null;
             short diameterLong = 200;
             if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelSlab.m_sBreinForSpan,
@@ -624,7 +624,7 @@ namespace PrivoNia
                     diameterLong = TGsGlobal.WStates.Parameter.Density.interval;
                 }
             }
-            sbyte realDiameter = (sbyte)8;
+            sbyte realDiameter = 8;
             if (TGsGlobal.WStates.GraphGroup.TransDensity(TEleSteelSlab.m_sBreinForWide,
                 ref tempCell, ref preCell, ref sStyle))
             {

@@ -97,7 +97,7 @@ namespace PrivoNia
                             uchPhi = TGsGlobal.WStates.Parameter.Steel.diameter;
                             // This is the total bar area in m². For 3 bars of 20 mm: 0.25 * pi * 3
                             // * 400 = 942 mm², which is 9.42e-4 m².
-                            f = (float)0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
+                            f = 0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
                             // This is the total bar perimeter in m. For 3 bars of 20 mm: pi * 3 *
                             // 20 = 188.5 mm, which is 0.1885 m.
                             g = pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * 0.001f;
@@ -107,7 +107,7 @@ namespace PrivoNia
                             uchPhi = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.TwoRowSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1) * 0.001f;
                             break;
                         case (int)CellType.PLUSTWOROW:
@@ -115,7 +115,7 @@ namespace PrivoNia
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter2;
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter3;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusTwoRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2) * 0.001f;
                             break;
                         case (int)CellType.PLUSTHREEROW:
@@ -124,14 +124,14 @@ namespace PrivoNia
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter3;
                             uchPhi3 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter4;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusThreeRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3) * 0.001f;
                             break;
                         case (int)CellType.PLUSSTEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.PlusSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1) * 0.001f;
                             break;
 
@@ -244,7 +244,7 @@ namespace PrivoNia
                     {
                         case (int)CellType.STEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.Steel.diameter;
-                            f = (float)0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
+                            f = 0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
                             g = pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * 0.001f;
                             uchLayer11 = TGsGlobal.WStates.Parameter.Steel.type;
                             break;
@@ -252,7 +252,7 @@ namespace PrivoNia
                             uchPhi = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.TwoRowSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1) * 0.001f;
                             break;
                         case (int)CellType.PLUSTWOROW:
@@ -260,7 +260,7 @@ namespace PrivoNia
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter2;
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter3;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusTwoRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2) * 0.001f;
                             break;
                         case (int)CellType.PLUSTHREEROW:
@@ -269,14 +269,14 @@ namespace PrivoNia
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter3;
                             uchPhi3 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter4;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusThreeRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3) * 0.001f;
                             break;
                         case (int)CellType.PLUSSTEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.PlusSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1) * 0.001f;
                             break;
 
@@ -293,14 +293,14 @@ namespace PrivoNia
                         case (int)CellType.STEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.Steel.diameter;
                             uchLayer11 = TGsGlobal.WStates.Parameter.Steel.type;
-                            f = (float)0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
+                            f = 0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
                             g = pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * 0.001f;
                             break;
                         case (int)CellType.TWOROW_STEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.TwoRowSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1) * 0.001f;
                             break;
                         case (int)CellType.PLUSTHREEROW:
@@ -309,7 +309,7 @@ namespace PrivoNia
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter3;
                             uchPhi3 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter4;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusThreeRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3) * 0.001f;
                             break;
                         case (int)CellType.PLUSTWOROW:
@@ -317,14 +317,14 @@ namespace PrivoNia
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter2;
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter3;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusTwoRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2) * 0.001f;
                             break;
                         case (int)CellType.PLUSSTEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.PlusSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1) * 0.001f;
                             break;
 

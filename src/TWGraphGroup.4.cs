@@ -764,7 +764,7 @@ namespace PrivoNia
                         foreach (TWSlab t11 in t.SlabHead)
                         {
                             if ((t11).m_oDBNumber > 0)
-                                (t11).m_oDBNumber = (short)0;
+                                (t11).m_oDBNumber = 0;
                             if ((t11).m_oDBNumber >= 0)
                                 (t11).m_chShowDBBottom = 0;
                         }
@@ -974,7 +974,7 @@ namespace PrivoNia
         public bool	Copy(TGBColumn temp1, TGBColumn temp2)
         {
             bool	bFind = true;
-            for(short i = 0; i < (short)21; i++)
+            for(short i = 0; i < 21; i++)
             {
                 // Copies all 21 cells. The result is false if any cell type is unknown, but the
                 // remaining cells are still copied.
