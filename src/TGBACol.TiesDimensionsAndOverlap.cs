@@ -722,7 +722,7 @@ namespace PrivoNia
 					k = (Int16)(i + m_pchStretch[i]);
 					if (k >= m_oCornerNum)
 					{
-						k = (Int16)(m_oCornerNum);
+						k = m_oCornerNum;
 					}
 					if (k > i)
 					{
@@ -733,7 +733,7 @@ namespace PrivoNia
 					}
 					else
 					{
-						if (oEdgeNo >= i && oEdgeNo < (Int16)(m_oCornerNum))
+						if (oEdgeNo >= i && oEdgeNo < m_oCornerNum)
 						{
 							return true;
 						}

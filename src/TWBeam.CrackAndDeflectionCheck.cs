@@ -32,7 +32,7 @@ namespace PrivoNia
             #endregion
             if (GBBeam == null)
                 return;
-            if (GBBeam != null && GBBeam.Cell[3] != null && GBBeam.Cell[3].GetCellType() == (int)CellType.UC_BEAMBASE)
+            if (GBBeam != null && GBBeam.Cell[3] != null && GBBeam.Cell[3].GetCellType() == CellType.UC_BEAMBASE)
             {
                 GBBeam.Cell[3].SizeToStates(); // Sectional Dimensions of Beam (mm)
                 fSectionWidth = TGsGlobal.WStates.Parameter.WSect.b * 0.001f;
@@ -54,7 +54,7 @@ namespace PrivoNia
             Crack();
             a = 1.0f; b = 0.033f; c = 200000000;
             uchLayer10 = TGsGlobal.WStates.DrawWindow.geolayer;
-            uchnConcreteClass = (SByte)0;
+            uchnConcreteClass = 0;
             // The first entry whose floornum is at or above the current geolayer gives the
             // concrete class. If no entry matches, or the list is empty, class 0 is used.
             for (i = 0; i < TGsGlobal.WStates.GeneralInform.BeamConcreteClass.number; i++)
@@ -78,7 +78,7 @@ namespace PrivoNia
             float pi = 3.1415925F;
             f = -1.0f;
             SByte uchSANK = 0;
-            if (GBBeam != null && GBBeam.Cell[0] != null && GBBeam.Cell[0].GetCellType() == (int)CellType.UC_BEAMNUM)
+            if (GBBeam != null && GBBeam.Cell[0] != null && GBBeam.Cell[0].GetCellType() == CellType.UC_BEAMNUM)
             {
                 GBBeam.Cell[0].SizeToStates();
                 // A beam number containing P or p skips the block below and goes to the cantilever
@@ -97,7 +97,7 @@ namespace PrivoNia
                             uchPhi = TGsGlobal.WStates.Parameter.Steel.diameter;
                             // This is the total bar area in m². For 3 bars of 20 mm: 0.25 * pi * 3
                             // * 400 = 942 mm², which is 9.42e-4 m².
-                            f = (float)0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
+                            f = 0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
                             // This is the total bar perimeter in m. For 3 bars of 20 mm: pi * 3 *
                             // 20 = 188.5 mm, which is 0.1885 m.
                             g = pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * 0.001f;
@@ -107,7 +107,7 @@ namespace PrivoNia
                             uchPhi = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.TwoRowSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1) * 0.001f;
                             break;
                         case (int)CellType.PLUSTWOROW:
@@ -115,7 +115,7 @@ namespace PrivoNia
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter2;
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter3;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusTwoRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2) * 0.001f;
                             break;
                         case (int)CellType.PLUSTHREEROW:
@@ -124,14 +124,14 @@ namespace PrivoNia
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter3;
                             uchPhi3 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter4;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusThreeRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3) * 0.001f;
                             break;
                         case (int)CellType.PLUSSTEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.PlusSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1) * 0.001f;
                             break;
 
@@ -144,7 +144,7 @@ namespace PrivoNia
                 // 4 * area / perimeter is the equivalent bar diameter. For bars of one size it
                 // equals that diameter: with 3 bars of 20 mm, 4 * 9.42e-4 / 0.1885 = 0.02 m.
                 h = 4 * f / g;// unit:m
-                if (GBBeam.Cell[4] != null && GBBeam.Cell[4].GetCellType() == (int)CellType.UC_INTEGER)
+                if (GBBeam.Cell[4] != null && GBBeam.Cell[4].GetCellType() == CellType.UC_INTEGER)
                 {
                     GBBeam.Cell[4].SizeToStates();
                     // The integer in cell 4 is scaled by 0.001, so 6000 becomes 6.0. The limits
@@ -199,7 +199,7 @@ namespace PrivoNia
                     if (crack > fBeamBottomMDMaxCrack)
                     {
                         if (chao == 0 || chao == 12)
-                            chao = (SByte)3;
+                            chao = 3;
                     }
                     if (flex > 0.01)
                     {
@@ -223,7 +223,7 @@ namespace PrivoNia
                         if (flex > a2ospoa)
                         {
                             if (chao == 0 || chao == 12)
-                                chao = (SByte)3;
+                                chao = 3;
                         }
                     }
                     // This marks the project as modified whenever results were computed, flagged
@@ -244,7 +244,7 @@ namespace PrivoNia
                     {
                         case (int)CellType.STEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.Steel.diameter;
-                            f = (float)0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
+                            f = 0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
                             g = pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * 0.001f;
                             uchLayer11 = TGsGlobal.WStates.Parameter.Steel.type;
                             break;
@@ -252,7 +252,7 @@ namespace PrivoNia
                             uchPhi = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.TwoRowSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1) * 0.001f;
                             break;
                         case (int)CellType.PLUSTWOROW:
@@ -260,7 +260,7 @@ namespace PrivoNia
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter2;
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter3;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusTwoRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2) * 0.001f;
                             break;
                         case (int)CellType.PLUSTHREEROW:
@@ -269,14 +269,14 @@ namespace PrivoNia
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter3;
                             uchPhi3 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter4;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusThreeRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3) * 0.001f;
                             break;
                         case (int)CellType.PLUSSTEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.PlusSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1) * 0.001f;
                             break;
 
@@ -293,14 +293,14 @@ namespace PrivoNia
                         case (int)CellType.STEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.Steel.diameter;
                             uchLayer11 = TGsGlobal.WStates.Parameter.Steel.type;
-                            f = (float)0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
+                            f = 0.25f * pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * uchPhi * 0.000001f;// m^2
                             g = pi * TGsGlobal.WStates.Parameter.Steel.number * uchPhi * 0.001f;
                             break;
                         case (int)CellType.TWOROW_STEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.TwoRowSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.TwoRowSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.TwoRowSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.TwoRowSteel.number2 * uchPhi1) * 0.001f;
                             break;
                         case (int)CellType.PLUSTHREEROW:
@@ -309,7 +309,7 @@ namespace PrivoNia
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter3;
                             uchPhi3 = TGsGlobal.WStates.Parameter.PlusThreeRow.diameter4;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusThreeRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3 * uchPhi3) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusThreeRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusThreeRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusThreeRow.number3 * uchPhi2 + TGsGlobal.WStates.Parameter.PlusThreeRow.number4 * uchPhi3) * 0.001f;
                             break;
                         case (int)CellType.PLUSTWOROW:
@@ -317,14 +317,14 @@ namespace PrivoNia
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter2;
                             uchPhi2 = TGsGlobal.WStates.Parameter.PlusTwoRow.diameter3;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusTwoRow.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2 * uchPhi2) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusTwoRow.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusTwoRow.number2 * uchPhi1 + TGsGlobal.WStates.Parameter.PlusTwoRow.number3 * uchPhi2) * 0.001f;
                             break;
                         case (int)CellType.PLUSSTEEL:
                             uchPhi = TGsGlobal.WStates.Parameter.PlusSteel.diameter1;
                             uchPhi1 = TGsGlobal.WStates.Parameter.PlusSteel.diameter2;
                             uchLayer11 = TGsGlobal.WStates.Parameter.PlusSteel.type1;
-                            f = (float)0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
+                            f = 0.25f * pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1 * uchPhi1) * 0.000001f;
                             g = pi * (TGsGlobal.WStates.Parameter.PlusSteel.number1 * uchPhi + TGsGlobal.WStates.Parameter.PlusSteel.number2 * uchPhi1) * 0.001f;
                             break;
 
@@ -337,7 +337,7 @@ namespace PrivoNia
                 return;
             // This is the same equivalent diameter as above, in m.
             h = 4 * f / g;// unit:m
-            if (GBBeam.Cell[4] != null && GBBeam.Cell[4].GetCellType() == (int)CellType.UC_INTEGER)
+            if (GBBeam.Cell[4] != null && GBBeam.Cell[4].GetCellType() == CellType.UC_INTEGER)
             {
                 GBBeam.Cell[4].SizeToStates();
                 fFlexuralSteelStress = 0.001f * TGsGlobal.WStates.Parameter.Integer.i;
@@ -389,7 +389,7 @@ namespace PrivoNia
                 if (crack > fMDCrackDist)
                 {
                     if (chao == 0 || chao == 12)
-                        chao = (SByte)3;
+                        chao = 3;
                 }
                 // crack is cleared after being stored in crackl or crackr. The cantilever result
                 // is therefore only available per side.
@@ -416,7 +416,7 @@ namespace PrivoNia
                     if (flex > a2ospoa)
                     {
                         if (chao == 0 || chao == 12)
-                            chao = (SByte)3;
+                            chao = 3;
                     }
                 }
                 // This marks the project as modified once cantilever results are computed.
