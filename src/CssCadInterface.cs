@@ -24,19 +24,19 @@ namespace PrivoNia
 		public const int LT_POINTFORCE = 71;
 		public const int LT_POINTMOMENT = 72;
 		/// <summary>
-		/// Several of these codes share the value 10, including LT_DELTT, every CT_ coordinate code
-		/// and both GSLT_ codes. The value alone cannot tell them apart.
+		/// The CT_ coordinate codes run from 1 to 6 and the GSLT_ work-case codes from 1, as in
+		/// TConstants, ChCoord and WorkCaseNo.
 		/// </summary>
 		public const int LT_DELTT = 10;
 		public const int LT_GRADT = 81;
-		public const int CT_LOCAL1 = 10;
-		public const int CT_LOCAL2 = 10;
-		public const int CT_LOCAL3 = 10;
-		public const int CT_GLOBALX = 10;
-		public const int CT_GLOBALY = 10;
-		public const int CT_GLOBALZ = 10;
-		public const int GSLT_WEIGHTDEAD = 10;
-		public const int GSLT_WEIGHTLIVE = 10;
+		public const int CT_LOCAL1 = 1;
+		public const int CT_LOCAL2 = 2;
+		public const int CT_LOCAL3 = 3;
+		public const int CT_GLOBALX = 4;
+		public const int CT_GLOBALY = 5;
+		public const int CT_GLOBALZ = 6;
+		public const int GSLT_WEIGHTDEAD = 1;
+		public const int GSLT_WEIGHTLIVE = 2;
 		/// <summary>
 		/// This matches the ten szWaveName parameters of the dynamic-information calls.
 		/// </summary>
