@@ -353,8 +353,8 @@ namespace PrivoNia
                             dprefix = 0.00011;
                             dsuffix -= dprefix;
                         }
-                        segments.Add(dprefix * scale);
-                        segments.Add(dsuffix * scale);
+                        segments.Add(dprefix);
+                        segments.Add(dsuffix);
                     }
                     gridList.Add(CreateGrid(origin, offset, deg, shift, segments));
                 }
@@ -382,8 +382,8 @@ namespace PrivoNia
                             dprefix = 0.00011;
                             dsuffix -= dprefix;
                         }
-                        segments.Add(dprefix * scale);
-                        segments.Add(dsuffix * scale);
+                        segments.Add(dprefix);
+                        segments.Add(dsuffix);
                     }
                     gridList.Add(CreateGrid(origin, offset, deg, shift, segments));
                 }

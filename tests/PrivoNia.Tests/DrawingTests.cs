@@ -297,5 +297,18 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run(command, locate));
             Assert.Null(thrown);
         }
+
+        // acad.pat's CROSS at scale 2: a dash of .125 and a gap of .375 inches, doubled, in feet
+        [Fact]
+        public void PatternDashesScaleOnce()
+        {
+            string pat = Path.Combine(Path.GetDirectoryName(typeof(PatParser).Assembly.Location), "acad.pat");
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var grids = (IList<FillGrid>)typeof(FillPattern).GetField("m_grids", flags).GetValue(PatParser.CreateFillPattern(pat, "CROSS", "十字-2.0", 2, 0));
+            var segs = (IList<double>)typeof(FillGrid).GetField("m_segs", flags).GetValue(grids[0]);
+            Assert.Equal(2, segs.Count);
+            Assert.Equal(0.25 / 12, segs[0], 9);
+            Assert.Equal(0.75 / 12, segs[1], 9);
+        }
     }
 }
