@@ -171,6 +171,11 @@ namespace PrivoNia
                 var walls = it.OfClass(typeof(Wall)).OfCategory(BuiltInCategory.OST_Walls).ToElements().ToList();
                 GetElementsRange(walls, ref p1, ref p2);
             }
+            // With no box found the extents keep the values they hold.
+            if (p1 == null)
+            {
+                return;
+            }
             // Feet are converted to metres, for example 100 ft gives 30.48 m.
             tunnelParameters.X_Minsize = (float)Utils.FeetTom(p1.X);
             tunnelParameters.Y_Minsize = (float)Utils.FeetTom(p1.Y);
@@ -195,8 +200,9 @@ namespace PrivoNia
                 var walls = it.OfClass(typeof(Wall)).OfCategory(BuiltInCategory.OST_Walls).ToElements().ToList();
                 GetElementsRange(walls, ref p1, ref p2);
             }
-            // This collects the same elements as GetProjectRange but keeps only the lowest Z.
-            return (float)Utils.FeetTom(p1.Z);
+            // This collects the same elements as GetProjectRange but keeps only the lowest Z, 0
+            // when no box is found.
+            return p1 == null ? 0 : (float)Utils.FeetTom(p1.Z);
         }
 
         /// <summary>

@@ -195,6 +195,16 @@ namespace PrivoNia.Tests
             Assert.Contains("梁", System.Text.Encoding.UTF8.GetString(File.ReadAllBytes("tunnel.gsd")));
         }
 
+        // A model of no floor and no wall: the export goes on with the extents it holds
+        [Fact]
+        public void TunnelExportOfNoFloorOrWall()
+        {
+            var host = new AddinHost();
+            Prj("tunnel.prj");
+            host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
+        }
+
         // One key: the GS project in the other program's folder goes into the hand-off file with the mode while sscad runs, then the GS import runs
         [Fact]
         public void FromPkpmRunsTheEngineThenTheImport()
