@@ -255,7 +255,7 @@ namespace PrivoNia
             set { fMuz = value; }
         }
         /// <summary>
-        /// Writes 25 blocks, each a UTF-16 string of one value; the position in the list is the
+        /// Writes 27 blocks, each a UTF-16 string of one value; the position in the list is the
         /// only key, so the order must match LoadData index for index.
         /// </summary>
         public List<byte[]> SaveData()
@@ -288,6 +288,8 @@ namespace PrivoNia
                 System.Text.Encoding.Unicode.GetBytes(FloorLoad.ToString()),
                 System.Text.Encoding.Unicode.GetBytes(EarthHeight.ToString()),
                 System.Text.Encoding.Unicode.GetBytes(WaterHeight.ToString()),
+                System.Text.Encoding.Unicode.GetBytes(Z_Minsize.ToString()),
+                System.Text.Encoding.Unicode.GetBytes(Z_Maxsize.ToString()),
             };
         }
         /// <summary>
@@ -295,9 +297,9 @@ namespace PrivoNia
         /// </summary>
         public void LoadData(List<byte[]> datas)
         {
-            // Any list that is null or not exactly 25 long is ignored and every value keeps its
+            // Any list that is null or not exactly 27 long is ignored and every value keeps its
             // current setting, so adding a field to SaveData requires changing this count too.
-            if (datas == null || datas.Count != 25)
+            if (datas == null || datas.Count != 27)
             {
                 return;
             }
@@ -329,6 +331,8 @@ namespace PrivoNia
             // into the double field.
             EarthHeight = (float)System.Convert.ToDouble(System.Text.Encoding.Unicode.GetString(datas[23]));
             WaterHeight = (float)System.Convert.ToDouble(System.Text.Encoding.Unicode.GetString(datas[24]));
+            Z_Minsize = (float)System.Convert.ToDouble(System.Text.Encoding.Unicode.GetString(datas[25]));
+            Z_Maxsize = (float)System.Convert.ToDouble(System.Text.Encoding.Unicode.GetString(datas[26]));
         }
     }
 }

@@ -205,6 +205,16 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
         }
 
+        // The Z extents are saved and restored with the X and Y extents
+        [Fact]
+        public void TunnelSettingsKeepTheZExtents()
+        {
+            var saved = new TunnelExportGsModelParameter { Z_Minsize = -5, Z_Maxsize = 12 };
+            var restored = new TunnelExportGsModelParameter();
+            restored.LoadData(saved.SaveData());
+            Assert.Equal(new[] { -5f, 12f }, new[] { restored.Z_Minsize, restored.Z_Maxsize });
+        }
+
         // One key: the GS project in the other program's folder goes into the hand-off file with the mode while sscad runs, then the GS import runs
         [Fact]
         public void FromPkpmRunsTheEngineThenTheImport()
