@@ -318,7 +318,8 @@ namespace PrivoNia
             //算楼板的高和数量
             if (floors.Count != 0)
             {
-                var floor_count = floors.Select(n => n.LookupParameter(TGsGlobal.MaterialID).AsDouble())
+                // A floor without the parameter counts as 0.
+                var floor_count = floors.Select(n => n.LookupParameter(TGsGlobal.MaterialID)?.AsDouble() ?? 0)
                .ToArray().GroupBy(n => n).Select(g => new { Key = g.Key, Count = g.Count() });
 
                 int maxFloor = floor_count.Max(a => a.Count);

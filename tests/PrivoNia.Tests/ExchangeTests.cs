@@ -195,6 +195,36 @@ namespace PrivoNia.Tests
             Assert.Contains("梁", System.Text.Encoding.UTF8.GetString(File.ReadAllBytes("tunnel.gsd")));
         }
 
+        /// <summary>Binds the text parameter 结构标识, the tunnel storey of a floor, to the floors and sets it on them, the lowest first; then the export, which returns the storeys its dialog lists.</summary>
+        static string[] TunnelStoreys(AddinHost host, params string[] names)
+        {
+            host.App.SharedParametersFilename = Path.GetFullPath("storeys.txt");
+            File.WriteAllText(host.App.SharedParametersFilename, "");
+            var cats = new CategorySet();
+            cats.Insert(host.Doc.Settings.Categories.get_Item(BuiltInCategory.OST_Floors));
+            var t = new Transaction(host.Doc, "storeys"); t.Start();
+            host.Doc.ParameterBindings.Insert(host.App.OpenSharedParameterFile().Groups.Create("管廊").Definitions.Create(new ExternalDefinitionCreationOptions("结构标识", ParameterType.Text)), new InstanceBinding(cats));
+            Floor[] floors = host.All<Floor>().OrderBy(f => f.get_BoundingBox(null).Min.Z).ToArray();
+            for (int i = 0; i < names.Length; i++)
+                floors[i].LookupParameter("结构标识").Set(names[i]);
+            t.Commit();
+            host.Reopen();
+            string[] storeys = null;
+            host.Answer<FormWriteRENVEVELTunnel>(f => { storeys = f.m_LayerInfos.Select(l => l.sLayerName).ToArray(); Click(f, "btn_OK"); });
+            Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
+            return storeys;
+        }
+
+        // The storeys are those the floors name, though the floors have no MaterialID
+        [Fact]
+        public void TunnelExportTakesTheStoreysTheFloorsName()
+        {
+            var host = new AddinHost();
+            Prj("tunnel.prj");
+            Model(host.Doc);
+            Assert.Equal(new[] { "1" }, TunnelStoreys(host, "1"));
+        }
+
         // A model of no floor and no wall: the export goes on with the extents it holds
         [Fact]
         public void TunnelExportOfNoFloorOrWall()
