@@ -179,8 +179,9 @@ namespace PrivoNia
         }
 
         /// <summary>
-        /// Orders names by the digits they contain, joined together. "B2-3" gives 23, and a name
-        /// with no digits gives 0. Two names that give the same number make Dictionary.Add throw.
+        /// Orders names by the digits they contain, joined together, with a minus sign just before
+        /// the first digit kept. "B2-3" gives 23, "-1" gives -1, and a name with no digits gives 0.
+        /// Two names that give the same number make Dictionary.Add throw.
         /// </summary>
         private List<string> LevelSort(List<string> levels)
         {
@@ -189,11 +190,16 @@ namespace PrivoNia
             {
                 var levelName = level;
                 string levelVal = ""; 
-                // Only the digits 0 to 9 are kept, so a minus sign never reaches the parsed value.
+                // Only the digits 0 to 9 are kept, and a minus sign just before the first of them,
+                // so a basement such as "-1" sorts below zero.
                 for (int i = 0; i < levelName.Length; i++)
                 {
                     if (levelName[i] <= '9' && levelName[i] >= '0')
                     {
+                        if (levelVal.Length == 0 && i > 0 && levelName[i - 1] == '-')
+                        {
+                            levelVal = "-";
+                        }
                         levelVal += levelName[i].ToString();
                     }
                     else

@@ -225,6 +225,23 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { "1" }, TunnelStoreys(host, "1"));
         }
 
+        // A storey named with a minus sign is a basement, below storey 1
+        [Fact]
+        public void TunnelExportPutsTheBasementFirst()
+        {
+            var host = new AddinHost();
+            Prj("tunnel.prj");
+            Model(host.Doc);
+            var profile = new CurveArray();
+            XYZ[] p = { AddinHost.Mm(0, 0), AddinHost.Mm(6000, 0), AddinHost.Mm(6000, 4000), AddinHost.Mm(0, 4000) };
+            for (int i = 0; i < 4; i++)
+                profile.Append(Line.CreateBound(p[i], p[(i + 1) % 4]));
+            var t = new Transaction(host.Doc, "basement"); t.Start();
+            host.Doc.Create.NewSlab(profile, host.All<Level>().OrderBy(l => l.Elevation).First(), null, 0, true);
+            t.Commit();
+            Assert.Equal(new[] { "-1", "1" }, TunnelStoreys(host, "-1", "1"));
+        }
+
         // A model of no floor and no wall: the export goes on with the extents it holds
         [Fact]
         public void TunnelExportOfNoFloorOrWall()
