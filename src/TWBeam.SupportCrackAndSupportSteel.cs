@@ -939,9 +939,9 @@ namespace PrivoNia
                     else
                     {
                         // When the end angle is below the start angle the arc crosses 0°, so a hit
-                        // is any angle from 0 to the start or from the end up to 360.
-                        if (pang <= innerpoint1[0].y && pang >= 0) SJh = true;
-                        else if (pang >= innerpoint1[1].y && pang < 360) SJh = true;
+                        // is any angle from 0 to the end or from the start up to 360.
+                        if (pang <= innerpoint1[1].y && pang >= 0) SJh = true;
+                        else if (pang >= innerpoint1[0].y && pang < 360) SJh = true;
                     }
                 }
 

@@ -183,6 +183,20 @@ namespace PrivoNia.Tests
             Assert.Equal(0, col.angle);
         }
 
+        // An arc beam from 300 to 30 degrees (across 0) takes a point at 350 degrees as on it and one at 180 degrees as off it
+        [Fact]
+        public void ArcBeamAcrossZeroDegreesMissesAPointOffItsArc()
+        {
+            var wb = new TWBeam { innerpoint1 = new TCoord[2], innerpoint2 = new TCoord[2] };
+            wb.LineHead.AddLast(new TCBeamSeg());
+            wb.innerpoint1[0].x = wb.innerpoint2[0].x = 5;
+            wb.innerpoint1[0].y = 300;
+            wb.innerpoint1[1].y = 30;
+            float x = 0, y = 0, a = 0;
+            Assert.True(wb.CrossBeam(5 * (float)Math.Cos(-10 * Math.PI / 180), 5 * (float)Math.Sin(-10 * Math.PI / 180), ref x, ref y, ref a));
+            Assert.False(wb.CrossBeam(-5, 0, ref x, ref y, ref a));
+        }
+
         // Merging a floor's slabs gives one number only to slabs of the same size: two one-way slabs of the same width and
         // bars, 3 m and 5 m deep, keep their own numbers
         [Fact]
