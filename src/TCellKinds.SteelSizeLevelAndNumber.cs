@@ -598,10 +598,8 @@ namespace PrivoNia
             stream.Write(ctype);
             stream.Write(ashow);
 
-            // Only the magnitude is stored, so a cell read back from the stream never carries a
-            // negative number and always labels as KZ. Math.Abs throws OverflowException for
-            // short.MinValue.
-            short ni = (short)Math.Abs(number);
+            // The number is stored with its sign, so a KKZ column reads back as KKZ.
+            short ni = number;
 
             stream.Write(ni);
         }

@@ -197,6 +197,26 @@ namespace PrivoNia.Tests
             Assert.False(wb.CrossBeam(-5, 0, ref x, ref y, ref a));
         }
 
+        // A KKZ column (a negative column number) keeps its sign through the column table file (.PCT)
+        [Fact]
+        public void ColumnTableKeepsAKKZColumn()
+        {
+            new AddinHost();
+            TWStates saved = TGsGlobal.WStates;
+            TWStates ws = TGsGlobal.WStates = new TWStates();
+            try
+            {
+                ws.Path.FileName = Path.GetFullPath("model.prj");
+                ws.GraphGroup.ColumnTableHead.AddLast(new TGBContColumn { number = new TColumnNum(-3) });
+                ws.GraphGroup.WriteColTable();
+                var read = new TWGraphGroup();
+                using (var f = File.OpenRead("model.PCT"))
+                    Assert.True(read.LoadColTable(new BinaryReader(f)));
+                Assert.Equal("KKZ3", read.ColumnTableHead.Single().number.GetCellStr());
+            }
+            finally { TGsGlobal.WStates = saved; }
+        }
+
         // Merging a floor's slabs gives one number only to slabs of the same size: two one-way slabs of the same width and
         // bars, 3 m and 5 m deep, keep their own numbers
         [Fact]
