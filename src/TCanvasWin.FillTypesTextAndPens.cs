@@ -543,17 +543,20 @@ namespace PrivoNia
 
         #region PEN处理
 
+        public GraphicsStyle m_pOldPenStyle;				/* 上一画笔类型 */
+
         public void SetPen(int style, int wide, Autodesk.Revit.DB.Color color)
         {
             bool bSetted = true;
             // The line style is rebuilt only when style, width or color changed, or when no style
-            // exists yet. The old values are saved on every call, so DelPen(true) restores the
-            // previous pen.
+            // exists yet. The old values and style are saved on every call, so DelPen(true)
+            // restores the previous pen.
             if (m_pPenStyle != null && style == pstyle && wide == pwide && RevitColorIsEqual(color, pcolor)) bSetted = false;
 
             oldpstyle = pstyle;
             oldpwide = pwide;
             oldpcolor = pcolor;
+            m_pOldPenStyle = m_pPenStyle;
 
             pstyle = style;
             pwide = wide;
@@ -624,6 +627,7 @@ namespace PrivoNia
                 pstyle = oldpstyle;
                 pwide = oldpwide;
                 pcolor = oldpcolor;
+                m_pPenStyle = m_pOldPenStyle;
             }
         }
 

@@ -217,6 +217,26 @@ namespace PrivoNia.Tests
             finally { TGsGlobal.WStates = saved; }
         }
 
+        // A pen set again after DelPen(true) has restored it draws in its own line style: red, blue, back to red, red draws red
+        [Fact]
+        public void PenRestoredByDelPenDrawsInItsOwnStyle()
+        {
+            var host = new AddinHost();
+            TGsGlobal.Application.SetDocument(host.Doc);
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            var canvas = new TCanvasWin { m_pView = host.Doc.ActiveView };
+            using (var t = new Transaction(host.Doc, "pen"))
+            {
+                t.Start();
+                canvas.SetPen(1, 1, TGsGlobal.WStates.RED);
+                canvas.SetPen(1, 1, TGsGlobal.WStates.BLUE);
+                canvas.DelPen(true);
+                canvas.SetPen(1, 1, TGsGlobal.WStates.RED);
+                Assert.Equal("GS-细线 红色", canvas.Line(0, 0, 1, 0).LineStyle.Name);
+                t.Commit();
+            }
+        }
+
         // Merging a floor's slabs gives one number only to slabs of the same size: two one-way slabs of the same width and
         // bars, 3 m and 5 m deep, keep their own numbers
         [Fact]
