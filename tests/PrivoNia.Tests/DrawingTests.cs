@@ -183,6 +183,60 @@ namespace PrivoNia.Tests
             Assert.Equal(0, col.angle);
         }
 
+        // An arc beam from 300 to 30 degrees (across 0) takes a point at 350 degrees as on it and one at 180 degrees as off it
+        [Fact]
+        public void ArcBeamAcrossZeroDegreesMissesAPointOffItsArc()
+        {
+            var wb = new TWBeam { innerpoint1 = new TCoord[2], innerpoint2 = new TCoord[2] };
+            wb.LineHead.AddLast(new TCBeamSeg());
+            wb.innerpoint1[0].x = wb.innerpoint2[0].x = 5;
+            wb.innerpoint1[0].y = 300;
+            wb.innerpoint1[1].y = 30;
+            float x = 0, y = 0, a = 0;
+            Assert.True(wb.CrossBeam(5 * (float)Math.Cos(-10 * Math.PI / 180), 5 * (float)Math.Sin(-10 * Math.PI / 180), ref x, ref y, ref a));
+            Assert.False(wb.CrossBeam(-5, 0, ref x, ref y, ref a));
+        }
+
+        // A KKZ column (a negative column number) keeps its sign through the column table file (.PCT)
+        [Fact]
+        public void ColumnTableKeepsAKKZColumn()
+        {
+            new AddinHost();
+            TWStates saved = TGsGlobal.WStates;
+            TWStates ws = TGsGlobal.WStates = new TWStates();
+            try
+            {
+                ws.Path.FileName = Path.GetFullPath("model.prj");
+                ws.GraphGroup.ColumnTableHead.AddLast(new TGBContColumn { number = new TColumnNum(-3) });
+                ws.GraphGroup.WriteColTable();
+                var read = new TWGraphGroup();
+                using (var f = File.OpenRead("model.PCT"))
+                    Assert.True(read.LoadColTable(new BinaryReader(f)));
+                Assert.Equal("KKZ3", read.ColumnTableHead.Single().number.GetCellStr());
+            }
+            finally { TGsGlobal.WStates = saved; }
+        }
+
+        // A pen set again after DelPen(true) has restored it draws in its own line style: red, blue, back to red, red draws red
+        [Fact]
+        public void PenRestoredByDelPenDrawsInItsOwnStyle()
+        {
+            var host = new AddinHost();
+            TGsGlobal.Application.SetDocument(host.Doc);
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            var canvas = new TCanvasWin { m_pView = host.Doc.ActiveView };
+            using (var t = new Transaction(host.Doc, "pen"))
+            {
+                t.Start();
+                canvas.SetPen(1, 1, TGsGlobal.WStates.RED);
+                canvas.SetPen(1, 1, TGsGlobal.WStates.BLUE);
+                canvas.DelPen(true);
+                canvas.SetPen(1, 1, TGsGlobal.WStates.RED);
+                Assert.Equal("GS-细线 红色", canvas.Line(0, 0, 1, 0).LineStyle.Name);
+                t.Commit();
+            }
+        }
+
         // Merging a floor's slabs gives one number only to slabs of the same size: two one-way slabs of the same width and
         // bars, 3 m and 5 m deep, keep their own numbers
         [Fact]
