@@ -1830,8 +1830,8 @@ namespace PrivoNia
             bool previous;
             // The four branches cover the four ways two walls can share an end. "first" is true
             // when the other wall touches this wall's end 2, so this wall keeps end 1 and grows at
-            // end 2. "previous" is true when the other wall runs the opposite way, so its far end
-            // is its end 1.
+            // end 2. "previous" is true when the other wall meets this wall with its end 2, so its
+            // far end is its end 1.
             if (Math.Abs(pWall.m_cUpCoord1.x - m_cUpCoord2.x) < 0.01
                 && Math.Abs(pWall.m_cUpCoord1.y - m_cUpCoord2.y) < 0.01)
             {
@@ -1969,18 +1969,16 @@ namespace PrivoNia
             // 合并荷载
             FormFemLoadFromShareParam();
             pWall.FormFemLoadFromShareParam();
-            // A reversed wall that joins at end 2 has its load positions mirrored over its own
-            // length l2, so they run in this wall's direction.
-            if (first)
+            // The other wall runs the opposite way when it meets this wall end 2 to end 2 or end 1
+            // to end 1; its load positions are then mirrored over its own length l2, so they run
+            // in this wall's direction.
+            if (first == previous)
             {
-                if (previous)
+                if (pWall.m_pLoadHead != null && pWall.m_pLoadHead.First != null)
                 {
-                    if (pWall.m_pLoadHead != null && pWall.m_pLoadHead.First != null)
+                    foreach (CFemLoad p in pWall.m_pLoadHead)
                     {
-                        foreach (CFemLoad p in pWall.m_pLoadHead)
-                        {
-                            p.ChangeDir(l2);
-                        }
+                        p.ChangeDir(l2);
                     }
                 }
             }
@@ -1993,7 +1991,7 @@ namespace PrivoNia
                 {
                     foreach (CFemLoad p in pWall.m_pLoadHead)
                     {
-                        p.AddLength(l2);
+                        p.AddLength(l1);
                     }
                 }
             }
@@ -2003,7 +2001,7 @@ namespace PrivoNia
                 {
                     foreach (CFemLoad p in m_pLoadHead)
                     {
-                        p.AddLength(l1);
+                        p.AddLength(l2);
                     }
                 }
             }

@@ -297,5 +297,41 @@ namespace PrivoNia.Tests
             Assert.Equal(Result.Succeeded, host.Run(command, locate));
             Assert.Null(thrown);
         }
+
+        // Merging two walls in line (0-3000 with its load at x 500, 3000-8000 with its load at x 4000) into one wall 0-8000
+        // keeps each load where it stood, whichever wall takes the other and whichever way the taken wall runs
+        [Theory]
+        [InlineData(false, false, false)]
+        [InlineData(false, true, false)]
+        [InlineData(false, false, true)]
+        [InlineData(true, false, true)]
+        public void MergedWallKeepsItsLoadsWhereTheyStood(bool aReversed, bool bReversed, bool bTakesA)
+        {
+            var host = new AddinHost();
+            host.Doc.ActiveView = host.All<ViewPlan>().First(v => v.Name == "标高 2");
+            host.Run("TEleWallLoad");  // binds the load parameters
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            Level l1 = host.All<Level>().First(l => l.Name == "标高 1"), l2 = host.All<Level>().First(l => l.Name == "标高 2");
+            using (var t = new Transaction(host.Doc, "merge"))
+            {
+                t.Start();
+                TLineWall Make(double x1, double x2, string load)
+                {
+                    Wall w = Wall.Create(host.Doc, Line.CreateBound(AddinHost.Mm(x1, 0), AddinHost.Mm(x2, 0)), host.All<WallType>().First().Id, l1.Id, l2.Elevation - l1.Elevation, 0, false, true);
+                    w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l2.Id);
+                    w.LookupParameter("荷载1").Set(load);
+                    var g = new TLineWall { m_ele = w };
+                    Assert.True(g.GetParamFromElement());
+                    return g;
+                }
+                TLineWall a = aReversed ? Make(3000, 0, "恒Q10L2500") : Make(0, 3000, "恒Q10L500");
+                TLineWall b = bReversed ? Make(8000, 3000, "恒Q20L4000") : Make(3000, 8000, "恒Q20L1000");
+                TLineWall keep = bTakesA ? b : a;
+                Assert.True(keep.MergeWall(bTakesA ? a : b));
+                t.Commit();
+                Assert.Equal(new[] { "恒Q10L500", "恒Q20L4000" }, new[] { "荷载1", "荷载2" }.Select(n => keep.m_ele.LookupParameter(n).AsString()).OrderBy(s => s));
+            }
+        }
+
     }
 }
