@@ -104,7 +104,7 @@ namespace PrivoNia
             stream.Write(numacol);
             for (short i = 0; i < numacol; i++)
             {
-                stream.Write(GBACol[i].number);
+                stream.Write(GBACol[i] != null ? GBACol[i].number : (short)-1);
             }
 
             // Columns are written as three separate passes: ids, then position/angle/direction,
@@ -127,7 +127,7 @@ namespace PrivoNia
 
             for (short i = 0; i < numqas; i++)
             {
-                stream.Write(GBBranch[i].number);
+                stream.Write(GBBranch[i] != null ? GBBranch[i].number : (short)-1);
             }
 
             for (short i = 0; i < numqas; i++)

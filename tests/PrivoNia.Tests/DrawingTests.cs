@@ -333,5 +333,28 @@ namespace PrivoNia.Tests
             }
         }
 
+        /// <summary>Saves g (its type tag, then its record) and reads the record back into a new T.</summary>
+        static T Saved<T>(TWGraph g) where T : TWGraph, new()
+        {
+            var m = new MemoryStream();
+            g.Write(new BinaryWriter(m));
+            m.Position = 1;
+            var read = new T();
+            Assert.True(read.Read(new BinaryReader(m)));
+            return read;
+        }
+
+        // A wall whose 暗柱 and member numbers are not in the drawing's tables loads with them unresolved, and saves again
+        [Fact]
+        public void WallWithUnresolvedColumnAndMemberSavesAgain()
+        {
+            new AddinHost();
+            var w = new TWWall { numacol = 1, GBACol = new[] { new TGBACol { number = 7 } }, AColx = new float[1], AColy = new float[1], AColangle = new float[1],
+                AColdc = new sbyte[1], AColnum = new[] { new TStrPos() }, numqas = 1, GBBranch = new[] { new TGBBranch { number = 8 } },
+                branchpos = new[] { new TStrPos() }, node1 = new short[1], node2 = new short[1], brinterval = new[] { new TWLineInterval() } };
+            TWWall again = Saved<TWWall>(Saved<TWWall>(w));
+            Assert.Equal(new short[] { -1, -1 }, new[] { again.m_opGBAColNos[0], again.m_opGBBranchNos[0] });
+        }
+
     }
 }
