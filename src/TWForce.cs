@@ -440,6 +440,8 @@ namespace PrivoNia
         public bool ReadHole(BinaryReader stream)//墙内洞
         {
             short number = stream.ReadInt16();     //读入数据
+            if (HoleHead == null && number > 0)
+                HoleHead = new TLinkedList<TWallHole>();
             for (short i = 0; i < number; i++)
             {
                 TWallHole wallholl = new TWallHole();
@@ -452,7 +454,7 @@ namespace PrivoNia
                 wallholl.x2 = stream.ReadSingle();
                 wallholl.y2 = stream.ReadSingle();
                 wallholl.thick = stream.ReadSingle();
-                // HoleHead must be created before ReadHole runs; the read does not allocate it.
+                // Holes are appended to HoleHead, which is created above if it does not exist yet.
                 HoleHead.AddLast(wallholl);
             }
             return true;

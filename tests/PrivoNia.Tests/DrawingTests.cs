@@ -356,5 +356,14 @@ namespace PrivoNia.Tests
             Assert.Equal(new short[] { -1, -1 }, new[] { again.m_opGBAColNos[0], again.m_opGBBranchNos[0] });
         }
 
+        // A TJBrick's wall holes load back with it
+        [Fact]
+        public void JBrickLoadsItsHoles()
+        {
+            var b = new TJBrick { HoleHead = new TLinkedList<TWallHole>(), m_pBasicMaxMinForce = new SFORCE[20], m_pStdMaxMinForce = new SFORCE[20] };
+            b.HoleHead.AddLast(new TWallHole { X = 1.5f, B = 0.9f });
+            TJBrick read = Saved<TJBrick>(b);
+            Assert.Equal(new[] { 1.5f, 0.9f }, new[] { read.HoleHead.Single().X, read.HoleHead.Single().B });
+        }
     }
 }
