@@ -311,6 +311,7 @@ namespace PrivoNia.Tests
             host.Doc.ActiveView = host.All<ViewPlan>().First(v => v.Name == "标高 2");
             host.Run("TEleWallLoad");  // binds the load parameters
             TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            TGsGlobal.States.m_cGeneralInform.GetGeneralInformSchemaData();  // the new document's load cases
             Level l1 = host.All<Level>().First(l => l.Name == "标高 1"), l2 = host.All<Level>().First(l => l.Name == "标高 2");
             using (var t = new Transaction(host.Doc, "merge"))
             {
