@@ -364,5 +364,74 @@ namespace PrivoNia.Tests
             Assert.Equal(0.25 / 12, segs[0], 9);
             Assert.Equal(0.75 / 12, segs[1], 9);
         }
+
+        // Merging two walls in line (0-3000 with its load at x 500, 3000-8000 with its load at x 4000) into one wall 0-8000
+        // keeps each load where it stood, whichever wall takes the other and whichever way the taken wall runs
+        [Theory]
+        [InlineData(false, false, false)]
+        [InlineData(false, true, false)]
+        [InlineData(false, false, true)]
+        [InlineData(true, false, true)]
+        public void MergedWallKeepsItsLoadsWhereTheyStood(bool aReversed, bool bReversed, bool bTakesA)
+        {
+            var host = new AddinHost();
+            host.Doc.ActiveView = host.All<ViewPlan>().First(v => v.Name == "标高 2");
+            host.Run("TEleWallLoad");  // binds the load parameters
+            TGsGlobal.States.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            TGsGlobal.States.m_cGeneralInform.GetGeneralInformSchemaData();  // the new document's load cases
+            Level l1 = host.All<Level>().First(l => l.Name == "标高 1"), l2 = host.All<Level>().First(l => l.Name == "标高 2");
+            using (var t = new Transaction(host.Doc, "merge"))
+            {
+                t.Start();
+                TLineWall Make(double x1, double x2, string load)
+                {
+                    Wall w = Wall.Create(host.Doc, Line.CreateBound(AddinHost.Mm(x1, 0), AddinHost.Mm(x2, 0)), host.All<WallType>().First().Id, l1.Id, l2.Elevation - l1.Elevation, 0, false, true);
+                    w.get_Parameter(BuiltInParameter.WALL_HEIGHT_TYPE).Set(l2.Id);
+                    w.LookupParameter("荷载1").Set(load);
+                    var g = new TLineWall { m_ele = w };
+                    Assert.True(g.GetParamFromElement());
+                    return g;
+                }
+                TLineWall a = aReversed ? Make(3000, 0, "恒Q10L2500") : Make(0, 3000, "恒Q10L500");
+                TLineWall b = bReversed ? Make(8000, 3000, "恒Q20L4000") : Make(3000, 8000, "恒Q20L1000");
+                TLineWall keep = bTakesA ? b : a;
+                Assert.True(keep.MergeWall(bTakesA ? a : b));
+                t.Commit();
+                Assert.Equal(new[] { "恒Q10L500", "恒Q20L4000" }, new[] { "荷载1", "荷载2" }.Select(n => keep.m_ele.LookupParameter(n).AsString()).OrderBy(s => s));
+            }
+        }
+
+        /// <summary>Saves g (its type tag, then its record) and reads the record back into a new T.</summary>
+        static T Saved<T>(TWGraph g) where T : TWGraph, new()
+        {
+            var m = new MemoryStream();
+            g.Write(new BinaryWriter(m));
+            m.Position = 1;
+            var read = new T();
+            Assert.True(read.Read(new BinaryReader(m)));
+            return read;
+        }
+
+        // A wall whose 暗柱 and member numbers are not in the drawing's tables loads with them unresolved, and saves again
+        [Fact]
+        public void WallWithUnresolvedColumnAndMemberSavesAgain()
+        {
+            new AddinHost();
+            var w = new TWWall { numacol = 1, GBACol = new[] { new TGBACol { number = 7 } }, AColx = new float[1], AColy = new float[1], AColangle = new float[1],
+                AColdc = new sbyte[1], AColnum = new[] { new TStrPos() }, numqas = 1, GBBranch = new[] { new TGBBranch { number = 8 } },
+                branchpos = new[] { new TStrPos() }, node1 = new short[1], node2 = new short[1], brinterval = new[] { new TWLineInterval() } };
+            TWWall again = Saved<TWWall>(Saved<TWWall>(w));
+            Assert.Equal(new short[] { -1, -1 }, new[] { again.m_opGBAColNos[0], again.m_opGBBranchNos[0] });
+        }
+
+        // A TJBrick's wall holes load back with it
+        [Fact]
+        public void JBrickLoadsItsHoles()
+        {
+            var b = new TJBrick { HoleHead = new TLinkedList<TWallHole>(), m_pBasicMaxMinForce = new SFORCE[20], m_pStdMaxMinForce = new SFORCE[20] };
+            b.HoleHead.AddLast(new TWallHole { X = 1.5f, B = 0.9f });
+            TJBrick read = Saved<TJBrick>(b);
+            Assert.Equal(new[] { 1.5f, 0.9f }, new[] { read.HoleHead.Single().X, read.HoleHead.Single().B });
+        }
     }
 }
