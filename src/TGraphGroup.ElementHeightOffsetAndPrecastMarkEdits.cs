@@ -1018,8 +1018,9 @@ namespace PrivoNia
                 if(m_chSchemeNameList!=null && m_chSchemeNameList.Length>0)
                 {
                     string[] m_chParaID = new string[] { "叠合编号", "叠合底板放置方向" };
-                    // FZType 1 maps to "横放"; any other value maps to "竖放".
-                    string[] m_chValue = new string[2] { m_chSchemeNameList, m_chFZType == 1 ? "横放" : "竖放" };
+                    // FZType 0 maps to "横放"; any other value maps to "竖放", as SlabDHRevitToRENVEVEL
+                    // writes them.
+                    string[] m_chValue = new string[2] { m_chSchemeNameList, m_chFZType == 0 ? "横放" : "竖放" };
                     // The two names and values must stay aligned by index when ModEleProperty is
                     // called.
                     string[] m_chTrueVal = new string[] {"","" };
@@ -1033,8 +1034,7 @@ namespace PrivoNia
         public void SlabDHRevitToRENVEVEL(Element pEle)
         {            
             // The default below is 1, which maps to "竖放" under the chArr mapping, so it is kept
-            // when the parameter cannot be read. Note that this direction encoding (0 and 1) does
-            // not match the one used when reading from CAD, where 1 means "横放".
+            // when the parameter cannot be read. Reading from CAD uses the same encoding.
             string m_chSchemeNameList = null;
             TGsGlobal.States.GraphGroup.GetValueFromString(pEle, "叠合编号", "", ref m_chSchemeNameList);
             if (m_chSchemeNameList == null || m_chSchemeNameList.Length<=0)

@@ -195,6 +195,25 @@ namespace PrivoNia.Tests
             Assert.Contains("梁", System.Text.Encoding.UTF8.GetString(File.ReadAllBytes("tunnel.gsd")));
         }
 
+        // A composite slab numbered with its panels laid 竖放 (the default) goes to the engine and comes back 竖放
+        [Fact]
+        public void TunnelExportThenImportKeepsTheSlabPanelsDirection()
+        {
+            var host = new AddinHost();
+            string prj = Prj("tunnel.prj");
+            Model(host.Doc);
+            host.Doc.ActiveView = host.All<Autodesk.Revit.DB.View>().First(v => v.Name == "{三维}");
+            Assert.Equal(Result.Succeeded, host.Run("TEleModSlabDB", host.All<Floor>().Single().Id));
+            host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
+            TGsGlobal.States.m_pLayerInformHead = null;
+            var back = new AddinHost();
+            Environment.CurrentDirectory = Path.GetDirectoryName(prj);
+            back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, back.Run("Command_WriteToRevit"));
+            Assert.Equal("竖放", back.All<Floor>().Single().LookupParameter("叠合底板放置方向").AsString());
+        }
+
         // One key: the GS project in the other program's folder goes into the hand-off file with the mode while sscad runs, then the GS import runs
         [Fact]
         public void FromPkpmRunsTheEngineThenTheImport()
