@@ -340,10 +340,9 @@ namespace PrivoNia
                 string str = ds.Message;
                 return null;
             }
-            lineslab.FloorType = floorType;
-
             if (lineslab != null)
             {
+                lineslab.FloorType = floorType;
                 //注释MARK
                 Parameter pram_Parameter = lineslab.get_Parameter(PrivoNiaSlab.FLOOR_PARAM_MARK);
                 if (pram_Parameter != null)
@@ -576,10 +575,9 @@ namespace PrivoNia
 
             Floor lineslab = null;
             lineslab = m_activeUIDocument.Document.Create.NewSlab(profile, baseLevel, smallLine, dScopeAngle, true);
-            lineslab.FloorType = floorType;
-
             if (lineslab != null)
             {
+                lineslab.FloorType = floorType;
                 //高度
                 Parameter pram_ParameterH = lineslab.get_Parameter(PrivoNiaSlab.FLOORATTR_THICKNESS_PARAM);
                 if (pram_ParameterH != null)
@@ -672,10 +670,9 @@ namespace PrivoNia
             GetCurveArray(ref profile, pEdge, fStartHeigh);
             Floor lineslab = null;
             lineslab = m_activeUIDocument.Document.Create.NewSlab(profile, pLevel, smallLine, (double)cosval, true);
-            lineslab.FloorType = floorType;
-
             if (lineslab != null)
             {
+                lineslab.FloorType = floorType;
                 //高度
                 Parameter pram_ParameterH = lineslab.get_Parameter(PrivoNiaSlab.FLOORATTR_THICKNESS_PARAM);
                 if (pram_ParameterH != null)
