@@ -522,9 +522,9 @@ namespace PrivoNia
 
             short iDWSteelInterval = 300;
             sbyte iDWSteelDiam = 8;
-            // The sill bar spacing is chosen from the left opening's sill height for both sides:
-            // 200 mm below 0.89 m, otherwise 300 mm.
-            if (fLeftHZ < 0.89f)
+            // The sill bar spacing is chosen from the sill height of the side drawn: 200 mm below
+            // 0.89 m, otherwise 300 mm.
+            if (fDWH < 0.89f)
                 iDWSteelInterval = 200;
             float fSectDWSteelDiam = GetSteelDiam(iDWSteelDiam, 3);
 

@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using Autodesk.Revit.DB;
@@ -61,6 +63,27 @@ namespace PrivoNia.Tests
                 t.Commit();
                 return fi;
             }
+        }
+
+        /// <summary>The section below the right opening of a two-opening precast wall, sills 800 left and 1000 right: its side
+        /// chain divides the 900 between its 60 and 40 end pieces at 300, the spacing of its own sill of 0.89 m or more.</summary>
+        [Fact]
+        public void TwoHoleWallsRightSillSectionSpacesItsBarsByItsOwnSill()
+        {
+            var host = new AddinHost();
+            var size = new (string, double)[] { ("L", 6000), ("H", 2900), ("DL1", 600), ("DH1", 800), ("L1", 1500), ("H1", 1500), ("DL2", 3300), ("DH2", 1000), ("L2", 1500), ("H2", 1300) };
+            string family = File.ReadAllText(TGsGlobal.Application.FamilyLibDir + "/装配/预制墙/GS-无洞口预制墙内墙板.rfa").Replace("GS-无洞口预制墙内墙板", "GS-洞2预制墙");
+            File.WriteAllText("GS-洞2预制墙.rfa", System.Text.RegularExpressions.Regex.Replace(family, "\tL=.*",
+                string.Concat(size.Select(p => "\t" + p.Item1 + "=Double:" + (p.Item2 / 304.8).ToString("R", CultureInfo.InvariantCulture)))));
+            FamilyInstance wall = Place(host, Path.GetFullPath("GS-洞2预制墙.rfa"), XYZ.Zero, host.All<Level>().OrderBy(l => l.Elevation).First());
+            TGraphGroup gg = TGsGlobal.States.GraphGroup;
+            gg.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            InCommand(host, "TEleSteelWall", cmd => Assert.True(gg.DrawWallDownWindowSectForTwoHole(wall, 2, false)));
+            ViewSection section = host.All<ViewSection>().Single();
+            // the chain's extension lines lie outside the wall's face (y below -100 mm), each at one of its ticks
+            IEnumerable<double> ticks = host.All<DetailLine>().Where(l => l.OwnerViewId == section.Id && l.GeometryCurve.GetEndPoint(0).Y * 304.8 < -120)
+                .Select(l => System.Math.Round(l.GeometryCurve.GetEndPoint(0).Z * 304.8)).Distinct().OrderBy(z => z);
+            Assert.Equal(new double[] { 0, 60, 360, 660, 960, 1000 }, ticks);
         }
 
         /// <summary>TEleCrashSteel's rule behind the purchase check: two straight bars of Ø20 (radius 10 mm) clash when their axes
