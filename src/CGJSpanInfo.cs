@@ -400,7 +400,7 @@ namespace PrivoNia
             {
                 CDouble3DPoint point1 = basePoint + new CDouble3DPoint(spanOffset + this.m_dSpanLength, 0, this.m_dRightColumnHeight);
                 CDouble3DPoint point2 = (CDouble3DPoint)point1.Clone();
-                point2.z += parapetWallInfo.m_dLeftColumnheight;
+                point2.z += parapetWallInfo.m_dRightColumnheight;
 
                 CGjBarInfo bar1 = this.CreateBarInfo(iSpanNo, point1, point2, "女儿墙柱", 1);
                 bar1.m_fMemberAngle = (0.0f);

@@ -282,6 +282,17 @@ namespace PrivoNia.Tests
         }
 
         [Fact]
+        public void GJParapetPostsRiseByTheirOwnHeights()
+        {
+            var t = new CGJTemplate();
+            CGJSpanInfo s = t.GetSpanInfos()[0];
+            s.m_bHasParapetWallColumn = true;
+            s.m_cParapetWallColumnInfo.m_dRightColumnheight = 2;
+            t.FormMemberInfo();
+            Assert.Equal(new[] { 1.5, 2.0 }, t.m_cSteelBarInfos.Where(b => b.m_sMemberName == "女儿墙柱").Select(b => System.Math.Round(b.m_cEnd2.z - b.m_cEnd1.z, 3)));
+        }
+
+        [Fact]
         public void PlaneTrussXmlRoundTrip()
         {
             var t = new CPmHjTemplate { Name = "梯形", m_chStructType = 0, m_fSpan = 24, m_fLeftHeight = 1.5f, m_sUpBarSectName = "L63x5" };
