@@ -631,9 +631,9 @@ namespace PrivoNia
                 return;
             }
 
-            CreateTemplate();
-
             SetData();
+
+            CreateTemplate();
 
             // Setting DialogResult closes a dialog shown with ShowDialog.
             this.DialogResult = DialogResult.OK;

@@ -292,6 +292,30 @@ namespace PrivoNia.Tests
             Assert.Equal(new[] { 1.5, 2.0 }, t.m_cSteelBarInfos.Where(b => b.m_sMemberName == "女儿墙柱").Select(b => System.Math.Round(b.m_cEnd2.z - b.m_cEnd1.z, 3)));
         }
 
+        /// <summary>多跨刚架模板: the frame is built from the heights typed in the dialog.</summary>
+        [Fact]
+        public void GJDoubleSlopeTemplateTakesTheEditedHeight()
+        {
+            var host = new AddinHost();
+            SSTemplateManager man = Templates("PrivoNia.CGJTemplate", ".gjmb.xml");
+            host.Answer<FormGJTemplate>(f =>
+            {
+                var timer = new Timer { Interval = 50, Enabled = true };
+                timer.Tick += (s, e) =>
+                {
+                    timer.Dispose();
+                    Form d = System.Windows.Forms.Application.OpenForms.OfType<FormDoubleSlopeGJTemp>().Single();
+                    d.Controls.Find("tbxLeftColumnHeight", true).Single().Text = "9000";
+                    Click(d, "btnOk");
+                };
+                Click(f, "btnDoubleSlopeGabledFrameCreator");
+                Click(f, "btnOk");
+            });
+            Assert.Equal(Result.Succeeded, host.Run("TEleGJTemplate"));
+            man.Load();
+            Assert.Equal(9.0, ((CGJTemplate)man.GetTemplate(man.GetAllTemplatesName().Last())).GetSpanInfos()[0].m_dLeftColumnHeight, 3);
+        }
+
         [Fact]
         public void PlaneTrussXmlRoundTrip()
         {
