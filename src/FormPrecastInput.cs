@@ -1089,15 +1089,6 @@ namespace PrivoNia
 		//替换按钮
         private void btnOk_Click(object sender, EventArgs e)
         {
-            // The type is written to the document before the duplicate check. So when the prompts
-            // below return without closing, the saved type is already in the document.
-            bool bRes = SaveDataToFamilySymbol();
-
-            if (!bRes)
-            {
-                return;
-            }
-
             String familyName     = (string)cbxFamily.Items[cbxFamily.SelectedIndex];
 
             String familyTypeName = tbxParameterName.Text;
@@ -1125,6 +1116,15 @@ namespace PrivoNia
                     MessageBox.Show("当前参数表中已存在这个参数，请修改!");
                     return;
                 }
+            }
+
+            // The type is written to the document only once the entry is accepted, so a refused
+            // entry leaves the document's types as they were.
+            bool bRes = SaveDataToFamilySymbol();
+
+            if (!bRes)
+            {
+                return;
             }
           
             // The return names are set only on this path, so they stay null after Cancel or any

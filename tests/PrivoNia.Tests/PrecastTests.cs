@@ -140,6 +140,27 @@ namespace PrivoNia.Tests
             Assert.All(host.All<DetailLine>(), l => Assert.IsType<GraphicsStyle>(l.LineStyle));
         }
 
+        /// <summary>增加 in the size table with a type already listed, a size changed: the dialog refuses it and the type keeps its sizes.</summary>
+        [Fact]
+        public void AddingATypeAlreadyListedLeavesItsSizes()
+        {
+            AddinHost host = PrecastModel.Build("{三维}");
+            FamilySymbol type = host.All<FamilySymbol>().First(s => s.FamilyName == "GS-预制梁");
+            double b = type.LookupParameter("B").AsDouble();
+            host.Answer<FormPrecastInput>(f =>
+            {
+                var grid = (System.Windows.Forms.DataGridView)f.Controls.Find("dgViewSectParameter", true).Single();
+                grid.Rows.Cast<System.Windows.Forms.DataGridViewRow>().First(r => (string)r.Cells[0].Value == "B").Cells[1].Value = "900";
+                ExchangeTests.Click(f, "btnOk");
+            });
+            ExchangeTests.Shown.Clear();
+            Action add = () => System.Windows.Forms.Application.OpenForms.OfType<FormParamTable>().Single().Controls.OfType<System.Windows.Forms.FlowLayoutPanel>().Single()
+                .Controls.OfType<System.Windows.Forms.Button>().First(x => x.Text == "增加").PerformClick();
+            Assert.Equal(Result.Succeeded, host.Run("TElePartBeam", add));
+            Assert.EndsWith("当前参数表中已存在这个参数，请修改!", ExchangeTests.Shown.Single());
+            Assert.Equal(b, type.LookupParameter("B").AsDouble(), 6);
+        }
+
         [Fact]
         public void SplitTwiceLeavesOnePart()
         {
