@@ -641,15 +641,9 @@ namespace PrivoNia
             {
                 m_szMark = "-1";
             }
-            // 转地震等级
-            if (chEarthQuake == 5) // 没有抗震等级
-            {
-                m_chEarthquakeLevel = -1;   // 非抗震
-            }
-            else
-            {
-                m_chEarthquakeLevel = chEarthQuake;
-            }
+            // 转地震等级: GS uses the drop-down list's codes, -1 同总体信息 and 5 非抗震, as for
+            // walls and columns.
+            m_chEarthquakeLevel = chEarthQuake;
             // A ratio within 0.01 of 1.8 is stored as -1, so the default reads back as "follow
             // global settings" rather than as an explicit 1.8. RevitToRENVEVEL reverses this by
             // sending 1.8 for any negative value, so the two directions round-trip.
@@ -701,17 +695,8 @@ namespace PrivoNia
             {
                 GetParamFromElement(pEle);
             }
-            sbyte chEarthQuake;
-            // This mirrors the mapping in RENVEVELToRevit: local -1 goes out as 5. A local value of 5
-            // chosen in the property grid also goes out as 5 unchanged.
-            if (m_chEarthquakeLevel == -1)  // 非抗震
-            {
-                chEarthQuake = 5;
-            }
-            else
-            {
-                chEarthQuake = m_chEarthquakeLevel;
-            }
+            // The seismic grade goes out unchanged, as RENVEVELToRevit reads it: -1 同总体信息, 5 非抗震.
+            sbyte chEarthQuake = m_chEarthquakeLevel;
 
             float fEdgeBottomRatio;
             // Any negative ratio, not only -1, is sent as 1.8, because the external program is

@@ -177,6 +177,29 @@ namespace PrivoNia.Tests
             Assert.Contains("板", gsd);
         }
 
+        // A slab set 非抗震 goes to the engine and comes back 非抗震, not 同总体信息
+        [Fact]
+        public void TunnelExportThenImportKeepsANonSeismicSlab()
+        {
+            var host = new AddinHost();
+            string prj = Prj("tunnel.prj");
+            Model(host.Doc);
+            host.Run("TEleAxisNo");
+            var t = new Transaction(host.Doc, "params"); t.Start();
+            TGsGlobal.States.GraphGroup.AddDesignShareParams();
+            host.All<Floor>().Single().LookupParameter("抗震等级").Set("非抗震");
+            t.Commit();
+            host.Reopen();
+            host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
+            TGsGlobal.States.m_pLayerInformHead = null;
+            var back = new AddinHost();
+            Environment.CurrentDirectory = Path.GetDirectoryName(prj);
+            back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
+            Assert.Equal(Result.Succeeded, back.Run("Command_WriteToRevit"));
+            Assert.Equal("非抗震", back.All<Floor>().Single().LookupParameter("抗震等级").AsString());
+        }
+
         // An arc beam of a family that names no section comes first: the beams after it still go to the engine
         [Fact]
         public void TunnelExportGoesOnPastAnArcBeamOfNoSection()
