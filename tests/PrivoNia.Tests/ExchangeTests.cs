@@ -177,9 +177,10 @@ namespace PrivoNia.Tests
             Assert.Contains("板", gsd);
         }
 
-        // A slab set 非抗震 goes to the engine and comes back 非抗震, not 同总体信息
+        // A slab set 非抗震 and numbered with its panels laid 竖放 (the default) goes to the engine and comes back so,
+        // not 同总体信息 and 横放
         [Fact]
-        public void TunnelExportThenImportKeepsANonSeismicSlab()
+        public void TunnelExportThenImportKeepsTheSlabsSeismicGradeAndPanelsDirection()
         {
             var host = new AddinHost();
             string prj = Prj("tunnel.prj");
@@ -190,6 +191,8 @@ namespace PrivoNia.Tests
             host.All<Floor>().Single().LookupParameter("抗震等级").Set("非抗震");
             t.Commit();
             host.Reopen();
+            host.Doc.ActiveView = host.All<Autodesk.Revit.DB.View>().First(v => v.Name == "{三维}");
+            Assert.Equal(Result.Succeeded, host.Run("TEleModSlabDB", host.All<Floor>().Single().Id));
             host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
             Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
             TGsGlobal.States.m_pLayerInformHead = null;
@@ -198,6 +201,7 @@ namespace PrivoNia.Tests
             back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
             Assert.Equal(Result.Succeeded, back.Run("Command_WriteToRevit"));
             Assert.Equal("非抗震", back.All<Floor>().Single().LookupParameter("抗震等级").AsString());
+            Assert.Equal("竖放", back.All<Floor>().Single().LookupParameter("叠合底板放置方向").AsString());
         }
 
         // An arc beam of a family that names no section comes first: the beams after it still go to the engine
@@ -283,25 +287,6 @@ namespace PrivoNia.Tests
             var restored = new TunnelExportGsModelParameter();
             restored.LoadData(saved.SaveData());
             Assert.Equal(new[] { -5f, 12f }, new[] { restored.Z_Minsize, restored.Z_Maxsize });
-        }
-
-        // A composite slab numbered with its panels laid 竖放 (the default) goes to the engine and comes back 竖放
-        [Fact]
-        public void TunnelExportThenImportKeepsTheSlabPanelsDirection()
-        {
-            var host = new AddinHost();
-            string prj = Prj("tunnel.prj");
-            Model(host.Doc);
-            host.Doc.ActiveView = host.All<Autodesk.Revit.DB.View>().First(v => v.Name == "{三维}");
-            Assert.Equal(Result.Succeeded, host.Run("TEleModSlabDB", host.All<Floor>().Single().Id));
-            host.Answer<FormWriteRENVEVELTunnel>(f => Click(f, "btn_OK"));
-            Assert.Equal(Result.Succeeded, host.Run("Command_ReadFromRevitForTunnel"));
-            TGsGlobal.States.m_pLayerInformHead = null;
-            var back = new AddinHost();
-            Environment.CurrentDirectory = Path.GetDirectoryName(prj);
-            back.Answer<FormReadRENVEVEL>(f => Click(f, "btn_OK"));
-            Assert.Equal(Result.Succeeded, back.Run("Command_WriteToRevit"));
-            Assert.Equal("竖放", back.All<Floor>().Single().LookupParameter("叠合底板放置方向").AsString());
         }
 
         // One key: the GS project in the other program's folder goes into the hand-off file with the mode while sscad runs, then the GS import runs
