@@ -543,8 +543,6 @@ namespace PrivoNia
 
         #region PEN处理
 
-        public GraphicsStyle m_pOldPenStyle;				/* 上一画笔类型 */
-
         public void SetPen(int style, int wide, Autodesk.Revit.DB.Color color)
         {
             bool bSetted = true;

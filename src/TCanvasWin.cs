@@ -38,7 +38,7 @@ namespace PrivoNia
         public int pstyle, oldpstyle;					/* 画图线型 */
         public int pwide, oldpwide;					/* 画图线宽 */
         public Color pcolor, oldpcolor;				    /* 画图线色*/
-        public GraphicsStyle m_pPenStyle;					/* 画笔类型 */
+        public GraphicsStyle m_pPenStyle, m_pOldPenStyle;					/* 画笔类型 */
 
         public Color bcolor, oldbcolor;	                /* 画刷色*/
         public FilledRegionType m_pBrushType;	/* 画刷类型 */
