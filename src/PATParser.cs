@@ -346,12 +346,12 @@ namespace PrivoNia
                         // The gap sign only marks it as a gap, so its magnitude is used.
                         dsuffix = Math.Abs(dsuffix);
                         // A zero or negative draw length (a dot) becomes a tiny positive dash. The
-                        // gap is shortened by the same amount, so the pair's total length stays
-                        // unchanged.
+                        // gap is shortened by the same amount, but not below 0, so the pair's total
+                        // length stays unchanged unless the gap is shorter than the dash.
                         if (dprefix < min_num)
                         {
                             dprefix = 0.00011;
-                            dsuffix -= dprefix;
+                            dsuffix = Math.Max(dsuffix - dprefix, 0);
                         }
                         segments.Add(dprefix);
                         segments.Add(dsuffix);
@@ -380,7 +380,7 @@ namespace PrivoNia
                         if (dprefix < min_num)
                         {
                             dprefix = 0.00011;
-                            dsuffix -= dprefix;
+                            dsuffix = Math.Max(dsuffix - dprefix, 0);
                         }
                         segments.Add(dprefix);
                         segments.Add(dsuffix);

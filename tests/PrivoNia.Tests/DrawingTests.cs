@@ -365,6 +365,20 @@ namespace PrivoNia.Tests
             Assert.Equal(0.75 / 12, segs[1], 9);
         }
 
+        // A dot with no gap after it, or with a gap of 0, keeps a gap of 0 beside its tiny dash, unrotated or rotated
+        [Theory]
+        [InlineData(0)]
+        [InlineData(30)]
+        public void PatternDotWithoutGapGivesNoNegativeGap(double angle)
+        {
+            string pat = Path.GetTempFileName();
+            File.WriteAllText(pat, "*DOT0,Dots\n0, 0,0, .0625,.125, 0\n90, 0,0, .0625,.125, 0,0\n");
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            var grids = (IList<FillGrid>)typeof(FillPattern).GetField("m_grids", flags).GetValue(PatParser.CreateFillPattern(pat, "DOT0", "点-1.0", 1, angle));
+            Assert.Equal(2, grids.Count);
+            Assert.All(grids, g => Assert.Equal(new[] { 0.00011, 0 }, (IList<double>)typeof(FillGrid).GetField("m_segs", flags).GetValue(g)));
+        }
+
         // Merging two walls in line (0-3000 with its load at x 500, 3000-8000 with its load at x 4000) into one wall 0-8000
         // keeps each load where it stood, whichever wall takes the other and whichever way the taken wall runs
         [Theory]
