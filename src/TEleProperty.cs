@@ -435,8 +435,7 @@ namespace PrivoNia
             bool bWallOrBrick = false;
             if (m_bWallPrp || m_bBrickPrp)
                 bWallOrBrick = true;
-            // The argument order here is beam, wall, slab, column. AddPropertyTag passes beam,
-            // slab, wall, column to the same method; the flags are left as they stand.
+            // The argument order here is beam, wall, slab, column, as in AddPropertyTag.
             TGsGlobal.States.GraphGroup.ChangeTagType(m_bBeamPrp, bWallOrBrick, m_bSlabPrp, m_bColPrp, false, 
                 false, false, false, null);
             return Result.Succeeded;
@@ -470,7 +469,7 @@ namespace PrivoNia
             }
             if (bBeam || bSlab || bWall || bCol)
             {
-                TGsGlobal.States.GraphGroup.ChangeTagType(bBeam, bSlab, bWall, bCol, false, false, false, false, null);
+                TGsGlobal.States.GraphGroup.ChangeTagType(bBeam, bWall, bSlab, bCol, false, false, false, false, null);
             }
         }
 

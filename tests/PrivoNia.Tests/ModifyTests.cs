@@ -258,6 +258,18 @@ namespace PrivoNia.Tests
             Assert.Equal("框架柱", col.LookupParameter("柱设计类型").AsString()); // the shown column takes the edit at once
         }
 
+        /// <summary>Showing a wall with a design property set, where the wall load tag GS-墙荷 is loaded first, tags it with the wall property type GS-墙属性.</summary>
+        [Fact]
+        public void PropertyTagsAShownWallWithTheWallPropertyType()
+        {
+            var host = Model(out Wall wall, out _, out _, out _);
+            host.Run("TEleAxisNo");
+            using (var t = new Transaction(host.Doc, "params")) { t.Start(); TGsGlobal.States.GraphGroup.AddDesignShareParams(); host.Doc.LoadFamily(Path.Combine(s_lib, "荷载\\GS-墙荷.rfa"), out Family _); wall.LookupParameter("墙设计类型").Set("约束边缘墙"); t.Commit(); }
+            host.Run("TEleProperty", wall.Id);
+            IndependentTag tag = host.All<IndependentTag>().Single(g => TGsGlobal.States.GraphGroup.GetEleUseType(g) == 22);
+            Assert.Equal("GS-墙属性", host.Doc.GetElement(tag.GetTypeId()).Name);
+        }
+
         /// <summary>In a 3D view 计算属性 reads every wall, an arc wall of unconnected height (no top level) too.</summary>
         [Fact]
         public void PropertyIn3DReadsAnArcWallOfUnconnectedHeight()
