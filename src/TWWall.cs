@@ -500,6 +500,7 @@ namespace PrivoNia
                 }
             }
 
+            LineHead.Clear();
             short NUM = stream.ReadInt16();
             for (i = 0; i < NUM; i++)
             {

@@ -424,6 +424,19 @@ namespace PrivoNia.Tests
             Assert.Equal(new short[] { -1, -1 }, new[] { again.m_opGBAColNos[0], again.m_opGBBranchNos[0] });
         }
 
+        // A wall read again from the same bytes holds its lines once
+        [Fact]
+        public void WallReadTwiceKeepsItsLines()
+        {
+            var w = new TWWall();
+            w.LineHead.AddLast(new TBranch());
+            var m = new MemoryStream();
+            w.Write(new BinaryWriter(m));
+            var read = new TWWall();
+            for (int k = 0; k < 2; k++) { m.Position = 1; Assert.True(read.Read(new BinaryReader(m))); }
+            Assert.Single(read.LineHead);
+        }
+
         // A TJBrick's wall holes load back with it
         [Fact]
         public void JBrickLoadsItsHoles()
