@@ -696,8 +696,8 @@ namespace PrivoNia
         /// <summary>
         /// Transforms the click into each column's local frame by rotating it by -angle. Type 2
         /// columns use their angle directly; other types use angle-90. Example: angle 90 on a
-        /// non-type-2 column gives cos 1, sin 0, so the offset is unchanged. Assumes no null GBACol
-        /// entries.
+        /// non-type-2 column gives cos 1, sin 0, so the offset is unchanged. A null GBACol entry
+        /// (a column number not found on load) is skipped.
         /// </summary>
         public TGBACol OnACol(float x, float y)
         {
@@ -705,6 +705,7 @@ namespace PrivoNia
             bool DirectIn;
             for (short i = 0; i < numacol; i++)
             {
+                if (GBACol[i] == null) continue;
                 if (GBACol[i].type == 2)
                 {
                     // 3.1415925f approximates pi for the degree-to-radian conversion; GetTotalAs

@@ -412,7 +412,7 @@ namespace PrivoNia.Tests
             return read;
         }
 
-        // A wall whose 暗柱 and member numbers are not in the drawing's tables loads with them unresolved, and saves again
+        // A wall whose 暗柱 and member numbers are not in the drawing's tables loads with them unresolved, saves again, and a pick on it finds no 暗柱
         [Fact]
         public void WallWithUnresolvedColumnAndMemberSavesAgain()
         {
@@ -422,6 +422,7 @@ namespace PrivoNia.Tests
                 branchpos = new[] { new TStrPos() }, node1 = new short[1], node2 = new short[1], brinterval = new[] { new TWLineInterval() } };
             TWWall again = Saved<TWWall>(Saved<TWWall>(w));
             Assert.Equal(new short[] { -1, -1 }, new[] { again.m_opGBAColNos[0], again.m_opGBBranchNos[0] });
+            Assert.Null(again.OnACol(0, 0));
         }
 
         // A wall read again from the same bytes holds its lines once
