@@ -108,12 +108,13 @@ namespace PrivoNia
 
         /// <summary>
         /// Returns the index of the first embedded column whose outline contains (x, y), or -1 when
-        /// none does.
+        /// none does. A null GBACol entry (a column number not found on load) is skipped.
         /// </summary>
         public short OnAColForNo(float x, float y)
         {
             for (short j = 0; j < numacol; j++)
             {
+                if (GBACol[j] == null) continue;
                 float c1, s1;
                 // Columns of type 2 use their angle as it stands. All other columns are measured
                 // from an axis turned back by 90 degrees. For example, a non-type-2 column at 90

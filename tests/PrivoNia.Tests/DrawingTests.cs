@@ -423,6 +423,7 @@ namespace PrivoNia.Tests
             TWWall again = Saved<TWWall>(Saved<TWWall>(w));
             Assert.Equal(new short[] { -1, -1 }, new[] { again.m_opGBAColNos[0], again.m_opGBBranchNos[0] });
             Assert.Null(again.OnACol(0, 0));
+            Assert.Equal(-1, again.OnAColForNo(0, 0));
         }
 
         // A wall read again from the same bytes holds its lines once
