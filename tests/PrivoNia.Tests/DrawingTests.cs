@@ -426,7 +426,7 @@ namespace PrivoNia.Tests
             return read;
         }
 
-        // A wall whose 暗柱 and member numbers are not in the drawing's tables loads with them unresolved, and saves again
+        // A wall whose 暗柱 and member numbers are not in the drawing's tables loads with them unresolved, saves again, and a pick on it finds no 暗柱
         [Fact]
         public void WallWithUnresolvedColumnAndMemberSavesAgain()
         {
@@ -436,6 +436,21 @@ namespace PrivoNia.Tests
                 branchpos = new[] { new TStrPos() }, node1 = new short[1], node2 = new short[1], brinterval = new[] { new TWLineInterval() } };
             TWWall again = Saved<TWWall>(Saved<TWWall>(w));
             Assert.Equal(new short[] { -1, -1 }, new[] { again.m_opGBAColNos[0], again.m_opGBBranchNos[0] });
+            Assert.Null(again.OnACol(0, 0));
+            Assert.Equal(-1, again.OnAColForNo(0, 0));
+        }
+
+        // A wall read again from the same bytes holds its lines once
+        [Fact]
+        public void WallReadTwiceKeepsItsLines()
+        {
+            var w = new TWWall();
+            w.LineHead.AddLast(new TBranch());
+            var m = new MemoryStream();
+            w.Write(new BinaryWriter(m));
+            var read = new TWWall();
+            for (int k = 0; k < 2; k++) { m.Position = 1; Assert.True(read.Read(new BinaryReader(m))); }
+            Assert.Single(read.LineHead);
         }
 
         // A TJBrick's wall holes load back with it
