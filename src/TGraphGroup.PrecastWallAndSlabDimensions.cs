@@ -828,10 +828,10 @@ namespace PrivoNia
 
                                                long linetesm;
 
-                                               // Rounds the gap to the nearest whole unit. For
-                                               // example, 0.3 becomes 0, before OrderInterval
+                                               // Rounds the gap to the nearest millimetre. For
+                                               // example, 0.3 becomes 300, before OrderInterval
                                                // adjusts it.
-                                               linetesm = (long)(xxbb + 0.5);
+                                               linetesm = (long)(xxbb * 1000 + 0.5);
 
                                                TGsGlobal.WStates.GraphGroup.OrderInterval(ref linetesm);
 
@@ -868,7 +868,7 @@ namespace PrivoNia
 
                                                long linetesm;
 
-                                               linetesm = (long)(xxbb + 0.5);
+                                               linetesm = (long)(xxbb * 1000 + 0.5);
                                                TGsGlobal.WStates.GraphGroup.OrderInterval(ref linetesm);
 
                                                string gg = linetesm.ToString();

@@ -140,6 +140,20 @@ namespace PrivoNia.Tests
             Assert.All(host.All<DetailLine>(), l => Assert.IsType<GraphicsStyle>(l.LineStyle));
         }
 
+        /// <summary>The layout chart's slab dimensions (AddPrecastSlabSize; TEleLayoutChart clears them once shown) on the panels of the
+        /// 3 m × 4 m slab: each panel across its width, and the 300 mm joint between the two also in millimetres.</summary>
+        [Fact]
+        public void LayoutChartDimensionsTheJointInMillimetres()
+        {
+            AddinHost host = Panels();
+            TGsGlobal.WStates.GraphGroup.GraphHead.Clear();
+            TGsGlobal.WStates.GraphGroup.m_activeUIDocument = host.UiApp.ActiveUIDocument;
+            TGsGlobal.WStates.DrawWindow.CanvasWin = new TCanvasWin();
+            TGsGlobal.WStates.DrawWindow.CanvasWin.GetRevitFont();
+            TGsGlobal.States.GraphGroup.AddPrecastSlabSize(new FilteredElementCollector(host.Doc).OfClass(typeof(FamilyInstance)), host.Doc.ActiveView, host.All<Level>().First(l => l.Name == "标高 2"));
+            Assert.Equal(new[] { "1850", "1850", "300" }, TGsGlobal.WStates.GraphGroup.GraphHead.OfType<TWLineInterval>().Select(i => i.interval));
+        }
+
         /// <summary>增加 in the size table with a type already listed, a size changed: the dialog refuses it and the type keeps its sizes.</summary>
         [Fact]
         public void AddingATypeAlreadyListedLeavesItsSizes()
