@@ -357,9 +357,7 @@ namespace PrivoNia.Tests
         public void PatternDashesScaleOnce()
         {
             string pat = Path.Combine(Path.GetDirectoryName(typeof(PatParser).Assembly.Location), "acad.pat");
-            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-            var grids = (IList<FillGrid>)typeof(FillPattern).GetField("m_grids", flags).GetValue(PatParser.CreateFillPattern(pat, "CROSS", "十字-2.0", 2, 0));
-            var segs = (IList<double>)typeof(FillGrid).GetField("m_segs", flags).GetValue(grids[0]);
+            IList<double> segs = GridSegments(PatParser.CreateFillPattern(pat, "CROSS", "十字-2.0", 2, 0))[0];
             Assert.Equal(2, segs.Count);
             Assert.Equal(0.25 / 12, segs[0], 9);
             Assert.Equal(0.75 / 12, segs[1], 9);
@@ -373,10 +371,17 @@ namespace PrivoNia.Tests
         {
             string pat = Path.GetTempFileName();
             File.WriteAllText(pat, "*DOT0,Dots\n0, 0,0, .0625,.125, 0\n90, 0,0, .0625,.125, 0,0\n");
-            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-            var grids = (IList<FillGrid>)typeof(FillPattern).GetField("m_grids", flags).GetValue(PatParser.CreateFillPattern(pat, "DOT0", "点-1.0", 1, angle));
+            List<IList<double>> grids = GridSegments(PatParser.CreateFillPattern(pat, "DOT0", "点-1.0", 1, angle));
             Assert.Equal(2, grids.Count);
-            Assert.All(grids, g => Assert.Equal(new[] { 0.00011, 0 }, (IList<double>)typeof(FillGrid).GetField("m_segs", flags).GetValue(g)));
+            Assert.All(grids, segs => Assert.Equal(new[] { 0.00011, 0 }, segs));
+        }
+
+        // The segment list of each of a pattern's fill grids, as the Revit stand-in holds them
+        static List<IList<double>> GridSegments(FillPattern pattern)
+        {
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+            return ((IList<FillGrid>)typeof(FillPattern).GetField("m_grids", flags).GetValue(pattern))
+                .Select(g => (IList<double>)typeof(FillGrid).GetField("m_segs", flags).GetValue(g)).ToList();
         }
 
         // Merging two walls in line (0-3000 with its load at x 500, 3000-8000 with its load at x 4000) into one wall 0-8000
